@@ -1,0 +1,45 @@
+using System;
+
+namespace Ixmeto.Common.DeepCloneable
+{
+    public class GenericValue<TV> : GenericValueChanged<TV>, IGenericValue<TV> where TV : IComparable<TV>
+    {
+        private TV _value;
+
+        public GenericValue(TV value)
+        {
+            _value = value;
+        }
+
+        /// <summary>
+        /// For reference types the default is null, so the first set would throw inside CompareTo.
+        /// </summary>
+        protected GenericValue() : this(default(TV))
+        {
+        }
+
+        public TV Value
+        {
+            get => _value;
+            set
+            {
+                // Any exception from CompareTo, such as on a null current value, leaves the value
+                // unchanged and raises no event.
+                try
+                {
+                    if (_value.CompareTo(value) != 0)
+                    {
+                        var oldvalue = _value;
+                        _value = value;
+
+                        NotifyValueChanged(oldvalue, value);
+                    }
+                }
+                // ingore not comparable values
+                catch
+                {
+                }
+            }
+        }
+    }
+}

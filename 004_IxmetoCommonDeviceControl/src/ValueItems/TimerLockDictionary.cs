@@ -1,0 +1,12 @@
+namespace Ixmeto.Common.DeviceControl.ValueItems
+{
+	using System.Collections.Generic;
+	using System.Threading;
+
+    /// <summary>
+    /// 
+    /// </summary>
+	public class TimerLockDictionary : Dictionary<IoItemUpdateFrequencyT, ReaderWriterLockSlim>
+	{
+	}
+}

@@ -1,0 +1,18 @@
+using System;
+
+namespace Ixmeto.Common.Utilities.Reflection;
+
+/// <summary>
+/// Assembly-only, and AllowMultiple defaults to false, so at most one per assembly.
+/// </summary>
+[AttributeUsage(AttributeTargets.Assembly)]
+public class AssemblyBuildTypeDescriptionAttribute : Attribute
+{
+    public AssemblyBuildTypeDescriptionAttribute(string decription)
+    {
+        // Stored unchanged, including null or empty text.
+        Description = decription;
+    }
+
+    public string Description { get; }
+}

@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+
+namespace Ixmeto.G5.ApplicationLogic.Base.Board
+{
+    /// <summary>
+    /// Reads the data collector's sample buffer and manages its overflow flag.
+    /// </summary>
+    public interface IDataCollectorBuffer
+    {
+        DataCollectorBufferStatus GetBufferStatus(byte callerId = (byte)0);
+
+
+        bool ResetBufferOverflow(byte callerId = (byte)0);
+
+
+        /// <summary>
+        /// The capacity of the buffer, which is the upper bound for GetNumberOfAvailableSamples.
+        /// </summary>
+        uint GetMaximumNumberOfSamples(byte callerId = (byte)0);
+
+
+        uint GetNumberOfAvailableSamples(byte callerId = (byte)0);
+
+
+        bool ClearBuffer(byte callerId = (byte)0);
+
+
+        ushort GetNumberOfAvailableChannels(byte callerId = (byte)0);
+
+
+        /// <summary>
+        /// Returns the samples grouped by channel. The second overload limits how many samples are
+        /// read.
+        /// </summary>
+        IList<IDataChannelSamples> GetDataChannelSamples(byte callerId = (byte)0);
+
+        IList<IDataChannelSamples> GetDataChannelSamples(uint numberOfSamples, byte callerId = (byte)0);
+
+    }
+}

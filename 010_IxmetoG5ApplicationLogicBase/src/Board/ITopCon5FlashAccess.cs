@@ -1,0 +1,23 @@
+namespace Ixmeto.G5.ApplicationLogic.Base.Board
+{
+    /// <summary>
+    /// Flash layout and bootloader checks specific to TopCon 5.
+    /// </summary>
+    public interface ITopCon5FlashAccess
+    {
+        uint GetBootLoaderAddress(byte callerId = (byte)0);
+
+
+        uint GetFactoryFirmwareAddress(byte callerId = (byte)0);
+
+
+        uint GetFirmwareAddress(byte callerId = (byte)0);
+
+
+        /// <summary>
+        /// Returns true when the bootloader check passed.
+        /// </summary>
+        bool ValidateBootLoader(byte callerId = (byte)0);
+
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+
+namespace Ixmeto.G5.ApplicationLogic.Base
+{
+    /// <summary>
+    /// Read-only overview of the firmware versions across the controller and converter boards.
+    /// </summary>
+    public interface IFirmwareVersionsOverview
+    {
+        /// <summary>
+        /// A single package id that identifies the firmware bundle as a whole, separate from the
+        /// per-board versions.
+        /// </summary>
+        uint GetFirmwarePackageId(byte callerId = (byte)0);
+
+        Version GetControllerBoardBootLoaderVersion(byte callerId = (byte)0);
+
+        Version GetControllerBoardFirmwareVersion(byte callerId = (byte)0);
+
+        Version GetControllerBoardFpgaFirmwareVersion(byte callerId = (byte)0);
+
+        /// <summary>
+        /// The limit below which the controller firmware is not meant to go. The member name is
+        /// spelled this way and callers must use it as it stands.
+        /// </summary>
+        Version GetControllerBoardFimrwareVersionDowngradeLimit(byte callerId = (byte)0);
+
+        Version GetConverterBoardBootLoaderVersion(byte callerId = (byte)0);
+
+        Version GetConverterBoardFirmwareVersion(byte callerId = (byte)0);
+
+        Version GetConverterBoardFpgaFirmwareVersion(byte callerId = (byte)0);
+
+        /// <summary>
+        /// Only the converter board reports a lookup table version here.
+        /// </summary>
+        Version GetConverterBoardDabLookupTableVersion(byte callerId = (byte)0);
+    }
+}

@@ -1,0 +1,19 @@
+using Ixmeto.Common.DeviceControl.ValueItems;
+
+namespace Ixmeto.G5.ApplicationLogic.Base
+{
+    /// <summary>
+    /// The polled counterparts of the IState getters.
+    /// </summary>
+    public interface IStateMonitoring
+    {
+        ValueItem GetStateValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)0);
+
+
+        ValueItem GetHasErrorsValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)0);
+
+
+        ValueItem GetHasWarningsValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)0);
+
+    }
+}

@@ -1,0 +1,19 @@
+using Ixmeto.Common.DeviceControl.ValueItems;
+using Ixmeto.Common.Utilities.Tools;
+
+// Do not add any other using statements! This way removing unused using statements should cause compiler errors.
+
+namespace Ixmeto.G5.ApplicationLogic.Base
+{
+    //! Interface providing functionality for monitoring changes in the fan control temperature input.
+    public partial interface IFanControlMonitoring
+    {
+        /// <summary>
+        /// Gets the temperature input all fans value item.
+        /// </summary>
+        /// <param name="updateFrequency">The update frequency.</param>
+        /// <param name="callerId">The caller identifier.</param>
+        /// <returns></returns>
+        ValueItem GetTemperatureInputAllFansValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
+    }
+}

@@ -1,0 +1,30 @@
+using Ixmeto.G5.ApplicationLogic.Base.System.BatControl.Enum;
+
+namespace Ixmeto.G5.ApplicationLogic.BatControl;
+/// <summary>
+/// Specifies which action to perform for a particular step or sequence of actions.
+/// </summary>
+public class Action : Interfaces.IAction
+{
+    /// <summary>
+    /// Creates a IElementID that contains the 
+    /// A primary id, a secondary id = 0 and a primary id = 0
+    /// </summary>
+    public Interfaces.IElementID ElementID { get; } = new ElementID();
+
+    /// <summary>
+    /// The function of the action to perform.
+    /// </summary>
+    public ActionFunction Function { get; set; }
+
+    /// <summary>
+    /// Whether to perform the action by passing the actual value to the device 
+    /// or using a material position reference value.
+    /// </summary>
+    public ActionType ActionType { get; set; } = ActionType.SETPOINT;
+
+    /// <summary>
+    /// The action argument (the value to be applied)
+    /// </summary>
+    public Dictionary<ActionFunctionArgumentID, double> ActionArgumentValueTable { get; set; } = new Dictionary<ActionFunctionArgumentID, double>();
+}

@@ -1,0 +1,162 @@
+using Ixmeto.Common.FirmwareUpdateManifest;
+using Ixmeto.G5.ApplicationLogic.Base.Board;
+using Ixmeto.G5.Common;
+using Ixmeto.G5.DeviceControl;
+using Ixmeto.G5.Resources.Resources;
+using System;
+
+namespace Ixmeto.G5.ApplicationLogic.FirmwareUpdate
+{
+    public static class ManifestEnumConverterHelper
+    {
+        #region Methods
+        /// <summary>
+        /// The same EnumFirmwareType maps differently depending on the board. For example, Fpga
+        /// gives Controller1FpgaFw on a controller and Converter1FpgaFw on a converter. Cpu is
+        /// valid only on the controller, and the converter CPUs only on the converter.
+        /// </summary>
+        public static BroadcastFirmwareType ConvertToBroadcastFwType(this EnumFirmwareType firmwareType, G5DeviceType g5DeviceType)
+        {
+            if (g5DeviceType == G5DeviceType.None)
+            {
+                throw new NotSupportedException();
+            }
+
+            if (g5DeviceType == G5DeviceType.G5ControllerBoard)
+            {
+                switch (firmwareType)
+                {
+                    case EnumFirmwareType.Cpu:
+                        return BroadcastFirmwareType.Controller1CpuFw;
+                    case EnumFirmwareType.Fpga:
+                        return BroadcastFirmwareType.Controller1FpgaFw;
+                    case EnumFirmwareType.BootLoader:
+                        return BroadcastFirmwareType.Controller1BootLoaderFw;
+                    default:
+                        throw new NotSupportedException("Value does not exist.");
+                }
+            }
+            else if (g5DeviceType == G5DeviceType.G5ConverterBoard)
+            {
+                switch (firmwareType)
+                {
+                    case EnumFirmwareType.Converter1Cpu:
+                        return BroadcastFirmwareType.Converter1CpuFw;
+                    case EnumFirmwareType.Converter2Cpu:
+                        return BroadcastFirmwareType.Converter2CpuFw;
+                    case EnumFirmwareType.Fpga:
+                        return BroadcastFirmwareType.Converter1FpgaFw;
+                    case EnumFirmwareType.BootLoader:
+                        return BroadcastFirmwareType.Converter1BootLoaderFw;
+                    case EnumFirmwareType.DabLookupTable:
+                        return BroadcastFirmwareType.Converter1DabLookupTable;
+                    default:
+                        throw new NotSupportedException("Value does not exist.");
+                }
+            }
+            else
+            {
+                throw new NotSupportedException("Value does not exist.");
+            }
+        }
+
+        /// <summary>
+        /// Unlike ConvertToBroadcastFwType, unsupported values throw ArgumentException here, not
+        /// NotSupportedException.
+        /// </summary>
+        public static ControllerBoardFirmwareType ConvertToControllerBoardFirmwareType(this EnumFirmwareType firmwareType)
+        {
+            switch (firmwareType)
+            {
+                case EnumFirmwareType.Cpu:
+                    return ControllerBoardFirmwareType.Cpu;
+                case EnumFirmwareType.Fpga:
+                    return ControllerBoardFirmwareType.Fpga;
+                case EnumFirmwareType.BootLoader:
+                    return ControllerBoardFirmwareType.BootLoader;
+
+                default:
+                    throw new ArgumentException("Value does not exist.");
+            }
+        }
+
+        public static ConverterBoardFirmwareType ConvertToConverterBoardFirmwareType(this EnumFirmwareType firmwareType)
+        {
+            switch (firmwareType)
+            {
+                case EnumFirmwareType.Converter1Cpu:
+                    return ConverterBoardFirmwareType.Cpu0;
+                case EnumFirmwareType.Converter2Cpu:
+                    return ConverterBoardFirmwareType.Cpu1;
+                case EnumFirmwareType.Fpga:
+                    return ConverterBoardFirmwareType.Fpga;
+                case EnumFirmwareType.BootLoader:
+                    return ConverterBoardFirmwareType.BootLoader;
+                case EnumFirmwareType.DabLookupTable:
+                    return ConverterBoardFirmwareType.DabLookupTable;
+
+                default:
+                    throw new ArgumentException("Value does not exist.");
+            }
+        }
+
+        /// <summary>
+        /// forward from generic class FwUpdateManifestDto to ConverterBoard-/ControllerBoard-specific enums for
+        /// method CreateFirmwareLoader and converting to string representation in log report
+        /// </summary>
+        public static BroadcastFirmwareType ConvertToBroadcastFwType(this string firmwareTypeString, G5DeviceType g5DeviceType)
+        {
+            if (string.IsNullOrEmpty(firmwareTypeString))
+            {
+                throw new ArgumentException("Invalid firmware type");
+            }
+
+            switch (g5DeviceType)
+            {
+                case G5DeviceType.G5ControllerBoard:
+                    if (firmwareTypeString.Equals(StringResources.Cpu))
+                    {
+                        return BroadcastFirmwareType.Controller1CpuFw;
+                    }
+                    else if (firmwareTypeString.Equals(StringResources.Fpga))
+                    {
+                        return BroadcastFirmwareType.Controller1FpgaFw;
+                    }
+                    else if (firmwareTypeString.Equals(StringResources.Bootloader))
+                    {
+                        return BroadcastFirmwareType.Controller1BootLoaderFw;
+                    }
+                    break;
+                case G5DeviceType.G5ConverterBoard:
+                    if (firmwareTypeString.Equals(StringResources.ConverterBoardCpu1))
+                    {
+                        return BroadcastFirmwareType.Converter1CpuFw;
+                    }
+                    else if (firmwareTypeString.Equals(StringResources.ConverterBoardCpu2))
+                    {
+                        return BroadcastFirmwareType.Converter2CpuFw;
+                    }
+                    else if (firmwareTypeString.Equals(StringResources.Fpga))
+                    {
+                        return BroadcastFirmwareType.Converter1FpgaFw;
+                    }
+                    else if (firmwareTypeString.Equals(StringResources.Bootloader))
+                    {
+                        return BroadcastFirmwareType.Converter1BootLoaderFw;
+                    }
+                    else if (firmwareTypeString.Equals(StringResources.DabLut))
+                    {
+                        return BroadcastFirmwareType.Converter1DabLookupTable;
+                    }
+
+                    break;
+                // None and any other board type throw before the string is matched.
+                default:
+                    throw new NotSupportedException("The provided firmware type is not supported.");
+            }
+
+            throw new NotSupportedException("Value does not exist.");
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,23 @@
+using Ixmeto.G5.ApplicationLogic.Base;
+using Ixmeto.G5.ApplicationLogic.Base.Devices;
+using Ixmeto.G5.ApplicationLogic.Base.System;
+using Ixmeto.G5.ApplicationLogic.Base.Tasking;
+using Ixmeto.G5.ApplicationLogic.Common;
+using Ixmeto.G5.ApplicationLogic.Common.Communication;
+using Ixmeto.G5.ApplicationLogic.Core.Communication;
+using Ixmeto.G5.Common;
+using Ixmeto.G5.DeviceControl;
+
+namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
+{
+    /// <summary>
+    /// Adds no members, so construction and all curve behaviour come unchanged from
+    /// FuncGenAapCurve.
+    /// </summary>
+    internal class FuncGenSasCurve : FuncGenAapCurve
+    {
+        internal FuncGenSasCurve(FuncGenBlockSettings settings, ISystemConstraints systemConstraints)
+            : base(settings, systemConstraints)
+        { }
+    }
+}

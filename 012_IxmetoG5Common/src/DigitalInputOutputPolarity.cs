@@ -1,0 +1,8 @@
+namespace Ixmeto.G5.Common
+{
+   public enum DigitalInputOutputPolarity
+   {
+      ActiveLow = 0,
+      ActiveHigh = 1,
+   }
+}

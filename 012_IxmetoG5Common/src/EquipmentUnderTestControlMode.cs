@@ -1,0 +1,14 @@
+using System;
+
+namespace Ixmeto.G5.Common
+{
+   [Serializable]
+   public enum EquipmentUnderTestControlMode
+   {
+      /// <summary>
+      /// Starts at 1, so 0 is no valid mode.
+      /// </summary>
+      VoltageControlled = 1,
+      CurrentControlled = 2,
+   }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace Ixmeto.G5.Common
+{
+   [Serializable]
+   public enum FunctionGeneratorLegacyState
+   {
+      Running = 0,
+      WaitForTrigger = 1,
+      EndAction = 2,
+   }
+}

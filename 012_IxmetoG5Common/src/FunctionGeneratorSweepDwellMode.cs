@@ -1,0 +1,11 @@
+using System;
+
+namespace Ixmeto.G5.Common
+{
+   [Serializable]
+   public enum FunctionGeneratorSweepDwellMode
+   {
+      TimePerPoint = 0,
+      PeriodsPerPoint = 1,
+   }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace Ixmeto.G5.Common
+{
+   [Serializable]
+   public enum PeakSweepEndBehavior
+   {
+      Stay = 0,
+      ReturnAndStay = 1,
+      Repeat = 2,
+      Reverse = 3,
+      ZeroAmplitude = 4,
+   }
+}

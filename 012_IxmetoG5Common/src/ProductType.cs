@@ -1,0 +1,11 @@
+using System;
+
+namespace Ixmeto.G5.Common
+{
+   [Serializable]
+   public enum ProductType
+   {
+      IND = 0,
+      Performance = 1,
+   }
+}

@@ -1,0 +1,7 @@
+namespace Ixmeto.G5.WebAPI.Core.Interfaces
+{
+    public interface IOperatingSystemInfo
+    {
+        (bool, string) GetOsVersion();
+    }
+}
