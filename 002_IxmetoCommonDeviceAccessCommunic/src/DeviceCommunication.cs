@@ -4,7 +4,6 @@ using Ch.Ixmeto.Common.Syncronisation;
 using Ixmeto.Common.DeviceAccess.ExtendedProtocol;
 using Ixmeto.Common.DeviceAccess.Resources;
 using Ixmeto.Common.Logging;
-using Ixmeto.Common.DeviceAccess.Features;
 namespace Ixmeto.Common.DeviceAccess.Communication
 {
     /// <summary>

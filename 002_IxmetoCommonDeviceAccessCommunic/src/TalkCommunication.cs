@@ -70,6 +70,26 @@ namespace Ixmeto.Common.DeviceAccess.Communication
     /// <summary>
     /// This structure enables the handling of the following data types in the same memory location in order to facilitate an easy 
     /// access:
+    /// - Signed 32-bit integer
+    /// - Unsigned 32-bit integer
+    /// - Single precision floating point value
+    /// </summary>
+    [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Explicit)]
+    public struct Value32Bit
+    {
+        [System.Runtime.InteropServices.FieldOffset(0)]
+        public int SignedInt;
+
+        [System.Runtime.InteropServices.FieldOffset(0)]
+        public uint UnsignedInt;
+
+        [System.Runtime.InteropServices.FieldOffset(0)]
+        public float Float;
+    }
+
+    /// <summary>
+    /// This structure enables the handling of the following data types in the same memory location in order to facilitate an easy 
+    /// access:
     /// - Signed 64-bit integer
     /// - Double precision floating point value
     /// - Unsigned 64-bit integer

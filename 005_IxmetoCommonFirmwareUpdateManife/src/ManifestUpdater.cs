@@ -126,8 +126,7 @@ namespace Ixmeto.Common.FirmwareUpdateManifest
                 // level of the folder is searched.
                 var manifestfile = Directory.GetFiles(extractionPath).First(f => f.Contains(".xml"));
 
-                // Joins with a backslash, so the path is built in Windows form.
-                var xmlManifestPath = extractionPath + "\\" + Path.GetFileName(manifestfile);
+                var xmlManifestPath = Path.Combine(extractionPath, Path.GetFileName(manifestfile));
 
                 return xmlManifestPath;
             }

@@ -16,7 +16,8 @@ namespace Ixmeto.Common.FirmwareUpdateManifest
         Fpga = 4,
         DspCpu1 = 5,
         DspCpu2 = 6,
-        DabLut = 7
+        DabLut = 7,
+        FirmwareDcDcFpga = 8
     }
 
     [Serializable]

@@ -15,7 +15,11 @@ namespace Ixmeto.Common.Logging
 		Error,
 		Fatal,
 		Debug,
-        Off
+        Off,
+        /// <summary>
+        /// Finer than Debug; appended so the numbers above stay.
+        /// </summary>
+        Trace
 	}
 
     #endregion

@@ -20,6 +20,10 @@ namespace Ixmeto.Common.ObjectDirectory
         UInt64,
         Double,
         Ascii,
-        Unicode
+        Unicode,
+        // Appended for the object types that have no member above.
+        Boolean,
+        OctetString,
+        IQ24
     }
 }

@@ -1,4 +1,3 @@
-using Common.Utilities;
 using Ixmeto.Common.DeviceControl.ValueItems;
 using Ixmeto.Common.ObjectDirectory;
 using Ixmeto.G5.ApplicationLogic.Base.Device;

@@ -1,7 +1,6 @@
 using Ixmeto.Common.Utilities.Generics;
 using Ixmeto.Common.DeviceControl.ValueItems;
 
-using Ixmeto.Common.Utilities.Tools;
 
 // Do not add any other using statements! This way removing unused using statements should cause compiler errors.
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 
 
-using Ixmeto.Common.Utilities.Tools;
 using Ixmeto.Common.DeviceAccess.ExtendedProtocol;
 
 // Do not add any other using statements! This way removing unused using statements should cause compiler errors.

@@ -1,4 +1,3 @@
-using Ixmeto.Common.Utilities.Tools;
 using Ixmeto.Common.DeviceControl.ValueItems;
 
 // Do not add any other using statements! This way removing unused using statements should cause compiler errors.

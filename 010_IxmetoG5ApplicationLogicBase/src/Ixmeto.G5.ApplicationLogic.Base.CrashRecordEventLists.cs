@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 
 
-using Ixmeto.Common.Utilities.Tools;
 
 using Ixmeto.G5.ApplicationLogic.Base.Board;
 

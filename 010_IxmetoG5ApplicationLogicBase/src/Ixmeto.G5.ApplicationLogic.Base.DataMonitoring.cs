@@ -3,7 +3,6 @@ using Ixmeto.Common.ObjectDirectory;
 
 using Ixmeto.Common.Utilities.Generics;
 
-using Ixmeto.Common.Utilities.Tools;
 
 // Do not add any other using statements! This way removing unused using statements should cause compiler errors.
 

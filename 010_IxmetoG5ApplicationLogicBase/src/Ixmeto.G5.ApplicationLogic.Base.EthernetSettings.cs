@@ -4,7 +4,6 @@ using Ixmeto.G5.Common;
 
 using System.Net.NetworkInformation;
 using System.Net;
-using Ixmeto.Common.Utilities.Tools;
 
 // Do not add any other using statements! This way removing unused using statements should cause compiler errors.
 

@@ -1,5 +1,4 @@
 using Ixmeto.Common.DeviceControl.ValueItems;
-using Ixmeto.Common.Utilities.Tools;
 
 // Do not add any other using statements! This way removing unused using statements should cause compiler errors.
 

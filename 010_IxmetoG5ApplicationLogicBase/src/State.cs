@@ -6,7 +6,6 @@ using Ixmeto.Common.DeviceControl.Incidents;
 using Ixmeto.Common;
 using Ixmeto.Common.DeviceControl.ValueItems;
 using Ixmeto.G5.Common;
-using Ixmeto.Common.Extensions.Generics;
 using Ixmeto.G5.DeviceControl.DeviceObjectItemMapping;
 using Ixmeto.Common.ObjectDirectory;
 using System.Threading;

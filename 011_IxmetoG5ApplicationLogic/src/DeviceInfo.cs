@@ -44,7 +44,7 @@ namespace Ixmeto.G5.ApplicationLogic
         public DeviceInfo()
         {
             // The localized "not available" text is resolved once, at construction.
-            _notAvailable = GlobalResources.GetString(nameof(GlobalResources.NotAvailable));
+            _notAvailable = GlobalResources.GetString(nameof(Ixmeto.G5.Resources.Resources.StringResources.NotAvailable));
             _logger = TopControl5ApplicationLogicLogging.Instance.AssemblyLogger;
         }
         #endregion

@@ -11,6 +11,34 @@ namespace Ixmeto.G5.DeviceControl
         Unknown = 0,
         ControllerBoard = 200,
         ConverterBoard = 201,
+
+        // The names other parts use for the same types stand for the same numbers.
+        Undefined = Unknown,
+        None = Unknown,
+        Controller = ControllerBoard,
+        PoC = ControllerBoard,
+        G5ControllerBoard = ControllerBoard,
+        C200_01_ControllerBoard = ControllerBoard,
+        Ctr = ControllerBoard,
+        TC5RegulationBoard = ControllerBoard,
+        XGX = ControllerBoard,
+        G5_Performance = ControllerBoard,
+        TopCon5System = ControllerBoard,
+        Converter = ConverterBoard,
+        PoConSim = ConverterBoard,
+        G5ConverterBoard = ConverterBoard,
+        C200_04_CONVERTER_BOARD = ConverterBoard,
+        DcDcConv = ConverterBoard,
+        TC5BasicPower = ConverterBoard,
+        XGA = ConverterBoard,
+
+        /// <summary>
+        /// Types other parts tell apart that no login reports (the login type is unsigned), so
+        /// the connection refuses them like Unknown.
+        /// </summary>
+        IO = -1,
+        G5_Industrial = -2,
+        ConverterPwrStackerU3 = -3,
     }
 
     /// <summary>

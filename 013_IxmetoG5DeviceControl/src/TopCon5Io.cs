@@ -478,7 +478,7 @@ namespace Ixmeto.G5.DeviceControl
         private void OnRealValueItemUpdateErrorEventHandler(IRequestData requestData, CommResultT result)
         {
             // Other update errors are ignored here; only a connection error disconnects.
-            if (result == CommResultT.CONNECTION_ERROR)
+            if (result == CommResultT.ERs232TalkErrRs232)
             {
                 Logger?.LogError($"{nameof(TopCon5Io)}.{nameof(OnRealValueItemUpdateErrorEventHandler)} - disconnect");
                 Disconnect();
@@ -494,7 +494,7 @@ namespace Ixmeto.G5.DeviceControl
         {
             // Starts as SUCCESS, so a CommunicationException thrown before result is reassigned
             // skips the close in finally.
-            CommResultT result = CommResultT.SUCCESS;
+            CommResultT result = CommResultT.ESuccess;
             try
             {
                 using (new WriteGuard(_connectionLock))
@@ -505,7 +505,7 @@ namespace Ixmeto.G5.DeviceControl
                     // they would target the previous one.
                     RealValueItemFactory.SetDeviceCommChannelForTarget(_deviceCommunication, DeviceIoSink.Hardware);
                     result = _deviceCommunication.Open();
-                    if (result != CommResultT.SUCCESS)
+                    if (result != CommResultT.ESuccess)
                     {
                         Logger?.LogError($"Cannot open the communication channel. Error {result}");
                         return false;
@@ -518,7 +518,7 @@ namespace Ixmeto.G5.DeviceControl
                     if (_deviceCommunication is ITalkCommunicationV2 talkCommunication)
                     {
                         result = talkCommunication.MonActLogin(comment, out TalkLoginData talkLoginData);
-                        if (result == CommResultT.SUCCESS)
+                        if (result == CommResultT.ESuccess)
                         {
                             if (talkLoginData.TalkVersion < SupportedTalkProtocolVersion)
                             {
@@ -526,7 +526,7 @@ namespace Ixmeto.G5.DeviceControl
                                 Logger?.LogError(message);
                                 // result is forced to an error so that finally closes the channel
                                 // even though the login itself succeeded.
-                                result = CommResultT.CON_ERR_EX;
+                                result = CommResultT.EGeneralError;
                                 return false;
                             }
                         }
@@ -534,14 +534,14 @@ namespace Ixmeto.G5.DeviceControl
                         {
                             string message = $"TalkLogin handshake failed. Error {result}";
                             Logger?.LogError(message);
-                            result = CommResultT.CON_ERR_EX;
+                            result = CommResultT.EGeneralError;
                             return false;
                         }
                     }
                     // The requested version is SupportedTalkProtocolVersion, the same value used
                     // as the minimum in the handshake check above.
                     result = _deviceCommunication.MonActLogin(SupportedTalkProtocolVersion, string.Empty);
-                    if (result != CommResultT.SUCCESS)
+                    if (result != CommResultT.ESuccess)
                     {
                         Logger?.LogError($"Login request failed. Error {result}");
                         return false;
@@ -557,7 +557,7 @@ namespace Ixmeto.G5.DeviceControl
                         Logger?.LogError(message);
                         // result is forced to an error so the channel is closed in finally even
                         // though the login succeeded.
-                        result = CommResultT.CON_ERR_EX;
+                        result = CommResultT.EGeneralError;
                         return false;
                     }
 
@@ -582,7 +582,7 @@ namespace Ixmeto.G5.DeviceControl
             }
             finally
             {
-                if (result != CommResultT.SUCCESS)
+                if (result != CommResultT.ESuccess)
                 {
                     _deviceCommunication.Close();
                 }
@@ -610,7 +610,7 @@ namespace Ixmeto.G5.DeviceControl
             valueItem.Update();
             // On a connection-type error with abort on, the link is dropped before throwing, so
             // the caller sees both the exception and a disconnect.
-            if (valueItem.Result != CommResultT.SUCCESS)
+            if (valueItem.Result != CommResultT.ESuccess)
             {
                 if (_abortOnError && ValueItemHelper.IsValueItemErrorConnectionProblem(valueItem.Result))
                 {
@@ -771,7 +771,7 @@ namespace Ixmeto.G5.DeviceControl
             // A dataSize above int.MaxValue wraps negative in this cast.
             valueItemBlock.BlockSize = (int)dataSize;
             valueItemBlock.Update();
-            if (valueItem.Result != CommResultT.SUCCESS)
+            if (valueItem.Result != CommResultT.ESuccess)
             {
                 if (_abortOnError && ValueItemHelper.IsValueItemErrorConnectionProblem(valueItem.Result))
                 {
@@ -889,7 +889,7 @@ namespace Ixmeto.G5.DeviceControl
                 default:
                     throw new NotSupportedException($"Type Code not supported: {Type.GetTypeCode(parameter.Value.GetType())}");
             }
-            if (valueItem.Result != CommResultT.SUCCESS)
+            if (valueItem.Result != CommResultT.ESuccess)
             {
                 if (_abortOnError && ValueItemHelper.IsValueItemErrorConnectionProblem(valueItem.Result))
                 {
@@ -922,7 +922,7 @@ namespace Ixmeto.G5.DeviceControl
             valueItemBlock.Update();
 
             CommResultT result = valueItem.Result;
-            if (result != CommResultT.SUCCESS)
+            if (result != CommResultT.ESuccess)
             {
                 if (_abortOnError && ValueItemHelper.IsValueItemErrorConnectionProblem(result))
                 {
@@ -968,7 +968,7 @@ namespace Ixmeto.G5.DeviceControl
             }
 
             // Only ReadOnly is passed as read-only; every other access type gets a writable item.
-            bool isReadOnly = parameter.AccessType == AccessType.ReadOnly;
+            bool isReadOnly = parameter.AccessType == AccessType.Read;
             RequestData requestData = new RequestData(parameter.DeviceType, (ushort)parameter.Index, (byte)parameter.SubIndex, (byte)deviceId, (byte)boardId);
             return ValueItemFactory.GetUserDefinedValueItem<T>(callerId, requestData, isReadOnly);
         }

@@ -363,7 +363,7 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
         }
 
 
-        public unsafe List<Tuple<float, float>> GeneratePreviewPoints(float startTime, float stopTime, FuncGenBlockConfiguration blockConfiguration, FuncGenSequenceConfiguration sequenceConfiguration, ApplicationLogic.Base.SystemConstraintsConfiguration constraints, PreviewType previewType, float maxAllowedOptimizationError = 0.000001f)
+        public unsafe List<Tuple<float, float>> GeneratePreviewPoints(float startTime, float stopTime, FuncGenBlockConfiguration blockConfiguration, FuncGenSequenceConfiguration sequenceConfiguration, ApplicationLogic.Base.System.SystemConstraintsConfiguration constraints, PreviewType previewType, float maxAllowedOptimizationError = 0.000001f)
         {
             var generatedPoints = new List<Tuple<float, float>>();
             var aapInput = 0f;
@@ -384,9 +384,8 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
 
             switch (blockConfiguration.BaseFunctionType)
             {
-                case Waveform.Pwm:
                 case Waveform.Sine:
-                case Waveform.Square:
+                case Waveform.Rectangle:
                 case Waveform.Triangle:
                     // The number of samples is one for every engine tick up to stopTime, plus one
                     // so that stopTime itself is sampled. Example: stopTime 0.01 s at 10 kHz gives
@@ -462,15 +461,14 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
                 {
                     switch (previewType)
                     {
-                        case PreviewType.All:
+                        case PreviewType.Raw:
                             generatedPoints.Add(new Tuple<float, float>(timestamp, outputValue));
                             break;
                         case PreviewType.Optimized:
                             switch (blockConfiguration.BaseFunctionType)
                             {
-                                case Waveform.Pwm:
                                 case Waveform.Sine:
-                                case Waveform.Square:
+                                case Waveform.Rectangle:
                                 case Waveform.Triangle:
                                 case Waveform.UserDefined:
                                 case Waveform.Aap:
@@ -577,7 +575,7 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
         }
 
 
-        public List<Tuple<float, float, float>> GenerateEnvelopePreviewPoints(float startTime, float stopTime, FuncGenBlockConfiguration blockConfiguration, FuncGenSequenceConfiguration sequenceConfiguration, ApplicationLogic.Base.SystemConstraintsConfiguration constraints, int numberOfPreviewPointsPerPeriod)
+        public List<Tuple<float, float, float>> GenerateEnvelopePreviewPoints(float startTime, float stopTime, FuncGenBlockConfiguration blockConfiguration, FuncGenSequenceConfiguration sequenceConfiguration, ApplicationLogic.Base.System.SystemConstraintsConfiguration constraints, int numberOfPreviewPointsPerPeriod)
         {
             var rawPreviewPoints = new List<Tuple<float, float, float>>();
             // For Triangle the period is the last data point's x value. For every other waveform
@@ -619,8 +617,7 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
                         negativePeakValue = isSweepEnable ? -peakValue : -blockConfiguration.PeakValue;
                     }
                     break;
-                case Waveform.Pwm:
-                case Waveform.Square:
+                case Waveform.Rectangle:
                 case Waveform.UserDefined:
                 case Waveform.Aap:
                     positivePeakValue = isSweepEnable ? peakValue : blockConfiguration.PeakValue;
@@ -792,8 +789,8 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
                 {
                     var value = 0f;
 
-                    if ((sequenceConfiguration.SequenceFinishBehaviour == FunctionGeneratorSequenceFinishBehaviour.Stop
-                        || sequenceConfiguration.SequenceFinishBehaviour == FunctionGeneratorSequenceFinishBehaviour.Hold) 
+                    if ((sequenceConfiguration.SequenceFinishBehaviour == FunctionGeneratorSequenceFinishBehaviour.VoltageOff
+                        || sequenceConfiguration.SequenceFinishBehaviour == FunctionGeneratorSequenceFinishBehaviour.HoldLevel) 
                         && sequenceRun == sequenceRepetitions - 1)
                     {
                         // Generator stopping -> Setpoint to 0 after reaching last block
@@ -857,14 +854,13 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
             {
                 switch (sequenceConfiguration.SequenceFinishBehaviour)
                 {
-                    case FunctionGeneratorSequenceFinishBehaviour.Idle:
+                    case FunctionGeneratorSequenceFinishBehaviour.StandardInput:
                         //Last point repeated in preview graph
                         var value = 0f;
                         switch (blockConfiguration.BaseFunctionType)
                         {
                             case Waveform.Sine:
-                            case Waveform.Pwm:
-                            case Waveform.Square:
+                            case Waveform.Rectangle:
                                 value = blockConfiguration.Offset;
                                 break;
                             case Waveform.Triangle:
@@ -897,8 +893,8 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
                             rawPreviewPoints.Add(new Tuple<float, float, float>(stopTime, value, value));
                         }
                         break;
-                    case FunctionGeneratorSequenceFinishBehaviour.Stop:
-                    case FunctionGeneratorSequenceFinishBehaviour.Hold:
+                    case FunctionGeneratorSequenceFinishBehaviour.VoltageOff:
+                    case FunctionGeneratorSequenceFinishBehaviour.HoldLevel:
                         //Last point repeated in preview graph
                         if (timestamp > startTime)
                         {
@@ -919,7 +915,7 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
         /// result to the system limits. The raw points are used as they are unless a peak sweep is
         /// active. In that case each bound is rescaled by the engine's current sweep amplitude.
         /// </summary>
-        private unsafe List<Tuple<float, float, float>> CalculateEnvelopePoints(FuncGenBlockConfiguration blockConfiguration, FuncGenSequenceConfiguration sequenceConfiguration, ApplicationLogic.Base.SystemConstraintsConfiguration constraints, List<Tuple<float, float, float>> rawPreviewPoints, double positivePeakValue, double negativePeakValue)
+        private unsafe List<Tuple<float, float, float>> CalculateEnvelopePoints(FuncGenBlockConfiguration blockConfiguration, FuncGenSequenceConfiguration sequenceConfiguration, ApplicationLogic.Base.System.SystemConstraintsConfiguration constraints, List<Tuple<float, float, float>> rawPreviewPoints, double positivePeakValue, double negativePeakValue)
         {
             var calculatedPreviewPoints = new List<Tuple<float, float, float>>();
 
@@ -1202,7 +1198,7 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
             // away.
             EnableFunction(functionGenerator, blockConfiguration.PhysicalValuePreset, true);
             SetGeneralEnable(functionGenerator, true);
-            SetTriggerMode(functionGenerator, FunctionGeneratorTriggerMode.Internal);
+            SetTriggerMode(functionGenerator, FunctionGeneratorTriggerMode.Manual);
             return functionGenerator;
         }
 
@@ -1215,7 +1211,7 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
         /// Clamps the value to the system minimum and maximum for the block's physical quantity.
         /// For any other quantity, min and max stay at 0, and every value becomes 0.
         /// </summary>
-        private float LimitValueToConstraints(FuncGenBlockConfiguration blockConfiguration, ApplicationLogic.Base.SystemConstraintsConfiguration constraints, float valueToLimit)
+        private float LimitValueToConstraints(FuncGenBlockConfiguration blockConfiguration, ApplicationLogic.Base.System.SystemConstraintsConfiguration constraints, float valueToLimit)
         {
             var min = 0f;
             var max = 0f;

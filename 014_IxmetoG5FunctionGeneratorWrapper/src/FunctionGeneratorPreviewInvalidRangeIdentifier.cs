@@ -28,7 +28,7 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
             // With a frequency of zero this yields infinity, which keeps the end of the sequence
             // beyond any preview.
             double blockTime = 1.0f / blockConfiguration.Frequency;
-            if (blockConfiguration.BaseFunctionType == Waveform.Waveform_Custom)
+            if (blockConfiguration.BaseFunctionType == Waveform.UserDefined)
             {
                 // Calculate the length of the custom curve.
                 // The last data point in the list is always the last point of the custom curve.
@@ -37,12 +37,10 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
 
             switch (blockConfiguration.BaseFunctionType)
             {
-                case Waveform.Waveform_Exponential:
-                    break;
-                case Waveform.Waveform_Rectangular:
-                case Waveform.Waveform_Sinus:
-                case Waveform.Waveform_Triangular:
-                case Waveform.Waveform_Custom:
+                case Waveform.Rectangle:
+                case Waveform.Sine:
+                case Waveform.Triangle:
+                case Waveform.UserDefined:
                     if (!VerifyInvalidRangePrecondition(sequenceConfiguration, blockConfiguration, controllerMode))
                     {
                         break;
@@ -96,11 +94,11 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
         private bool VerifyInvalidRangePrecondition(FuncGenSequenceConfiguration sequenceConfiguration, FuncGenBlockConfiguration blockConfiguration, ControllerMode? controllerMode)
         {
             var sequenceBehaviourIsGoToZeroAndHold = sequenceConfiguration.SequenceFinishBehaviour ==
-                                                     FunctionGeneratorSequenceFinishBehaviour.FuncGen_GoToZeroAndHold;
+                                                     FunctionGeneratorSequenceFinishBehaviour.HoldLevel;
             var sequenceBehaviourIsGoToZero = sequenceConfiguration.SequenceFinishBehaviour ==
-                                              FunctionGeneratorSequenceFinishBehaviour.FuncGen_GoToZero;
+                                              FunctionGeneratorSequenceFinishBehaviour.StandardInput;
             var sequenceBehaviourStop = sequenceConfiguration.SequenceFinishBehaviour ==
-                                        FunctionGeneratorSequenceFinishBehaviour.FuncGen_Stop;
+                                        FunctionGeneratorSequenceFinishBehaviour.VoltageOff;
 
             // GoToZero alone never produces an invalid range; any other behaviour does so only
             // when the controller mode differs from the generator's physical quantity.
@@ -112,22 +110,20 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
         private bool ControllerModeEqualsFunctionGeneratorPhysicalQuantity(ControllerMode? controllerMode, FunctionGeneratorPhysicalQuantity functionGeneratorPhysicalQuantity)
         {
             bool controllerModeEqualsPhysicalQuantity = false;
-            // A null controller mode or Carefree never counts as matching, so those cases report
+            // A null controller mode never counts as matching, so those cases report
             // an invalid range for non-GoToZero behaviours.
             if (controllerMode != null)
             {
                 switch (controllerMode)
                 {
-                    case ControllerMode.Carefree:
+                    case ControllerMode.VoltageControlled:
+                        controllerModeEqualsPhysicalQuantity = functionGeneratorPhysicalQuantity == FunctionGeneratorPhysicalQuantity.Voltage;
                         break;
-                    case ControllerMode.Voltage:
-                        controllerModeEqualsPhysicalQuantity = functionGeneratorPhysicalQuantity == FunctionGeneratorPhysicalQuantity.PhysicalQuantity_Voltage;
+                    case ControllerMode.CurrentControlled:
+                        controllerModeEqualsPhysicalQuantity = functionGeneratorPhysicalQuantity == FunctionGeneratorPhysicalQuantity.Current;
                         break;
-                    case ControllerMode.Current:
-                        controllerModeEqualsPhysicalQuantity = functionGeneratorPhysicalQuantity == FunctionGeneratorPhysicalQuantity.PhysicalQuantity_Current;
-                        break;
-                    case ControllerMode.Power:
-                        controllerModeEqualsPhysicalQuantity = functionGeneratorPhysicalQuantity == FunctionGeneratorPhysicalQuantity.PhysicalQuantity_Power;
+                    case ControllerMode.PowerControlled:
+                        controllerModeEqualsPhysicalQuantity = functionGeneratorPhysicalQuantity == FunctionGeneratorPhysicalQuantity.Power;
                         break;
                     default:
                         // Controller modes beyond the four listed are rejected rather than treated

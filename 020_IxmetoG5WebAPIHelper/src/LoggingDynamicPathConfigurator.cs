@@ -32,7 +32,7 @@ namespace Ixmeto.G5.WebAPI.Helper
             // null and the next access retries.
             if (string.IsNullOrEmpty(logConfiguration))
             {
-                throw new LoggingException("Logging configuration file not found.", LoggingExceptionReason.ConfigFileNotFound);
+                throw new LoggingException("Logging configuration file not found.", LoggingExceptionReason.NoConfigurationFile);
             }
 
             var logFile = InitLogFileName();
@@ -259,7 +259,7 @@ namespace Ixmeto.G5.WebAPI.Helper
             // invalid file.
             if (!rp.Configured)
             {
-                throw new LoggingException("The file " + configFile + " is not a valid logging configuration file.", LoggingExceptionReason.ConfigFileInvalid);
+                throw new LoggingException("The file " + configFile + " is not a valid logging configuration file.", LoggingExceptionReason.InvalidConfigurationFile);
             }
         }
 

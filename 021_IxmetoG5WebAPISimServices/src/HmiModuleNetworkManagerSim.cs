@@ -24,22 +24,22 @@ public class HmiModuleNetworkManagerSim : IHmiModuleNetworkManager
         SubnetMask = "255.255.255.0";
     }
 
-    public (bool success, string value) GetMacAddress()
+    public (bool, string) GetMacAddress()
     {
         return (true, "0A-00-55-66-00-09");
     }
 
-    public (bool success, string value) GetSubnetMask()
+    public (bool, string) GetSubnetMask()
     {
         return (true, SubnetMask);
     }
 
-    public (bool success, string value) GetIpV4Address()
+    public (bool, string) GetIpV4Address()
     {
         return (true, Ipv4Address);
     }
 
-    public (bool success, string value) GetIpV6LinkLocalAddress()
+    public (bool, string) GetIpV6LinkLocalAddress()
     {
         return (true, Ipv6Address);
     }
@@ -71,7 +71,7 @@ public class HmiModuleNetworkManagerSim : IHmiModuleNetworkManager
         return false;
     }
 
-    public (bool success, bool enabled) IsDhcpEnabled()
+    public (bool, bool) IsDhcpEnabled()
     {
         return (true, DhcpEnabled);
     }

@@ -32,7 +32,7 @@ public class TopConDataExchangeSim : ITopConDataExchange
         SingleValue = (float)_numGen.NextDouble();
     }
 
-    public (bool success, short value) ReadInt16Value(ushort deviceId, ushort boardId, uint objectGroupIndex, uint objectIndex)
+    public (bool, short) ReadInt16Value(ushort deviceId, ushort boardId, uint objectGroupIndex, uint objectIndex)
     {
         return (true, Int16Value);
     }
@@ -43,7 +43,7 @@ public class TopConDataExchangeSim : ITopConDataExchange
         return true;
     }
 
-    public (bool success, ushort value) ReadUInt16Value(ushort deviceId, ushort boardId, uint objectGroupIndex, uint objectIndex)
+    public (bool, ushort) ReadUInt16Value(ushort deviceId, ushort boardId, uint objectGroupIndex, uint objectIndex)
     {
         return (true, UInt16Value);
     }
@@ -54,7 +54,7 @@ public class TopConDataExchangeSim : ITopConDataExchange
         return true;
     }
 
-    public (bool success, uint value) ReadUInt32Value(ushort deviceId, ushort boardId, uint objectGroupIndex, uint objectIndex)
+    public (bool, uint) ReadUInt32Value(ushort deviceId, ushort boardId, uint objectGroupIndex, uint objectIndex)
     {
         return (true, UInt32Value);
     }
@@ -65,7 +65,7 @@ public class TopConDataExchangeSim : ITopConDataExchange
         return true;
     }
 
-    public (bool success, int value) ReadInt32Value(ushort deviceId, ushort boardId, uint objectGroupIndex, uint objectIndex)
+    public (bool, int) ReadInt32Value(ushort deviceId, ushort boardId, uint objectGroupIndex, uint objectIndex)
     {
         return (true, Int32Value);
     }
@@ -76,7 +76,7 @@ public class TopConDataExchangeSim : ITopConDataExchange
         return true;
     }
 
-    public (bool success, float value) ReadSingleValue(ushort deviceId, ushort boardId, uint objectGroupIndex, uint objectIndex)
+    public (bool, float) ReadSingleValue(ushort deviceId, ushort boardId, uint objectGroupIndex, uint objectIndex)
     {
         return (true, SingleValue);
     }

@@ -24,22 +24,22 @@ public class TopConDeviceNetworkManagerSim : ITopConDeviceNetworkManager
         ConnectionManager = connectionMgr;
     }
 
-    public (bool success, string value) GetMacAddress()
+    public (bool, string) GetMacAddress()
     {
         return ConnectionManager.IsConnectedToTopConDevice() ? (true, "0A-00-28-00-00-09") : (false, string.Empty);
     }
 
-    public (bool success, string value) GetSubnetMask()
+    public (bool, string) GetSubnetMask()
     {
         return ConnectionManager.IsConnectedToTopConDevice() ? (true, _subnetMask) : (false, string.Empty);
     }
 
-    public (bool success, string value) GetIpV4Address()
+    public (bool, string) GetIpV4Address()
     {
         return ConnectionManager.IsConnectedToTopConDevice() ? (true, _hmiIp) : (false, string.Empty);
     }
 
-    public (bool success, string value) GetIpV6LinkLocalAddress()
+    public (bool, string) GetIpV6LinkLocalAddress()
     {
         return ConnectionManager.IsConnectedToTopConDevice() ? (true, _hmiIpV6) : (false, string.Empty);
     }
@@ -58,7 +58,7 @@ public class TopConDeviceNetworkManagerSim : ITopConDeviceNetworkManager
         return false;
     }
 
-    public (bool success, bool enabled) IsDhcpEnabled()
+    public (bool, bool) IsDhcpEnabled()
     {
         return ConnectionManager.IsConnectedToTopConDevice() ? (true, _useDhcp) : (false, false);
     }

@@ -42,7 +42,7 @@ namespace Ixmeto.G5.WebAPI.WindowsDesktopHelper
             return true;
         }
 
-        public override (bool Success, string FilePath) GenerateSupportFile()
+        public override (bool, string) GenerateSupportFile()
         {
             if(Directory.Exists(SupportFolder))
             {

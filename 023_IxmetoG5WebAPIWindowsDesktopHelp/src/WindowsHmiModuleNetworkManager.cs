@@ -21,7 +21,7 @@ namespace Ixmeto.G5.WebAPI.WindowsDesktopHelper
             return true;
         }
 
-        public override (bool adapterExists, bool isDhcpEnabled) IsDhcpEnabled()
+        public override (bool, bool) IsDhcpEnabled()
         {
             bool adapterExists = false;
             bool isDhcpEnabled = false;

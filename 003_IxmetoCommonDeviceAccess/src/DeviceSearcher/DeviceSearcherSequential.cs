@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO.Ports;
 using System.Threading;
-using Ixmeto.Common.DeviceAccess.Core;
 
 namespace Ixmeto.Common.DeviceAccess.DeviceSearcher
 {

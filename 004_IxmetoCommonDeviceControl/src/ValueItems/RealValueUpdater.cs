@@ -419,7 +419,7 @@ namespace Ixmeto.Common.DeviceControl.ValueItems
                     RealValueItemUpdateErrorDelegate autoUpdateErrorHandler = autoUpdateError as RealValueItemUpdateErrorDelegate;
                     if (autoUpdateErrorHandler != null)
                     {
-                        Task.Run(() => autoUpdateErrorHandler(requestData,result));
+                        System.Threading.Tasks.Task.Run(() => autoUpdateErrorHandler(requestData,result));
                     }
                 }
                 #endregion

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Ch.Ixmeto.Common.Utility;
 using Ixmeto.Common.Logging;
 
 namespace Ixmeto.Common.DeviceControl.ValueItems

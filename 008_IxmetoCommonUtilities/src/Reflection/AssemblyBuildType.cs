@@ -12,6 +12,7 @@ namespace Ixmeto.Common.Utilities.Reflection
         Release,
         Beta,
         Draft,
-        Undefined
+        Undefined,
+        Debug
     }
 }

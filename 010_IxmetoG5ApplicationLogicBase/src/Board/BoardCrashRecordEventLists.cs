@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using Ixmeto.Common.DeviceControl.CrashRecord;
 using Ixmeto.G5.ApplicationLogic.Base.Device;
 
 namespace Ixmeto.G5.ApplicationLogic.Base.Board

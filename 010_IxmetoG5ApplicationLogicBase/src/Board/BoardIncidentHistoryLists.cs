@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using Ixmeto.Common.DeviceControl;
-using Ixmeto.Common.DeviceControl.BaseService;
 using Ixmeto.Common.DeviceControl.Incidents;
 using Ixmeto.Common.DeviceControl.Board;
 

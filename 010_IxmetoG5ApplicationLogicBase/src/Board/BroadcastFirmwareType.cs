@@ -1,6 +1,6 @@
 namespace Ixmeto.G5.ApplicationLogic.Base.Board
 {
-    using System;
+    using global::System;
 
     /// <summary>
     /// The values are mixed hex and decimal literals. Controller types sit in 10 to 12 and

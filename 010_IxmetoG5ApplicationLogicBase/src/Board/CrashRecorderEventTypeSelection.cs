@@ -1,6 +1,6 @@
 namespace Ixmeto.G5.ApplicationLogic.Base.Board
 {
-    using System;
+    using global::System;
 
     /// <summary>
     /// Flags enum: All is Configuration | Crash (0x01 | 0x02 = 0x03).

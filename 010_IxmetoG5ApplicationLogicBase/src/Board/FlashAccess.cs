@@ -1,4 +1,3 @@
-using Ixmeto.Common.AccessControl;
 using Ixmeto.Common.DeviceControl.ValueItems;
 using Ixmeto.Common.ObjectDirectory;
 using Ixmeto.Common.Utilities.Generics;
@@ -38,6 +37,11 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
         private IDeviceObjectItem _bootLoaderValidationObjectItem = null;
         private IDeviceObjectItem _factoryFirmwareAddressObjectItem = null;
         private IDeviceObjectItem _firmwareAddressObjectItem = null;
+        private IDeviceObjectItem _interfaceVersionObjectItem = null;
+        private IDeviceObjectItem _commandObjectItem = null;
+        private IDeviceObjectItem _flashStateObjectItem = null;
+        private IDeviceObjectItem _readDataSizeObjectItem = null;
+        private IDeviceObjectItem _returnCodeObjectItem = null;
 
 
         /// <summary>
@@ -55,6 +59,44 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
         public FlashAccess(IValueItemHelper valueItemHelper, ITopConIo topConIo, IBoard board)
             : this(valueItemHelper, topConIo, board.G5DeviceType, board.DeviceId, board.BoardId)
         {
+        }
+
+        public uint GetFlashInterfaceVersion(byte callerId = 0)
+        {
+            uint version = 0;
+            ReadValue(_interfaceVersionObjectItem, ref version, callerId);
+            return version;
+        }
+
+        /// <summary>
+        /// Always returns true, like the other writes of this class.
+        /// </summary>
+        public bool SetCommand(FlashCommand command, byte callerId = 0)
+        {
+            WriteValue(_commandObjectItem, (ushort)command, callerId);
+            return true;
+        }
+
+        public FlashState GetFlashState(byte callerId = 0)
+        {
+            ushort state = 0;
+            ReadValue(_flashStateObjectItem, ref state, callerId);
+            // An unknown state value reads as Error.
+            return EnumParser.ParseEnum(state, FlashState.Error);
+        }
+
+        public bool SetReadDataSize(uint dataSize, byte callerId = 0)
+        {
+            WriteValue(_readDataSizeObjectItem, dataSize, callerId);
+            return true;
+        }
+
+        public FlashReturnCode GetReturnCode(byte callerId = 0)
+        {
+            ushort returnCode = 0;
+            ReadValue(_returnCodeObjectItem, ref returnCode, callerId);
+            // An unknown code reads as a general error, never as done.
+            return EnumParser.ParseEnum(returnCode, FlashReturnCode.FlacReturnError);
         }
 
         public FlashFormat GetFlashFormat(byte callerId = 0)
@@ -230,6 +272,11 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
             _factoryFirmwareAddressObjectItem = null;
             _firmwareAddressObjectItem = null;
             _writeBufferSizeObjectItem = null;
+            _interfaceVersionObjectItem = null;
+            _commandObjectItem = null;
+            _flashStateObjectItem = null;
+            _readDataSizeObjectItem = null;
+            _returnCodeObjectItem = null;
         }
 
         /// <summary>
@@ -258,6 +305,11 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
                 _factoryFirmwareAddressObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.FactoryFirmwareAddress);
                 _firmwareAddressObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.FirmwareAddress);
                 _writeBufferSizeObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.WriteBufferSize);
+                _interfaceVersionObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.FlashInterfaceVersion);
+                _commandObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.FlashCommand);
+                _flashStateObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.FlashState);
+                _readDataSizeObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.FlashReadDataSize);
+                _returnCodeObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.FlashReturnCode);
             }
             catch (ArgumentException ae)
             {

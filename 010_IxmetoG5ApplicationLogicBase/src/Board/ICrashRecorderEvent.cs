@@ -14,7 +14,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
 
         uint ErrorCode { get; }
 
-        System.Version FirmwareVersion { get; }
+        global::System.Version FirmwareVersion { get; }
 
     }
 }

@@ -1,6 +1,6 @@
 namespace Ixmeto.G5.ApplicationLogic.Base.Board
 {
-    using System;
+    using global::System;
 
     /// <summary>
     /// Versions and identity of one board.

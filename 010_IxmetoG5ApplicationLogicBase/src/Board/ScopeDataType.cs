@@ -1,6 +1,6 @@
 namespace Ixmeto.G5.ApplicationLogic.Base.Board
 {
-    using System;
+    using global::System;
 
     /// <summary>
     /// The values are single bits: 1, 2, 4, 8 and 0x10.

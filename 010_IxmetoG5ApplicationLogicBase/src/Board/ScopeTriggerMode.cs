@@ -1,6 +1,6 @@
 namespace Ixmeto.G5.ApplicationLogic.Base.Board
 {
-    using System;
+    using global::System;
 
     [Serializable]
     public enum ScopeTriggerMode

@@ -417,7 +417,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
                 _triggerModeObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.ScopeTriggerMode);
                 _enableSystemTriggerObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.ScopeEnableSystemTrigger);
             }
-            catch (System.ArgumentException argumentException)
+            catch (global::System.ArgumentException argumentException)
             {
                 exception = argumentException;
             }

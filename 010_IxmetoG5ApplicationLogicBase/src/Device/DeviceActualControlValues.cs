@@ -2,7 +2,6 @@ using System;
 using Ixmeto.Common.DeviceControl.ValueItems;
 using Ixmeto.G5.DeviceControl;
 using Ixmeto.G5.DeviceControl.ValueItems;
-using IActualControlValuesMonitoring = Ixmeto.Common.DeviceControl.Commands.ActualValues.IActualControlValuesMonitoring;
 
 namespace Ixmeto.G5.ApplicationLogic.Base.Device
 {

@@ -1,4 +1,3 @@
-using Ixmeto.Common.DeviceControl.Commands;
 using Ixmeto.G5.DeviceControl;
 using Ixmeto.G5.DeviceControl.ValueItems;
 

@@ -45,7 +45,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
     /// <param name="cancellationToken">The cancellation token.</param>
     /// <param name="callerId">The unique caller ID.</param>
     /// <returns>The dictionary of board and a list of events.</returns>
-    public override Dictionary<IBoard, IList<ICrashRecorderEvent>> GetEvents(CrashRecorderEventTypeSelection eventTypeSelection, System.Threading.CancellationToken cancellationToken, byte callerId)
+    public override Dictionary<IBoard, IList<ICrashRecorderEvent>> GetEvents(CrashRecorderEventTypeSelection eventTypeSelection, global::System.Threading.CancellationToken cancellationToken, byte callerId)
     {
       List<IBoard> boards = GetAllBoards();
       return GetEvents(boards, eventTypeSelection, cancellationToken, callerId);
@@ -59,7 +59,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
     /// <param name="cancellationToken">The cancellation token.</param>
     /// <param name="callerId">The unique caller ID.</param>
     /// <returns>The dictionary of board and a list of events.</returns>
-    public override Dictionary<IBoard, IList<ICrashRecorderEvent>> GetEvents(uint numberOfEvents, CrashRecorderEventTypeSelection eventTypeSelection, System.Threading.CancellationToken cancellationToken, byte callerId)
+    public override Dictionary<IBoard, IList<ICrashRecorderEvent>> GetEvents(uint numberOfEvents, CrashRecorderEventTypeSelection eventTypeSelection, global::System.Threading.CancellationToken cancellationToken, byte callerId)
     {
       List<IBoard> boards = GetAllBoards();
       return GetEvents(boards, numberOfEvents, eventTypeSelection, cancellationToken, callerId);
@@ -74,7 +74,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
     /// <param name="cancellationToken">The cancellation token.</param>
     /// <param name="callerId">The unique caller ID.</param>
     /// <returns>The dictionary of board and a list of events.</returns>
-    public override Dictionary<IBoard, IList<ICrashRecorderEvent>> GetEvents(DateTime timeIntervalStart, DateTime timeIntervalEnd, CrashRecorderEventTypeSelection eventTypeSelection, System.Threading.CancellationToken cancellationToken, byte callerId)
+    public override Dictionary<IBoard, IList<ICrashRecorderEvent>> GetEvents(DateTime timeIntervalStart, DateTime timeIntervalEnd, CrashRecorderEventTypeSelection eventTypeSelection, global::System.Threading.CancellationToken cancellationToken, byte callerId)
     {
       List<IBoard> boards = GetAllBoards();
       return GetEvents(boards, timeIntervalStart, timeIntervalEnd, eventTypeSelection, cancellationToken, callerId);

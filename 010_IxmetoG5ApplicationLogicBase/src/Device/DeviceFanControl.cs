@@ -12,7 +12,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
   /// <summary>
   /// This class supports the fan control.
   /// </summary>
-  public sealed class DeviceFanControl : DataMonitoring, IDeviceFanControl
+  public sealed class DeviceFanControl : DataMonitoring, IDeviceFanControl, IDeviceFanControlMonitoring
   {
     /// <summary>
     /// These three items stay null after a failed initialization; the methods that use them pass

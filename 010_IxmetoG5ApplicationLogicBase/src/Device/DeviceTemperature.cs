@@ -1,9 +1,8 @@
 namespace Ixmeto.G5.ApplicationLogic.Base.Device;
 
-using System;
+using global::System;
 using global::Ixmeto.Common.DeviceControl.ValueItems;
 using global::Ixmeto.Common.ObjectDirectory;
-using global::Ixmeto.G5.Common.Core;
 using global::Ixmeto.G5.DeviceControl;
 using global::Ixmeto.G5.DeviceControl.DeviceObjectItemMapping;
 using global::Ixmeto.G5.DeviceControl.ValueItems;

@@ -1,6 +1,5 @@
 using Ixmeto.Common.DeviceControl.ValueItems;
 using Ixmeto.Common.ObjectDirectory;
-using Ixmeto.Common.Utilities.Logging;
 using Ixmeto.G5.Common;
 using Ixmeto.G5.DeviceControl;
 using Ixmeto.G5.DeviceControl.DeviceObjectItemMapping;

@@ -1,4 +1,3 @@
-using Ixmeto.Common.Core.Trace;
 using Ixmeto.Common.DeviceAccess.Communication;
 using Ixmeto.Common.DeviceControl;
 using Ixmeto.Common.DeviceControl.ValueItems;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Ixmeto.Common.Core.Trace;
 using Ixmeto.Common.DeviceControl.ValueItems;
 using Ixmeto.Common.ObjectDirectory;
 using Ixmeto.Common.Utilities.Generics;
@@ -20,7 +19,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 	/// <summary>
 	/// DigitalInput IO
 	/// </summary>
-	public sealed class DigitalInputs : DataMonitoring, IDigitalInputs
+	public sealed class DigitalInputs : DataMonitoring, IDigitalInputs, IDigitalInputsMonitoring
 	{
 		/// <summary>
 		/// This is keyed by input, then by function object. An input whose lookup failed still has

@@ -14,7 +14,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
     /// <summary>
     /// Implements <see cref="IDigitalOutputs"/>
     /// </summary>
-    public sealed class DigitalOutputs : DataMonitoring, IDigitalOutputs
+    public sealed class DigitalOutputs : DataMonitoring, IDigitalOutputs, IDigitalOutputsMonitoring
     {
         #region ctor
         /// <summary>
@@ -182,21 +182,21 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         /// <summary>
         /// Refer to <see cref="IDigitalOutputsSet.EnableCustomFunctionChange"/>
         /// </summary>
-        [System.Obsolete("This method is deprecated and will be removed in future versions.")]
+        [global::System.Obsolete("This method is deprecated and will be removed in future versions.")]
         public bool EnableCustomFunctionChange(DigitalOutput digitalOutput, byte callerId) =>
             EnableCustomFunctionChange(digitalOutput, true, callerId);
 
         /// <summary>
         /// Refer to <see cref="IDigitalOutputsSet.DisableCustomFunctionChange"/>
         /// </summary>
-        [System.Obsolete("This method is deprecated and will be removed in future versions.")]
+        [global::System.Obsolete("This method is deprecated and will be removed in future versions.")]
         public bool DisableCustomFunctionChange(DigitalOutput digitalOutput, byte callerId) =>
             EnableCustomFunctionChange(digitalOutput, false, callerId);
 
         /// <summary>
         /// Refer to <see cref="IDigitalOutputsGet.IsCustomFunctionChangeEnabled"/>
         /// </summary>
-        [System.Obsolete("This method is deprecated and will be removed in future versions.")]
+        [global::System.Obsolete("This method is deprecated and will be removed in future versions.")]
         public bool IsCustomFunctionChangeEnabled(DigitalOutput digitalOutput, byte callerId)
         {
             if (!_objectItems.ContainsKey(digitalOutput) || !_objectItems[digitalOutput].ContainsKey(EFunctionObject.DIGITAL_INPUT_OUTPUT_ENABLE_CUSTOM_FUNCTION_CHANGE))
@@ -357,7 +357,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         /// <summary>
         /// Refer to <see cref="IDigitalOutputsGet.GetEnableCustomFunctionChangeValueItem"/>
         /// </summary>
-        [System.Obsolete("This method is deprecated and will be removed in future versions.")]
+        [global::System.Obsolete("This method is deprecated and will be removed in future versions.")]
         public ValueItem GetEnableCustomFunctionChangeValueItem(DigitalOutput digitalOutput, IoItemUpdateFrequencyT updateFrequency, byte callerId)
         {
             // This accessor needs the ENABLE_CUSTOM_FUNCTION_CHANGE item. Because group resolution
@@ -511,7 +511,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                 devObjItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup, functionObject);
                 objectItemsGroup.Add(functionObject, devObjItem);
             }
-            catch (System.ArgumentException ex)
+            catch (global::System.ArgumentException ex)
             {
                 providedException = ex;
             }

@@ -4,13 +4,12 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
     using Ixmeto.Common.DeviceControl.ValueItems;
     using Ixmeto.Common.Extensions;
     using Ixmeto.G5.Common;
-    using Ixmeto.G5.ApplicationLogic.Devices;
     using Ixmeto.G5.DeviceControl;
     using Ixmeto.G5.DeviceControl.DeviceObjectItemMapping;
     using Ixmeto.G5.DeviceControl.ValueItems;
-    using System;
-    using System.Net;
-    using System.Net.NetworkInformation;
+    using global::System;
+    using global::System.Net;
+    using global::System.Net.NetworkInformation;
 
     /// <summary>
     /// Global access to HMI configuration functionalities.

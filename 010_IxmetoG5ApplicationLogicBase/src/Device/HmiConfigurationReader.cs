@@ -5,13 +5,12 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
     using Ixmeto.Common.ObjectDirectory;
     using Ixmeto.Common.Utilities.Generics;
     using Ixmeto.G5.Common;
-    using Ixmeto.G5.ApplicationLogic.Devices;
     using Ixmeto.G5.DeviceControl;
     using Ixmeto.G5.DeviceControl.DeviceObjectItemMapping;
     using Ixmeto.G5.DeviceControl.ValueItems;
-    using System;
-    using System.Net;
-    using System.Net.NetworkInformation;
+    using global::System;
+    using global::System.Net;
+    using global::System.Net.NetworkInformation;
 
     /// <summary>
     /// Base class providing read access to the HMI configuration values of a device.

@@ -3,13 +3,12 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
     using Ch.Ixmeto.Common.Annotations;
     using Ixmeto.Common.DeviceControl.ValueItems;
     using Ixmeto.Common.ObjectDirectory;
-    using Ixmeto.G5.ApplicationLogic.Devices;
     using Ixmeto.G5.DeviceControl;
     using Ixmeto.G5.DeviceControl.DeviceObjectItemMapping;
     using Ixmeto.G5.DeviceControl.ValueItems;
-    using System;
-    using System.Collections.Generic;
-    using System.Threading;
+    using global::System;
+    using global::System.Collections.Generic;
+    using global::System.Threading;
 
     /// <summary>
     /// Global access to iterate over HMI information functionalities.

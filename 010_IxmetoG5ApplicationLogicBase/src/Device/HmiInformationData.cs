@@ -1,8 +1,8 @@
 namespace Ixmeto.G5.ApplicationLogic.Base.Device
 {
-    using System;
-    using System.Net;
-    using System.Net.NetworkInformation;
+    using global::System;
+    using global::System.Net;
+    using global::System.Net.NetworkInformation;
     using Ch.Ixmeto.Common.Annotations;
     using Ixmeto.G5.Common;
 

@@ -25,7 +25,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         /// Returns the converter board with the given board id.
         /// </summary>
         Board.ConverterBoard.IConverterBoard GetConverterBoard(ushort boardId); 
-        System.Collections.Generic.IList<Board.ConverterBoard.IConverterBoard> GetConverterBoards();
+        global::System.Collections.Generic.IList<Board.ConverterBoard.IConverterBoard> GetConverterBoards();
         
         /// <summary>
         /// Raised when the device changes.

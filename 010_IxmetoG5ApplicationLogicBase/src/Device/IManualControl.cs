@@ -1,4 +1,3 @@
-using Ixmeto.G5.ApplicationLogic.Base.Device.Dio;
 using Ixmeto.G5.Common;
 
 namespace Ixmeto.G5.ApplicationLogic.Base.Device

@@ -1,4 +1,3 @@
-using Ixmeto.G5.ApplicationLogic.Base.Device.Dio;
 using Ixmeto.Common.DeviceControl.ValueItems;
 using Ixmeto.G5.Common;
 

@@ -1,4 +1,3 @@
-using Ixmeto.Common.DeviceAccess.ObjectDirectory;
 
 namespace Ixmeto.G5.ApplicationLogic.Base.Device
 {

@@ -1,11 +1,9 @@
 namespace Ixmeto.G5.ApplicationLogic.Base.Device
 {
-    using System;
+    using global::System;
     using Ch.Ixmeto.Common.Annotations;
     using Ixmeto.Common.DeviceControl.ValueItems;
     using Ixmeto.Common.ObjectDirectory;
-    using Ixmeto.G5.ApplicationLogic.Base.Misc;
-    using Ixmeto.G5.ApplicationLogic.Devices;
     using Ixmeto.G5.DeviceControl;
     using Ixmeto.G5.DeviceControl.DeviceObjectItemMapping;
     using Ixmeto.G5.DeviceControl.ValueItems;

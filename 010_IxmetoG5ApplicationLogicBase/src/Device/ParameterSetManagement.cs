@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Ixmeto.Common.Core.Generics;
 using Ixmeto.Common.DeviceAccess.Communication;
 using Ixmeto.Common.DeviceControl.ValueItems;
 using Ixmeto.Common.ObjectDirectory;
-using Ixmeto.Common.PowerUnit;
 using Ixmeto.Common.Utilities.Generics;
 using Ixmeto.G5.Common;
 using Ixmeto.G5.DeviceControl;

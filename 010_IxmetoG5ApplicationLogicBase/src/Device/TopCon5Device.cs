@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ixmeto.Common.DeviceAccess;
-using Ixmeto.Common.DeviceAccess.DeviceModel;
 using Ixmeto.Common.DeviceAccess.ExtendedProtocol;
-using Ixmeto.Common.DeviceAccess.Monitoring;
 using Ixmeto.Common.DeviceControl;
 using Ixmeto.Common.DeviceControl.Board;
 using Ixmeto.Common.DeviceControl.Device;
@@ -17,6 +15,7 @@ using Ixmeto.G5.ApplicationLogic.Base.Device.CanMp;
 using Ixmeto.G5.Common;
 using Ixmeto.G5.DeviceControl;
 using Ixmeto.G5.DeviceControl.ValueItems;
+using Ixmeto.G5.ApplicationLogic.Base.Board;
 
 namespace Ixmeto.G5.ApplicationLogic.Base.Device;
 

@@ -58,7 +58,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// The baud rate value.
     /// </returns>
-    /// <exception cref="System.ArgumentException">
+    /// <exception cref="global::System.ArgumentException">
     /// Invalid length of the read data buffer.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -94,7 +94,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// <c>true</c> if the data has been written successfully; <c>false</c> otherwise.
     /// </returns>
-    /// <exception cref="System.ArgumentException">
+    /// <exception cref="global::System.ArgumentException">
     /// Invalid length of the data buffer to be written.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -117,7 +117,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// The total error count value.
     /// </returns>
-    /// <exception cref="System.ArgumentException">
+    /// <exception cref="global::System.ArgumentException">
     /// Invalid length of the read data buffer.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -142,7 +142,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// <c>true</c> if the data has been written successfully; <c>false</c> otherwise.
     /// </returns>
-    /// <exception cref="System.ArgumentException">
+    /// <exception cref="global::System.ArgumentException">
     /// Invalid length of the data buffer to be written.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -166,7 +166,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// The timeout error count value.
     /// </returns>
-    /// <exception cref="System.ArgumentException">
+    /// <exception cref="global::System.ArgumentException">
     /// Invalid length of the read data buffer.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -191,7 +191,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// <c>true</c> if the data has been written successfully; <c>false</c> otherwise.
     /// </returns>
-    /// <exception cref="System.ArgumentException">
+    /// <exception cref="global::System.ArgumentException">
     /// Invalid length of the data buffer to be written.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -211,7 +211,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// The break error count value.
     /// </returns>
-    /// <exception cref="System.ArgumentException">
+    /// <exception cref="global::System.ArgumentException">
     /// Invalid length of the read data buffer.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -234,7 +234,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// <c>true</c> if the data has been written successfully; <c>false</c> otherwise.
     /// </returns>
-    /// <exception cref="System.ArgumentException">
+    /// <exception cref="global::System.ArgumentException">
     /// Invalid length of the data buffer to be written.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -254,7 +254,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// The framing error count value.
     /// </returns>
-    /// <exception cref="System.ArgumentException">
+    /// <exception cref="global::System.ArgumentException">
     /// Invalid length of the read data buffer.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -277,7 +277,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// <c>true</c> if the data has been written successfully; <c>false</c> otherwise.
     /// </returns>
-    /// <exception cref="System.ArgumentException">
+    /// <exception cref="global::System.ArgumentException">
     /// Invalid length of the data buffer to be written.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -297,7 +297,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// The parity error count value.
     /// </returns>
-    /// <exception cref="System.ArgumentException">
+    /// <exception cref="global::System.ArgumentException">
     /// Invalid length of the read data buffer.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -320,7 +320,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// <c>true</c> if the data has been written successfully; <c>false</c> otherwise.
     /// </returns>
-    /// <exception cref="System.ArgumentException">
+    /// <exception cref="global::System.ArgumentException">
     /// Invalid length of the data buffer to be written.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -340,7 +340,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// The overrun error count value.
     /// </returns>
-    /// <exception cref="System.ArgumentException">
+    /// <exception cref="global::System.ArgumentException">
     /// Invalid length of the read data buffer.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -363,7 +363,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// <c>true</c> if the data has been written successfully; <c>false</c> otherwise.
     /// </returns>
-    /// <exception cref="System.ArgumentException">
+    /// <exception cref="global::System.ArgumentException">
     /// Invalid length of the data buffer to be written.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -383,7 +383,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// The other error count value.
     /// </returns>
-    /// <exception cref="System.ArgumentException">
+    /// <exception cref="global::System.ArgumentException">
     /// Invalid length of the read data buffer.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -406,7 +406,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// <c>true</c> if the data has been written successfully; <c>false</c> otherwise.
     /// </returns>
-    /// <exception cref="System.ArgumentException">
+    /// <exception cref="global::System.ArgumentException">
     /// Invalid length of the data buffer to be written.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">

@@ -46,7 +46,7 @@ public sealed class UserLevelManagement : DataMonitoring, IUserLevelManagement, 
     /// <returns>
     /// The activation code.
     /// </returns>
-    /// <exception cref="System.ArgumentException">
+    /// <exception cref="global::System.ArgumentException">
     /// Invalid length of the read data buffer.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -74,7 +74,7 @@ public sealed class UserLevelManagement : DataMonitoring, IUserLevelManagement, 
     /// <returns>
     /// <c>true</c> if the data has been written successfully; <c>false</c> otherwise.
     /// </returns>
-    /// <exception cref="System.ArgumentException">
+    /// <exception cref="global::System.ArgumentException">
     /// Invalid length of the data buffer to be written.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -135,7 +135,7 @@ public sealed class UserLevelManagement : DataMonitoring, IUserLevelManagement, 
     /// <returns>
     /// <c>true</c> if the data has been written successfully; <c>false</c> otherwise.
     /// </returns>
-    /// <exception cref="System.ArgumentException">
+    /// <exception cref="global::System.ArgumentException">
     /// Invalid length of the data buffer to be written.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -157,7 +157,7 @@ public sealed class UserLevelManagement : DataMonitoring, IUserLevelManagement, 
     /// <returns>
     /// The activation user level type.
     /// </returns>
-    /// <exception cref="System.ArgumentException">
+    /// <exception cref="global::System.ArgumentException">
     /// Invalid length of the read data buffer.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">

@@ -2,6 +2,8 @@ using Ixmeto.Common.ObjectDirectory;
 using Ixmeto.G5.DeviceControl;
 using Ixmeto.G5.DeviceControl.DeviceObjectItemMapping;
 using Ixmeto.G5.DeviceControl.ValueItems;
+using Ixmeto.Common.DeviceControl.ValueItems;
+using Ixmeto.G5.ApplicationLogic.Base.Board;
 
 namespace Ixmeto.G5.ApplicationLogic.Base.Monitoring
 {

@@ -3,7 +3,6 @@ using Ixmeto.Common.DeviceControl.ValueItems;
 using Ixmeto.Common.Logging;
 using Ixmeto.Common.Utilities;
 using Ixmeto.G5.Common;
-using Ixmeto.G5.DeviceControl.Protocol.G5Protocol;
 
 namespace Ixmeto.G5.ApplicationLogic.Base.System {
     /// <summary>

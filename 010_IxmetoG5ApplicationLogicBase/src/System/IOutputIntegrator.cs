@@ -1,6 +1,5 @@
 using Ixmeto.Common.DeviceAccess;
 using Ixmeto.Common.DeviceControl;
-using Ixmeto.G5.DeviceControl.System;
 
 namespace Ixmeto.G5.ApplicationLogic.Base.System {
     /// <summary>

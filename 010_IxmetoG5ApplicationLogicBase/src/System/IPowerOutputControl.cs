@@ -1,7 +1,5 @@
 using Ixmeto.Common.DeviceAccess;
 using Ixmeto.Common.DeviceControl;
-using Ixmeto.G5.DeviceControl.Protocol.G5Protocol;
-using Ixmeto.G5.DeviceControl.System;
 namespace Ixmeto.G5.ApplicationLogic.Base.System {
     /// <summary>
     /// Filter and overshoot settings each come as a get/set pair that returns bool for success.

@@ -1,8 +1,6 @@
 using Ixmeto.Common.DeviceAccess;
 using Ixmeto.Common.DeviceControl;
 using Ixmeto.G5.Common;
-using Ixmeto.G5.DeviceControl.Protocol.G5Protocol;
-using Ixmeto.G5.DeviceControl.System;
 
 namespace Ixmeto.G5.ApplicationLogic.Base.System {
     /// <summary>

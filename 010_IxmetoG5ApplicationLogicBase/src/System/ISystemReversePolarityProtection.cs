@@ -1,4 +1,3 @@
-using Ixmeto.Common.Core;
 using Ixmeto.G5.Common;
 
 namespace Ixmeto.G5.ApplicationLogic.Base.System

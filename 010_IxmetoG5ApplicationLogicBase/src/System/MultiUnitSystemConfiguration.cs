@@ -11,7 +11,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System;
 /// <summary>
 /// This class provides access to the multi unit system configuration.
 /// </summary>
-public sealed class MultiUnitSystemConfiguration : MultiUnitSystemConfigurationBase, IMultiUnitSystemConfiguration
+public sealed class MultiUnitSystemConfiguration : MultiUnitSystemConfigurationBase, IMultiUnitSystemConfiguration, IMultiUnitSystemConfigurationMonitoring
 {
     #region monitoring
     #region properties

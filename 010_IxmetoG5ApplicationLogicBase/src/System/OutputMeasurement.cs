@@ -1,5 +1,4 @@
 using System;
-using Ixmeto.Common.Core.Diagnostics;
 using Ixmeto.Common.DeviceControl.ValueItems;
 using Ixmeto.Common.ObjectDirectory;
 using Ixmeto.G5.DeviceControl;

@@ -1,4 +1,3 @@
-using Ixmeto.Common.Core.Generics;
 using Ixmeto.G5.Common;
 using Ixmeto.G5.DeviceControl;
 

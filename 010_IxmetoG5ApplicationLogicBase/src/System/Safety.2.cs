@@ -1,5 +1,4 @@
 using System;
-using Ixmeto.Common.Core.Generics;
 using Ixmeto.G5.Common;
 using Ixmeto.G5.DeviceControl;
 

@@ -1,6 +1,5 @@
 using Ixmeto.Common.DeviceControl.CommonSystem;
 using Ixmeto.G5.Common;
-using Ixmeto.G5.DeviceControl.CommonSystem;
 using System;
 using Ch.Ixmeto.Common.Annotations;
 using System.Linq;

@@ -90,7 +90,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         /// Overloads taking devices and boards first narrow the set with the base selection helper,
         /// then query only those boards.
         /// </summary>
-        public Dictionary<ICommonBoard, IList<Incidents.IIncident>> GetErrors(IList<Device.ICommonDevice> devices, IList<ICommonBoard> boards,
+        public Dictionary<ICommonBoard, IList<Incidents.IIncident>> GetErrors(IList<Ixmeto.Common.DeviceControl.Device.ICommonDevice> devices, IList<ICommonBoard> boards,
                                                                               uint numberOfErrors, CancellationToken cancellationToken, byte callerId)
         {
             // The board list is filtered before the request, so boards outside the selection are
@@ -99,21 +99,21 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
             return GetIncidents(selectedBoards, numberOfErrors, IncidentTypeSelection.Error, cancellationToken, callerId);
         }
 
-        public Dictionary<ICommonBoard, IList<Incidents.IIncident>> GetWarnings(IList<Device.ICommonDevice> devices, IList<ICommonBoard> boards,
+        public Dictionary<ICommonBoard, IList<Incidents.IIncident>> GetWarnings(IList<Ixmeto.Common.DeviceControl.Device.ICommonDevice> devices, IList<ICommonBoard> boards,
                                                                                 uint numberOfWarnings, CancellationToken cancellationToken, byte callerId)
         {
             var selectedBoards = GetSelectedBoards(devices, boards);
             return GetIncidents(selectedBoards, numberOfWarnings, IncidentTypeSelection.Warning, cancellationToken, callerId);
         }
 
-        public Dictionary<ICommonBoard, IList<Incidents.IIncident>> GetEvents(IList<Device.ICommonDevice> devices, IList<ICommonBoard> boards,
+        public Dictionary<ICommonBoard, IList<Incidents.IIncident>> GetEvents(IList<Ixmeto.Common.DeviceControl.Device.ICommonDevice> devices, IList<ICommonBoard> boards,
                                                                               uint numberOfEvents, CancellationToken cancellationToken, byte callerId)
         {
             var selectedBoards = GetSelectedBoards(devices, boards);
             return GetIncidents(selectedBoards, numberOfEvents, IncidentTypeSelection.Event, cancellationToken, callerId);
         }
 
-        public Dictionary<ICommonBoard, IList<Incidents.IIncident>> GetIncidents(IList<Device.ICommonDevice> devices, IList<ICommonBoard> boards,
+        public Dictionary<ICommonBoard, IList<Incidents.IIncident>> GetIncidents(IList<Ixmeto.Common.DeviceControl.Device.ICommonDevice> devices, IList<ICommonBoard> boards,
                                                                                  uint numberOfIncidents, IncidentTypeSelection incidentTypeSelection, CancellationToken cancellationToken, byte callerId)
         {
             var selectedBoards = GetSelectedBoards(devices, boards);
@@ -124,7 +124,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         /// Same selection as the count-based overloads, but incidents are limited by time interval
         /// instead of by number.
         /// </summary>
-        public Dictionary<ICommonBoard, IList<Incidents.IIncident>> GetErrors(IList<Device.ICommonDevice> devices,
+        public Dictionary<ICommonBoard, IList<Incidents.IIncident>> GetErrors(IList<Ixmeto.Common.DeviceControl.Device.ICommonDevice> devices,
                                                                               IList<ICommonBoard> boards, DateTime timeIntervalStart, DateTime timeIntervalEnd,
                                                                               CancellationToken cancellationToken, byte callerId)
         {
@@ -132,7 +132,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
             return base.GetIncidents(selectedBoards, timeIntervalStart, timeIntervalEnd, IncidentTypeSelection.Error, cancellationToken, callerId);
         }
 
-        public Dictionary<ICommonBoard, IList<Incidents.IIncident>> GetWarnings(IList<Device.ICommonDevice> devices,
+        public Dictionary<ICommonBoard, IList<Incidents.IIncident>> GetWarnings(IList<Ixmeto.Common.DeviceControl.Device.ICommonDevice> devices,
                                                                                 IList<ICommonBoard> boards, DateTime timeIntervalStart, DateTime timeIntervalEnd,
                                                                                 CancellationToken cancellationToken, byte callerId)
         {
@@ -140,7 +140,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
             return base.GetIncidents(selectedBoards, timeIntervalStart, timeIntervalEnd, IncidentTypeSelection.Warning, cancellationToken, callerId);
         }
 
-        public Dictionary<ICommonBoard, IList<Incidents.IIncident>> GetEvents(IList<Device.ICommonDevice> devices,
+        public Dictionary<ICommonBoard, IList<Incidents.IIncident>> GetEvents(IList<Ixmeto.Common.DeviceControl.Device.ICommonDevice> devices,
                                                                               IList<ICommonBoard> boards, DateTime timeIntervalStart, DateTime timeIntervalEnd,
                                                                               CancellationToken cancellationToken, byte callerId)
         {
@@ -148,7 +148,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
             return base.GetIncidents(selectedBoards, timeIntervalStart, timeIntervalEnd, IncidentTypeSelection.Event, cancellationToken, callerId);
         }
 
-        public Dictionary<ICommonBoard, IList<Incidents.IIncident>> GetIncidents(IList<Device.ICommonDevice> devices,
+        public Dictionary<ICommonBoard, IList<Incidents.IIncident>> GetIncidents(IList<Ixmeto.Common.DeviceControl.Device.ICommonDevice> devices,
                                                                                  IList<ICommonBoard> boards, DateTime timeIntervalStart, DateTime timeIntervalEnd,
                                                                                  IncidentTypeSelection incidentTypeSelection,
                                                                                  CancellationToken cancellationToken, byte callerId)

@@ -1,5 +1,4 @@
 using System;
-using Ixmeto.G5.ApplicationLogic.Base.System.SystemTypePlate;
 using Ixmeto.G5.Common;
 using Ixmeto.G5.DeviceControl.ValueItems;
 using Ixmeto.G5.DeviceControl;

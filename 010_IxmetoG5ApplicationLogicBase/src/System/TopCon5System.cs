@@ -17,7 +17,6 @@ using Ixmeto.G5.ApplicationLogic.Base.Device;
 using Ixmeto.G5.ApplicationLogic.Base.System.AcGridSettings;
 using Ixmeto.G5.ApplicationLogic.Base.System.BatControl;
 using Ixmeto.G5.ApplicationLogic.Base.System.BatControl.Interfaces;
-using Ixmeto.G5.ApplicationLogic.Base.System.SolarArraySimulationConfig;
 using Ixmeto.G5.Common;
 using Ixmeto.G5.DeviceControl;
 using Ixmeto.G5.DeviceControl.ValueItems;

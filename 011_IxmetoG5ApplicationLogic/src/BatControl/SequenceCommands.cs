@@ -5,8 +5,6 @@ namespace Ixmeto.G5.ApplicationLogic.BatControl
     using Base.System.BatControl.Enum;
     using Interfaces;
     using Base.System.BatControl.Logging;
-    using Ixmeto.Common.DeviceAccess.Fwk;
-    using Ixmeto.Common.DeviceAccess.Interface;
     using Ixmeto.Common.Logging;
     using System;
 

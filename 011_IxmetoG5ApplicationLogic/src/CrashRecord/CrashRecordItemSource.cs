@@ -3,7 +3,6 @@ using Ixmeto.Common.DeviceControl.CommonSystem;
 using Ixmeto.Common.Logging;
 using Ixmeto.G5.ApplicationLogic.Base.Board;
 using Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard;
-using Ixmeto.G5.ApplicationLogic.Base.Board.StorageBoard;
 using Ixmeto.G5.ApplicationLogic.Base.System;
 using Ixmeto.G5.DeviceControl;
 using Ixmeto.G5.DeviceControl.Incidents;

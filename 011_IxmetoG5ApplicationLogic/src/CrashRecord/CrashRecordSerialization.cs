@@ -1,4 +1,3 @@
-using Ixmeto.Common.Core.Diagnostics.CodeContracts;
 using Ixmeto.Common.DeviceControl.CommonSystem;
 using Ixmeto.Common.Logging;
 using Ixmeto.Common.DeviceControl.Models.Scope.Configuration;

@@ -1,10 +1,5 @@
 using Ixmeto.G5.ApplicationLogic.Base;
-using Ixmeto.G5.ApplicationLogic.Base.Devices;
 using Ixmeto.G5.ApplicationLogic.Base.System;
-using Ixmeto.G5.ApplicationLogic.Base.Tasking;
-using Ixmeto.G5.ApplicationLogic.Common;
-using Ixmeto.G5.ApplicationLogic.Common.Communication;
-using Ixmeto.G5.ApplicationLogic.Core.Communication;
 using Ixmeto.G5.Common;
 using Ixmeto.G5.DeviceControl;
 using System.Linq;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Ch.Ixmeto.Common.Syncronisation;
-using Ixmeto.Common.DeviceControl.Parameter;
 using Ixmeto.Common.DeviceControl.ValueItems;
 using Ixmeto.Common.Logging;
 using Ixmeto.G5.ApplicationLogic.Base.Device;

@@ -1,12 +1,9 @@
-using ADKAPILIB;
 using Ch.Ixmeto.Common.Extensions;
-using FunctionGeneratorWrapper_DTL;
 using Ixmeto.Common.DeviceControl;
 using Ixmeto.Common.DeviceControl.Models.Scope.Configuration;
 using Ixmeto.Common.Logging;
 using Ixmeto.Common.Utilities.Reflection;
 using Ixmeto.G5.ApplicationLogic.Base.Device;
-using Ixmeto.G5.ApplicationLogic.Base.Device.Scope;
 using Ixmeto.G5.ApplicationLogic.FunctionGenerator.Sweep;
 using Ixmeto.G5.Common;
 using System;

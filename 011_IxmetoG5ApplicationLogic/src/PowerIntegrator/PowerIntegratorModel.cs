@@ -1,6 +1,5 @@
 using System;
 using Ch.Ixmeto.Common.Extensions;
-using Ch.Ixmeto.Common.TypeExtensions;
 using Ixmeto.Common.DeviceControl.CommonSystem;
 using Ixmeto.Common.DeviceControl.ValueItems;
 using Ixmeto.G5.ApplicationLogic.Base.System;

@@ -1,4 +1,3 @@
-using Ixmeto.Common.DeviceControl.Core;
 using Ixmeto.G5.DeviceControl.DeviceObjectItemMapping;
 
 namespace Ixmeto.G5.DeviceControl.BootStrapping

@@ -161,7 +161,7 @@ namespace Ixmeto.G5.DeviceControl.BootStrapping
         /// </summary>
         private void BuildCommands()
         {
-            int objectGroup = (int)EFunctionsGroups.BoardCommands;
+            int objectGroup = (int)EFunctionsGroups.Commands;
             // Sub-indexes for commands start at 0x2. Sub-index 0x1 of this index is left unmapped.
             ushort objectGroupIndex = 0x2001;
 
@@ -975,7 +975,7 @@ namespace Ixmeto.G5.DeviceControl.BootStrapping
         /// </summary>
         private void BuildVoltageBuckControl()
         {
-            int objectGroup = (int)EFunctionsGroups.VoltageBuckControl;
+            int objectGroup = (int)EFunctionsGroups.BuckVoltageControl;
             // The voltage and current buck control groups use an identical sub-index layout from
             // 0x2 to 0x8 under different indexes. The item values repeat, so only the group tells
             // them apart.
@@ -1094,7 +1094,7 @@ namespace Ixmeto.G5.DeviceControl.BootStrapping
         /// </summary>
         private void BuildBuckParameter()
         {
-            int objectGroup = (int)EFunctionsGroups.BuckParameter;
+            int objectGroup = (int)EFunctionsGroups.BuckModeControl;
             // The sub-indexes skip 0x4 and 0xB. Sub-index 0x1 is unmapped.
             ushort objectGroupIndex = 0x2118;
 

@@ -8,12 +8,12 @@ namespace Ixmeto.G5.DeviceControl.DeviceObjectItemMapping
     /// </summary>
     public class DeviceObjectItemMapper
     {
-        public DeviceObjectItemMapper(EFunctionsGroups functionsGroups, EFunctionObject functionObject, ushort index, byte subIndex)
+        public DeviceObjectItemMapper(EFunctionsGroups deviceObjectGroup, EFunctionObject deviceObjectGroupName, ushort deviceObjectIndex, ushort deviceObjectSubIndex)
         {
-            this.FunctionsGroups = functionsGroups;
-            this.FunctionObject = functionObject;
-            this.Index = index;
-            this.SubIndex = subIndex;
+            this.FunctionsGroups = deviceObjectGroup;
+            this.FunctionObject = deviceObjectGroupName;
+            this.Index = deviceObjectIndex;
+            this.SubIndex = (byte)deviceObjectSubIndex;
         }
 
         public EFunctionsGroups FunctionsGroups { get; }

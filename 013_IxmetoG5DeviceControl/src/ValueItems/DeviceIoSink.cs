@@ -6,5 +6,5 @@ namespace Ixmeto.G5.DeviceControl.ValueItems
     /// The explicit values keep the serialized form stable.
     /// </summary>
     [Serializable]
-    public enum DeviceIoSink : int { Hardware = 0, HardwareAutonomous = 1 }
+    public enum DeviceIoSink : int { Hardware = 0, HardwareAutonomous = 1, AsyncReadWrite = 2 }
 }

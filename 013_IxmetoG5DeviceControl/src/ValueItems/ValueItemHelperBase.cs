@@ -706,7 +706,7 @@ namespace Ixmeto.G5.DeviceControl.ValueItems
             // On any non-OK result the caller gets an empty array, never null and never partial
             // data.
             data = new byte[0];
-            if (ret == CommResultT.OK)
+            if (ret == CommResultT.ESuccess)
             {
                 // The copy uses BlockSize as read back from the item after Update, not the
                 // requested blockSize, so the array length follows whatever the item holds after
@@ -769,9 +769,9 @@ namespace Ixmeto.G5.DeviceControl.ValueItems
             // warning. Every other result, OK included, returns false without logging.
             switch (error)
             {
-                case CommResultT.CommError:
-                case CommResultT.CommWriteTimeout:
-                case CommResultT.CommProtocolError:
+                case CommResultT.ERs232TalkErrRs232:
+                case CommResultT.ERs232TalkErrNotOpen:
+                case CommResultT.ERs232TalkErrSync:
                     Logger.LogWarning($"ValueItemHelper - Connection Problem detected: {error} ");
                     return true;
             }

@@ -2,7 +2,6 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
 {
     using System.Linq;
     using Ixmeto.Common.Logging;
-    using Ixmeto.Common.Models;
     using Ixmeto.G5.WebAPI.Core.Helper;
     using Ixmeto.G5.WebAPI.Core.Interfaces;
     using Ixmeto.G5.WebAPI.Core.Interfaces.Broker;

@@ -145,7 +145,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
 
         // The sensing flag must be read before the sense voltage and sense power blocks below,
         // because both branch on Model.VoltageSensingActive.
-        var resFlag = SensingBroker.GetVoltageSenseActive();
+        (bool successful, bool data) resFlag = SensingBroker.GetVoltageSenseActive();
         if (resFlag.successful)
           Model.VoltageSensingActive = resFlag.data;
         else
@@ -516,7 +516,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
 
         // Function generator state comes from a separate broker. Its failure still counts against
         // this cycle's dataValid.
-        var resFuncGenState = FuncGenBroker.GetFuncGenState();
+        (bool successful, FuncGenModel.FuncGenState data) resFuncGenState = FuncGenBroker.GetFuncGenState();
         if (resFuncGenState.successful)
           Model.ActualFuncGenState = resFuncGenState.data;
         else
@@ -525,7 +525,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
           dataValid = false;
         }
 
-        var resFuncGenControlMode = FuncGenBroker.GetFuncGenControlMode();
+        (bool successful, FuncGenModel.FuncGenControlModeType data) resFuncGenControlMode = FuncGenBroker.GetFuncGenControlMode();
         if (resFuncGenControlMode.successful)
           Model.FuncGenControlMode = resFuncGenControlMode.data;
         else

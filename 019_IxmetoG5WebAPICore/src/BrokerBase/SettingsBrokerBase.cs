@@ -49,43 +49,43 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
         protected readonly ILogging Log = new LoggingProvider().GetLogger("Settings");
 
         /************************ abstract methods *************************/
-        public abstract (bool success, ulong utcTime) GetUtcTime();
+        public abstract (bool Success, ulong UtcTime) GetUtcTime();
 
-        public abstract (bool success, string ipAddr) GetTopConDeviceSubnetMask();
+        public abstract (bool Success, string SubnetMask) GetTopConDeviceSubnetMask();
 
         public abstract bool SetTopConDeviceSubnetMask(string subnetMask);
 
-        public abstract (bool success, string ipAddr) GetHmiModuleSubnetMask();
+        public abstract (bool Success, string SubnetMask) GetHmiModuleSubnetMask();
 
         public abstract bool SetHmiModuleSubnetMask(string subnetMask);
 
-        public abstract (bool success, bool isEnabled) IsTopConDeviceDhcpEnabled();
+        public abstract (bool Success, bool IsEnabled) IsTopConDeviceDhcpEnabled();
 
         public abstract bool EnableTopConDeviceDhcp();
 
         public abstract bool DisableTopConDeviceDhcp();
 
-        public abstract (bool success, bool isEnabled) IsHmiModuleDhcpEnabled();
+        public abstract (bool Success, bool IsEnabled) IsHmiModuleDhcpEnabled();
 
         public abstract bool EnableHmiModuleDhcp();
 
         public abstract bool DisableHmiModuleDhcp();
 
-        public abstract (bool success, bool state) IsWebApiEnabled();
+        public abstract (bool Success, bool IsEnabled) IsWebApiEnabled();
 
         public abstract bool EnableWebApi();
 
         public abstract bool DisableWebApi();
 
-        public abstract (bool success, string ipV6LinkLocal) GetTopconDeviceIpV6LinkLocale();
+        public abstract (bool Success, string Ipv6address) GetTopconDeviceIpV6LinkLocale();
 
-        public abstract (bool success, string ipAddr) GetTopconDeviceIp();
+        public abstract (bool Success, string TopconIpAddress) GetTopconDeviceIp();
 
         public abstract bool SetTopconDeviceIp(string deviceIp);
 
-        public abstract (bool success, string ipV6LinkLocal) GetHmiModuleIpV6LinkLocale();
+        public abstract (bool Success, string HmiIp) GetHmiModuleIpV6LinkLocale();
 
-        public abstract (bool success, string ipAddr) GetHmiModuleIp();
+        public abstract (bool Success, string HmiIp) GetHmiModuleIp();
 
         public abstract bool SetHmiModuleIp(string hmiModuleIp);
 
@@ -378,7 +378,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
         /// Returns if DHCP is enabled/disabled
         /// </summary>
         /// <returns>(success, isEnabled)</returns>
-        public (bool success, bool isEnabled) IsDhcpEnabled()
+        public (bool Success, bool IsEnabled) IsDhcpEnabled()
         {
             // When connected to an Rcu, the HMI state is returned instead of the device state.
             if (ConnectionManager.IsConnectedToTopConDevice() && Settings.ModuleType != HmiModuleType.Rcu)
@@ -457,7 +457,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
         /// Returns the device mask when connected and the HMI mask otherwise; it does not check the
         /// module type, unlike IsDhcpEnabled.
         /// </summary>
-        public (bool success, string ipAddr) GetSubnetMask()
+        public (bool Success, string SubnetMask) GetSubnetMask()
         {
             if (ConnectionManager.IsConnectedToTopConDevice())
             {

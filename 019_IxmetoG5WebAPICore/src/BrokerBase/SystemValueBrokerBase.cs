@@ -60,95 +60,95 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
         private IHmiHwModuleHelper HwModuleHelper { get; }
 
         /************************ abstract methods *************************/
-        public abstract (bool success, bool isEnabled) IsTfeOptionValid();
+        public abstract (bool Success, bool IsValid) IsTfeOptionValid();
 
-        public abstract (bool success, bool isEnabled) IsAapOptionValid();
+        public abstract (bool Success, bool IsValid) IsAapOptionValid();
 
-        public abstract (bool success, bool isEnabled) IsSasOptionValid();
+        public abstract (bool Success, bool IsValid) IsSasOptionValid();
 
-        public abstract (bool success, bool isEnabled) IsBaseOptionValid();
+        public abstract (bool Success, bool IsValid) IsBaseOptionValid();
 
-        public abstract (bool success, bool isEnabled) IsEtherCatOptionValid();
+        public abstract (bool Success, bool IsValid) IsEtherCatOptionValid();
 
-        public abstract (bool success, bool isEnabled) IsSweepOptionValid();
+        public abstract (bool Success, bool IsValid) IsSweepOptionValid();
 
         public abstract bool AnnounceHmiTempToG5Device(float cpuTemp);
 
-        public abstract (bool success, bool isEnabled) IsQ1OptionValid();
+        public abstract (bool Success, bool IsValid) IsQ1OptionValid();
 
-        public abstract (bool success, bool isEnabled) IsQ4OptionValid();
+        public abstract (bool Success, bool IsValid) IsQ4OptionValid();
 
-        public abstract (bool success, bool isEnabled) IsQPlusOptionValid();
+        public abstract (bool Success, bool IsValid) IsQPlusOptionValid();
 
-        public abstract (bool success, bool isEnabled) IsBatSimOptionValid();
+        public abstract (bool Success, bool IsValid) IsBatSimOptionValid();
 
-        public abstract (bool success, bool isEnabled) IsBatControlOptionValid();
+        public abstract (bool Success, bool IsValid) IsBatControlOptionValid();
 
-        public abstract (bool success, bool isEnabled) IsCapSimOptionValid();
+        public abstract (bool Success, bool IsValid) IsCapSimOptionValid();
 
-        public abstract (bool success, bool isEnabled) IsSCPIOptionValid();
+        public abstract (bool Success, bool IsValid) IsSCPIOptionValid();
 
-        public abstract (bool success, bool isEnabled) IsEVSEOptionValid();
+        public abstract (bool Success, bool IsValid) IsEVSEOptionValid();
 
-        public abstract (bool success, bool isEnabled) IsBaseLicenseLightValid();
+        public abstract (bool Success, bool IsValid) IsBaseLicenseLightValid();
 
-        public abstract (bool success, bool isEnabled) IsBatControlRtLicenseValid();
+        public abstract (bool Success, bool IsValid) IsBatControlRtLicenseValid();
 
-        public abstract (bool success, bool isSupported) ActiveInterfaceSupported();
+        public abstract (bool Success, bool Supported) ActiveInterfaceSupported();
 
-        public abstract (bool success, bool isOwner) OwnsActiveInterface();
+        public abstract (bool Success, bool Owns) OwnsActiveInterface();
 
-        public abstract (bool success, SystemModel.ActiveInterfaceAccessMode mode) GetActiveInterfaceAccessMode();
+        public abstract (bool Success, SystemModel.ActiveInterfaceAccessMode Mode) GetActiveInterfaceAccessMode();
 
-        public abstract (bool success, ActiveInterfaceInfo info) GetActiveInterfaceInfo();
+        public abstract (bool Success, ActiveInterfaceInfo Info) GetActiveInterfaceInfo();
 
-        public abstract (bool success, List<ActiveInterfaceInfo> interfaces) GetConnectedInterfaces();
+        public abstract (bool Success, List<ActiveInterfaceInfo> ConnectedInterfaces) GetConnectedInterfaces();
 
         public abstract bool RequestActiveInterface(SystemModel.ActiveInterfaceAccessMode mode);
 
         public abstract IncidentList ReadIncidents();
 
-        public abstract (bool success, bool state) GetErrorStatus();
+        public abstract (bool Success, bool IsSet) GetErrorStatus();
 
         public abstract bool ClearErrorFlag();
 
         public abstract bool ResetTopCon();
 
-        public abstract (bool success, bool state) GetWarningStatus();
+        public abstract (bool Success, bool IsSet) GetWarningStatus();
 
         public abstract bool ClearWarningFlag();
 
-        public abstract (bool success, SystemModel.G5SystemState state) GetTopConSystemState();
+        public abstract (bool Success, SystemModel.G5SystemState SystemState) GetTopConSystemState();
 
-        public abstract (bool success, SystemModel.ResidualVoltageState state) GetResidualVoltageState();
+        public abstract (bool Success, SystemModel.ResidualVoltageState State) GetResidualVoltageState();
 
-        public abstract (bool success, float level) GetResidualVoltageLevel();
+        public abstract (bool Success, float Voltage) GetResidualVoltageLevel();
 
-        public abstract (bool success, bool isEnabled) IsDischargeOutputAtVoltageOffEnabled();
+        public abstract (bool Success, bool IsEnabled) IsDischargeOutputAtVoltageOffEnabled();
 
-        public abstract (bool success, bool isActive) IsOutputMeasurementActive();
+        public abstract (bool Success, bool IsActive) IsOutputMeasurementActive();
 
         public abstract bool EnableMeasurementAtVoltageOff();
 
         public abstract bool DisableMeasurementAtVoltageOff();
 
-        public abstract (bool success, bool isEnabled) IsMeasurementAtVoltageOffEnabled();
+        public abstract (bool Success, bool IsEnabled) IsMeasurementAtVoltageOffEnabled();
 
-        public abstract (bool success, bool state) GetVoltageOnStatus();
+        public abstract (bool Success, bool VoltageOn) GetVoltageOnStatus();
 
         public abstract bool SetVoltageOn(bool voltageOn);
 
-        public abstract (bool success, SystemModel.DeviceRole role) GetTopConDeviceRole();
+        public abstract (bool Success, SystemModel.DeviceRole Role) GetTopConDeviceRole();
 
         public abstract bool SetTopConDeviceRole(SystemModel.DeviceRole role);
 
-        public abstract (bool success, string devName) GetTopConDeviceName();
+        public abstract (bool Success, string Name) GetTopConDeviceName();
 
         public abstract bool SetTopConDeviceName(string name);
 
-        public abstract (bool success, G5ProductTypeEnum productType) GetTopConProductType();
+        public abstract (bool Success, G5ProductTypeEnum Type) GetTopConProductType();
 
-        public abstract (bool success, bool isLocalControlled) IsLocalControlled();
+        public abstract (bool Success, bool IsLocal) IsLocalControlled();
 
         public abstract bool RequestLocalControl(bool requestLocalControl);
 
@@ -608,7 +608,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
         /// returns whether a firmware update is still ongoing and should be aborted - loads it from the model
         /// </summary>
         /// <returns>True and True if one is still ongoing. True and false otherwise</returns>
-        public (bool success, bool fwupdateOngoing) IsFwUpdateOngoing()
+        public (bool Success, bool IsSet) IsFwUpdateOngoing()
         {
             // Always reports success; the flag only reflects what SetIsFwUpdateOngoing last
             // stored, not a device query.
@@ -631,7 +631,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
         /// returns the current progress of the update file update
         /// </summary>
         /// <returns>true and a value between 0 and 100 representing the progress</returns>
-        public (bool success, int updateProgress) GetFwUpdateProgress()
+        public (bool Success, int Progress) GetFwUpdateProgress()
         {
             // Model is get-only and set in the constructor, so this null check only guards against
             // an unexpected state.
@@ -663,7 +663,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
         /// returns the current info about the firmware update
         /// </summary>
         /// <returns>true and the detail info - empty string if there is no info</returns>
-        public (bool success, string detailInfo) GetFwUpdateInfo()
+        public (bool Success, string Info) GetFwUpdateInfo()
         {
             return (true, Model.HmiFwUpdateInfo);
         }
@@ -683,7 +683,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
         /// Gets the HMI module CPU temperature
         /// </summary>
         /// <returns>Tuple with result true if successful, false otherwise, CPU temperature and error</returns>
-        public (bool success, float cpuTempOut) GetHmiCpuTemperature()
+        public (bool Success, float CpuTemperature) GetHmiCpuTemperature()
         {
             // The result comes straight from the helper, including its success flag.
             return HwModuleHelper.GetCpuTemperature();

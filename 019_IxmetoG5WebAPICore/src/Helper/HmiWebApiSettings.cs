@@ -25,7 +25,13 @@ namespace Ixmeto.G5.WebAPI.Core.Helper
             [Description("Remote Control Unit")]
             Rcu,
             [Description("Headless")]
-            Headless
+            Headless,
+            [Description("Linux hardware module")]
+            HardwareLinux,
+            [Description("Linux desktop")]
+            DesktopLinux,
+            [Description("Embedded Linux")]
+            EmbeddedLinux
         }
 
         /// <summary>
@@ -409,7 +415,7 @@ namespace Ixmeto.G5.WebAPI.Core.Helper
                 (bool isSet19, int value19) = SettingsHelper.GetIntegerValueFor(Configuration, ModuleTypeName);
                 if (isSet19)
                 {
-                    // Integers outside 0..3 become Hmi in memory, but the unknown number stays in
+                    // Integers outside 0..6 become Hmi in memory, but the unknown number stays in
                     // the file because nothing is written on this branch.
                     ModuleType = ConvertToModuleType(value19);
                 }
@@ -548,6 +554,18 @@ namespace Ixmeto.G5.WebAPI.Core.Helper
 
                 case 3 /* Headless */:
                     retValue = HmiModuleType.Headless;
+                    break;
+
+                case 4 /* HardwareLinux */:
+                    retValue = HmiModuleType.HardwareLinux;
+                    break;
+
+                case 5 /* DesktopLinux */:
+                    retValue = HmiModuleType.DesktopLinux;
+                    break;
+
+                case 6 /* EmbeddedLinux */:
+                    retValue = HmiModuleType.EmbeddedLinux;
                     break;
             }
 

@@ -1,4 +1,3 @@
-using Ixmeto.Common.Core.Helper;
 
 namespace Ixmeto.G5.WebAPI.Core.Helper {
     /// <summary>

@@ -7,7 +7,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces
         ///
         /// </summary>
         /// <returns>bool, float</returns>
-        (bool, float) GetCpuTemperature();
+        (bool successful, float temp) GetCpuTemperature();
         /// <summary>
         /// Triggers a call to Linux to sync its hw clock from a utc time value
         /// </summary>

@@ -42,6 +42,6 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces
         /// Returns metadata file of the support file.
         /// </summary>
         /// <returns></returns>
-        (bool, string) GenerateSupportFile();
+        (bool success, string supportFile) GenerateSupportFile();
     }
 }

@@ -6,10 +6,10 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces
         /// Retrieves MAC Address of device
         /// </summary>
         /// <returns></returns>
-        (bool, string) GetMacAddress();
-        (bool, string) GetSubnetMask();
-        (bool, string) GetIpV4Address();
-        (bool, string) GetIpV6LinkLocalAddress();
+        (bool success, string macAddress) GetMacAddress();
+        (bool success, string subnetMask) GetSubnetMask();
+        (bool success, string ipAddres) GetIpV4Address();
+        (bool success, string ipAddress) GetIpV6LinkLocalAddress();
         /// <summary>
         /// Sets network connection settings of IP address and subnet mask.
         /// 
@@ -20,7 +20,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces
         /// <returns></returns>
         bool SetIpSettings(string newIpAddress, string newSubnetMask);
 
-        (bool, bool) IsDhcpEnabled();
+        (bool success, bool isDhcpEnabled) IsDhcpEnabled();
         /// <summary>
         /// Returns false if the DHCP state could not be changed.
         /// </summary>

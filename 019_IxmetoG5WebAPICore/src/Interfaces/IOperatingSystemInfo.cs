@@ -2,6 +2,6 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces
 {
     public interface IOperatingSystemInfo
     {
-        (bool, string) GetOsVersion();
+        (bool success, string osVersion) GetOsVersion();
     }
 }

@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using SystemModel;
+using static Ixmeto.G5.WebAPI.Core.Models.SystemModel;
 
 namespace Ixmeto.G5.WebAPI.Core.Models;
 

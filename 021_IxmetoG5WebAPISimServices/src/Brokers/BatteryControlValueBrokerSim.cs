@@ -31,7 +31,7 @@ public class BatteryControlValueBrokerSim : BatteryControlValueBrokerBase
     /// Returns the value from before the increment, so the first read yields the default; the value
     /// advances even while disconnected, though success is then false.
     /// </summary>
-    public override (bool success, double energyCounter) GetChargeCounter()
+    public override (bool, double) GetChargeCounter()
     {
         var val = ChargeCounterValueSim;
         // Random.Next adds 0 to int.MaxValue per read, so the counters can jump by up to about
@@ -42,7 +42,7 @@ public class BatteryControlValueBrokerSim : BatteryControlValueBrokerBase
     }
 
 
-    public override (bool success, double energyCounter) GetEnergyCounter()
+    public override (bool, double) GetEnergyCounter()
     {
         var val = EnergyCounterValueSim;
         EnergyCounterValueSim += _randomValue.Next(); //random value to mimic the serial port readings while charge 

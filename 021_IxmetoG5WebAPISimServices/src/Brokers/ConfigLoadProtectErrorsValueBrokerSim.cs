@@ -22,7 +22,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         /// The stored value is read whether or not a device is connected. When deviceIsConnected is
         /// false, callers must discard the second element.
         /// </summary>
-        public override (bool deviceIsConnected, float lowerVoltageTripThreshold) GetVoltageUpperTripLimit()
+        public override (bool, float) GetVoltageUpperTripLimit()
         {
             // Connection status and value come from the same call. A flag seen in an earlier call
             // says nothing about this one.
@@ -51,7 +51,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return result;
         }
 
-        public override (bool deviceIsConnected, float lowerVoltageTripThreshold) GetVoltageLowerTripLimit()
+        public override (bool, float) GetVoltageLowerTripLimit()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), ErrorsModel.VoltageLowerErrorLimit);
         }
@@ -73,7 +73,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         /// The delay is a float in milliseconds, as the member names state. Fractional values pass
         /// through unchanged.
         /// </summary>
-        public override (bool deviceIsConnected, float delayMs) GetVoltageUpperTripLimitErrorDelayMs()
+        public override (bool, float) GetVoltageUpperTripLimitErrorDelayMs()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), ErrorsModel.VoltageUpperErrorLimitDelay);
         }
@@ -91,7 +91,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return result;
         }
 
-        public override (bool deviceIsConnected, float delayMs) GetVoltageLowerTripLimitErrorDelayMs()
+        public override (bool, float) GetVoltageLowerTripLimitErrorDelayMs()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), ErrorsModel.VoltageLowerErrorLimitDelay);
         }
@@ -113,7 +113,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         /// This switch is stored apart from the limits and delays. Turning it off here leaves all
         /// stored thresholds in place.
         /// </summary>
-        public override (bool deviceIsConnected, bool enable) GetVoltageLimitsActive()
+        public override (bool, bool) GetVoltageLimitsActive()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), ErrorsModel.VoltageLimitsActive);
         }
@@ -139,7 +139,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         /// The current members follow the voltage pattern. The connection-status rule and the lack
         /// of validation apply to them as well.
         /// </summary>
-        public override (bool deviceIsConnected, float upperTripLimit) GetCurrentUpperTripLimit()
+        public override (bool, float) GetCurrentUpperTripLimit()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), ErrorsModel.CurrentUpperErrorLimit);
         }
@@ -157,7 +157,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return result;
         }
 
-        public override (bool deviceIsConnected, float lowerTripLimit) GetCurrentLowerTripLimit()
+        public override (bool, float) GetCurrentLowerTripLimit()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), ErrorsModel.CurrentLowerErrorLimit);
         }
@@ -175,7 +175,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return result;
         }
 
-        public override (bool deviceIsConnected, float delayMs) GetCurrentUpperTripLimitErrorDelayMs()
+        public override (bool, float) GetCurrentUpperTripLimitErrorDelayMs()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), ErrorsModel.CurrentUpperErrorLimitDelay);
         }
@@ -193,7 +193,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return result;
         }
 
-        public override (bool deviceIsConnected, float delayMs) GetCurrentLowerTripLimitErrorDelayMs()
+        public override (bool, float) GetCurrentLowerTripLimitErrorDelayMs()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), ErrorsModel.CurrentLowerErrorLimitDelay);
         }
@@ -211,7 +211,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return result;
         }
 
-        public override (bool deviceIsConnected, bool enable) GetCurrentLimitsActive()
+        public override (bool, bool) GetCurrentLimitsActive()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), ErrorsModel.CurrentLimitsActive);
         }
@@ -233,7 +233,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         /// The power members follow the same pattern. A write is made only while connected, and
         /// every getter returns the stored value alongside the status.
         /// </summary>
-        public override (bool deviceIsConnected, float upperTripLimit) GetPowerUpperTripLimit()
+        public override (bool, float) GetPowerUpperTripLimit()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), ErrorsModel.PowerUpperErrorLimit);
         }
@@ -251,7 +251,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return result;
         }
 
-        public override (bool deviceIsConnected, float lowerTripLimit) GetPowerLowerTripLimit()
+        public override (bool, float) GetPowerLowerTripLimit()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), ErrorsModel.PowerLowerErrorLimit);
         }
@@ -269,7 +269,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return result;
         }
 
-        public override (bool deviceIsConnected, float delayMs) GetPowerUpperTripLimitErrorDelayMs()
+        public override (bool, float) GetPowerUpperTripLimitErrorDelayMs()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), ErrorsModel.PowerUpperErrorLimitDelay);
         }
@@ -287,7 +287,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return result;
         }
 
-        public override (bool deviceIsConnected, float delayMs) GetPowerLowerTripLimitErrorDelayMs()
+        public override (bool, float) GetPowerLowerTripLimitErrorDelayMs()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), ErrorsModel.PowerLowerErrorLimitDelay);
         }
@@ -305,7 +305,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return result;
         }
 
-        public override (bool deviceIsConnected, bool enable) GetPowerLimitsActive()
+        public override (bool, bool) GetPowerLimitsActive()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), ErrorsModel.PowerLimitsActive);
         }

@@ -25,10 +25,10 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             Model.VoltageSlopeLimitActive = true;
             Model.CurrentSlopeLimitActive = true;
             Model.PowerSlopeLimitActive = true;
-            Model.QuadrantModeSelection = ConfigRefValueSettingsModel.QuadrantMode.Quadrant1And3;
+            Model.QuadrantModeSelection = ConfigRefValueSettingsModel.QuadrantMode.Bidirectional;
         }
 
-        public override (bool getDataFailed, float limit) GetVoltageSlopeLimit()
+        public override (bool, float) GetVoltageSlopeLimit()
         {
             return (GetDataFailed: base.ConnectionManager.IsConnectedToTopConDevice(), limit: base.Model.MaxVoltageSlope);
         }
@@ -47,7 +47,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool getDataFailed, bool enableLimit) GetVoltageSlopeLimitActive()
+        public override (bool, bool) GetVoltageSlopeLimitActive()
         {
             return (GetDataFailed: base.ConnectionManager.IsConnectedToTopConDevice(), enableLimit: base.Model.VoltageSlopeLimitActive);
         }
@@ -66,7 +66,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool getDataFailed, float limit) GetCurrentSlopeLimit()
+        public override (bool, float) GetCurrentSlopeLimit()
         {
             return (GetDataFailed: base.ConnectionManager.IsConnectedToTopConDevice(), limit: base.Model.MaxCurrentSlope);
         }
@@ -83,7 +83,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool getDataFailed, bool enableLimit) GetCurrentSlopeLimitActive()
+        public override (bool, bool) GetCurrentSlopeLimitActive()
         {
             return (GetDataFailed: base.ConnectionManager.IsConnectedToTopConDevice(), enableLimit: base.Model.CurrentSlopeLimitActive);
         }
@@ -98,7 +98,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool getDataFailed, float limit) GetPowerSlopeLimit()
+        public override (bool, float) GetPowerSlopeLimit()
         {
             return (GetDataFailed: base.ConnectionManager.IsConnectedToTopConDevice(), limit: base.Model.MaxPowerSlope);
         }
@@ -115,7 +115,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool getDataFailed, bool enableLimit) GetPowerSlopeLimitActive()
+        public override (bool, bool) GetPowerSlopeLimitActive()
         {
             return (GetDataFailed: base.ConnectionManager.IsConnectedToTopConDevice(), enableLimit: base.Model.PowerSlopeLimitActive);
         }
@@ -130,7 +130,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool getDataFailed, ConfigRefValueSettingsModel.QuadrantMode) GetQuadrantMode()
+        public override (bool, ConfigRefValueSettingsModel.QuadrantMode) GetQuadrantMode()
         {
             return (GetDataFailed: base.ConnectionManager.IsConnectedToTopConDevice(), base.Model.QuadrantModeSelection);
         }

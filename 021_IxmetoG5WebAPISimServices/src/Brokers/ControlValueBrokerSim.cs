@@ -3,7 +3,7 @@ using Ixmeto.G5.WebAPI.Core.BrokerBase;
 using Ixmeto.G5.WebAPI.Core.Helper;
 using Ixmeto.G5.WebAPI.Core.Interfaces;
 using Ixmeto.G5.WebAPI.Core.Interfaces.Broker;
-using Ixmeto.G5.WebAPI.Core.Models.ControlModel;
+using static Ixmeto.G5.WebAPI.Core.Models.ControlModel;
 using Ixmeto.G5.WebAPI.SimServices.Exhibition;
 using System;
 
@@ -59,18 +59,18 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             Model.VoltageUpperLimit = 250.0f;
             Model.VoltageLowerLimit = 100.0f;
             Model.ReferenceVoltage = 200.0f;
-            Model.ReferenceVoltageSource = ReferenceValueOrigin.AnalogPort;
-            Model.ReferenceVoltageMinimumSource = ReferenceValueOrigin.AnalogPort;
-            Model.ReferenceVoltageMaximumSource = ReferenceValueOrigin.AnalogPort;
+            Model.ReferenceVoltageSource = ReferenceValueOrigin.AnalogDigitalInterface;
+            Model.ReferenceVoltageMinimumSource = ReferenceValueOrigin.AnalogDigitalInterface;
+            Model.ReferenceVoltageMaximumSource = ReferenceValueOrigin.AnalogDigitalInterface;
             Model.VoltageControlModulationEnabled = false;
 
             Model.ActualCurrent = 111.0f;
             Model.CurrentLowerLimit = 5.0f;
             Model.CurrentUpperLimit = 150.0f;
             Model.ReferenceCurrent = 111.0f;
-            Model.ReferenceCurrentSource = ReferenceValueOrigin.AnalogPort;
-            Model.ReferenceCurrentMinimumSource = ReferenceValueOrigin.AnalogPort;
-            Model.ReferenceCurrentMaximumSource = ReferenceValueOrigin.AnalogPort;
+            Model.ReferenceCurrentSource = ReferenceValueOrigin.AnalogDigitalInterface;
+            Model.ReferenceCurrentMinimumSource = ReferenceValueOrigin.AnalogDigitalInterface;
+            Model.ReferenceCurrentMaximumSource = ReferenceValueOrigin.AnalogDigitalInterface;
             Model.CurrentControlModulationEnabled = false;
 
             Model.ActualPower = 50.0f;
@@ -79,9 +79,9 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             Model.PowerLowerLimit = -1.0f;
             Model.PowerUpperLimit = 300.0f;
             Model.ReferencePower = 1.0f;
-            Model.ReferencePowerSource = ReferenceValueOrigin.AnalogPort;
-            Model.ReferencePowerMinimumSource = ReferenceValueOrigin.AnalogPort;
-            Model.ReferencePowerMaximumSource = ReferenceValueOrigin.AnalogPort;
+            Model.ReferencePowerSource = ReferenceValueOrigin.AnalogDigitalInterface;
+            Model.ReferencePowerMinimumSource = ReferenceValueOrigin.AnalogDigitalInterface;
+            Model.ReferencePowerMaximumSource = ReferenceValueOrigin.AnalogDigitalInterface;
             Model.PowerControlModulationEnabled = false;
 
             Model.ActualLoadResistance = 0.5f;
@@ -92,13 +92,13 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             Model.LoadResistanceControlModulationEnabled = false;
 
             Model.InternalConductance = 0.11f;
-            Model.InternalConductanceSource = ReferenceValueOrigin.AnalogPort;
+            Model.InternalConductanceSource = ReferenceValueOrigin.AnalogDigitalInterface;
 
-            Model.ActControlMode = ControlMode.Power;
-            Model.ControlModeSource = ReferenceValueOrigin.AnalogPort;
+            Model.ActControlMode = ControlMode.PowerControlled;
+            Model.ControlModeSource = ReferenceValueOrigin.AnalogDigitalInterface;
 
-            Model.EquipmentUnderTestControlMode = EutControlMode.PowerControl;
-            Model.EquipmentUnderTestControlModeSource = ReferenceValueOrigin.AnalogPort;
+            Model.EquipmentUnderTestControlMode = EutControlMode.Undefined;
+            Model.EquipmentUnderTestControlModeSource = ReferenceValueOrigin.AnalogDigitalInterface;
 
             // Exhibition limits overwrite the defaults above, so the stored sequence has a range
             // that also allows negative current and power. They apply only when playback is
@@ -129,9 +129,9 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
                 bool isAllAcquired = base.ReadValues();
 
                 var intResistanceRes = GetInternalResistance();
-                if (intResistanceRes.gotValue)
+                if (intResistanceRes.Item1)
                 {
-                    Model.InternalResistance = intResistanceRes.value;
+                    Model.InternalResistance = intResistanceRes.Item2;
                 }
                 else
                 {
@@ -142,24 +142,24 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
                 }
 
                 var eutModeRes = GetActualEutControlMode();
-                if (eutModeRes.gotValue)
+                if (eutModeRes.Item1)
                 {
-                    Model.EquipmentUnderTestControlMode = eutModeRes.value;
+                    Model.EquipmentUnderTestControlMode = eutModeRes.Item2;
                 }
                 else
                 {
-                    Model.EquipmentUnderTestControlMode = EutControlMode.NotActive;
+                    Model.EquipmentUnderTestControlMode = EutControlMode.Undefined;
                     isAllAcquired = false;
                 }
 
                 var eutModeSourceRes = GetEquipmentUnderTestControlModeSource();
-                if (eutModeSourceRes.gotValue)
+                if (eutModeSourceRes.Item1)
                 {
-                    Model.EquipmentUnderTestControlModeSource = eutModeSourceRes.value;
+                    Model.EquipmentUnderTestControlModeSource = eutModeSourceRes.Item2;
                 }
                 else
                 {
-                    Model.EquipmentUnderTestControlModeSource = ReferenceValueOrigin.AnalogPort;
+                    Model.EquipmentUnderTestControlModeSource = ReferenceValueOrigin.AnalogDigitalInterface;
                     isAllAcquired = false;
                 }
 
@@ -211,35 +211,35 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         }
 
         /// <summary>
-        /// The gotValue flags are ignored. Failed reads are still formatted from whatever value
+        /// The successful flags are ignored. Failed reads are still formatted from whatever value
         /// they carry, with a fixed number of decimals per quantity (for example, 0.5 becomes
         /// "0.5000" for load resistance).
         /// </summary>
         protected override void FormatActualValues(
-            (bool gotValue, float value) voltageRes,
-            (bool gotValue, float value) currentRes,
-            (bool gotValue, float value) powerRes,
-            (bool gotValue, float value) intResistanceRes,
-            (bool gotValue, float value) loadResistanceRes,
-            (bool gotValue, float value) intConductanceRes)
+            (bool successful, float data) voltageRes,
+            (bool successful, float data) currentRes,
+            (bool successful, float data) powerRes,
+            (bool successful, float data) intResistanceRes,
+            (bool successful, float data) loadResistanceRes,
+            (bool successful, float data) intConductanceRes)
         {
-            Model.ActualVoltageSignificantDigits = voltageRes.value.ToString("F2");
-            Model.ActualCurrentSignificantDigits = currentRes.value.ToString("F2");
-            Model.ActualPowerSignificantDigits = powerRes.value.ToString("F3");
-            Model.ActualLoadResistanceSignificantDigits = loadResistanceRes.value.ToString("F4");
-            Model.InternalResistanceSignificantDigits = intResistanceRes.value.ToString("F2");
-            Model.InternalConductanceSignificantDigits = intConductanceRes.value.ToString("F2");
+            Model.ActualVoltageSignificantDigits = voltageRes.data.ToString("F2");
+            Model.ActualCurrentSignificantDigits = currentRes.data.ToString("F2");
+            Model.ActualPowerSignificantDigits = powerRes.data.ToString("F3");
+            Model.ActualLoadResistanceSignificantDigits = loadResistanceRes.data.ToString("F4");
+            Model.InternalResistanceSignificantDigits = intResistanceRes.data.ToString("F2");
+            Model.InternalConductanceSignificantDigits = intConductanceRes.data.ToString("F2");
         }
 
         protected override void FormatActualSenseValues(
-            (bool gotValue, float value) voltageRes,
-            (bool gotValue, float value) powerRes)
+            (bool successful, float data) voltageRes,
+            (bool successful, float data) powerRes)
         {
-            Model.ActualSenseVoltageSignificantDigits = voltageRes.value.ToString("F2");
-            Model.ActualSensePowerSignificantDigits = powerRes.value.ToString("F3");
+            Model.ActualSenseVoltageSignificantDigits = voltageRes.data.ToString("F2");
+            Model.ActualSensePowerSignificantDigits = powerRes.data.ToString("F3");
         }
 
-        public override (bool gotValue, float value) GetActualVoltage()
+        public override (bool, float) GetActualVoltage()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ActualVoltage);
         }
@@ -248,12 +248,12 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         /// The value is freshly random on each call and never stored. Next(-4, 4) plus NextDouble
         /// gives 196 up to just under 200.
         /// </summary>
-        public override (bool gotValue, float value) GetActualSenseVoltage()
+        public override (bool, float) GetActualSenseVoltage()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), 200 + (float)(_rand.Next(-4, 4) + _rand.NextDouble()));
         }
 
-        public override (bool gotValue, float value) GetVoltageUpperLimit()
+        public override (bool, float) GetVoltageUpperLimit()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.VoltageUpperLimit);
         }
@@ -269,7 +269,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return true;
         }
 
-        public override (bool gotValue, float value) GetVoltageLowerLimit()
+        public override (bool, float) GetVoltageLowerLimit()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.VoltageLowerLimit);
         }
@@ -285,7 +285,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return true;
         }
 
-        public override (bool gotValue, float value) GetActualReferenceVoltage()
+        public override (bool, float) GetActualReferenceVoltage()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ReferenceVoltage);
         }
@@ -301,32 +301,32 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return true;
         }
 
-        public override (bool gotValue, ReferenceValueOrigin source) GetReferenceVoltageSource()
+        public override (bool, ReferenceValueOrigin) GetReferenceVoltageSource()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ReferenceVoltageSource);
         }
 
-        public override (bool gotValue, ReferenceValueOrigin source) GetVoltageMinimumSource()
+        public override (bool, ReferenceValueOrigin) GetVoltageMinimumSource()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ReferenceVoltageMinimumSource);
         }
 
-        public override (bool gotValue, ReferenceValueOrigin source) GetVoltageMaximumSource()
+        public override (bool, ReferenceValueOrigin) GetVoltageMaximumSource()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ReferenceVoltageMaximumSource);
         }
 
-        public override (bool gotValue, bool isEnabled) IsVoltageControlModulationEnabled()
+        public override (bool, bool) IsVoltageControlModulationEnabled()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.VoltageControlModulationEnabled);
         }
 
-        public override (bool gotValue, float value) GetActualCurrent()
+        public override (bool, float) GetActualCurrent()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ActualCurrent);
         }
 
-        public override (bool gotValue, float value) GetCurrentLowerLimit()
+        public override (bool, float) GetCurrentLowerLimit()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.CurrentLowerLimit);
         }
@@ -342,7 +342,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return true;
         }
 
-        public override (bool gotValue, float value) GetCurrentUpperLimit()
+        public override (bool, float) GetCurrentUpperLimit()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.CurrentUpperLimit);
         }
@@ -358,7 +358,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return true;
         }
 
-        public override (bool gotValue, float value) GetReferenceCurrent()
+        public override (bool, float) GetReferenceCurrent()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ReferenceCurrent);
         }
@@ -374,27 +374,27 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return true;
         }
 
-        public override (bool gotValue, ReferenceValueOrigin source) GetReferenceCurrentSource()
+        public override (bool, ReferenceValueOrigin) GetReferenceCurrentSource()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ReferenceCurrentSource);
         }
 
-        public override (bool gotValue, ReferenceValueOrigin source) GetCurrentMinimumSource()
+        public override (bool, ReferenceValueOrigin) GetCurrentMinimumSource()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ReferenceCurrentMinimumSource);
         }
 
-        public override (bool gotValue, ReferenceValueOrigin source) GetCurrentMaximumSource()
+        public override (bool, ReferenceValueOrigin) GetCurrentMaximumSource()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ReferenceCurrentMaximumSource);
         }
 
-        public override (bool gotValue, bool isEnabled) IsCurrentControlModulationEnabled()
+        public override (bool, bool) IsCurrentControlModulationEnabled()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.CurrentControlModulationEnabled);
         }
 
-        public override (bool gotValue, float value) GetActualPower()
+        public override (bool, float) GetActualPower()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ActualPower);
         }
@@ -403,12 +403,12 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         /// This multiplies the model's sense voltage by the actual current with no scaling, unlike
         /// the kilowatt formula in ReadValues.
         /// </summary>
-        public override (bool gotValue, float value) GetActualSensePower()
+        public override (bool, float) GetActualSensePower()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ActualSenseVoltage * Model.ActualCurrent);
         }
 
-        public override (bool gotValue, float value) GetPowerLowerLimit()
+        public override (bool, float) GetPowerLowerLimit()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.PowerLowerLimit);
         }
@@ -424,7 +424,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return true;
         }
 
-        public override (bool gotValue, float value) GetPowerUpperLimit()
+        public override (bool, float) GetPowerUpperLimit()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.PowerUpperLimit);
         }
@@ -440,7 +440,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return true;
         }
 
-        public override (bool gotValue, float value) GetReferencePower()
+        public override (bool, float) GetReferencePower()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ReferencePower);
         }
@@ -456,32 +456,32 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return true;
         }
 
-        public override (bool gotValue, ReferenceValueOrigin source) GetReferencePowerSource()
+        public override (bool, ReferenceValueOrigin) GetReferencePowerSource()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ReferencePowerSource);
         }
 
-        public override (bool gotValue, ReferenceValueOrigin source) GetPowerMinimumSource()
+        public override (bool, ReferenceValueOrigin) GetPowerMinimumSource()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ReferencePowerMinimumSource);
         }
 
-        public override (bool gotValue, ReferenceValueOrigin source) GetPowerMaximumSource()
+        public override (bool, ReferenceValueOrigin) GetPowerMaximumSource()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ReferencePowerMaximumSource);
         }
 
-        public override (bool gotValue, bool isEnabled) IsPowerControlModulationEnabled()
+        public override (bool, bool) IsPowerControlModulationEnabled()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.PowerControlModulationEnabled);
         }
 
-        public override (bool gotValue, float value) GetActualLoadResistance()
+        public override (bool, float) GetActualLoadResistance()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ActualLoadResistance);
         }
 
-        public override (bool gotValue, float value) GetLoadResistanceUpperLimit()
+        public override (bool, float) GetLoadResistanceUpperLimit()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.LoadResistanceUpperLimit);
         }
@@ -497,7 +497,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return true;
         }
 
-        public override (bool gotValue, float value) GetLoadResistanceLowerLimit()
+        public override (bool, float) GetLoadResistanceLowerLimit()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.LoadResistanceLowerLimit);
         }
@@ -513,7 +513,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return true;
         }
 
-        public override (bool gotValue, float value) GetReferenceLoadResistance()
+        public override (bool, float) GetReferenceLoadResistance()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ReferenceLoadResistance);
         }
@@ -529,17 +529,17 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return true;
         }
 
-        public override (bool gotValue, ReferenceValueOrigin source) GetReferenceLoadResistanceSource()
+        public override (bool, ReferenceValueOrigin) GetReferenceLoadResistanceSource()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ReferenceLoadResistanceSource);
         }
 
-        public override (bool gotValue, bool isEnabled) IsLoadResistanceControlModulationEnabled()
+        public override (bool, bool) IsLoadResistanceControlModulationEnabled()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.LoadResistanceControlModulationEnabled);
         }
 
-        public override (bool gotValue, float value) GetInternalResistance()
+        public override (bool, float) GetInternalResistance()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.InternalResistance);
         }
@@ -555,12 +555,12 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return true;
         }
 
-        public override (bool gotValue, ReferenceValueOrigin source) GetInternalResistanceSource()
+        public override (bool, ReferenceValueOrigin) GetInternalResistanceSource()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.InternalResistanceSource);
         }
 
-        public override (bool gotValue, float value) GetInternalConductance()
+        public override (bool, float) GetInternalConductance()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.InternalConductance);
         }
@@ -576,24 +576,24 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return true;
         }
 
-        public override (bool gotValue, float value) GetInternalConductanceUpperLimit()
+        public override (bool, float) GetInternalConductanceUpperLimit()
         {
             // Fixed conductance limits that setters cannot change; only the connection flag
             // varies.
             return (ConnectionManager.IsConnectedToTopConDevice(), 13999);
         }
 
-        public override (bool gotValue, float value) GetInternalConductanceLowerLimit()
+        public override (bool, float) GetInternalConductanceLowerLimit()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), 5);
         }
 
-        public override (bool gotValue, ReferenceValueOrigin source) GetInternalConductanceSource()
+        public override (bool, ReferenceValueOrigin) GetInternalConductanceSource()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.InternalConductanceSource);
         }
 
-        public override (bool gotValue, ControlMode mode) GetActualControlMode()
+        public override (bool, ControlMode) GetActualControlMode()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ActControlMode);
         }
@@ -609,27 +609,27 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return true;
         }
 
-        public override (bool gotValue, ReferenceValueOrigin source) GetControlModeSource()
+        public override (bool, ReferenceValueOrigin) GetControlModeSource()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ControlModeSource);
         }
 
-        public override (bool gotValue, ControllerStatus status) GetActControllerStatus()
+        public override (bool, ControllerStatus) GetActControllerStatus()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ActControllerStatus);
         }
 
-        public override (bool gotValue, bool isActive) IsSenseVoltageLimitActive()
+        public override (bool, bool) IsSenseVoltageLimitActive()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.SenseVoltageLimitActive);
         }
 
-        public override (bool gotValue, bool isActive) IsSensePowerLimitActive()
+        public override (bool, bool) IsSensePowerLimitActive()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.SensePowerLimitActive);
         }
 
-        public override (bool gotValue, EutControlMode mode) GetActualEutControlMode()
+        public override (bool, EutControlMode) GetActualEutControlMode()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.EquipmentUnderTestControlMode);
         }
@@ -645,7 +645,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return true;
         }
 
-        public override (bool gotValue, ReferenceValueOrigin source) GetEquipmentUnderTestControlModeSource()
+        public override (bool, ReferenceValueOrigin) GetEquipmentUnderTestControlModeSource()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.EquipmentUnderTestControlModeSource);
         }

@@ -21,7 +21,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             Model = new DeviceInfoModel();
         }
 
-        public override (bool gotValue, string value) GetTopConSerialNumber()
+        public override (bool, string) GetTopConSerialNumber()
         {
             if (ConnectionManager.IsConnectedToTopConDevice())
             {
@@ -30,7 +30,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return (false, "n/a");
         }
 
-        public override (bool gotValue, string devInstVersion) GetTopConCtrFwVersion()
+        public override (bool, string) GetTopConCtrFwVersion()
         {
             if (ConnectionManager.IsConnectedToTopConDevice())
             {
@@ -51,7 +51,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         /// This method reports success whether or not a device is connected, unlike the serial
         /// number and firmware getters. A fresh model is built on every call.
         /// </summary>
-        public override (bool gotDeviceInfo, DeviceInfoModel deviceInfo) DoGetTopConDeviceInfo()
+        public override (bool, DeviceInfoModel) DoGetTopConDeviceInfo()
         {
             var info = new DeviceInfoModel();
 

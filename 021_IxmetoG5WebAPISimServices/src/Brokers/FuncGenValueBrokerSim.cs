@@ -22,11 +22,11 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             // Default settings that a fresh simulator reports until a setter changes them.
             Model = new FuncGenModel
             {
-                ActualFuncGenState = FuncGenModel.FuncGenState.Reset,
-                SequenceFinishedBehaviour = FuncGenModel.FuncGenBehaviour.Cycle,
+                ActualFuncGenState = FuncGenModel.FuncGenState.Disabled,
+                SequenceFinishedBehaviour = FuncGenModel.FuncGenBehaviour.StdInput,
                 BaseFunction = FuncGenModel.BaseFunctionType.Sine,
-                TriggerMode = FuncGenModel.FuncGenTrigger.Continuous,
-                FuncGenControlMode = FuncGenModel.FuncGenControlModeType.Internal,
+                TriggerMode = FuncGenModel.FuncGenTrigger.VoltageOn,
+                FuncGenControlMode = FuncGenModel.FuncGenControlModeType.Voltage,
                 PeakValue = 200,
                 Frequency = 50f,
                 Offset = 0,
@@ -45,7 +45,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
                     StartTime = 0,
                     Duration = 1 / 50f * 1
                 },
-                AapPhysicalQuantityInputValue = FuncGenModel.AapPhysicalQuantityInputType.VoltagePpu,
+                AapPhysicalQuantityInputValue = FuncGenModel.AapPhysicalQuantityInputType.Voltage,
                 SequenceAutoloadNumber = 1,
             };
 
@@ -83,7 +83,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             Model.PeakSweepParameters = new PeakSweepParameters();
         }
 
-        public override (bool isConnected, FuncGenModel.FuncGenControlModeType value) GetFuncGenControlMode()
+        public override (bool, FuncGenModel.FuncGenControlModeType) GetFuncGenControlMode()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.FuncGenControlMode);
         }
@@ -99,12 +99,12 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool isConnected, FuncGenModel.BaseFunctionType value) GetBaseFunction()
+        public override (bool, FuncGenModel.BaseFunctionType) GetBaseFunction()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.BaseFunction);
         }
 
-        public override (bool isConnected, FuncGenModel.FuncGenState value) GetFuncGenState()
+        public override (bool, FuncGenModel.FuncGenState) GetFuncGenState()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ActualFuncGenState);
         }
@@ -117,25 +117,25 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             {
                 switch (command)
                 {
-                    case FuncGenModel.FuncGenCommand.Reset:
-                        Model.ActualFuncGenState = FuncGenModel.FuncGenState.Reset;
+                    case FuncGenModel.FuncGenCommand.Disable:
+                        Model.ActualFuncGenState = FuncGenModel.FuncGenState.Disabled;
                         break;
-                    case FuncGenModel.FuncGenCommand.Start:
-                        Model.ActualFuncGenState = FuncGenModel.FuncGenState.OpenLoopActive;
+                    case FuncGenModel.FuncGenCommand.ManualStart:
+                        Model.ActualFuncGenState = FuncGenModel.FuncGenState.Running;
                         break;
-                    case FuncGenModel.FuncGenCommand.Stop:
-                        Model.ActualFuncGenState = FuncGenModel.FuncGenState.FuncGenReady;
+                    case FuncGenModel.FuncGenCommand.ManualStop:
+                        Model.ActualFuncGenState = FuncGenModel.FuncGenState.WaitingForTrigger;
                         break;
-                    // Hold and Start both lead to OpenLoopActive, and Stop and Release both lead
-                    // to FuncGenReady.
-                    case FuncGenModel.FuncGenCommand.Hold:
-                        Model.ActualFuncGenState = FuncGenModel.FuncGenState.OpenLoopActive;
+                    // ManualStart and Resume both lead to Running, and Enable and ManualStop both
+                    // lead to WaitingForTrigger.
+                    case FuncGenModel.FuncGenCommand.Enable:
+                        Model.ActualFuncGenState = FuncGenModel.FuncGenState.WaitingForTrigger;
                         break;
-                    case FuncGenModel.FuncGenCommand.HoldValue:
-                        Model.ActualFuncGenState = FuncGenModel.FuncGenState.OpenLoopHoldingValue;
+                    case FuncGenModel.FuncGenCommand.Pause:
+                        Model.ActualFuncGenState = FuncGenModel.FuncGenState.Paused;
                         break;
-                    case FuncGenModel.FuncGenCommand.Release:
-                        Model.ActualFuncGenState = FuncGenModel.FuncGenState.FuncGenReady;
+                    case FuncGenModel.FuncGenCommand.Resume:
+                        Model.ActualFuncGenState = FuncGenModel.FuncGenState.Running;
                         break;
                     default:
                         return false;
@@ -158,7 +158,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool isConnected, float value) GetPeakValue()
+        public override (bool, float) GetPeakValue()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.PeakValue);
         }
@@ -174,7 +174,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool isConnected, bool value) IsPeakSweepEnabled()
+        public override (bool, bool) IsPeakSweepEnabled()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.PeakSweepEnabled);
         }
@@ -190,7 +190,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool isConnected, PeakSweepParameters value) GetPeakSweepParameters()
+        public override (bool, PeakSweepParameters) GetPeakSweepParameters()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.PeakSweepParameters);
         }
@@ -206,7 +206,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool isConnected, float value) GetFrequency()
+        public override (bool, float) GetFrequency()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.Frequency);
         }
@@ -222,7 +222,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool isConnected, bool value) IsFrequencySweepEnabled()
+        public override (bool, bool) IsFrequencySweepEnabled()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.FrequencySweepEnabled);
         }
@@ -238,7 +238,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool isConnected, FrequencySweepParameters value) GetFrequencySweepParameters()
+        public override (bool, FrequencySweepParameters) GetFrequencySweepParameters()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.FrequencySweepParameters);
         }
@@ -254,7 +254,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool isConnected, float value) GetOffset()
+        public override (bool, float) GetOffset()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.Offset);
         }
@@ -270,7 +270,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool isConnected, float value) GetSymmetry()
+        public override (bool, float) GetSymmetry()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.Symmetry);
         }
@@ -286,7 +286,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool isConnected, uint value) GetBaseFunctionRepetition()
+        public override (bool, uint) GetBaseFunctionRepetition()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.BaseFunctionRepetition);
         }
@@ -302,7 +302,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool isConnected, float value) GetRampTime()
+        public override (bool, float) GetRampTime()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.RampTime);
         }
@@ -318,7 +318,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool isConnected, float value) GetExponentialEnvelopeTimeConstant()
+        public override (bool, float) GetExponentialEnvelopeTimeConstant()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ExponentialEnvelopeTimeConstant);
         }
@@ -334,7 +334,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool isConnected, bool value) IsExponentialEnvelopeEnabled()
+        public override (bool, bool) IsExponentialEnvelopeEnabled()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ExponentialEnvelopeEnabled);
         }
@@ -350,7 +350,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool isConnected, float value) GetAapInputFilterCutOffFrequency()
+        public override (bool, float) GetAapInputFilterCutOffFrequency()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.AapInputFilterCutOffFrequency);
         }
@@ -366,7 +366,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool isConnected, float value) GetAapInputScale()
+        public override (bool, float) GetAapInputScale()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.AapInputScale);
         }
@@ -382,7 +382,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool isConnected, bool value) IsManualScalingEnabled()
+        public override (bool, bool) IsManualScalingEnabled()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.ManualScalingEnabled);
         }
@@ -409,7 +409,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return null;
         }
 
-        public override (bool isConnected, uint value) GetMaxFunctionPoints()
+        public override (bool, uint) GetMaxFunctionPoints()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), MaxNumberOfFunctionPoints);
         }
@@ -440,7 +440,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool isConnected, uint value) GetBlockRepetitions()
+        public override (bool, uint) GetBlockRepetitions()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.BlockRepetitions);
         }
@@ -456,7 +456,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool isConnected, float value) GetDelayBetweenBlockRepetitions()
+        public override (bool, float) GetDelayBetweenBlockRepetitions()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.DelayBetweenBlockRepetitions);
         }
@@ -472,7 +472,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool isConnected, FuncGenModel.FuncGenTrigger value) GetTriggerMode()
+        public override (bool, FuncGenModel.FuncGenTrigger) GetTriggerMode()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.TriggerMode);
         }
@@ -488,7 +488,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool isConnected, FuncGenModel.FuncGenBehaviour value) GetSequenceFinishedBehaviour()
+        public override (bool, FuncGenModel.FuncGenBehaviour) GetSequenceFinishedBehaviour()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.SequenceFinishedBehaviour);
         }
@@ -555,7 +555,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool isConnected, int value) GetSequenceAutoLoadNumber()
+        public override (bool, int) GetSequenceAutoLoadNumber()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.SequenceAutoloadNumber);
         }
@@ -585,12 +585,12 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool isConnected, FuncGenModel.AapPhysicalQuantityInputType value) GetAapPhysicalQuantityInput()
+        public override (bool, FuncGenModel.AapPhysicalQuantityInputType) GetAapPhysicalQuantityInput()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.AapPhysicalQuantityInputValue);
         }
 
-        public override (bool isConnected, bool value) IsAapInputFilterEnabled()
+        public override (bool, bool) IsAapInputFilterEnabled()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.AapInputFilterEnabled);
         }
@@ -617,14 +617,14 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool isConnected, float value) GetDurationForPeriods(float numberOfPeriods)
+        public override (bool, float) GetDurationForPeriods(float numberOfPeriods)
         {
             // Scales the model's period time linearly. For example, 2.5 periods at 50 Hz give 0.05
             // s.
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.PeriodTime * numberOfPeriods);
         }
 
-        public override (bool isConnected, float value) GetCycleTime()
+        public override (bool, float) GetCycleTime()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.CycleTime);
         }
@@ -707,9 +707,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             switch (Model.BaseFunction)
             {
                 case FuncGenModel.BaseFunctionType.Sine:
-                case FuncGenModel.BaseFunctionType.SquareSymmetrical:
-                case FuncGenModel.BaseFunctionType.SquareAsymmetrical:
-                case FuncGenModel.BaseFunctionType.SquareAsymmetricalToggle:
+                case FuncGenModel.BaseFunctionType.Square:
                     float startOfInvalid;
                     // A repetition count of zero is treated as endless output, so nothing after it
                     // is marked invalid. This check must stay ahead of the product, since
@@ -738,11 +736,9 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
                     }
 
                     break;
-                // Extended functions and DC report no invalid ranges, because no end time is
+                // User-defined functions report no invalid ranges, because no end time is
                 // computed for them here.
-                case FuncGenModel.BaseFunctionType.ExtendedFunction:
-                    break;
-                case FuncGenModel.BaseFunctionType.DC:
+                case FuncGenModel.BaseFunctionType.UserDefined:
                     break;
             }
 

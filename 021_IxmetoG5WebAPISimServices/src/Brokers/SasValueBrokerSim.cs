@@ -154,7 +154,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             // A new instance with the same fixed values is built on every call, and it is returned
             // even when there is no connection.
             var x = new SolarArraySimulationCellTechnologyParameters(
-                I0: 0.75f, Iscrrm: 0.85f, M1: 0.0027140f, M2: 0.07593f, M3: 0.000129f, M4: 0.035f, M5: -0.35f, M6: 0.85f);
+                0.75f, 0.85f, 0.0027140f, 0.07593f, 0.000129f, 0.035f, -0.35f, 0.85f);
             return (this.ConnectionManager.IsConnectedToTopConDevice(), x);
         }
 

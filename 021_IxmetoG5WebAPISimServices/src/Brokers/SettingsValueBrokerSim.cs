@@ -78,7 +78,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return _hmiModuleNetworkManager.SetIpSettings(currentHmiModuleIp, subnetMask);
         }
 
-        public override (bool Success, bool DhcpEnabled) IsTopConDeviceDhcpEnabled()
+        public override (bool, bool) IsTopConDeviceDhcpEnabled()
         {
             return _topConNetworkManager.IsDhcpEnabled();
         }
@@ -93,7 +93,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return _topConNetworkManager.DisableDhcp();
         }
 
-        public override (bool Success, bool DhcpEnabled) IsHmiModuleDhcpEnabled()
+        public override (bool, bool) IsHmiModuleDhcpEnabled()
         {
             return _hmiModuleNetworkManager.IsDhcpEnabled();
         }
@@ -137,13 +137,13 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         /// The link-local address is a fixed literal and only the Success flag depends on the
         /// connection. The address string is returned even when Success is false.
         /// </summary>
-        public override (bool Success, string Ip) GetTopconDeviceIpV6LinkLocale()
+        public override (bool, string) GetTopconDeviceIpV6LinkLocale()
         {
             var ip = "fe80::dead:beef: c001: c0fe";
             return (ConnectionManager.IsConnectedToTopConDevice(), ip);
         }
 
-        public override (bool Success, string Ip) GetTopconDeviceIp()
+        public override (bool, string) GetTopconDeviceIp()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.G5DeviceIp);
         }
@@ -163,16 +163,16 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool Success, string Ip) GetHmiModuleIpV6LinkLocale()
+        public override (bool, string) GetHmiModuleIpV6LinkLocale()
         {
             var ipV6LinkLocal = _hmiModuleNetworkManager.GetIpV6LinkLocalAddress();
-            return (ipV6LinkLocal.Success, ipV6LinkLocal.Ip);
+            return (ipV6LinkLocal.success, ipV6LinkLocal.ipAddress);
         }
 
-        public override (bool Success, string Ip) GetHmiModuleIp()
+        public override (bool, string) GetHmiModuleIp()
         {
             var ip = _hmiModuleNetworkManager.GetIpV4Address();
-            return (ip.Success, ip.Ip);
+            return (ip.success, ip.ipAddres);
         }
 
         /// <summary>
@@ -182,9 +182,9 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         public override bool SetHmiModuleIp(string hmiModuleIp)
         {
             var subnetMask = _hmiModuleNetworkManager.GetSubnetMask();
-            if (subnetMask.Success)
+            if (subnetMask.success)
             {
-                return _hmiModuleNetworkManager.SetIpSettings(hmiModuleIp, subnetMask.SubnetMask);
+                return _hmiModuleNetworkManager.SetIpSettings(hmiModuleIp, subnetMask.subnetMask);
             }
 
             return false;

@@ -6,7 +6,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
     using Ixmeto.G5.WebAPI.Core.Helper;
     using Ixmeto.G5.WebAPI.Core.Interfaces;
     using Ixmeto.G5.WebAPI.Core.Models;
-    using Ixmeto.G5.WebAPI.Core.Models.SystemModel;
+    using static Ixmeto.G5.WebAPI.Core.Models.SystemModel;
 
     /// <summary>
     /// Class to get and set values to and from the TopCon device.
@@ -37,7 +37,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
 
             WebApiSettings = settings;
 
-            Model.G5DeviceSystemState = G5SystemState.eStopped;
+            Model.G5DeviceSystemState = G5SystemState.Ready;
             // SimMaster picks the simulated role once, at construction. After that,
             // SetTopConDeviceRole can change it.
             if (WebApiSettings.SimMaster)
@@ -50,7 +50,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             }
 
             Model.G5ResidualVoltageLevel = 50;
-            Model.G5ResidualVoltageState = ResidualVoltageState.Valid;
+            Model.G5ResidualVoltageState = ResidualVoltageState.LevelNotExceeded;
 
             Model.IsOutputMeasurementActive = true;
 
@@ -102,7 +102,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
                     // overwritten on the next read.
                     if (Model.HasError == true)
                     {
-                        Model.G5DeviceSystemState = G5SystemState.eInErrorState;
+                        Model.G5DeviceSystemState = G5SystemState.NotReady;
                     }
 
                     // The stream object is published only after the flags and state are updated,
@@ -216,7 +216,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return (success, supported);
         }
 
-        public override (bool Success, bool IsActiveInterfaceOwner) OwnsActiveInterface()
+        public override (bool, bool) OwnsActiveInterface()
         {
             bool success = false;
             bool isActiveInterfaceOwner = false;
@@ -233,7 +233,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         public override (bool Success, ActiveInterfaceAccessMode Mode) GetActiveInterfaceAccessMode()
         {
             bool success = false;
-            ActiveInterfaceAccessMode mode = ActiveInterfaceAccessMode.Undefined;
+            ActiveInterfaceAccessMode mode = ActiveInterfaceAccessMode.Multi;
             if (ConnectionManager.IsConnectedToTopConDevice())
             {
                 success = true;
@@ -247,7 +247,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         /// While connected, this always reports the HMI module as the active interface, whatever
         /// mode was last requested. When disconnected, the info is null.
         /// </summary>
-        public override (bool Success, ActiveInterfaceInfo InterfaceInfo) GetActiveInterfaceInfo()
+        public override (bool, ActiveInterfaceInfo) GetActiveInterfaceInfo()
         {
             bool success = false;
             ActiveInterfaceInfo interfaceInfo = null;
@@ -257,7 +257,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
                 interfaceInfo = new ActiveInterfaceInfo
                 {
                     IsConnected = true,
-                    InterfaceId = ActiveInterfaceId.eHmiModule,
+                    InterfaceId = ActiveInterfaceId.Hmi_1,
                     Name = "Hmi Module Sim",
                 };
                 success = true;
@@ -270,7 +270,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         /// When disconnected, the list is null, not empty. Callers must check Success before using
         /// it.
         /// </summary>
-        public override (bool Success, List<ActiveInterfaceInfo> InterfaceInfos) GetConnectedInterfaces()
+        public override (bool, List<ActiveInterfaceInfo>) GetConnectedInterfaces()
         {
             bool success = false;
             List<ActiveInterfaceInfo> interfaceInfos = null;
@@ -283,19 +283,19 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
                     new()
                     {
                         Name = "G5.Control USB",
-                        InterfaceId = ActiveInterfaceId.eG5ControlUsb,
+                        InterfaceId = ActiveInterfaceId.Usb,
                         IsConnected = false,
                     },
                     new()
                     {
                         Name = "HMI Module Sim",
-                        InterfaceId = ActiveInterfaceId.eHmiModule,
+                        InterfaceId = ActiveInterfaceId.Hmi_1,
                         IsConnected = true,
                     },
                     new()
                     {
                         Name = ".net API",
-                        InterfaceId = ActiveInterfaceId.eApiInterface,
+                        InterfaceId = ActiveInterfaceId.Ethernet_1,
                         IsConnected = true,
                     },
                 };
@@ -332,7 +332,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return list;
         }
 
-        public override (bool Success, bool ErrorFlag) GetErrorStatus()
+        public override (bool, bool) GetErrorStatus()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.HasError);
         }
@@ -345,7 +345,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         {
             if (ConnectionManager.IsConnectedToTopConDevice())
             {
-                Model.G5DeviceSystemState = G5SystemState.eReady;
+                Model.G5DeviceSystemState = G5SystemState.Ready;
                 Model.HasError = false;
                 return true;
             }
@@ -368,7 +368,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool Success, bool WarningFlag) GetWarningStatus()
+        public override (bool, bool) GetWarningStatus()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.HasWarning);
         }
@@ -388,13 +388,13 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         /// Each disconnected read overwrites the cached state with invalid. The earlier state is
         /// not restored when the connection returns; the next error read or clear sets a new state.
         /// </summary>
-        public override (bool Success, G5SystemState G5SystemState) GetTopConSystemState()
+        public override (bool, G5SystemState) GetTopConSystemState()
         {
             var success = true;
             if (!ConnectionManager.IsConnectedToTopConDevice())
             {
                 success = false;
-                Model.G5DeviceSystemState = G5SystemState.eInvalid;
+                Model.G5DeviceSystemState = G5SystemState.Undefined;
             }
 
             return (success, Model.G5DeviceSystemState);
@@ -404,13 +404,13 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         /// A disconnected read also changes the model here. The residual state becomes invalid, and
         /// connected reads after that return invalid until something sets it again.
         /// </summary>
-        public override (bool Success, ResidualVoltageState ResidualVoltageState) GetResidualVoltageState()
+        public override (bool, ResidualVoltageState) GetResidualVoltageState()
         {
             var success = true;
             if (!ConnectionManager.IsConnectedToTopConDevice())
             {
                 success = false;
-                Model.G5ResidualVoltageState = ResidualVoltageState.Invalid;
+                Model.G5ResidualVoltageState = ResidualVoltageState.Unknown;
             }
 
             return (success, Model.G5ResidualVoltageState);
@@ -420,7 +420,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         /// A disconnected read resets the level to 0 for good. The starting value of 50 is lost
         /// until something writes it again.
         /// </summary>
-        public override (bool Success, float ResidualVoltageLevel) GetResidualVoltageLevel()
+        public override (bool, float) GetResidualVoltageLevel()
         {
             var success = true;
             if (!ConnectionManager.IsConnectedToTopConDevice())
@@ -436,7 +436,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         /// A disconnected read clears this flag in the model. Connected reads after that report
         /// false.
         /// </summary>
-        public override (bool Success, bool IsDischargeOutputAtVoltageOffEnabled) IsDischargeOutputAtVoltageOffEnabled()
+        public override (bool, bool) IsDischargeOutputAtVoltageOffEnabled()
         {
             var success = true;
             if (!ConnectionManager.IsConnectedToTopConDevice())
@@ -452,7 +452,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         /// Measurement starts active, but one disconnected read turns it off in the model, and it
         /// stays off after the connection returns.
         /// </summary>
-        public override (bool Success, bool IsOutputMeasurementActive) IsOutputMeasurementActive()
+        public override (bool, bool) IsOutputMeasurementActive()
         {
             var success = true;
             if (!ConnectionManager.IsConnectedToTopConDevice())
@@ -489,7 +489,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         /// <summary>
         /// A disconnected read also clears the setting stored by EnableMeasurementAtVoltageOff.
         /// </summary>
-        public override (bool Success, bool MeasureAtVoltageOff) IsMeasurementAtVoltageOffEnabled()
+        public override (bool, bool) IsMeasurementAtVoltageOffEnabled()
         {
             var success = true;
             if (!ConnectionManager.IsConnectedToTopConDevice())
@@ -501,7 +501,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return (success, MeasurementAtVoltageOffEnabled);
         }
 
-        public override (bool Success, bool VoltageState) GetVoltageOnStatus()
+        public override (bool, bool) GetVoltageOnStatus()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), Model.IsVoltageOn);
         }
@@ -533,7 +533,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
             return false;
         }
 
-        public override (bool Success, string DeviceName) GetTopConDeviceName()
+        public override (bool, string) GetTopConDeviceName()
         {
             if (ConnectionManager.IsConnectedToTopConDevice())
             {
@@ -557,17 +557,17 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         /// <summary>
         /// The product type is fixed. Only Success shows whether there is a connection.
         /// </summary>
-        public override (bool Success, G5ProductTypeEnum G5ProductType) GetTopConProductType()
+        public override (bool, G5ProductTypeEnum) GetTopConProductType()
         {
             if (ConnectionManager.IsConnectedToTopConDevice())
             {
-                return (true, G5ProductTypeEnum.G5_DCU);
+                return (true, G5ProductTypeEnum.IND);
             }
 
-            return (false, G5ProductTypeEnum.G5_DCU);
+            return (false, G5ProductTypeEnum.IND);
         }
 
-        public override (bool Success, bool IsLocalControlled) IsLocalControlled()
+        public override (bool, bool) IsLocalControlled()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), LocalControlled);
         }

@@ -26,8 +26,8 @@ public class GeneratorFactory
 
         switch (model.BaseFunction)
         {
-            case FuncGenModel.BaseFunctionType.SineWave:
-            case FuncGenModel.BaseFunctionType.SineWaveAbsolutePhase:
+            case FuncGenModel.BaseFunctionType.Sine:
+            case FuncGenModel.BaseFunctionType.RectifiedSine:
                 generator = new SineGenerator(model);
                 break;
 
@@ -35,7 +35,7 @@ public class GeneratorFactory
                 generator = new TriangleGenerator(model);
                 break;
 
-            case FuncGenModel.BaseFunctionType.Pulse:
+            case FuncGenModel.BaseFunctionType.Square:
                 generator = new GeneratorSquare(model);
                 break;
         }

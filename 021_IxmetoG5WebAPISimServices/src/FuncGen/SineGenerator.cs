@@ -10,7 +10,7 @@ public class SineGenerator : GeneratorBase
 
     protected override float CalculateCurveValue(int samplePoint)
     {
-        // The absolute-phase variant rectifies the sine into the range 0 to 1.
-        return Model.BaseFunction == FuncGenModel.BaseFunctionType.SineWaveAbsolutePhase ? (float)Math.Abs(Math.Sin(AngleIncrement * samplePoint)) : (float)Math.Sin(AngleIncrement * samplePoint);
+        // The rectified variant folds the sine into the range 0 to 1.
+        return Model.BaseFunction == FuncGenModel.BaseFunctionType.RectifiedSine ? (float)Math.Abs(Math.Sin(AngleIncrement * samplePoint)) : (float)Math.Sin(AngleIncrement * samplePoint);
     }
 }

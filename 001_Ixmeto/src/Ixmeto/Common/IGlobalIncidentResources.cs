@@ -26,6 +26,14 @@ namespace Ixmeto.Common
 		Invalid,
 		Error,
 		Warning,
-		Event
+		Event,
+		/// <summary>
+		/// The device reports type 0 when there is no incident to read.
+		/// </summary>
+		NoIncident = Invalid,
+		/// <summary>
+		/// A device type value that names no member; outside the device's 0..7.
+		/// </summary>
+		NotDefined = -1
 	}
 }

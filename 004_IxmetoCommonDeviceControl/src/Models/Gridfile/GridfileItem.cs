@@ -1,8 +1,6 @@
 using Ch.Ixmeto.Common;
 using Ch.Ixmeto.Common.Databinding;
-using Ch.Ixmeto.Common.Diagnostics;
 using Ch.Ixmeto.Common.Extensions;
-using Ch.Ixmeto.Common.LogMessages;
 using Ixmeto.Common.DeviceAccess.Communication;
 using Ixmeto.Common.DeviceControl.Models.Boards;
 using System;

@@ -7,7 +7,7 @@ using System.Text;
 using Ch.Ixmeto.Common;
 using Ch.Ixmeto.Common.Annotations;
 using Ch.Ixmeto.Common.Databinding;
-using Ch.Ixmeto.Common.Logging;
+using Ixmeto.Common.Logging;
 
 using Ixmeto.Common.DeviceControl.Models.Boards;
 using Ixmeto.Common.DeviceControl.Models.ParametersFile;
@@ -16,8 +16,6 @@ using Ixmeto.Common.DeviceControl.Resources;
 
 namespace Ixmeto.Common.DeviceControl.Models.Gridfile
 {
-    public delegate void DirtyFlagHasChangedDelegate(string dirtyFlag);
-    
     /// <summary>
     /// Holds one grid file: its header, the variable files per board type, the parameter files, the
     /// entries and the filter state used for display. Loading and saving are delegated to

@@ -12,7 +12,6 @@ using Ixmeto.Common.DeviceControl.Models.Boards;
 using Ixmeto.Common.DeviceControl.Models.Gridfile;
 using Ixmeto.Common.DeviceControl.Models.ParametersFile;
 using Ixmeto.Common.DeviceControl.Resources;
-using Ixmeto.Common.Utilities.Extensions;
 using Ch.Ixmeto.Common.Extensions;
 using static Ch.Ixmeto.Common.LocalizationSettingsBase;
 

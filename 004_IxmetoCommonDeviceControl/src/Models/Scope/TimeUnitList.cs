@@ -1,7 +1,4 @@
 using System;
-using Ch.Ixmeto.Common.DeviceAccess;
-using Ixmeto.Common.DeviceAccess.Fwk.DSP;
-using Ixmeto.Common.DeviceControl.Base;
 using System.Collections.Generic;
 
 namespace Ixmeto.Common.DeviceControl.Models.Scope

@@ -1,6 +1,7 @@
 using System.Threading;
 using Ch.Ixmeto.Common.Syncronisation;
 using Ixmeto.Common.DeviceAccess.Communication;
+using CommResult = Ixmeto.Common.DeviceAccess.Communication.CommResultT;
 using Ixmeto.Common.DeviceAccess.ExtendedProtocol;
 using Ixmeto.Common.DeviceControl.Boards;
 using Ixmeto.Common.Logging;

@@ -2,6 +2,7 @@
 
 using Ch.Ixmeto.Common.Syncronisation;
 using Ixmeto.Common.DeviceAccess.Communication;
+using Ixmeto.Common.DeviceAccess.ConnectionMedium;
 using Ixmeto.Common.DeviceAccess.ExtendedProtocol;
 using Ixmeto.Common.DeviceControl.Boards;
 using System;
@@ -141,7 +142,7 @@ namespace Ixmeto.Common.DeviceControl.ValueItems.RealValues
                     var handler = listenerHandler as RealValueItemChangedDelegate;
                     if (handler != null)
                     {
-                        Task.Run(() =>
+                        System.Threading.Tasks.Task.Run(() =>
                         {
                             handler.Invoke(RequestData);
                         });
@@ -256,13 +257,13 @@ namespace Ixmeto.Common.DeviceControl.ValueItems.RealValues
         /// </summary>
         /// <param name="isConnected">if set to <c>true</c> [is connected].</param>
         /// <param name="connectionMedium">The connection medium.</param>
-        public void UpdateResult(bool isConnected, ConnectionMedium.EConnectionMedium connectionMedium)
+        public void UpdateResult(bool isConnected, EConnectionMedium connectionMedium)
         {
             // Only a disconnect changes Result; a connected state leaves the last result
             // untouched.
             if (!isConnected)
             {
-                if (connectionMedium == ConnectionMedium.EConnectionMedium.EFiber)
+                if (connectionMedium == EConnectionMedium.EFiber)
                 {
                     Result = CommResultT.ConnectionLostOptic;
                 }

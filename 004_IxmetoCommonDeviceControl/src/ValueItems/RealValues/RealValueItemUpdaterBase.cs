@@ -16,7 +16,7 @@ namespace Ixmeto.Common.DeviceControl.ValueItems.RealValues
     /// <summary>
     ///     Class to update value items from io-modules that will be updated automatically if required.
     /// </summary>
-    public class RealValueItemUpdaterBase : RealValueUpdater
+    public class RealValueItemUpdaterBase : RealValueUpdater, IValueUpdater
     {
         private readonly UpdateRealValueItemListDictionary _updateItemList;
         private readonly ILogging _logger = CommonDeviceControlAssemblyLogging.Instance.AssemblyLogger;

@@ -22,7 +22,7 @@ namespace Ixmeto.G5.Api.System.Internals
     /// </summary>
     internal sealed class FuncGeneratorPreview : Api.Internals.ApiBase
     {
-        private FunctionGenerator FunctionGenerator { get; set; }
+        private FuncGen FunctionGenerator { get; set; }
         internal FuncGenBlockSettings BlockSettings { get; set; }
         internal FuncGenSequenceSettings SequenceSettings { get; set; }
 
@@ -84,7 +84,7 @@ namespace Ixmeto.G5.Api.System.Internals
             var stopTime = duration;
             // Non-optimised previews pass float.Epsilon, the smallest positive float, as the
             // allowed error.
-            return GeneratePreviewPoints(startTime, stopTime, PreviewType.NotOptimized, float.Epsilon);
+            return GeneratePreviewPoints(startTime, stopTime, PreviewType.Raw, float.Epsilon);
         }
 
         internal List<Tuple<float, float>> CalculatePreview(float duration, float startTime)
@@ -92,7 +92,7 @@ namespace Ixmeto.G5.Api.System.Internals
             // The window runs from startTime to startTime + duration. For example, duration 2 with
             // startTime 0.5 covers 0.5 to 2.5.
             var stopTime = duration + startTime;
-            return GeneratePreviewPoints(startTime, stopTime, PreviewType.NotOptimized, float.Epsilon);
+            return GeneratePreviewPoints(startTime, stopTime, PreviewType.Raw, float.Epsilon);
         }
 
         internal List<Tuple<float, float>> CalculateOptimizedPreview(float duration, float maximalOptimizationErrorAllowed)

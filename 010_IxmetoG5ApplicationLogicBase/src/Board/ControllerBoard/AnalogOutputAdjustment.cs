@@ -44,7 +44,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
         /// <param name="updateFrequency">The update frequency.</param>
         /// <param name="callerId">The caller identifier.</param>
         /// <returns>Value item for the AOut offset.</returns>
-        public Common.DeviceControl.ValueItems.ValueItem GetOffsetValueItem(AnalogOutput analogOutput,
+        public Ixmeto.Common.DeviceControl.ValueItems.ValueItem GetOffsetValueItem(AnalogOutput analogOutput,
                                                                             IoItemUpdateFrequencyT updateFrequency,
                                                                             byte callerId)
         {
@@ -71,7 +71,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
         /// <param name="updateFrequency">The update frequency.</param>
         /// <param name="callerId">The caller identifier.</param>
         /// <returns>Value item for the AOut gain.</returns>
-        public Common.DeviceControl.ValueItems.ValueItem GetGainValueItem(AnalogOutput analogOutput,
+        public Ixmeto.Common.DeviceControl.ValueItems.ValueItem GetGainValueItem(AnalogOutput analogOutput,
                                                             IoItemUpdateFrequencyT updateFrequency,
                                                             byte callerId)
         {
@@ -95,7 +95,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
         /// <param name="updateFrequency">The update frequency.</param>
         /// <param name="callerId">The caller identifier.</param>
         /// <returns>Value item for the AOut raw value.</returns>
-        public Common.DeviceControl.ValueItems.ValueItem GetRawValueValueItem(AnalogOutput analogOutput,
+        public Ixmeto.Common.DeviceControl.ValueItems.ValueItem GetRawValueValueItem(AnalogOutput analogOutput,
                                                                             IoItemUpdateFrequencyT updateFrequency,
                                                                             byte callerId)
         {
@@ -119,7 +119,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
         /// <param name="updateFrequency">The update frequency.</param>
         /// <param name="callerId">The caller identifier.</param>
         /// <returns>Value item for the AOut reference value.</returns>
-        public Common.DeviceControl.ValueItems.ValueItem GetReferenceValueValueItem(AnalogOutput analogOutput,
+        public Ixmeto.Common.DeviceControl.ValueItems.ValueItem GetReferenceValueValueItem(AnalogOutput analogOutput,
                                                                     IoItemUpdateFrequencyT updateFrequency,
                                                                     byte callerId)
         {
@@ -144,7 +144,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
         /// <param name="updateFrequency">The update frequency.</param>
         /// <param name="callerId">The caller identifier.</param>
         /// <returns>Value item for the value of the AnalogOutput with the specified AnalogOutputRange.</returns>
-        public Common.DeviceControl.ValueItems.ValueItem GetOffsetValueItem(AnalogOutput analogOutput,
+        public Ixmeto.Common.DeviceControl.ValueItems.ValueItem GetOffsetValueItem(AnalogOutput analogOutput,
                                                                AnalogOutputRange range,
                                                                IoItemUpdateFrequencyT updateFrequency,
                                                                byte callerId)
@@ -174,7 +174,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
         /// <param name="updateFrequency">The update frequency.</param>
         /// <param name="callerId">The caller identifier.</param>
         /// <returns>Value item for the gain of the AnalogOutput with the specified AnalogOutputRange.</returns>
-        public Common.DeviceControl.ValueItems.ValueItem GetGainValueItem(AnalogOutput analogOutput,
+        public Ixmeto.Common.DeviceControl.ValueItems.ValueItem GetGainValueItem(AnalogOutput analogOutput,
                                                                AnalogOutputRange range,
                                                                IoItemUpdateFrequencyT updateFrequency,
                                                                byte callerId)
@@ -230,12 +230,12 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
         /// </summary>
         /// <param name="functionsGroup">The functions group.</param>
         /// <returns>Dictionary of the function object enum and device object items, empty if the operation fails.</returns>
-        protected override System.Collections.Generic.Dictionary<EFunctionObject, Common.ObjectDirectory.IDeviceObjectItem> InitObjectItemGroup(EFunctionsGroups functionsGroup)
+        protected override global::System.Collections.Generic.Dictionary<EFunctionObject, Ixmeto.Common.ObjectDirectory.IDeviceObjectItem> InitObjectItemGroup(EFunctionsGroups functionsGroup)
         {
             // The repository is a singleton shared across boards, so this method only reads from
             // it and keeps its results in a new dictionary per group.
             DeviceObjectItemRepository objectItemsRepository = DeviceObjectItemRepository.Instance;
-            var objectItemGroup = new System.Collections.Generic.Dictionary<EFunctionObject, Common.ObjectDirectory.IDeviceObjectItem>();
+            var objectItemGroup = new global::System.Collections.Generic.Dictionary<EFunctionObject, Ixmeto.Common.ObjectDirectory.IDeviceObjectItem>();
             // The first ArgumentException or ValueItemException from any step ends the loading and
             // is kept only to decide whether the partial result must be discarded.
             Exception initObjectItemsGroupException = null;
@@ -246,7 +246,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
                 objectItemGroup = base.InitObjectItemGroup(functionsGroup);
 
                 EFunctionObject functionObject = EFunctionObject.ContentAnalogOutputReferenceValue;
-                Common.ObjectDirectory.IDeviceObjectItem objectItem = objectItemsRepository.GetDeviceObjectItem(DeviceType,
+                Ixmeto.Common.ObjectDirectory.IDeviceObjectItem objectItem = objectItemsRepository.GetDeviceObjectItem(DeviceType,
                                                                                                                  functionsGroup,
                                                                                                                  functionObject);
                 // Add throws ArgumentException when the key is already present, which the catch
@@ -288,15 +288,15 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
         /// <param name="functionsGroup">The functions group.</param>
         /// <param name="range">The range.</param>
         /// <returns>Dictionary of the function object enum and device object items.</returns>
-        private System.Collections.Generic.Dictionary<EFunctionObject, Common.ObjectDirectory.IDeviceObjectItem> InitAdjustmentObjects(EFunctionsGroups functionsGroup, AnalogOutputRange range)
+        private global::System.Collections.Generic.Dictionary<EFunctionObject, Ixmeto.Common.ObjectDirectory.IDeviceObjectItem> InitAdjustmentObjects(EFunctionsGroups functionsGroup, AnalogOutputRange range)
         {
             // Both mappings run before any repository access, so an unmapped range fails without
             // partial work.
             EFunctionObject offsetFunctionObject = AnalogOutputRange2AdjustmentOffsetObject(range);
             EFunctionObject gainFunctionObject = AnalogOutputRange2AdjustmentGainObject(range);
             DeviceObjectItemRepository objectItemsRepository = DeviceObjectItemRepository.Instance;
-            var objectItemGroup = new System.Collections.Generic.Dictionary<EFunctionObject, Common.ObjectDirectory.IDeviceObjectItem>();
-            Common.ObjectDirectory.IDeviceObjectItem objectItem = objectItemsRepository.GetDeviceObjectItem(DeviceType,
+            var objectItemGroup = new global::System.Collections.Generic.Dictionary<EFunctionObject, Ixmeto.Common.ObjectDirectory.IDeviceObjectItem>();
+            Ixmeto.Common.ObjectDirectory.IDeviceObjectItem objectItem = objectItemsRepository.GetDeviceObjectItem(DeviceType,
                                                                                                              functionsGroup,
                                                                                                              offsetFunctionObject);
             // The offset entry is added before the gain lookup, but a gain failure propagates and

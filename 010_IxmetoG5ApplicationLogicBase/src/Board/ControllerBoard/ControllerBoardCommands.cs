@@ -7,7 +7,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
     /// Command access for the controller board. All mapping comes from the base class, and the
     /// constructor only triggers it.
     /// </summary>
-    public sealed class ControllerBoardCommands : Board.Commands
+    public sealed class ControllerBoardCommands : Commands
     {
         public ControllerBoardCommands(IValueItemHelper valueItemHelper,
                                        ITopConIo topConIo,

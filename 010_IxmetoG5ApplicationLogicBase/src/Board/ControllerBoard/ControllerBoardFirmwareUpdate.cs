@@ -9,7 +9,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
     /// Firmware type and update handling for the controller board, typed to
     /// ControllerBoardFirmwareType.
     /// </summary>
-    public sealed class ControllerBoardFirmwareUpdate : Board.FirmwareUpdate, IControllerBoardFirmwareUpdate
+    public sealed class ControllerBoardFirmwareUpdate : FirmwareUpdate, IControllerBoardFirmwareUpdate
     {
         private ControllerBoardFirmwareUpdate(ValueItemFactoryBase valueItemFactory,
                                               IValueItemHelper valueItemHelper,

@@ -13,7 +13,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
     /// <summary>
     /// State access for the controller board. The state is fixed and there is no state value item.
     /// </summary>
-    public sealed class ControllerBoardState : Board.State
+    public sealed class ControllerBoardState : State
     {
         public ControllerBoardState(ValueItemFactoryBase valueItemFactory,
                                     IValueItemHelper valueItemHelper,

@@ -18,6 +18,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
         MilliSeconds = 3,
         MicroSeconds = 6
     }
+#if TWIN_DECLARATION // stays out of the build: Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard.DebugOutput.cs declares IDebugOutput with the same members
     public interface IDebugOutput
     {
         bool EnableConsoleOutput(byte callerId = 0);
@@ -34,4 +35,5 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
         IList<string> GetDebugOutput(uint numberOfLines, CancellationToken cancellationToken, byte callerId = 0);
         IList<string> GetDebugOutput(CancellationToken cancellationToken, byte callerId = 0);
     }
+#endif
 }

@@ -12,7 +12,6 @@ using Ixmeto.G5.DeviceControl.DeviceObjectItemMapping;
 
 using Ixmeto.Common.Utilities.Generics;
 
-using Ixmeto.Common.Utilities.Tools;
 
 // Do not add any other using statements! This way removing unused using statements should cause compiler errors.
 

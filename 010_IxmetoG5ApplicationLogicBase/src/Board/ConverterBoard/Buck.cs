@@ -79,7 +79,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
     /// Signals to register 0x8005
     /// Some flag may be combined.
     /// </summary>
-    public enum BuckPwmControlMode : System.UInt16
+    public enum BuckPwmControlMode : global::System.UInt16
     {
         AllOff,
         AllOn
@@ -136,10 +136,10 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         bool SetControlMode(BuckControlMode buckControlMode, byte callerId = 0);
         float GetValleyComparator(byte callerId = 0);
         bool SetValleyComparator(float value, byte callerId = 0);
-        System.UInt16 GetFilterWindowWidthValueItem(byte callerId = 0);
-        bool SetFilterWindowWidthValueItem(System.UInt16 value, byte callerId = 0);
-        System.UInt16 GetFilterThreshold(byte callerId = 0);
-        bool SetFilterThreshold(System.UInt16 value, byte callerId = 0);
+        global::System.UInt16 GetFilterWindowWidthValueItem(byte callerId = 0);
+        bool SetFilterWindowWidthValueItem(global::System.UInt16 value, byte callerId = 0);
+        global::System.UInt16 GetFilterThreshold(byte callerId = 0);
+        bool SetFilterThreshold(global::System.UInt16 value, byte callerId = 0);
         float GetControlValue(byte callerId = 0);
         bool SetControlValue(float value, byte callerId = 0);
         float GetRampDecrement(byte callerId = 0);
@@ -236,7 +236,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
     /// </summary>
     [Serializable]
     [Flags]
-    public enum DabControlMode : System.UInt16
+    public enum DabControlMode : global::System.UInt16
     {
         AllOff = 0b000,
         PwmPrimaryPhaseA = 0b0001,
@@ -273,16 +273,16 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
     {
         BuckPwmControlMode GetPwmControlMode(byte callerId);
         bool SetPwmControlMode(BuckPwmControlMode buckControlMode, byte callerId);
-        System.UInt16 GetDutyCycle(byte callerId);
-        bool SetDutyCycle(System.UInt16 value, byte callerId);
+        global::System.UInt16 GetDutyCycle(byte callerId);
+        bool SetDutyCycle(global::System.UInt16 value, byte callerId);
 
-        System.UInt16 GetPhaseShift(byte callerId);
+        global::System.UInt16 GetPhaseShift(byte callerId);
 
-        bool SetPhaseShift(System.UInt16 value, byte callerId);
+        bool SetPhaseShift(global::System.UInt16 value, byte callerId);
 
-        System.UInt16 GetComparatorRampReferenceMaximum(byte callerId);
+        global::System.UInt16 GetComparatorRampReferenceMaximum(byte callerId);
 
-        bool SetComparatorRampReferenceMaximum(System.UInt16 value, byte callerId);
+        bool SetComparatorRampReferenceMaximum(global::System.UInt16 value, byte callerId);
 
         bool EnableComparatorOutput(byte callerId);
 

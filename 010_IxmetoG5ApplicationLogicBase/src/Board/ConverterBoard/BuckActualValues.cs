@@ -73,12 +73,12 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
          // voltage lookup below.
          InitObjectItems(functionsGroup, DoublePhase.DoublePhase1);
          InitObjectItems(functionsGroup, DoublePhase.DoublePhase2);
-         System.Exception exception = null;
+         global::System.Exception exception = null;
          try
          {
             _dcLoadVoltageObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.DcDriveVoltage);
          }
-         catch (System.ArgumentException ae)
+         catch (global::System.ArgumentException ae)
          {
             exception = ae;
          }

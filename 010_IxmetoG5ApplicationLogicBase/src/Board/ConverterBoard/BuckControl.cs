@@ -79,7 +79,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
             }
 
             DeviceObjectItemRepository doir = DeviceObjectItemRepository.Instance;
-            System.Exception exception = null;
+            global::System.Exception exception = null;
 
             try
             {
@@ -92,7 +92,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
                 _controlParameterKaMinMax = doir.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.BuckControl_KaMinMax);
             }
 
-            catch (System.ArgumentException ex)
+            catch (global::System.ArgumentException ex)
             {
                 exception = ex;
             }

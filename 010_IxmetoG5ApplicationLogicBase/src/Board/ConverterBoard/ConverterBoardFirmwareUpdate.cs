@@ -1,4 +1,3 @@
-using Ixmeto.G5.ApplicationLogic.Base.SubDevice;
 using Ixmeto.G5.Common;
 using Ixmeto.G5.DeviceControl;
 using Ixmeto.G5.DeviceControl.DeviceObjectItemMapping;

@@ -1,4 +1,3 @@
-using Ixmeto.G5.ApplicationLogic.Base.SubDevice;
 using Ixmeto.Common.DeviceControl.ValueItems;
 using Ixmeto.Common.ObjectDirectory;
 using Ixmeto.Common.Utilities.Generics;

@@ -1,5 +1,4 @@
 using Ixmeto.Common.ObjectDirectory;
-using Ixmeto.Common.SignalStore;
 using Ixmeto.G5.DeviceControl;
 using Ixmeto.G5.DeviceControl.DeviceObjectItemMapping;
 using Ixmeto.G5.DeviceControl.ValueItems;

@@ -4,6 +4,7 @@ using Ixmeto.Common.ObjectDirectory;
 using Ixmeto.G5.DeviceControl.DeviceObjectItemMapping;
 using Ixmeto.G5.DeviceControl.ValueItems;
 using System;
+using Ixmeto.G5.DeviceControl;
 
 namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 {

@@ -285,7 +285,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
             // All ten items are resolved for the same DeviceType and function group. A lookup that
             // throws stops the remaining assignments.
             DeviceObjectItemRepository repository = DeviceObjectItemRepository.Instance;
-            System.Exception exception = null;
+            global::System.Exception exception = null;
             try
             {
                 _manualControlModeObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.DabManualControlMode);
@@ -299,7 +299,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
                 _secondaryPhaseBObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.DabManualControlSecondaryPhaseB);
                 _phaseShiftObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.DabManualControlPhaseShift);
             }
-            catch (System.ArgumentException e)
+            catch (global::System.ArgumentException e)
             {
                 exception = e;
             }

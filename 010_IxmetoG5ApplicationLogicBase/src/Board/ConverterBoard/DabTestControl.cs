@@ -5,7 +5,6 @@ using Ixmeto.G5.Common;
 using Ixmeto.G5.DeviceControl;
 using Ixmeto.G5.DeviceControl.DeviceObjectItemMapping;
 using Ixmeto.G5.DeviceControl.ValueItems;
-using Ixmeto.G5.Information;
 using Ixmeto.Common.Utilities.Generics;
 
 namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
@@ -187,7 +186,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
             }
 
             DeviceObjectItemRepository repository = DeviceObjectItemRepository.Instance;
-            System.Exception exception = null;
+            global::System.Exception exception = null;
             try
             {
                 _stateObjectItem = repository.GetDeviceObjectItem(this.DeviceType, functionsGroup, EFunctionObject.DabTestControlState);
@@ -195,7 +194,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
                 _secondaryControlLoopObjectItem = repository.GetDeviceObjectItem(this.DeviceType, functionsGroup, EFunctionObject.DabTestControlSecondaryLoopSimulation);
                 _dcLoadSimulationObjectItem = repository.GetDeviceObjectItem(this.DeviceType, functionsGroup, EFunctionObject.DabTestControlDcLoadSimulation);
             }
-            catch (System.ArgumentException e)
+            catch (global::System.ArgumentException e)
             {
                 exception = e;
             }

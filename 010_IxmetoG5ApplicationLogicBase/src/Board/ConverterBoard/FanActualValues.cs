@@ -99,7 +99,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 
             DeviceObjectItemRepository repository = DeviceObjectItemRepository.Instance;
             EFunctionsGroups functionsGroup = EFunctionsGroups.FanActualValues;
-            System.Exception exception = null;
+            global::System.Exception exception = null;
 
             // Fans are added one by one. If a lookup throws partway through, the entries already
             // added are removed by the reset below.
@@ -120,7 +120,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
                 IDeviceObjectItem fan5ObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.FanActualValueFan5);
                 _fanObjectItems.Add(Fan.Fan5, fan5ObjectItem);
             }
-            catch (System.ArgumentException e)
+            catch (global::System.ArgumentException e)
             {
                 exception = e;
             }

@@ -78,13 +78,13 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 
             DeviceObjectItemRepository repository = DeviceObjectItemRepository.Instance;
             EFunctionsGroups functionsGroup = EFunctionsGroups.FanControl;
-            System.Exception exception = null;
+            global::System.Exception exception = null;
 
             try
             {
                 _fanInstalledObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.FanControlFanInstalled);
             }
-            catch (System.ArgumentException e)
+            catch (global::System.ArgumentException e)
             {
                 exception = e;
             }

@@ -114,6 +114,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         bool IsTestModeEnabled(byte callerId = 0);
     }
 
+#if TWIN_DECLARATION // stays out of the build: IConverterBoardTestControlMonitoring.cs declares this interface with the same members
     /// <summary>
     /// Describes the test mode control monitoring of the converter board.
     /// </summary>
@@ -175,4 +176,5 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         /// <returns>The <see cref="ValueItem"/> for this operation.</returns>
         ValueItem GetEnableTestModeValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
     }
+#endif
 }

@@ -146,7 +146,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
             // lookup succeeds.
             DeviceObjectItemRepository repository = DeviceObjectItemRepository.Instance;
             EFunctionsGroups functionsGroup = EFunctionsGroups.IdentificationAdjustment;
-            System.Exception exception = null;
+            global::System.Exception exception = null;
 
             try
             {
@@ -162,7 +162,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
                 _hwidOffsetReferenceObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.IdentificationAdjustmentHardwareIdOffsetReference);
                 _hwidGainReferenceObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.IdentificationAdjustmentHardwareIdGainReference);
             }
-            catch (System.ArgumentException e)
+            catch (global::System.ArgumentException e)
             {
                 exception = e;
             }

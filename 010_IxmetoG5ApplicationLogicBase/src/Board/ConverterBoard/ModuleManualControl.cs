@@ -1,6 +1,6 @@
 namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 {
-    using System;
+    using global::System;
     using Ixmeto.Common.DeviceControl.ValueItems;
     using Ixmeto.Common.ObjectDirectory;
     using Ixmeto.G5.DeviceControl;

@@ -1,7 +1,7 @@
 namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 {
-    using System;
-    using System.Collections.Generic;
+    using global::System;
+    using global::System.Collections.Generic;
     using Ixmeto.Common.DeviceAccess;
     using Ixmeto.Common.DeviceControl.ValueItems;
     using Ixmeto.Common.ObjectDirectory;
@@ -112,7 +112,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
             {
                 throw new ValueItemException(
                     "ObjectItem not supported.",
-                    Communication.CommResultT.PARAMETER_INVALID);
+                    Ixmeto.Common.DeviceAccess.Communication.CommResultT.PARAMETER_INVALID);
             }
 
             return GetValueItem(_voltageObjectItems[phase], updateFrequency, callerId);
@@ -136,7 +136,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
             {
                 throw new ValueItemException(
                     "ObjectItem not supported.",
-                    Communication.CommResultT.PARAMETER_INVALID);
+                    Ixmeto.Common.DeviceAccess.Communication.CommResultT.PARAMETER_INVALID);
             }
 
             return GetValueItem(_currentObjectItems[phase], updateFrequency, callerId);
@@ -160,7 +160,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
             {
                 throw new ValueItemException(
                     "ObjectItem not supported.",
-                    Communication.CommResultT.PARAMETER_INVALID);
+                    Ixmeto.Common.DeviceAccess.Communication.CommResultT.PARAMETER_INVALID);
             }
 
             return GetValueItem(_voltageRmsObjectItems[phase], updateFrequency, callerId);
@@ -184,7 +184,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
             {
                 throw new ValueItemException(
                     "ObjectItem not supported.",
-                    Communication.CommResultT.PARAMETER_INVALID);
+                    Ixmeto.Common.DeviceAccess.Communication.CommResultT.PARAMETER_INVALID);
             }
 
             return GetValueItem(_currentRmsObjectItems[phase], updateFrequency, callerId);

@@ -545,7 +545,7 @@ public abstract class CanMpBase : DataExchange
     {
         if (!_signalByteOrderObjectItems.ContainsKey(signalNumber))
         {
-            throw new ValueItemException("ObjectItem not supported.", Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
+            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
         }
 
         ushort signalByteOrder = 0;
@@ -562,7 +562,7 @@ public abstract class CanMpBase : DataExchange
     {
         if (!_signalByteOrderObjectItems.ContainsKey(signalNumber))
         {
-            throw new ValueItemException("ObjectItem not supported.", Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
+            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
         }
 
         // The enum is cast to ushort and written unchanged, so ByteOrder's numeric values must
@@ -578,7 +578,7 @@ public abstract class CanMpBase : DataExchange
     {
         if (!_signalStartBitObjectItems.ContainsKey(signalNumber))
         {
-            throw new ValueItemException("ObjectItem not supported.", Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
+            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
         }
 
         ushort signalStartBit = 0;
@@ -595,7 +595,7 @@ public abstract class CanMpBase : DataExchange
     {
         if (!_signalStartBitObjectItems.ContainsKey(signalNumber))
         {
-            throw new ValueItemException("ObjectItem not supported.", Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
+            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
         }
 
         WriteValue(_signalStartBitObjectItems[signalNumber], (ushort)startBit, callerId);
@@ -608,7 +608,7 @@ public abstract class CanMpBase : DataExchange
     {
         if (!_signalDataTypeObjectItems.ContainsKey(signalNumber))
         {
-            throw new ValueItemException("ObjectItem not supported.", Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
+            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
         }
 
         ushort dataType = 0;
@@ -625,7 +625,7 @@ public abstract class CanMpBase : DataExchange
     {
         if (!_signalDataTypeObjectItems.ContainsKey(signalNumber))
         {
-            throw new ValueItemException("ObjectItem not supported.", Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
+            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
         }
 
         WriteValue(_signalDataTypeObjectItems[signalNumber], (ushort)dataType, callerId);
@@ -643,7 +643,7 @@ public abstract class CanMpBase : DataExchange
     {
         if (!_signalScaleFactorObjectItems.ContainsKey(signalNumber))
         {
-            throw new ValueItemException("ObjectItem not supported.", Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
+            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
         }
 
         ushort scaleFactor = 0;
@@ -665,7 +665,7 @@ public abstract class CanMpBase : DataExchange
     {
         if (!_signalScaleFactorObjectItems.ContainsKey(signalNumber))
         {
-            throw new ValueItemException("ObjectItem not supported.", Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
+            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
         }
 
         WriteValue(_signalScaleFactorObjectItems[signalNumber], (ushort)scaleFactor, callerId);
@@ -678,7 +678,7 @@ public abstract class CanMpBase : DataExchange
     {
         if (!_signalIdObjectItems.ContainsKey(signalNumber))
         {
-            throw new ValueItemException("ObjectItem not supported.", Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
+            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
         }
 
         ushort signalId = 0;
@@ -694,7 +694,7 @@ public abstract class CanMpBase : DataExchange
     {
         if (!_signalIdObjectItems.ContainsKey(signalNumber))
         {
-            throw new ValueItemException("ObjectItem not supported.", Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
+            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
         }
 
         WriteValue(_signalIdObjectItems[signalNumber], signalId, callerId);

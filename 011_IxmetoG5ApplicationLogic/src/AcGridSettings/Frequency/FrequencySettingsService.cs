@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using Ch.Ixmeto.Common.Extensions;
 using Ixmeto.Common.DeviceControl.CommonSystem;
-using Ixmeto.Common.DeviceControl.Tasks.CancellationExtensions;
 using Ixmeto.Common.Utilities.Generics;
 using Ixmeto.G5.ApplicationLogic.AvailabilityInformation;
 using Ixmeto.G5.ApplicationLogic.Base.Device.AcGridSettings;

@@ -5,7 +5,6 @@ namespace Ixmeto.G5.ApplicationLogic.BatControl.Serialization
     using System.IO;
     using System.Xml.Serialization;
     using Interfaces;
-    using Ixmeto.Common.FirmwareUpdateManifest.Exchange;
     using Base.System.BatControl.Logging;
     using Ixmeto.Common.Logging;
     using Ixmeto.G5.Resources.Resources;

@@ -6,7 +6,6 @@ using Ixmeto.G5.ApplicationLogic.FirmwareUpdate.FirmwareUpdateManagement.BoardUp
 using Ixmeto.G5.ApplicationLogic.FirmwareUpdate.FirmwareLoader;
 using Ixmeto.G5.Common;
 using Ixmeto.G5.DeviceControl;
-using Ixmeto.G5.DeviceControl.DeviceControllers.ControllerBoards;
 using Ixmeto.G5.Resources.Resources;
 using System;
 using System.Collections.Generic;

@@ -1,11 +1,9 @@
 using Ixmeto.Common.DeviceControl.CommonSystem;
 using Ixmeto.G5.ApplicationLogic.Base.Board;
-using Ixmeto.G5.ApplicationLogic.Base.Common;
 using Ixmeto.G5.ApplicationLogic.Base.System;
 using Ixmeto.G5.ApplicationLogic.FirmwareUpdate.FirmwareLoader;
 using Ixmeto.G5.ApplicationLogic.FirmwareUpdate.FirmwareUpdateManagement;
 using Ixmeto.G5.ApplicationLogic.FirmwareUpdate.FirmwareUpdateManagement.BoardUpdate;
-using Ixmeto.G5.ApplicationLogic.FirmwareUpdate.FirmwareUpdateManagement.UpdateInformation;
 using System;
 
 namespace Ixmeto.G5.ApplicationLogic.FirmwareUpdate.FirmwareUpdateManagement

@@ -1,4 +1,3 @@
-using Ch.Ixmeto.Common.Available.Fwk.Core;
 using Ch.Ixmeto.Common.Extensions;
 using Ch.Ixmeto.Common.Syncronisation;
 using Ixmeto.Common.DeepCloneable;

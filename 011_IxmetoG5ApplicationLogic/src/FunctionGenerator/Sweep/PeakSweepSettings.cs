@@ -6,11 +6,7 @@ using Ixmeto.Common.DeviceControl.ValueItems;
 using Ixmeto.Common.Logging;
 using Ch.Ixmeto.Common.Syncronisation;
 using Ixmeto.G5.ApplicationLogic.Base.System;
-using Ixmeto.G5.ApplicationLogic.Configuration;
-using Ixmeto.G5.ApplicationLogic.ValueItems.Definition;
 using Ixmeto.G5.Common;
-using Ixmeto.G5.DeviceControl.Constants;
-using Ixmeto.G5.DeviceControl.Definitions;
 using Ixmeto.G5.DeviceControl.ValueItems;
 
 /// <summary>

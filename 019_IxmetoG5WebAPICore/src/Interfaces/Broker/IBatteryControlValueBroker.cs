@@ -12,13 +12,13 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the current charge counter value.
         /// </summary>
         /// <returns></returns>
-        (bool, double) GetChargeCounter();
+        (bool ok, double chargeCounter) GetChargeCounter();
 
         /// <summary>
         /// Gets the current energy counter value.
         /// </summary>
         /// <returns></returns>
-        (bool, double) GetEnergyCounter();
+        (bool ok, double energyCounter) GetEnergyCounter();
 
         /// <summary>
         /// Resets cumulated energy and charge counters to 0.

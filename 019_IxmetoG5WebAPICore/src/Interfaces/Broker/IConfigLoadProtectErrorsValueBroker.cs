@@ -8,7 +8,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the voltage upper trip limit.
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetVoltageUpperTripLimit();
+        (bool ok, float upperTripLimit) GetVoltageUpperTripLimit();
         /// <summary>
         /// Sets the voltage upper trip limit.
         /// </summary>
@@ -20,7 +20,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets lower voltage trip limit.
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetVoltageLowerTripLimit();
+        (bool ok, float voltageLowerTripLimit) GetVoltageLowerTripLimit();
         /// <summary>
         /// Sets the lower voltage trip limit.
         /// </summary>
@@ -32,7 +32,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Returns the delay time in ms, until an voltage upper trip limit error will be triggered
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetVoltageUpperTripLimitErrorDelayMs();
+        (bool ok, float upperTripLimitDelayMs) GetVoltageUpperTripLimitErrorDelayMs();
         /// <summary>
         /// Sets the delay time in ms, until an voltage upper trip limit error will be triggered
         /// </summary>
@@ -44,7 +44,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Returns the delay time in ms, until an voltage lower trip limit error will be triggered
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetVoltageLowerTripLimitErrorDelayMs();
+        (bool ok, float voltageLowerTripLimitDelayMs) GetVoltageLowerTripLimitErrorDelayMs();
         /// <summary>
         /// Sets the delay time in ms, until an voltage lower trip limit error will be triggered
         /// </summary>
@@ -56,7 +56,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Checks whether the overvoltage and undervoltage protection is active.
         /// </summary>
         /// <returns></returns>
-        (bool, bool) GetVoltageLimitsActive();
+        (bool ok, bool enable) GetVoltageLimitsActive();
         /// <summary>
         /// Activates or deactivates the load protect for over and undervoltage.
         /// </summary>
@@ -68,7 +68,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the current upper trip limit, at which an overcurrent warning will be triggered
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetCurrentUpperTripLimit();
+        (bool ok, float upperTripLimit) GetCurrentUpperTripLimit();
         /// <summary>
         /// Sets the current upper trip limit, at which an overcurrent warning will be triggered
         /// </summary>
@@ -80,7 +80,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the current lower trip limit, at which an undercurrent warning will be triggered.
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetCurrentLowerTripLimit();
+        (bool ok, float lowerTripLimit) GetCurrentLowerTripLimit();
         /// <summary>
         /// Sets the current lower trip limit, at which an undercurrent warning will be triggered.
         /// </summary>
@@ -92,7 +92,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Returns the delay time in ms, until an overcurrent error will be triggered
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetCurrentUpperTripLimitErrorDelayMs();
+        (bool ok, float upperTripLimitDelayMs) GetCurrentUpperTripLimitErrorDelayMs();
         /// <summary>
         /// Sets the delay time in ms, until an overcurrent error will be triggered
         /// </summary>
@@ -104,7 +104,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Returns the delay time in ms, until an undercurrent error will be triggered
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetCurrentLowerTripLimitErrorDelayMs();
+        (bool ok, float lowerTripLimitDelayMs) GetCurrentLowerTripLimitErrorDelayMs();
         /// <summary>
         /// Sets the delay time in ms, until an undercurrent error will be triggered
         /// </summary>
@@ -116,7 +116,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Checks whether the overcurrent and undercurrent protection is active.
         /// </summary>
         /// <returns></returns>
-        (bool, bool) GetCurrentLimitsActive();
+        (bool ok, bool enable) GetCurrentLimitsActive();
         /// <summary>
         /// Activates or deactivates the load protect for overcurrent and undercurrent.
         /// </summary>
@@ -128,7 +128,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the power upper trip limit, at which an overpower warning will be triggered
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetPowerUpperTripLimit();
+        (bool ok, float upperTripLimit) GetPowerUpperTripLimit();
         /// <summary>
         /// Sets the power upper trip limit, at which an overpower warning will be triggered
         /// </summary>
@@ -140,7 +140,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the power lower trip limit, at which an underpower warning will be triggered.
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetPowerLowerTripLimit();
+        (bool ok, float lowerTripLimit) GetPowerLowerTripLimit();
         /// <summary>
         /// Sets the power lower trip limit, at which an underpower warning will be triggered.
         /// </summary>
@@ -152,7 +152,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Returns the delay time in ms, until an overpower error will be triggered
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetPowerUpperTripLimitErrorDelayMs();
+        (bool ok, float upperTripLimitDelayMs) GetPowerUpperTripLimitErrorDelayMs();
         /// <summary>
         /// Sets the delay time in ms, until an overpower error will be triggered
         /// </summary>
@@ -164,7 +164,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Returns the delay time in ms, until an underpower error will be triggered
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetPowerLowerTripLimitErrorDelayMs();
+        (bool ok, float lowerTripLimitDelayMs) GetPowerLowerTripLimitErrorDelayMs();
         /// <summary>
         /// Sets the delay time in ms, until an underpower error will be triggered
         /// </summary>
@@ -176,7 +176,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Checks whether the overpower and underpower protection is active.
         /// </summary>
         /// <returns></returns>
-        (bool, bool) GetPowerLimitsActive();
+        (bool ok, bool enable) GetPowerLimitsActive();
         /// <summary>
         /// Activates or deactivates the load protect for overpower and underpower.
         /// </summary>

@@ -8,7 +8,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the voltage upper warning limit that sets off the warning at the configured delay time (GetVoltageUpperLimitWarningDelayMs)
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetVoltageUpperLimit();
+        (bool ok, float upperLimit) GetVoltageUpperLimit();
         /// <summary>
         /// Sets the voltage upper warning limit that sets off the warning at the configured delay time (GetVoltageUpperLimitWarningDelayMs)
         /// </summary>
@@ -20,7 +20,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets lower voltage warning limit.
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetVoltageLowerLimit();
+        (bool ok, float voltageLowerLimit) GetVoltageLowerLimit();
         /// <summary>
         /// Sets the lower voltage warning limit.
         /// </summary>
@@ -32,7 +32,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Returns the delay time in ms, until an overvoltage warning will be triggered
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetVoltageUpperLimitWarningDelayMs();
+        (bool ok, float upperLimitDelayMs) GetVoltageUpperLimitWarningDelayMs();
         /// <summary>
         /// Sets the delay time in ms, until an overvoltage warning will be triggered
         /// </summary>
@@ -44,7 +44,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Returns the delay time in ms, until an undervoltage warning will be triggered
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetVoltageLowerLimitWarningDelayMs();
+        (bool ok, float voltageLowerLimitDelayMs) GetVoltageLowerLimitWarningDelayMs();
         /// <summary>
         /// Sets the delay time in ms, until an undervoltage warning will be triggered
         /// </summary>
@@ -56,7 +56,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Checks whether the overvoltage and undervoltage warnings are active.
         /// </summary>
         /// <returns></returns>
-        (bool, bool) GetVoltageWarningsActive();
+        (bool ok, bool enable) GetVoltageWarningsActive();
         /// <summary>
         /// Activates or deactivates the load protect warnings for over and undervoltage.
         /// </summary>
@@ -68,7 +68,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the current upper warning limit that sets off the warning at the configured delay time (GetCurrentUpperLimitWarningDelayMs)
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetCurrentUpperLimit();
+        (bool ok, float upperLimit) GetCurrentUpperLimit();
         /// <summary>
         /// Sets the current upper warning limit that sets off the warning at the configured delay time (GetCurrentUpperLimitWarningDelayMs)
         /// </summary>
@@ -80,7 +80,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the current lower warning limit that sets off the warning at the configured delay time (GetCurrentLowerLimitWarningDelayMs)
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetCurrentLowerLimit();
+        (bool ok, float lowerLimit) GetCurrentLowerLimit();
         /// <summary>
         /// Sets the current lower warning limit that sets off the warning at the configured delay time (GetCurrentLowerLimitWarningDelayMs)
         /// </summary>
@@ -92,7 +92,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the delay time in ms, until an overcurrent warning will be triggered
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetCurrentUpperLimitWarningDelayMs();
+        (bool ok, float upperLimitDelayMs) GetCurrentUpperLimitWarningDelayMs();
         /// <summary>
         /// Sets the delay time in ms, until an overcurrent warning will be triggered
         /// </summary>
@@ -104,7 +104,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Returns the delay time in ms, until an undercurrent warning will be triggered
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetCurrentLowerLimitWarningDelayMs();
+        (bool ok, float lowerLimitDelayMs) GetCurrentLowerLimitWarningDelayMs();
         /// <summary>
         /// Sets the delay time in ms, until an undercurrent warning will be triggered
         /// </summary>
@@ -116,7 +116,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Checks whether the overcurrent and undercurrent warning are active.
         /// </summary>
         /// <returns></returns>
-        (bool, bool) GetCurrentWarningsActive();
+        (bool ok, bool enable) GetCurrentWarningsActive();
         /// <summary>
         /// Activates or deactivates the load protect warnings for overcurrent and undercurrent.
         /// </summary>
@@ -128,7 +128,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the power upper warning limit that sets off the warning at the configured delay time (GetPowerUpperLimitWarningDelayMs).
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetPowerUpperLimit();
+        (bool ok, float upperLimit) GetPowerUpperLimit();
         /// <summary>
         /// Sets the power upper warning limit that sets off the warning at the configured delay time (GetPowerUpperLimitWarningDelayMs).
         /// </summary>
@@ -140,7 +140,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the power lower warning limit that sets off the warning at the configured delay time (GetPowerLowerLimitWarningDelayMs).
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetPowerLowerLimit();
+        (bool ok, float lowerLimit) GetPowerLowerLimit();
         /// <summary>
         /// Sets the power lower warning limit that sets off the warning at the configured delay time (GetPowerLowerLimitWarningDelayMs).
         /// </summary>
@@ -152,7 +152,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the delay time in ms, until an overpower warning will be triggered.
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetPowerUpperLimitWarningDelayMs();
+        (bool ok, float upperLimitDelayMs) GetPowerUpperLimitWarningDelayMs();
         /// <summary>
         /// Sets the delay time in ms, until an overpower warning will be triggered.
         /// </summary>
@@ -164,7 +164,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the delay time in ms, until an underpower warning will be triggered.
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetPowerLowerLimitWarningDelayMs();
+        (bool ok, float lowerLimitDelayMs) GetPowerLowerLimitWarningDelayMs();
         /// <summary>
         /// Sets the delay time in ms, until an underpower warning will be triggered.
         /// </summary>
@@ -176,7 +176,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Checks whether the overpower and underpower warnings are active.
         /// </summary>
         /// <returns></returns>
-        (bool, bool) GetPowerWarningsActive();
+        (bool ok, bool enable) GetPowerWarningsActive();
         /// <summary>
         /// Activates or deactivates the load protect warnings for overpower and underpower.
         /// </summary>

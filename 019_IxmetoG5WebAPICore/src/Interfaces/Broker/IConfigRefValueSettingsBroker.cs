@@ -10,7 +10,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the voltage slope in V/s.
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetVoltageSlopeLimit();
+        (bool ok, float slopeValues) GetVoltageSlopeLimit();
         /// <summary>
         /// Sets the voltage slope limit in V/s.
         /// </summary>
@@ -21,7 +21,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the status whether the voltage slope limit is active.
         /// </summary>
         /// <returns></returns>
-        (bool, bool) GetVoltageSlopeLimitActive();
+        (bool ok, bool enable) GetVoltageSlopeLimitActive();
         /// <summary>
         /// Sets the voltage slope limit to active or disables it.
         /// </summary>
@@ -33,7 +33,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the current slope in A/s.
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetCurrentSlopeLimit();
+        (bool ok, float slopeValues) GetCurrentSlopeLimit();
         /// <summary>
         /// Sets the current slope limit in A/s.
         /// </summary>
@@ -44,7 +44,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the status whether the current slope limit is active.
         /// </summary>
         /// <returns></returns>
-        (bool, bool) GetCurrentSlopeLimitActive();
+        (bool ok, bool enable) GetCurrentSlopeLimitActive();
         /// <summary>
         /// Sets the current slope limit to active or disables it.
         /// </summary>
@@ -56,7 +56,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the power slope in W/s.
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetPowerSlopeLimit();
+        (bool ok, float slopeValues) GetPowerSlopeLimit();
         /// <summary>
         /// Sets the power slope limit in W/s.
         /// </summary>
@@ -67,7 +67,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the status whether the power slope limit is active.
         /// </summary>
         /// <returns></returns>
-        (bool, bool) GetPowerSlopeLimitActive();
+        (bool ok, bool enable) GetPowerSlopeLimitActive();
         /// <summary>
         /// Sets the power slope limit to active or disables it.
         /// </summary>
@@ -79,7 +79,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Get current quadrant mode of scaling IU to power domain (not only in Q1 and Q4, but also in Q2, Q3).
         /// </summary>
         /// <returns>currentQuadrantMode. In case of invalid call false, otherwise true, and current mode button value.</returns>
-        (bool, ConfigRefValueSettingsModel.QuadrantMode) GetQuadrantMode();
+        (bool ok, ConfigRefValueSettingsModel.QuadrantMode quadrant) GetQuadrantMode();
 
         /// <summary>
         /// Sets quadrant mode to enable divison over all 4 quadrants (in Q1, Q2, Q3, Q4).

@@ -10,7 +10,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the current state for sense voltage activation or deactivation
         /// </summary>
         /// <returns></returns>
-        (bool, bool) GetVoltageSenseActive();
+        (bool ok, bool enable) GetVoltageSenseActive();
         /// <summary>
         /// Sets the flag for activating or deactivating sense voltage.
         /// </summary>
@@ -22,7 +22,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the maximum voltage compensation value in volts
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetMaximumVoltageCompensation();
+        (bool ok, float maxvalue) GetMaximumVoltageCompensation();
         /// <summary>
         /// Sets the maximum voltage compensation value in volts
         /// </summary>
@@ -34,7 +34,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the current state for drop voltage monitoring
         /// </summary>
         /// <returns></returns>
-        (bool, bool) GetSensingObservationActive();
+        (bool ok, bool enable) GetSensingObservationActive();
         /// <summary>
         /// Sets sensing observation to be active or inactive
         /// </summary>
@@ -47,7 +47,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// and the configured delay (GetDropVoltageMaxDelayMs)
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetDropVoltageMaxLevel();
+        (bool ok, float maxvalue) GetDropVoltageMaxLevel();
         /// <summary>
         /// Sets the drop voltage max. level in V that sets off the respective error when exceeding 
         /// and the configured delay (GetDropVoltageMaxDelayMs)
@@ -59,7 +59,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the drop voltage max. level delay time in ms.
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetDropVoltageMaxDelayMs();
+        (bool ok, float maxvalue) GetDropVoltageMaxDelayMs();
         /// <summary>
         /// Sets the drop voltage max. level delay time in ms.
         /// </summary>

@@ -13,19 +13,19 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the actual voltage in V
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetActualVoltage();
+        (bool successful, float data) GetActualVoltage();
 
         /// <summary>
         /// Gets the actual sense voltage in V
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetActualSenseVoltage();
+        (bool successful, float data) GetActualSenseVoltage();
 
         /// <summary>
         /// Gets the voltage upper limit in V
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetVoltageUpperLimit();
+        (bool successful, float data) GetVoltageUpperLimit();
         /// <summary>
         /// Sets the voltage upper limit in V
         /// </summary>
@@ -37,7 +37,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the voltage lower limit in V
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetVoltageLowerLimit();
+        (bool successful, float data) GetVoltageLowerLimit();
         /// <summary>
         /// Sets the voltage lower limit in V
         /// </summary>
@@ -49,7 +49,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the actual reference voltage in V
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetActualReferenceVoltage();
+        (bool successful, float data) GetActualReferenceVoltage();
         /// <summary>
         /// Sets the reference voltage in V
         /// </summary>
@@ -60,23 +60,23 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the origin of the reference voltage
         /// </summary>
         /// <returns></returns>
-        (bool, ControlModel.ReferenceValueOrigin) GetReferenceVoltageSource();
+        (bool successful, ControlModel.ReferenceValueOrigin data) GetReferenceVoltageSource();
         /// <summary>
         /// Gets the origin of the voltage minimum
         /// </summary>
         /// <returns></returns>
-        (bool, ControlModel.ReferenceValueOrigin) GetVoltageMinimumSource();
+        (bool successful, ControlModel.ReferenceValueOrigin data) GetVoltageMinimumSource();
         /// <summary>
         /// Gets the origin of the voltage maximum
         /// </summary>
         /// <returns></returns>
-        (bool, ControlModel.ReferenceValueOrigin) GetVoltageMaximumSource();
+        (bool successful, ControlModel.ReferenceValueOrigin data) GetVoltageMaximumSource();
 
         /// <summary>
         /// Checks whether voltage modulation is enabled
         /// </summary>
         /// <returns></returns>
-        (bool, bool) IsVoltageControlModulationEnabled();
+        (bool successful, bool data) IsVoltageControlModulationEnabled();
 
         #endregion
 
@@ -86,13 +86,13 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the actual current in A
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetActualCurrent();
+        (bool successful, float data) GetActualCurrent();
 
         /// <summary>
         /// Gets the current lower limit in A
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetCurrentLowerLimit();
+        (bool successful, float data) GetCurrentLowerLimit();
         /// <summary>
         /// Sets the current lower limit in A
         /// </summary>
@@ -104,7 +104,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the current upper limit in A
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetCurrentUpperLimit();
+        (bool successful, float data) GetCurrentUpperLimit();
         /// <summary>
         /// Sets the maximum current in A
         /// </summary>
@@ -116,7 +116,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the reference current in A
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetReferenceCurrent();
+        (bool successful, float data) GetReferenceCurrent();
         /// <summary>
         /// Sets the reference current in A
         /// </summary>
@@ -127,23 +127,23 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the origin of the reference current
         /// </summary>
         /// <returns></returns>
-        (bool, ControlModel.ReferenceValueOrigin) GetReferenceCurrentSource();
+        (bool successful, ControlModel.ReferenceValueOrigin data) GetReferenceCurrentSource();
         /// <summary>
         /// Gets the origin of the current minimum
         /// </summary>
         /// <returns></returns>
-        (bool, ControlModel.ReferenceValueOrigin) GetCurrentMinimumSource();
+        (bool successful, ControlModel.ReferenceValueOrigin data) GetCurrentMinimumSource();
         /// <summary>
         /// Gets the origin of the current maximum
         /// </summary>
         /// <returns></returns>
-        (bool, ControlModel.ReferenceValueOrigin) GetCurrentMaximumSource();
+        (bool successful, ControlModel.ReferenceValueOrigin data) GetCurrentMaximumSource();
 
         /// <summary>
         /// Checks whether current modulation is enabled
         /// </summary>
         /// <returns></returns>
-        (bool, bool) IsCurrentControlModulationEnabled();
+        (bool successful, bool data) IsCurrentControlModulationEnabled();
         #endregion
 
         #region Power
@@ -152,19 +152,19 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the actual power in W
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetActualPower();
+        (bool successful, float data) GetActualPower();
 
         /// <summary>
         /// Gets the actual sense power in W
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetActualSensePower();
+        (bool successful, float data) GetActualSensePower();
 
         /// <summary>
         /// Gets the power lower limit in W
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetPowerLowerLimit();
+        (bool successful, float data) GetPowerLowerLimit();
         /// <summary>
         /// Sets the power lower limit in W
         /// </summary>
@@ -176,7 +176,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the power upper limit in W
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetPowerUpperLimit();
+        (bool successful, float data) GetPowerUpperLimit();
         /// <summary>
         /// Sets the power upper limit in W
         /// </summary>
@@ -188,7 +188,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the reference power in W
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetReferencePower();
+        (bool successful, float data) GetReferencePower();
         /// <summary>
         /// Sets the reference power in W
         /// </summary>
@@ -199,23 +199,23 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the origin of the reference power
         /// </summary>
         /// <returns></returns>
-        (bool, ControlModel.ReferenceValueOrigin) GetReferencePowerSource();
+        (bool successful, ControlModel.ReferenceValueOrigin data) GetReferencePowerSource();
         /// <summary>
         /// Gets the origin of the power minimum
         /// </summary>
         /// <returns></returns>
-        (bool, ControlModel.ReferenceValueOrigin) GetPowerMinimumSource();
+        (bool successful, ControlModel.ReferenceValueOrigin data) GetPowerMinimumSource();
         /// <summary>
         /// Gets the origin of the power maximum
         /// </summary>
         /// <returns></returns>
-        (bool, ControlModel.ReferenceValueOrigin) GetPowerMaximumSource();
+        (bool successful, ControlModel.ReferenceValueOrigin data) GetPowerMaximumSource();
 
         /// <summary>
         /// Checks whether power modulation is enabled
         /// </summary>
         /// <returns></returns>
-        (bool, bool) IsPowerControlModulationEnabled();
+        (bool successful, bool data) IsPowerControlModulationEnabled();
         #endregion
 
         #region LoadResistance
@@ -224,25 +224,25 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the actual load resistance in Ohm
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetActualLoadResistance();
+        (bool successful, float data) GetActualLoadResistance();
 
         /// <summary>
         /// Gets the upper limit of the load resistance in Ohm
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetLoadResistanceUpperLimit();
+        (bool successful, float data) GetLoadResistanceUpperLimit();
 
         /// <summary>
         /// Gets the lower limit of the load resistance in Ohm
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetLoadResistanceLowerLimit();
+        (bool successful, float data) GetLoadResistanceLowerLimit();
 
         /// <summary>
         /// Gets the reference load resistance in Ohm
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetReferenceLoadResistance();
+        (bool successful, float data) GetReferenceLoadResistance();
         /// <summary>
         /// Sets the reference load resistance in Ohm
         /// </summary>
@@ -253,13 +253,13 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the origin of the reference load resistance
         /// </summary>
         /// <returns></returns>
-        (bool, ControlModel.ReferenceValueOrigin) GetReferenceLoadResistanceSource();
+        (bool successful, ControlModel.ReferenceValueOrigin data) GetReferenceLoadResistanceSource();
 
         /// <summary>
         /// Checks whether load resistance modulation is enabled
         /// </summary>
         /// <returns></returns>
-        (bool, bool) IsLoadResistanceControlModulationEnabled();
+        (bool successful, bool data) IsLoadResistanceControlModulationEnabled();
         #endregion
 
         #region InternalResistance
@@ -268,7 +268,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the internal resistance in Ohm
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetInternalResistance();
+        (bool successful, float data) GetInternalResistance();
         /// <summary>
         /// Sets the internal resistance in Ohm
         /// </summary>
@@ -279,7 +279,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the origin of the internal resistance
         /// </summary>
         /// <returns></returns>
-        (bool, ControlModel.ReferenceValueOrigin) GetInternalResistanceSource();
+        (bool successful, ControlModel.ReferenceValueOrigin) GetInternalResistanceSource();
         #endregion
 
         #region InternalConductance
@@ -288,7 +288,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the internal conductance in Siemens
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetInternalConductance();
+        (bool successful, float data) GetInternalConductance();
         /// <summary>
         /// Sets the internal conductance in Siemens
         /// </summary>
@@ -300,25 +300,25 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the upper limit of the internal conductance in Siemens
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetInternalConductanceUpperLimit();
+        (bool successful, float data) GetInternalConductanceUpperLimit();
 
         /// <summary>
         /// Gets the lower limit of the internal conductance in Siemens
         /// </summary>
         /// <returns></returns>
-        (bool, float) GetInternalConductanceLowerLimit();
+        (bool successful, float data) GetInternalConductanceLowerLimit();
 
         /// <summary>
         /// Gets the origin of the internal conductance
         /// </summary>
         /// <returns></returns>
-        (bool, ControlModel.ReferenceValueOrigin) GetInternalConductanceSource();
+        (bool successful, ControlModel.ReferenceValueOrigin) GetInternalConductanceSource();
 
         /// <summary>
         /// Get EUT control mode
         /// </summary>
         /// <returns>eutControlMode. In case of invalid call false, otherwise true, and current mode value.</returns>
-        (bool, ControlModel.EutControlMode) GetActualEutControlMode();
+        (bool successful, ControlModel.EutControlMode data) GetActualEutControlMode();
 
         /// <summary>
         /// Sets EUT control mode 
@@ -333,7 +333,7 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the currently active control mode
         /// </summary>
         /// <returns></returns>
-        (bool, ControlModel.ControlMode) GetActualControlMode();
+        (bool successful, ControlModel.ControlMode data) GetActualControlMode();
         /// <summary>
         /// Sets the new control mode
         /// </summary>
@@ -344,30 +344,30 @@ namespace Ixmeto.G5.WebAPI.Core.Interfaces.Broker {
         /// Gets the origin of the control mode
         /// </summary>
         /// <returns></returns>
-        (bool, ControlModel.ReferenceValueOrigin) GetControlModeSource();
+        (bool successful, ControlModel.ReferenceValueOrigin data) GetControlModeSource();
 
         /// <summary>
         /// Gets the controller status
         /// </summary>
         /// <returns></returns>
-        (bool, ControlModel.ControllerStatus) GetActControllerStatus();
+        (bool successful, ControlModel.ControllerStatus data) GetActControllerStatus();
 
         /// <summary>
         /// Checks whether the sense voltage is servoed or not(voltage drop on sense cable is compensated)
         /// </summary>
         /// <returns></returns>
-        (bool, bool) IsSenseVoltageLimitActive();
+        (bool successful, bool data) IsSenseVoltageLimitActive();
 
         /// <summary>
         /// Checks whether the sense power is servoed or not(voltage drop on sense cable is compensated)
         /// </summary>
         /// <returns></returns>
-        (bool, bool) IsSensePowerLimitActive();
+        (bool successful, bool data) IsSensePowerLimitActive();
 
         /// <summary>
         /// Gets the origin of the eut control mode
         /// </summary>
         /// <returns></returns>
-        (bool, ControlModel.ReferenceValueOrigin) GetEquipmentUnderTestControlModeSource();
+        (bool successful, ControlModel.ReferenceValueOrigin data) GetEquipmentUnderTestControlModeSource();
     }
 }

@@ -26,7 +26,7 @@ namespace Ixmeto.Common.Functions
 
         public float CalculateY(float x)
         {
-            // The input unit goes through ParseElectricResistanceUnit, so None on the input side
+            // The input unit goes through ParseElectricResistanceUnit, so Undefined on the input side
             // is read as Gigaohm.
             var inputElectricResistanceUnit = ParseElectricResistanceUnit(XElectricResistanceUnit);
 
@@ -53,7 +53,7 @@ namespace Ixmeto.Common.Functions
                 return (float)inputElectricResistance.Ohms;
             }
 
-            // Reached when the output unit is None or any value not listed above.
+            // Reached when the output unit is Undefined or any value not listed above.
             return float.NaN;
         }
 
@@ -84,7 +84,7 @@ namespace Ixmeto.Common.Functions
                 return (float) inputElectricResistance.Ohms;
             }
 
-            // Same as CalculateY: an X unit of None or an unlisted value gives NaN.
+            // Same as CalculateY: an X unit of Undefined or an unlisted value gives NaN.
             return float.NaN;
         }
 
@@ -110,14 +110,16 @@ namespace Ixmeto.Common.Functions
             {
                 return ElectricResistanceUnit.Ohm;
             }
-            else if (electricResistanceUnit == EElectricResistanceUnit.None)
+            else if (electricResistanceUnit == EElectricResistanceUnit.Undefined)
             {
-                // None maps to Gigaohm only when it is the input unit. As an output unit, None
+                // Undefined maps to Gigaohm only when it is the input unit. As an output unit, Undefined
                 // still gives NaN.
                 return ElectricResistanceUnit.Gigaohm;
             }
 
-            return ElectricResistanceUnit.Undefined;
+            // UnitsNet 5 has no Undefined member; the zero value names no unit, and converting
+            // from it throws.
+            return default;
         }
 
         public bool IsMonotonic()

@@ -9,6 +9,7 @@ namespace Ixmeto.Common.Task
     {
         /// <summary>
         /// Period in ms between the starts of DoWork calls.
+        /// Both values are milliseconds, matching the Ms suffix.
         /// </summary>
         int UpdateIntervallMs { get; set; }
 
@@ -19,5 +20,11 @@ namespace Ixmeto.Common.Task
         /// token itself.
         /// </summary>
         void DoWork(CancellationToken cancelToken);
+
+        bool Start();
+
+        bool Stop();
+
+        bool IsTaskActive();
     }
 }

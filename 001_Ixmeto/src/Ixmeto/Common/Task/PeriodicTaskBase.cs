@@ -109,7 +109,7 @@ namespace Ixmeto.Common.Task
 
                 try
                 {
-                    _workerTask.Wait(CancelToken); // wait for the thread to stop
+                    _workerTask.Wait(); // wait for the thread to stop (a wait on the cancelled token would return at once)
                 }
                 catch (OperationCanceledException)
                 {

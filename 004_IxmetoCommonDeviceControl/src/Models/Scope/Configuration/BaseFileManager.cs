@@ -5,7 +5,6 @@ using System.Linq;
 using System.Xml.Linq;
 using Ch.Ixmeto.Common;
 using Ch.Ixmeto.Common.Extensions;
-using Ixmeto.Common.DeviceControl.BaseFileIO;
 using Ixmeto.Common.DeviceControl.Extensions;
 
 namespace Ixmeto.Common.DeviceControl.Models.Scope.Configuration
@@ -35,12 +34,12 @@ namespace Ixmeto.Common.DeviceControl.Models.Scope.Configuration
         {
             // Passing "" here lets the conversion fall back to defaultValue instead of GetString's
             // default.
-            return GetString(element, name, "").ConvertToInt32(FileIOCulture, defaultValue);
+            return GetString(element, name, "").ToInt32(defaultValue, FileIOCulture);
         }
 
         public static uint GetUInt32(XElement element, string name, uint defaultValue = 0)
         {
-            return GetString(element, name, "").ConvertToUInt32(FileIOCulture, defaultValue);
+            return GetString(element, name, "").ToUInt32(FileIOCulture, defaultValue);
         }
 
         public static bool GetBoolean(XElement element, string name, bool defaultValue = false)
@@ -51,12 +50,12 @@ namespace Ixmeto.Common.DeviceControl.Models.Scope.Configuration
         public static int GetInt(XAttribute attribute)
         {
             // Throws if attribute is null; unparsable text gives 0.
-            return attribute.Value.ConvertToInt32(FileIOCulture, 0);
+            return attribute.Value.ToInt32(0, FileIOCulture);
         }
 
         public static float GetFloat(XElement element, string name, float defaultValue = 0.0f)
         {
-            return GetString(element, name, "").ConvertToFloat(FileIOCulture, defaultValue);
+            return GetString(element, name, "").ToFloat(FileIOCulture, defaultValue);
         }
 
         public static Dictionary<double, double> GetDoubleDictionary(XElement element, string name)
@@ -132,7 +131,7 @@ namespace Ixmeto.Common.DeviceControl.Models.Scope.Configuration
         public static DateTime ReadDate(XDocument document, string value)
         {
             // An absent or unparsable date yields DateTime.MinValue.
-            return ReadValue(document, value).ConvertToDateTime(FileIOCulture, DateTime.MinValue);
+            return ReadValue(document, value).ToDateTime(FileIOCulture, DateTime.MinValue);
         }
 
         public static ScopeFileType ReadScopeFileType(XDocument document, string value)

@@ -7,6 +7,7 @@ using System.Text;
 using Ch.Ixmeto.Common.Databinding;
 using Ixmeto.Common.DeviceControl.Models.ParametersFile;
 using Ixmeto.Common.DeviceControl.Models.Boards;
+using Ixmeto.Common.DeviceControl.Models.Scope.Data;
 
 namespace Ixmeto.Common.DeviceControl.Models.Scope.Configuration
 {
@@ -362,7 +363,7 @@ namespace Ixmeto.Common.DeviceControl.Models.Scope.Configuration
                 ++countOfMsgs;
             }
 
-            var msgInfo = GetLocalLogMessage(Ixmeto.Common.Logging.LoggingLevels.Information);
+            var msgInfo = GetLocalLogMessage(Ixmeto.Common.Logging.LoggingLevels.Info);
             if (!string.IsNullOrEmpty(msgInfo))
             {
                 sb.AppendLine("    ");

@@ -1,4 +1,5 @@
 using System;
+using Ch.Ixmeto.Common.Extensions;
 using Ch.Ixmeto.Common.Utilities;
 using System.Text;
 using Ixmeto.Common.DeviceControl.Resources;
@@ -137,7 +138,7 @@ namespace Ixmeto.Common.DeviceControl.Models.Scope.Configuration
             {
                 ++dataTypeErrors;
             }
-            else if (TriggerDataType.Parse(-1000) != -1000)
+            else if (TriggerDataType.ParseToInt32(-1000) != -1000)
             {
                 ++dataTypeErrors;
             }

@@ -1,4 +1,3 @@
-using Ixmeto.Common.DeviceControl.Models.SupportFile.Serialization.CommonMemoryDump;
 
 namespace Ixmeto.Common.DeviceControl.Models.SupportFile.Serialization
 {

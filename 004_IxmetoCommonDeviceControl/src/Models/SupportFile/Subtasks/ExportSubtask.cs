@@ -15,11 +15,11 @@ namespace Ixmeto.Common.DeviceControl.Models.SupportFile.Subtasks
 
         public TaskCreationOptions TaskCreationOptions { get; protected set; }
 
-        public async Task ExecuteAsync(CancellationToken token)
+        public async System.Threading.Tasks.Task ExecuteAsync(CancellationToken token)
         {
             // The cancellation token is not passed to StartNew, so DoWork always starts and has to
             // check the token itself.
-            await Task.Factory.StartNew(() =>
+            await System.Threading.Tasks.Task.Factory.StartNew(() =>
                                         {
                                             DoWork(token);
                                         },

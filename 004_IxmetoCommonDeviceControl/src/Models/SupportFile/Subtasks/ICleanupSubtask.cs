@@ -10,6 +10,6 @@ namespace Ixmeto.Common.DeviceControl.Models.SupportFile.Subtasks
     {
         string Description { get; set; }
 
-        Task ExecuteAsync(CancellationToken token);
+        System.Threading.Tasks.Task ExecuteAsync(CancellationToken token);
     }
 }

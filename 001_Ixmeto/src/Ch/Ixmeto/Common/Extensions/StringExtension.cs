@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Ixmeto_Architecture.Model.Settings.Helper;
-using Ch.Ixmeto.Common.Properties;
 
 namespace Ch.Ixmeto.Common.Extensions
 {

@@ -1,4 +1,3 @@
-using Ch.Ixmeto.Common.Utilities.Localization;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,0 +1,155 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Ixmeto.Common.DeviceAccess.Communication;
+using Ixmeto.Common.DeviceAccess.ExtendedProtocol;
+using Ixmeto.Common.DeviceControl.Models;
+using Ixmeto.Common.DeviceControl.Models.Boards;
+using Ixmeto.Common.DeviceControl.Models.Scope;
+using Ixmeto.Common.DeviceControl.Models.Scope.Configuration;
+using Ixmeto.Common.DeviceControl.Models.Scope.Data;
+using Ixmeto.Common.DeviceControl.ValueItems;
+using Ixmeto.Common.DeviceControl.ValueItems.RealValues;
+using Xunit;
+
+namespace Ixmeto.G5.Tests
+{
+    /// <summary>
+    /// A device double: a store of 16-bit values by (index, subindex) that records every write.
+    /// Members the value items do not call return their default.
+    /// </summary>
+    public class RecordingDevice : DispatchProxy
+    {
+        public byte Version;
+        public readonly Dictionary<(ushort, byte), ushort> Store = new();
+        public readonly List<(ushort Index, byte SubIndex, ushort Value)> Writes = new();
+        public CommResultT WriteAnswer = CommResultT.ESuccess;
+
+        public static (IDeviceCommunication, RecordingDevice) Create(byte talkVersion)
+        {
+            var channel = Create<IDeviceCommunication, RecordingDevice>();
+            var device = (RecordingDevice)(object)channel;
+            device.Version = talkVersion;
+            return (channel, device);
+        }
+
+        protected override object Invoke(MethodInfo method, object[] args)
+        {
+            (ushort, byte) key = args?.Length > 0 && args[0] is IRequestData r ? (r.Index, r.SubIndex)
+                : args?.Length > 1 && args[0] is ushort i ? (i, (byte)args[1]) : default;
+            switch (method.Name)
+            {
+                case "get_TalkVersion": return Version;
+                case "IsConnected": return true;
+                case "MonSetParam16Bit":
+                    var value = ((Value16Bit)args[^1]).UnsignedInt;
+                    Writes.Add((key.Item1, key.Item2, value));
+                    if (WriteAnswer == CommResultT.ESuccess) Store[key] = value;
+                    return WriteAnswer;
+                case "MonGetParam16Bit":
+                    args[^1] = new Value16Bit { UnsignedInt = Store.GetValueOrDefault(key) };
+                    return Store.ContainsKey(key) ? CommResultT.ESuccess : CommResultT.ETalkResultParameterNotExist;
+            }
+            return method.ReturnType.IsValueType && method.ReturnType != typeof(void) ? System.Activator.CreateInstance(method.ReturnType) : null;
+        }
+    }
+
+    public class DeviceControlTests
+    {
+        private static CommChannelProxy Proxy(IDeviceCommunication channel) => new CommChannelProxy { CommChannel = channel };
+
+        [Fact]
+        public void ValueItem_WriteThenRead_GoesToTheDeviceAndBack()
+        {
+            // Talk version 0x30: RealValueItemBase through the real value item updater.
+            var (channel, device) = RecordingDevice.Create(0x30);
+            var request = new RequestData(200, 0x2010, 3, 0, 0);
+            var item = new RealValueItem16Bit(request, "Controller", Proxy(channel), null, new IoValueUpdaterBase(), new RealValueItemUpdaterBase());
+            item.UnsignedValue = 1234;
+            Assert.Equal(CommResultT.ESuccess, item.Update());
+            var reader = new RealValueItem16Bit(new RequestData(200, 0x2010, 3, 0, 0), "Controller", Proxy(channel), null, new IoValueUpdaterBase(), new RealValueItemUpdaterBase());
+            Assert.Equal(CommResultT.ESuccess, reader.Update());
+            Assert.Equal((ushort)1234, reader.UnsignedValue);
+
+            // Talk version 0x20: IoValueItemBase through the IO updater.
+            var (channel2, device2) = RecordingDevice.Create(0x20);
+            var ioItem = new IoValueItem16Bit(0x2011, 1, "Controller", Proxy(channel2), null, new IoValueUpdaterBase(), new RealValueItemUpdaterBase());
+            ioItem.SignedValue = -2;
+            Assert.Equal(CommResultT.ESuccess, ioItem.Update());
+            Assert.Equal(65534, device2.Store[(0x2011, 1)]);
+
+            Assert.Equal(new[] { ((ushort)0x2010, (byte)3, (ushort)1234) }, device.Writes);
+            Assert.Equal(new[] { ((ushort)0x2011, (byte)1, (ushort)65534) }, device2.Writes);
+        }
+
+        [Fact]
+        public void ValueItem_RefusedWrite_ReportsTheDeviceCodeAndKeepsTheDeviceValue()
+        {
+            var (channel, device) = RecordingDevice.Create(0x30);
+            device.Store[(0x2012, 0)] = 7;
+            device.WriteAnswer = CommResultT.ETalkGeneralError;
+            var item = new RealValueItem16Bit(new RequestData(200, 0x2012, 0, 0, 0), "Controller", Proxy(channel), null, new IoValueUpdaterBase(), new RealValueItemUpdaterBase());
+            item.UnsignedValue = 99;
+
+            Assert.Equal(CommResultT.ETalkGeneralError, item.Update());
+            Assert.Equal(CommResultT.ETalkGeneralError, item.Result);
+            Assert.Equal((ushort)7, item.UnsignedValue);
+            Assert.False(item.NewValueToWrite);
+        }
+
+        private static Board ScopeBoard(string type) => new Board(200, type, "SW6147.0001", type);
+
+        [Fact]
+        public void ScopeConfiguration_SavedAndLoadedBack_IsEqual()
+        {
+            var path = Path.Combine(Path.GetTempPath(), $"scope-{System.Guid.NewGuid():N}.g5scp");
+            try
+            {
+                var board = ScopeBoard("ControllerBoard");
+                var file = new ScopeConfigurationfile(board) { Path = path, Name = "Setup", Description = "test" };
+                file.ScopeSettings.TimeResolution = 0.5f;
+                file.ScopeSettings.TriggerMode = TriggerModeType.NegativeEdge;
+                file.ScopeSettings.TriggerVarName = "Trigger";
+                file.ScopeChannels = new List<ScopeChannel>
+                {
+                    new() { Id = 0, VarName = "U", VarAddress = 0x1234, DataType = "float", PerDivScale = 2.5, IsActive = true },
+                    new() { Id = 1, VarName = "I", AddressOffset = 4, ScopeVariableUnit = "A" }
+                };
+                file.ScopeChannelDatas = new List<ScopeChannelData> { new() { Id = 0, Values = { [0] = 1.5, [0.05] = -2 } } };
+                Assert.True(file.Save(true));
+
+                var loaded = new ScopeConfigurationfile(board, path, new Dictionary<TimeUnitType, double> { [TimeUnitType.Millisecond] = 0.0208 });
+                Assert.True(loaded.Initialized, loaded.MessageError);
+                Assert.True(loaded.SubBoardTypeOk);
+                Assert.Equal(("Setup", "test", ScopeConfigurationfile.FileVersion), (loaded.Name, loaded.Description, loaded.Version));
+                AssertSameProperties(file.ScopeSettings, loaded.ScopeSettings);
+                Assert.Same(board, loaded.ScopeSettings.Board);
+                Assert.Equal(2, loaded.ScopeChannels.Count());
+                foreach (var (expected, actual) in file.ScopeChannels.Zip(loaded.ScopeChannels))
+                {
+                    AssertSameProperties(expected, actual);
+                }
+                Assert.Equal(file.ScopeChannelDatas.Single().Values, loaded.ScopeChannelDatas.Single().Values);
+
+                // A board of another type refuses the file.
+                var other = new ScopeConfigurationfile(ScopeBoard("ConverterBoard"), path, null);
+                Assert.False(other.Initialized);
+                Assert.False(other.SubBoardTypeOk);
+                Assert.Contains("ControllerBoard", other.MessageError);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        private static void AssertSameProperties<T>(T expected, T actual)
+        {
+            foreach (var property in typeof(T).GetProperties().Where(p => p.GetSetMethod() != null))
+            {
+                Assert.Equal(property.GetValue(expected), property.GetValue(actual));
+            }
+        }
+    }
+}
