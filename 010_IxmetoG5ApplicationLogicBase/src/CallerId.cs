@@ -5,7 +5,12 @@ namespace Ixmeto.G5.ApplicationLogic.Base
     /// </summary>
     public enum CallerId : byte
     {
-        PUBLIC = 0
+        PUBLIC = 0,
+
+        /// <summary>
+        /// The G5 API's factory system and its services (009 G5FactorySystem).
+        /// </summary>
+        External = 1
     }
 
     /// <summary>

@@ -91,7 +91,7 @@ public abstract class DataExchange : IDataExchange
         if (value == null) throw new ArgumentNullException(nameof(value));
 
         if (deviceObjectItem == null)
-            throw new ValueItemException("ObjectItem not supported: deviceObjectItem.", CommResultT.ObjectItemNotSupported);
+            throw new ValueItemException("ObjectItem not supported: deviceObjectItem.", CommResultT.EAcsObjectNotExist);
 
         // Object indices come from the item, but device and board come from this instance, not
         // from the item.
@@ -104,7 +104,7 @@ public abstract class DataExchange : IDataExchange
         // Stays FrameworkInternalError when no case matches, so an unsupported type (bool,
         // decimal, char and so on) ends in the ValueItemException below instead of passing
         // silently.
-        CommResultT resultT = CommResultT.FrameworkInternalError;
+        CommResultT resultT = CommResultT.EGeneralError;
         // Uses the runtime type, not T, so a boxed int passed as object still reads as Int32, and
         // an enum resolves to its underlying integer type code.
         switch (Type.GetTypeCode(value.GetType()))
@@ -202,11 +202,11 @@ public abstract class DataExchange : IDataExchange
     public void WriteValue<T>(IDeviceObjectItem deviceObjectItem, T value, byte callerId)
     {
         if (deviceObjectItem == null)
-            throw new ValueItemException("ObjectItem not supported: deviceObjectItem.", CommResultT.ObjectItemNotSupported);
+            throw new ValueItemException("ObjectItem not supported: deviceObjectItem.", CommResultT.EAcsObjectNotExist);
 
         // Only WriteAndRead items are read back after writing; any other access type writes
         // without verification.
-        bool verifyWrite = deviceObjectItem.AccessType == AccessType.WriteAndRead;
+        bool verifyWrite = deviceObjectItem.AccessType == AccessType.ReadWrite;
 
         WriteValue(deviceObjectItem, value, verifyWrite, callerId);
     }
@@ -232,7 +232,7 @@ public abstract class DataExchange : IDataExchange
         if (value == null) throw new ArgumentNullException(nameof(value));
 
         if (deviceObjectItem == null)
-            throw new ValueItemException("ObjectItem not supported: deviceObjectItem.", CommResultT.ObjectItemNotSupported);
+            throw new ValueItemException("ObjectItem not supported: deviceObjectItem.", CommResultT.EAcsObjectNotExist);
 
         RequestData requestData = new RequestData(
             deviceObjectItem.DeviceType,
@@ -242,7 +242,7 @@ public abstract class DataExchange : IDataExchange
             (byte)this.BoardId);
         // An unmatched runtime type leaves this at FrameworkInternalError and ends in the
         // exception below.
-        CommResultT resultT = CommResultT.FrameworkInternalError;
+        CommResultT resultT = CommResultT.EGeneralError;
         switch (Type.GetTypeCode(value.GetType()))
         {
             case TypeCode.Int64:
@@ -333,7 +333,7 @@ public abstract class DataExchange : IDataExchange
         }
 
         if (deviceObjectItem == null)
-            throw new ValueItemException("ObjectItem not supported: deviceObjectItem.", CommResultT.ObjectItemNotSupported);
+            throw new ValueItemException("ObjectItem not supported: deviceObjectItem.", CommResultT.EAcsObjectNotExist);
 
         RequestData requestData = new RequestData(
             deviceObjectItem.DeviceType,
@@ -378,7 +378,7 @@ public abstract class DataExchange : IDataExchange
         if (data == null) throw new ArgumentNullException(nameof(data));
 
         if (deviceObjectItem == null)
-            throw new ValueItemException("ObjectItem not supported: deviceObjectItem.", CommResultT.ObjectItemNotSupported);
+            throw new ValueItemException("ObjectItem not supported: deviceObjectItem.", CommResultT.EAcsObjectNotExist);
 
         RequestData requestData = new RequestData(
             deviceObjectItem.DeviceType,
@@ -415,7 +415,7 @@ public abstract class DataExchange : IDataExchange
         var versionDataType = versionObjectItem.DataType;
         switch (versionDataType)
         {
-            case DataType.UInteger16:
+            case DataType.UInt16:
                 ushort rawShortVersion = 0;
                 // When not connected, ReadValue returns without touching the raw value, so 0 or
                 // string.Empty is converted instead of a device value.
@@ -423,13 +423,13 @@ public abstract class DataExchange : IDataExchange
 
                 return VersionConverter.ConvertToVersion(rawShortVersion);
 
-            case DataType.UInteger32:
+            case DataType.UInt32:
                 uint rawVersion = 0;
                 ReadValue(versionObjectItem, ref rawVersion, callerId);
 
                 return VersionConverter.ConvertToVersion(rawVersion);
 
-            case DataType.VisibleString:
+            case DataType.Ascii:
                 string rawStringVersion = string.Empty;
                 ReadValue(versionObjectItem, ref rawStringVersion, callerId);
 

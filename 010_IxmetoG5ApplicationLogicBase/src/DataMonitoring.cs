@@ -67,10 +67,10 @@ namespace Ixmeto.G5.ApplicationLogic.Base
         private ValueItem GetValueItem(IDeviceObjectItem deviceObjectItem, byte callerId)
         {
             if (deviceObjectItem == null)
-                throw new ValueItemException("ObjectItem not supported: deviceObjectItem.", CommResultT.ObjectItemNotSupported);
+                throw new ValueItemException("ObjectItem not supported: deviceObjectItem.", CommResultT.EAcsObjectNotExist);
 
             // Same rule as WriteValue: only WriteAndRead items get write verification.
-            bool verifyWrite = deviceObjectItem.AccessType == AccessType.WriteAndRead;
+            bool verifyWrite = deviceObjectItem.AccessType == AccessType.ReadWrite;
 
             RequestData requestData = new RequestData(
                 deviceObjectItem.DeviceType,
@@ -84,7 +84,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base
             ValueItem valueItemResult = null;
             switch (deviceObjectItem.DataType)
             {
-                case DataType.Byte:
+                case DataType.Int8:
                     // A MaximumDataLength above 1 selects an array item of the element type; 1 or
                     // less selects a scalar item.
                     valueItemResult = deviceObjectItem.MaximumDataLength > 1
@@ -92,55 +92,55 @@ namespace Ixmeto.G5.ApplicationLogic.Base
                         : this._valueItemFactory.GetValueItem<sbyte>(callerId, requestData, verifyWrite, readWriteStrategy);
                     break;
 
-                case DataType.UByte:
+                case DataType.UInt8:
                     valueItemResult = deviceObjectItem.MaximumDataLength > 1
                         ? this._valueItemFactory.GetValueItem<byte[]>(callerId, requestData, verifyWrite, readWriteStrategy)
                         : this._valueItemFactory.GetValueItem<byte>(callerId, requestData, verifyWrite, readWriteStrategy);
                     break;
 
-                case DataType.Integer16:
+                case DataType.Int16:
                     valueItemResult = deviceObjectItem.MaximumDataLength > 1
                         ? this._valueItemFactory.GetValueItem<short[]>(callerId, requestData, verifyWrite, readWriteStrategy)
                         : this._valueItemFactory.GetValueItem<short>(callerId, requestData, verifyWrite, readWriteStrategy);
                     break;
 
-                case DataType.UInteger16:
+                case DataType.UInt16:
                     valueItemResult = deviceObjectItem.MaximumDataLength > 1
                         ? this._valueItemFactory.GetValueItem<ushort[]>(callerId, requestData, verifyWrite, readWriteStrategy)
                         : this._valueItemFactory.GetValueItem<ushort>(callerId, requestData, verifyWrite, readWriteStrategy);
                     break;
 
-                case DataType.Integer32:
+                case DataType.Int32:
                     valueItemResult = deviceObjectItem.MaximumDataLength > 1
                         ? this._valueItemFactory.GetValueItem<int[]>(callerId, requestData, verifyWrite, readWriteStrategy)
                         : this._valueItemFactory.GetValueItem<int>(callerId, requestData, verifyWrite, readWriteStrategy);
                     break;
 
-                case DataType.UInteger32:
+                case DataType.UInt32:
                     valueItemResult = deviceObjectItem.MaximumDataLength > 1
                         ? this._valueItemFactory.GetValueItem<uint[]>(callerId, requestData, verifyWrite, readWriteStrategy)
                         : this._valueItemFactory.GetValueItem<uint>(callerId, requestData, verifyWrite, readWriteStrategy);
                     break;
 
-                case DataType.Real32:
+                case DataType.Float:
                     valueItemResult = deviceObjectItem.MaximumDataLength > 1
                         ? this._valueItemFactory.GetValueItem<float[]>(callerId, requestData, verifyWrite, readWriteStrategy)
                         : this._valueItemFactory.GetValueItem<float>(callerId, requestData, verifyWrite, readWriteStrategy);
                     break;
 
-                case DataType.Integer64:
+                case DataType.Int64:
                     valueItemResult = deviceObjectItem.MaximumDataLength > 1
                         ? this._valueItemFactory.GetValueItem<long[]>(callerId, requestData, verifyWrite, readWriteStrategy)
                         : this._valueItemFactory.GetValueItem<long>(callerId, requestData, verifyWrite, readWriteStrategy);
                     break;
 
-                case DataType.UInteger64:
+                case DataType.UInt64:
                     valueItemResult = deviceObjectItem.MaximumDataLength > 1
                         ? this._valueItemFactory.GetValueItem<ulong[]>(callerId, requestData, verifyWrite, readWriteStrategy)
                         : this._valueItemFactory.GetValueItem<ulong>(callerId, requestData, verifyWrite, readWriteStrategy);
                     break;
 
-                case DataType.Real64:
+                case DataType.Double:
                     valueItemResult = deviceObjectItem.MaximumDataLength > 1
                         ? this._valueItemFactory.GetValueItem<double[]>(callerId, requestData, verifyWrite, readWriteStrategy)
                         : this._valueItemFactory.GetValueItem<double>(callerId, requestData, verifyWrite, readWriteStrategy);
@@ -148,8 +148,8 @@ namespace Ixmeto.G5.ApplicationLogic.Base
 
                 // These types become string value items and have no array form; BOOLEAN is handled
                 // as a string too.
-                case DataType.BOOLEAN:
-                case DataType.VisibleString:
+                case DataType.Boolean:
+                case DataType.Ascii:
                 case DataType.OctetString:
                     valueItemResult = this._valueItemFactory.GetValueItem<string>(callerId, requestData, verifyWrite, readWriteStrategy);
                     break;

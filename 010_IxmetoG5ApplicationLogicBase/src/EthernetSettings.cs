@@ -170,7 +170,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base
 
             // NoCarrier is passed as the fallback for a 2-bit value that is not a defined
             // MediaState.
-            return EnumParser.ParseEnum(valueForPortLevel, MediaState.NoCarrier);
+            return EnumParser.ParseEnum(valueForPortLevel, MediaState.LinkDown);
         }
 
         /// <inheritdoc />

@@ -144,11 +144,11 @@ public abstract class FirmwareVersionsOverview : DataExchange, IFirmwareVersions
         try
         {
             _firmwarePackageIdObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.FirmwarePackageId);
-            _controllerBoardBootLoaderVersionObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.ControllerBoardBootloaderVersion);
+            _controllerBoardBootLoaderVersionObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.ControllerBoardBootLoaderVersion);
             _controllerBoardFirmwareVersionObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.ControllerBoardFirmwareVersion);
             _controllerBoardFpgaFirmwareVersionObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.ControllerBoardFpgaFirmwareVersion);
             _controllerBoardFimrwareVersionDowngradeLimitObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.ControllerBoardFirmwareDowngradeLimit);
-            _converterBoardBootLoaderVersionObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.ConverterBoardBootloaderVersion);
+            _converterBoardBootLoaderVersionObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.ConverterBoardBootLoaderVersion);
             _converterBoardFirmwareVersionObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.ConverterBoardFirmwareVersion);
             _converterBoardFpgaFirmwareVersionObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.ConverterBoardFpgaFirmwareVersion);
             _converterBoardDabLookupTableVersionObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.ConverterBoardDabLookupTableVersion);

@@ -16,5 +16,17 @@ namespace Ixmeto.G5.ApplicationLogic.Base
 
         /// <summary>Proportional gain.</summary>
         Kp,
+
+        /// <summary>Integral gain.</summary>
+        Ki,
+
+        /// <summary>Damping frequency.</summary>
+        DamFrq,
+
+        /// <summary>Real part of the frequency.</summary>
+        RealFreq,
+
+        /// <summary>Imaginary part of the frequency.</summary>
+        ImagFreq,
     }
 }

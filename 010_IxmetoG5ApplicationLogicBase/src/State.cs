@@ -16,6 +16,7 @@ using Ixmeto.G5.ApplicationLogic.Base.System;
 using Ixmeto.G5.ApplicationLogic.Base.Board;
 using Ixmeto.G5.DeviceControl.Incidents;
 using Ixmeto.G5.DeviceControl;
+using Ixmeto.Common.DeviceAccess.Communication;
 
 namespace Ixmeto.G5.ApplicationLogic.Base
 {
@@ -114,14 +115,14 @@ namespace Ixmeto.G5.ApplicationLogic.Base
         #region IState
 
         /// <summary>
-        /// Raw values that match no G5State member come back as G5State.Unknown instead of
+        /// Raw values that match no G5State member come back as G5State.Undefined instead of
         /// throwing.
         /// </summary>
         public virtual G5State GetState(byte callerId)
         {
             ushort value = 0;
             ReadValue(_stateObjectItem, ref value, callerId);
-            return EnumParser.ParseEnum(value, G5State.Unknown);
+            return EnumParser.ParseEnum(value, G5State.Undefined);
         }
 
         public virtual bool HasErrors(byte callerId)
@@ -327,7 +328,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base
                     ReadValue(TimeStampObjectItem, ref timeStamp, callerId);
                 }
             }
-            catch (ValueItemException e) when (e.Result == ValueItemException.ResultType.CouldNotUpdateValueItem) { } //swallow exception; cannot handle it here
+            catch (ValueItemException e) when (e.Result == CommResultT.ConnectionLost) { } //swallow exception; cannot handle it here
             return timeStamp;
         }
 

@@ -6,6 +6,7 @@ using Ixmeto.G5.ApplicationLogic.Base.System;
 using System;
 using Ixmeto.Common.ObjectDirectory;
 using Ixmeto.G5.ApplicationLogic.Base.Device;
+using Ixmeto.Common.DeviceAccess.Communication;
 
 namespace Ixmeto.G5.ApplicationLogic.Base
 {
@@ -91,7 +92,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base
                     ReadValue(_timeStampObjectItem, ref timeStamp, callerId);
                 }
             }
-            catch (ValueItemException e) when (e.Result == ValueItemException.ResultType.CouldNotUpdateValueItem) { } //swallow and return zero
+            catch (ValueItemException e) when (e.Result == CommResultT.ConnectionLost) { } //swallow and return zero
             return timeStamp;
         }
 

@@ -10,6 +10,10 @@ namespace Ixmeto.G5.Common
         /// </summary>
         Single = 1,
         Locked = 2,
-        Multi = 3
+        Multi = 3,
+        /// <summary>
+        /// No access mode set.
+        /// </summary>
+        NotDefined = 0,
     }
 }

@@ -20,5 +20,9 @@ namespace Ixmeto.G5.Common
       PowerControlSet = 8,
       PowerControlMaximum = 9,
       ResistanceControlSet = 10,
+      /// <summary>
+      /// A status read that is none of the above.
+      /// </summary>
+      Unknown = 255,
    }
 }

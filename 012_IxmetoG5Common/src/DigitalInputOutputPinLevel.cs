@@ -4,5 +4,9 @@ namespace Ixmeto.G5.Common
    {
       LowVoltage = 0,
       HighVoltage = 1,
+      /// <summary>
+      /// A pin level read that is none of the above.
+      /// </summary>
+      Unknown = 255,
    }
 }

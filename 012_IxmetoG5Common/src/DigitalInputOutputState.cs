@@ -4,5 +4,9 @@ namespace Ixmeto.G5.Common
    {
       Inactive = 0,
       Active = 1,
+      /// <summary>
+      /// A state read that is none of the above.
+      /// </summary>
+      Unknown = 255,
    }
 }

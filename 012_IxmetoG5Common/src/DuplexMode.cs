@@ -6,6 +6,10 @@ namespace Ixmeto.G5.Common
     public enum DuplexMode
     {
         HalfDuplex = 0,
-        FullDuplex = 1
+        FullDuplex = 1,
+        /// <summary>
+        /// A duplex mode read that is none of the above.
+        /// </summary>
+        Unknown = 255,
     }
 }

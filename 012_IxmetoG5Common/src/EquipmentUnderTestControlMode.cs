@@ -10,5 +10,9 @@ namespace Ixmeto.G5.Common
       /// </summary>
       VoltageControlled = 1,
       CurrentControlled = 2,
+      /// <summary>
+      /// Not set (a value read that is none of the others).
+      /// </summary>
+      Undefined = 0,
    }
 }

@@ -10,6 +10,8 @@ namespace Ixmeto.G5.Common
         ManualStart = 2,
         ManualStop = 3,
         Pause = 4,
-        Resume = 5
+        Resume = 5,
+        Skip = 6,
+        Restart = 7,
     }
 }

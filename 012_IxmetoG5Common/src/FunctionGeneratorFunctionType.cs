@@ -11,6 +11,10 @@ namespace Ixmeto.G5.Common
       Triangle = 3,
       UserDefined = 4,
       Aap = 5,
-      SolarArraySimulation = 6
+      SolarArraySimulation = 6,
+      Sawtooth = 7,
+      PeakAligned = 8,
+      Constant = 9,
+      QuasiSquare = 10,
    }
 }

@@ -8,5 +8,9 @@ namespace Ixmeto.G5.Common
       Running = 0,
       WaitForTrigger = 1,
       EndAction = 2,
+      /// <summary>
+      /// The function generator has not been started.
+      /// </summary>
+      NotStarted = 255,
    }
 }

@@ -22,5 +22,8 @@ namespace Ixmeto.G5.Common
       Evse = 15,
       BaseLicenseLight = 16,
       BatControlRt = 17,
+      EvalLicense = 18,
+      ImpedanceProfileAnalyser = 19,
+      SqsEditorPlugin = 20,
    }
 }

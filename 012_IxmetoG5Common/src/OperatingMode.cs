@@ -11,5 +11,9 @@ namespace Ixmeto.G5.Common
       Parallel = 1,
       Serial = 2,
       Matrix = 3,
+      /// <summary>
+      /// A single unit, not part of a multi unit system.
+      /// </summary>
+      Rectifier = 0,
    }
 }

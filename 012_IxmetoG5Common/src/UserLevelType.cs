@@ -13,5 +13,10 @@ namespace Ixmeto.G5.Common
       Advanced = 7,
       Power = 9,
       Factory = 12,
+      /// <summary>
+      /// No user level (a value read that is none of the others).
+      /// </summary>
+      Undefined = 0,
+      ReadOnly = 1,
    }
 }

@@ -33,12 +33,12 @@ namespace Ixmeto.G5.DeviceControl
         XGA = ConverterBoard,
 
         /// <summary>
-        /// Types other parts tell apart that no login reports (the login type is unsigned), so
-        /// the connection refuses them like Unknown.
+        /// Types other parts tell apart that no login reports (they lie outside its 16-bit type
+        /// number), so the connection refuses them like Unknown.
         /// </summary>
-        IO = -1,
-        G5_Industrial = -2,
-        ConverterPwrStackerU3 = -3,
+        IO = 0x10000,
+        G5_Industrial = 0x10001,
+        ConverterPwrStackerU3 = 0x10002,
     }
 
     /// <summary>

@@ -85,7 +85,7 @@ namespace Ixmeto.G5.WebAPI.LinuxArmHelper
             }
         }
 
-        public override (bool Success, string FilePath) GenerateSupportFile()
+        public override (bool, string) GenerateSupportFile()
         {
             if (Directory.Exists(SupportFolder))
             {

@@ -2,7 +2,6 @@ using Ixmeto.Common.Logging;
 using System;
 using Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard;
 using Ixmeto.G5.ApplicationLogic.Base.Board;
-using Ixmeto.G5.DeviceControl.ControllerBoard;
 using Ixmeto.G5.Resources.Resources;
 using Ixmeto.G5.Api.Internals;
 using Ixmeto.G5.ApplicationLogic.Base.System;

@@ -1,7 +1,6 @@
 using Ixmeto.Common.Logging;
 using Ixmeto.G5.ApplicationLogic.Base.Board;
 using Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard;
-using Ixmeto.G5.DeviceControl.ControllerBoard;
 using Ixmeto.G5.Resources.Resources;
 using System;
 using System.Collections.Generic;
@@ -32,7 +31,7 @@ namespace Ixmeto.G5.Api.Boards
 
             // Wraps the worker's single incident history in a one-element list inside a
             // one-element list, matching the nested shape the IncidentHistory constructor expects.
-            _incidentHistory = new IncidentHistory(Worker.IncidentHistoryLists, new List<System.Collections.Generic.IList<Ixmeto.Common.DeviceControl.Board.IIncidentHistory>>() { new System.Collections.Generic.List<Ixmeto.Common.DeviceControl.Board.IIncidentHistory>() { this.IncidentHistory } }, Logger);
+            _incidentHistory = new IncidentHistory(Worker.IncidentHistoryLists, new List<global::System.Collections.Generic.IList<Ixmeto.Common.DeviceControl.Board.IIncidentHistory>>() { new global::System.Collections.Generic.List<Ixmeto.Common.DeviceControl.Board.IIncidentHistory>() { this.IncidentHistory } }, Logger);
             _incidentHistory.SetConnection(system.IsConnected, callerId);
 
             // BoardCommands gets no SetConnection here, so it stays uninitialized until the

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Ixmeto.Common.Logging;
 using Ixmeto.G5.ApplicationLogic.Base.Board;
 using Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard;
-using Ixmeto.G5.DeviceControl.ConverterBoard;
 using Ixmeto.G5.Resources.Resources;
 using Ixmeto.G5.ApplicationLogic.Base.System;
 using Ixmeto.G5.DeviceControl;
@@ -33,7 +32,7 @@ namespace Ixmeto.G5.Api.Boards
 
             // The single incident history is nested as a one-element list in a one-element list,
             // the shape the constructor takes.
-            _incidentHistory = new IncidentHistory(Worker.IncidentHistoryLists, new List<System.Collections.Generic.IList<Ixmeto.Common.DeviceControl.Board.IIncidentHistory>>() { new System.Collections.Generic.List<Ixmeto.Common.DeviceControl.Board.IIncidentHistory>() { this.IncidentHistory } }, Logger);
+            _incidentHistory = new IncidentHistory(Worker.IncidentHistoryLists, new List<global::System.Collections.Generic.IList<Ixmeto.Common.DeviceControl.Board.IIncidentHistory>>() { new global::System.Collections.Generic.List<Ixmeto.Common.DeviceControl.Board.IIncidentHistory>() { this.IncidentHistory } }, Logger);
             _incidentHistory.SetConnection(system.IsConnected, callerId);
 
             _boardCommands = new BoardCommands(boardWorker.Commands, logger);

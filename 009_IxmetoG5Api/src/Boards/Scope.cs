@@ -8,7 +8,6 @@ using Ixmeto.G5.ApplicationLogic.Scope;
 using Ixmeto.G5.Common;
 using Ixmeto.G5.Control.Models.Scope;
 using Ixmeto.G5.DeviceControl;
-using Ixmeto.G5.DeviceControl.Stabilize;
 using System.Threading;
 using Ixmeto.Common.Logging;
 using Ixmeto.G5.Api.Boards.Internals;

@@ -16,6 +16,9 @@ using Ixmeto.G5.ApplicationLogic.Base.Device;
 using Ixmeto.G5.ApplicationLogic.Base.System;
 using Ixmeto.G5.ApplicationLogic.LicenseOptionsManager;
 using Ixmeto.G5.DeviceControl;
+using HmiConfiguration = Ixmeto.G5.Api.Factory.System.HmiConfiguration;
+using ControllerBoard = Ixmeto.G5.Api.Boards.ControllerBoard;
+using ConverterBoard = Ixmeto.G5.Api.Boards.ConverterBoard;
 
 namespace Ixmeto.G5.Api.Devices
 {

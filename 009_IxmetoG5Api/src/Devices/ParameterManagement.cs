@@ -1,6 +1,5 @@
 using Ixmeto.G5.Api.Internals;
 using Ixmeto.G5.ApplicationLogic.Base.Device;
-using Ixmeto.G5.ApplicationLogic.Base.Device.ObjectDictionary;
 using System;
 using Ixmeto.Common.Logging;
 using Ixmeto.G5.Api.System;

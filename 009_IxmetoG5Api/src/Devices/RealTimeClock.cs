@@ -1,7 +1,6 @@
 using Ixmeto.G5.Api.Internals;
 using Ixmeto.G5.Api.Devices.Internals;
 using Ixmeto.Common.Logging;
-using Ixmeto.G5.Api.Utilities;
 using System;
 
 namespace Ixmeto.G5.Api.Devices

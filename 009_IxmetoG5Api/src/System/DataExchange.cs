@@ -1,9 +1,7 @@
 using System;
 
 using Ixmeto.Common.Logging;
-using Ixmeto.Common.Utilities.Extensions;
 
-using Ixmeto.G5.ApplicationLogic.Settings;
 using Ixmeto.G5.Api.Internals;
 using Ixmeto.G5.Api.System.Internals;
 

@@ -87,7 +87,7 @@ namespace Ixmeto.G5.Api.System
         private G5FactorySystem(SystemMediator systemMediator)
             : base(systemMediator)
         {
-            CallerId = (byte)ApplicationLogic.Base.CallerIds.External;
+            CallerId = (byte)ApplicationLogic.Base.CallerId.External;
 
             // Devices and sub-services are only built once this event reports a connection; until
             // then most getters throw or return null.
@@ -218,16 +218,16 @@ namespace Ixmeto.G5.Api.System
                 // Sub-services are recreated on every connect and marked connected at once with
                 // the external caller id.
                 _incidentHistory = new IncidentHistory(system.IncidentHistoryLists, incidentHistories, Logger);
-                _incidentHistory.SetConnection(true, (byte)ApplicationLogic.Base.CallerIds.External);
+                _incidentHistory.SetConnection(true, (byte)ApplicationLogic.Base.CallerId.External);
 
                 _systemFirmwareUpdate = new SystemFirmwareUpdate(system, Logger);
-                _systemFirmwareUpdate.SetConnection(true, (byte)ApplicationLogic.Base.CallerIds.External);
+                _systemFirmwareUpdate.SetConnection(true, (byte)ApplicationLogic.Base.CallerId.External);
 
-                _licensingMgr = new LicenseManagement(SystemMediator, SystemMediator.LogicSystem.LicensingOptionsManager, Logger, (byte)ApplicationLogic.Base.CallerIds.External);
-                _licensingMgr.SetConnection(true, (byte)ApplicationLogic.Base.CallerIds.External);
+                _licensingMgr = new LicenseManagement(SystemMediator, SystemMediator.LogicSystem.LicensingOptionsManager, Logger, (byte)ApplicationLogic.Base.CallerId.External);
+                _licensingMgr.SetConnection(true, (byte)ApplicationLogic.Base.CallerId.External);
 
-                _factoryLicenseInformation = new FactoryLicenseInformation(SystemMediator.LogicSystem.LicensingOptionsManager, Logger, (byte)ApplicationLogic.Base.CallerIds.External);
-                _factoryLicenseInformation.SetConnection(true, (byte)ApplicationLogic.Base.CallerIds.External);
+                _factoryLicenseInformation = new FactoryLicenseInformation(SystemMediator.LogicSystem.LicensingOptionsManager, Logger, (byte)ApplicationLogic.Base.CallerId.External);
+                _factoryLicenseInformation.SetConnection(true, (byte)ApplicationLogic.Base.CallerId.External);
             }
             else
             {
@@ -245,7 +245,7 @@ namespace Ixmeto.G5.Api.System
 
                 if (_incidentHistory != null)
                 {
-                    _incidentHistory.SetConnection(false, (byte)ApplicationLogic.Base.CallerIds.External);
+                    _incidentHistory.SetConnection(false, (byte)ApplicationLogic.Base.CallerId.External);
                     // Each sub-service is marked disconnected and then dropped, so the getters
                     // return null until the next connect.
                     _incidentHistory = null;
@@ -253,7 +253,7 @@ namespace Ixmeto.G5.Api.System
 
                 if (_systemFirmwareUpdate != null)
                 {
-                    _systemFirmwareUpdate.SetConnection(false, (byte)ApplicationLogic.Base.CallerIds.External);
+                    _systemFirmwareUpdate.SetConnection(false, (byte)ApplicationLogic.Base.CallerId.External);
                     _systemFirmwareUpdate = null;
                 }
 
@@ -267,7 +267,7 @@ namespace Ixmeto.G5.Api.System
 
                 if (_factoryLicenseInformation != null)
                 {
-                    _factoryLicenseInformation.SetConnection(false, (byte)ApplicationLogic.Base.CallerIds.External);
+                    _factoryLicenseInformation.SetConnection(false, (byte)ApplicationLogic.Base.CallerId.External);
                     _factoryLicenseInformation = null;
                 }
             }

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Threading;
-using Ixmeto.Common.DeviceControl.CollectionMediator;
-using Ixmeto.Common.ConnectionDriver;
 using Ixmeto.Common.Logging;
 using Ixmeto.G5.ApplicationLogic;
 using Ixmeto.G5.ApplicationLogic.AvailabilityInformation;

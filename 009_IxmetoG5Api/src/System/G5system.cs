@@ -47,7 +47,7 @@ namespace Ixmeto.G5.Api.System
 
         public static G5System CreateSystem()
         {
-            return new G5System(new SystemMediator(LogicSystemFactory.GetLogicG5System(ApplicationType.G5Source)));
+            return new G5System(new SystemMediator(new LogicSystemFactory().GetLogicG5System(ApplicationType.G5NetApi)));
         }
 
         public override List<Device> GetDeviceList()

@@ -365,7 +365,7 @@ namespace Ixmeto.G5.Api.System
         /// <summary>
         /// Initialize the Solar Array Simulation device
         /// </summary>
-        internal SolarArraySimulation(ISystem system, ILogging logger, byte callerId = (byte)ApplicationLogic.Base.CallerIds.External)
+        internal SolarArraySimulation(ISystem system, ILogging logger, byte callerId = (byte)ApplicationLogic.Base.CallerId.External)
             : base(logger)
         {
             // Both arguments are required, because the handler below subscribes to the system and

@@ -3,6 +3,7 @@ using Ixmeto.G5.DeviceControl;
 using Ixmeto.G5.DeviceControl.DeviceObjectItemMapping;
 using Ixmeto.G5.DeviceControl.ValueItems;
 using System;
+using Ixmeto.Common.DeviceControl.ValueItems;
 
 
 

@@ -9,6 +9,7 @@ using Ixmeto.G5.DeviceControl.ValueItems;
 using System;
 using System.Runtime.InteropServices;
 using Ixmeto.Common.Logging;
+using Ixmeto.Common.DeviceAccess.Communication;
 
 namespace Ixmeto.G5.ApplicationLogic.Base.Board
 {
@@ -182,7 +183,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
             {
                 Logger.LogError(ae);
             }
-            catch (ValueItemException ve) when (ve.Result == Ixmeto.Common.AccessControl.Result.AC_CMD_NOT_SUPPORTED)
+            catch (ValueItemException ve) when (ve.Result == CommResultT.EAcsUnsupportedAccess)
             {
             }
             return null;

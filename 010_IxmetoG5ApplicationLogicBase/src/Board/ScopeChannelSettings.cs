@@ -49,12 +49,12 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
             // with Invalid_Parameter instead of KeyNotFoundException.
             if ((!ObjectItems.ContainsKey(channel)) || (!ObjectItems[channel].ContainsKey((EFunctionObject.ScopeChannelEnable))))
             {
-                throw new ValueItemException( "ObjectItem not supported.", CommResultT.Invalid_Parameter );
+                throw new ValueItemException( "ObjectItem not supported.", CommResultT.EAcsObjectNotExist );
             }
             // The initial value only satisfies definite assignment; ReadValue supplies the result
-            // through the out parameter.
+            // through the ref parameter.
             ushort enabled = 0;
-            ReadValue(ObjectItems[channel][EFunctionObject.ScopeChannelEnable], out enabled, callerId);
+            ReadValue(ObjectItems[channel][EFunctionObject.ScopeChannelEnable], ref enabled, callerId);
             // Any nonzero register value counts as enabled, not just 1.
             return enabled > 0;
         }
@@ -78,10 +78,10 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
         {
             if ((!ObjectItems.ContainsKey(channel)) || (!ObjectItems[channel].ContainsKey((EFunctionObject.ScopeChannelAddress))))
             {
-                throw new ValueItemException( "ObjectItem not supported.", CommResultT.Invalid_Parameter );
+                throw new ValueItemException( "ObjectItem not supported.", CommResultT.EAcsObjectNotExist );
             }
             uint address = 0;
-            ReadValue(ObjectItems[channel][EFunctionObject.ScopeChannelAddress], out address, callerId);
+            ReadValue(ObjectItems[channel][EFunctionObject.ScopeChannelAddress], ref address, callerId);
             return address;
         }
 
@@ -90,7 +90,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
         {
             if ((!ObjectItems.ContainsKey(channel)) || (!ObjectItems[channel].ContainsKey((EFunctionObject.ScopeChannelAddress))))
             {
-                throw new ValueItemException( "ObjectItem not supported.", CommResultT.Invalid_Parameter );
+                throw new ValueItemException( "ObjectItem not supported.", CommResultT.EAcsObjectNotExist );
             }
             WriteValue(ObjectItems[channel][EFunctionObject.ScopeChannelAddress], address, callerId);
             return true;
@@ -101,12 +101,12 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
         {
             if ((!ObjectItems.ContainsKey(channel)) || (!ObjectItems[channel].ContainsKey((EFunctionObject.ScopeChannelDataType))))
             {
-                throw new ValueItemException( "ObjectItem not supported.", CommResultT.Invalid_Parameter );
+                throw new ValueItemException( "ObjectItem not supported.", CommResultT.EAcsObjectNotExist );
             }
             // The read value is handed to EnumParser.ParseEnum with ScopeDataType.UInt16 as the
             // fallback argument.
             ushort dataType = 1;
-            ReadValue(ObjectItems[channel][EFunctionObject.ScopeChannelDataType], out dataType, callerId);
+            ReadValue(ObjectItems[channel][EFunctionObject.ScopeChannelDataType], ref dataType, callerId);
             return EnumParser.ParseEnum(dataType, ScopeDataType.UInt16);
         }
 
@@ -115,7 +115,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
         {
             if ((!ObjectItems.ContainsKey(channel)) || (!ObjectItems[channel].ContainsKey((EFunctionObject.ScopeChannelDataType))))
             {
-                throw new ValueItemException( "ObjectItem not supported.", CommResultT.Invalid_Parameter );
+                throw new ValueItemException( "ObjectItem not supported.", CommResultT.EAcsObjectNotExist );
             }
             // The enum goes to the device as its ushort value, so ScopeDataType member values must
             // match the device encoding.
@@ -128,7 +128,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
         {
             if ((!ObjectItems.ContainsKey(channel)) || (!ObjectItems[channel].ContainsKey((EFunctionObject.ScopeChannelEnable))))
             {
-                throw new ValueItemException( "ObjectItem not supported.", CommResultT.Invalid_Parameter );
+                throw new ValueItemException( "ObjectItem not supported.", CommResultT.EAcsObjectNotExist );
             }
             return GetValueItem(ObjectItems[channel][EFunctionObject.ScopeChannelEnable], updateFrequency, callerId);
         }
@@ -138,7 +138,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
         {
             if ((!ObjectItems.ContainsKey(channel)) || (!ObjectItems[channel].ContainsKey((EFunctionObject.ScopeChannelAddress))))
             {
-                throw new ValueItemException( "ObjectItem not supported.", CommResultT.Invalid_Parameter );
+                throw new ValueItemException( "ObjectItem not supported.", CommResultT.EAcsObjectNotExist );
             }
             return GetValueItem(ObjectItems[channel][EFunctionObject.ScopeChannelAddress], updateFrequency, callerId);
         }
@@ -148,7 +148,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
         {
             if ((!ObjectItems.ContainsKey(channel)) || (!ObjectItems[channel].ContainsKey((EFunctionObject.ScopeChannelDataType))))
             {
-                throw new ValueItemException( "ObjectItem not supported.", CommResultT.Invalid_Parameter );
+                throw new ValueItemException( "ObjectItem not supported.", CommResultT.EAcsObjectNotExist );
             }
             return GetValueItem(ObjectItems[channel][EFunctionObject.ScopeChannelDataType], updateFrequency, callerId);
         }
@@ -222,7 +222,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
         {
             if ((!ObjectItems.ContainsKey(channel)) || (!ObjectItems[channel].ContainsKey((EFunctionObject.ScopeChannelEnable))))
             {
-                throw new ValueItemException( "ObjectItem not supported.", CommResultT.Invalid_Parameter );
+                throw new ValueItemException( "ObjectItem not supported.", CommResultT.EAcsObjectNotExist );
             }
             // The device expects 1 for enabled and 0 for disabled.
             ushort enabled = (ushort)(enable?1:0);

@@ -37,7 +37,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
         {
             // The initial value only satisfies definite assignment; ReadValue fills it.
             ushort samplesPerChannel = 0;
-            ReadValue(_samplesPerChannelObjectItem, out samplesPerChannel, callerId);
+            ReadValue(_samplesPerChannelObjectItem, ref samplesPerChannel, callerId);
             return samplesPerChannel;
         }
 
@@ -55,7 +55,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
         {
             // Read as a 32-bit unsigned value, matching the uint written by SetTimeBaseMultiplier.
             uint timeBaseMultiplier = 0;
-            ReadValue(_timeBaseMultiplierObjectItem, out timeBaseMultiplier, callerId);
+            ReadValue(_timeBaseMultiplierObjectItem, ref timeBaseMultiplier, callerId);
             return timeBaseMultiplier;
         }
 

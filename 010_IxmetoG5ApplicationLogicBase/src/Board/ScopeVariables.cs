@@ -60,7 +60,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
          }
          catch (ValueItemException vie)
          {
-            if (vie.Result != CommResultT.COMM_ERR_ILLEGAL_DATA_ADDRESS)
+            if (vie.Result != CommResultT.ETalkResultInvalidAddr)
                throw;
          }
 
@@ -101,7 +101,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
          }
          catch (ValueItemException vie)
          {
-            if (vie.Result == CommResultT.COMM_ERR_ILLEGAL_DATA_VALUE)
+            if (vie.Result == CommResultT.ETalkResultInvalidData)
                throw new ArgumentOutOfRangeException("Invalid scope variable id.", vie);
             throw;
          }
@@ -159,7 +159,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
          }
          catch (ValueItemException vie)
          {
-            if (vie.Result != CommResultT.COMM_ERR_ILLEGAL_DATA_ADDRESS)
+            if (vie.Result != CommResultT.ETalkResultInvalidAddr)
                throw;
          }
 
@@ -180,7 +180,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
          }
          catch (ValueItemException vie)
          {
-            if (vie.Result != CommResultT.COMM_ERR_ILLEGAL_DATA_ADDRESS)
+            if (vie.Result != CommResultT.ETalkResultInvalidAddr)
                throw;
          }
 
@@ -212,7 +212,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
          }
          catch (ValueItemException vie)
          {
-            if (vie.Result != CommResultT.COMM_ERR_ILLEGAL_DATA_ADDRESS)
+            if (vie.Result != CommResultT.ETalkResultInvalidAddr)
                throw;
          }
 
@@ -242,9 +242,9 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
       {
          // The status starts at SystemDevelop, and the parse falls back to it for values outside
          // the enum, so unknown levels map to the most restricted known level.
-         ushort deviceStatus = (int)UserLevelType.SystemDevelop;
+         ushort deviceStatus = (int)UserLevelType.Factory;
          ReadValue(_userLevelObjectItem, ref deviceStatus, callerId);
-         return EnumParser.ParseEnum<UserLevelType>(deviceStatus, UserLevelType.SystemDevelop);
+         return EnumParser.ParseEnum<UserLevelType>(deviceStatus, UserLevelType.Factory);
       }
 
       private ScopeVariableDataType GetDataType(byte callerId)
@@ -252,7 +252,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
          ushort deviceStatus = 0;
          ReadValue(_dataTypeObjectItem, ref deviceStatus, callerId);
          // Unknown data type codes fall back to ForceSigned8Bit.
-         return EnumParser.ParseEnum<ScopeVariableDataType>(deviceStatus, ScopeVariableDataType.ForceSigned8Bit);
+         return EnumParser.ParseEnum<ScopeVariableDataType>(deviceStatus, ScopeVariableDataType.SInt8);
       }
 
       private uint GetAddress(byte callerId)
@@ -289,7 +289,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
          }
          catch (ValueItemException vie)
          {
-            if (vie.Result != CommResultT.COMM_ERR_ILLEGAL_DATA_ADDRESS)
+            if (vie.Result != CommResultT.ETalkResultInvalidAddr)
                throw;
          }
          return description;

@@ -6,6 +6,7 @@ using Ixmeto.Common.Logging;
 using Ixmeto.G5.Common;
 using Ixmeto.G5.DeviceControl;
 using Ixmeto.G5.DeviceControl.ValueItems;
+using Ixmeto.G5.ApplicationLogic.Base.Monitoring;
 
 namespace Ixmeto.G5.ApplicationLogic.Base.Board
 {

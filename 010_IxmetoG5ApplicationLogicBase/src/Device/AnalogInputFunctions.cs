@@ -8,6 +8,7 @@ using Ixmeto.G5.DeviceControl.ValueItems;
 using System;
 using System.Collections.Generic;
 using System.Threading;
+using Ixmeto.Common.DeviceAccess.Communication;
 
 namespace Ixmeto.G5.ApplicationLogic.Base.Device
 {
@@ -175,7 +176,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             {
                 ReadValue(_firstFunctionObjectItem, ref value, callerId);
             }
-            catch (ValueItemException exc) when (exc.Result == ResultCodes.GReturnCodes.DevCom_WarningEndOfListReached)
+            catch (ValueItemException exc) when (exc.Result == CommResultT.ETalkResultParameterNotExist)
             {
                 // no more functions
             }
@@ -191,7 +192,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             {
                 ReadValue(_nextFunctionObjectItem, ref value, callerId);
             }
-            catch (ValueItemException exc) when (exc.Result == ResultCodes.GReturnCodes.DevCom_WarningEndOfListReached)
+            catch (ValueItemException exc) when (exc.Result == CommResultT.ETalkResultParameterNotExist)
             {
                 // no more functions
             }
@@ -242,7 +243,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 
                 return new DeviceItemSupportInformation<AnalogInputFunction>(function, isNotSupported, isCluster);
             }
-            catch (ValueItemException exc) when (exc.Result == ResultCodes.GReturnCodes.DevCom_WarningEndOfListReached)
+            catch (ValueItemException exc) when (exc.Result == CommResultT.ETalkResultParameterNotExist)
             {
                 // no more functions
             }

@@ -145,7 +145,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			{
 				ReadValue(_firstRangeObjectItem, ref res, callerId);
 			}
-			catch (ValueItemException ex) when (ex.Result == Ixmeto.Common.DeviceAccess.Communication.CommResultT.ObjectDirObjectNotFound) { }
+			catch (ValueItemException ex) when (ex.Result == Ixmeto.Common.DeviceAccess.Communication.CommResultT.ETalkResultParameterNotExist) { }
 
 			return res;
 		}
@@ -158,7 +158,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			{
 				ReadValue(_nextRangeObjectItem, ref res, callerId);
 			}
-			catch (ValueItemException ex) when (ex.Result == Ixmeto.Common.DeviceAccess.Communication.CommResultT.ObjectDirObjectNotFound) { }
+			catch (ValueItemException ex) when (ex.Result == Ixmeto.Common.DeviceAccess.Communication.CommResultT.ETalkResultParameterNotExist) { }
 
 			return res;
 		}

@@ -56,7 +56,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			// raise ObjectDirNotSupported instead of KeyNotFoundException.
 			if (!_objectItems.ContainsKey(analogInput) || !_objectItems[analogInput].ContainsKey(DeviceObjectItemMapping.EFunctionObject.AnalogInputValueRange))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.ObjectDirNotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 
 			ushort rangeValue = 0;
@@ -70,7 +70,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 		{
 			if(!_objectItems.ContainsKey(analogInput) || !_objectItems[analogInput].ContainsKey(DeviceObjectItemMapping.EFunctionObject.AnalogInputValueRange))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.ObjectDirNotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 			// The enum is sent as its ushort value, so enum members must match the device's
 			// numeric codes.
@@ -83,7 +83,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 		{
 			if (!_objectItems.ContainsKey(analogInput) || !_objectItems[analogInput].ContainsKey(DeviceObjectItemMapping.EFunctionObject.AnalogInputValueNormalized))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.ObjectDirNotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 
 			float value = 0.0f;
@@ -96,7 +96,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 		{
 			if (!_objectItems.ContainsKey(analogInput) || !_objectItems[analogInput].ContainsKey(DeviceObjectItemMapping.EFunctionObject.AnalogInputInputFunction))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.ObjectDirNotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 
 			ushort analogInputFunction = 0;
@@ -110,7 +110,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 		{
 			if(!_objectItems.ContainsKey(analogInput) || !_objectItems[analogInput].ContainsKey(DeviceObjectItemMapping.EFunctionObject.AnalogInputInputFunction))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.ObjectDirNotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 			WriteValue(_objectItems[analogInput][DeviceObjectItemMapping.EFunctionObject.AnalogInputInputFunction], (ushort)function, callerId);
 			return true;
@@ -121,14 +121,14 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 		{
 			if (!_objectItems.ContainsKey(analogInput) || !_objectItems[analogInput].ContainsKey(DeviceObjectItemMapping.EFunctionObject.AnalogInputUserLevel))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.ObjectDirNotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 
 			// The initial 3 matters only if ReadValue leaves the value unchanged; any value that
-			// does not parse maps to UserLevelType.Autonomous.
+			// does not parse maps to UserLevelType.Undefined.
 			ushort userLevel = 3;
 			ReadValue(_objectItems[analogInput][DeviceObjectItemMapping.EFunctionObject.AnalogInputUserLevel], ref userLevel, callerId);
-			return EnumParser.ParseEnum(userLevel, UserLevelType.Autonomous);
+			return EnumParser.ParseEnum(userLevel, UserLevelType.Undefined);
 		}
 
 		/// <inheritdoc/>
@@ -136,7 +136,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 		{
 			if(!_objectItems.ContainsKey(analogInput) || !_objectItems[analogInput].ContainsKey(DeviceObjectItemMapping.EFunctionObject.AnalogInputUserLevel))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.ObjectDirNotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 			WriteValue(_objectItems[analogInput][DeviceObjectItemMapping.EFunctionObject.AnalogInputUserLevel], (ushort)userLevel, callerId);
 			return true;
@@ -147,7 +147,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 		{
 			if (!_objectItems.ContainsKey(analogInput) || !_objectItems[analogInput].ContainsKey(DeviceObjectItemMapping.EFunctionObject.AnalogInputActualVoltage))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.ObjectDirNotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 
 			float value = 0.0f;
@@ -160,7 +160,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 		{
 			if (!_objectItems.ContainsKey(analogInput) || !_objectItems[analogInput].ContainsKey(DeviceObjectItemMapping.EFunctionObject.AnalogInputValueNormalized))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.ObjectDirNotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 			return GetValueItem(_objectItems[analogInput][DeviceObjectItemMapping.EFunctionObject.AnalogInputValueNormalized], updateFrequency, callerId);
 		}
@@ -170,7 +170,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 		{
 			if (!_objectItems.ContainsKey(analogInput) || !_objectItems[analogInput].ContainsKey(DeviceObjectItemMapping.EFunctionObject.AnalogInputValueRange))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.ObjectDirNotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 			return GetValueItem(_objectItems[analogInput][DeviceObjectItemMapping.EFunctionObject.AnalogInputValueRange], updateFrequency, callerId);
 		}
@@ -180,7 +180,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 		{
 			if (!_objectItems.ContainsKey(analogInput) || !_objectItems[analogInput].ContainsKey(DeviceObjectItemMapping.EFunctionObject.AnalogInputInputFunction))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.ObjectDirNotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 			return GetValueItem(_objectItems[analogInput][DeviceObjectItemMapping.EFunctionObject.AnalogInputInputFunction], updateFrequency, callerId);
 		}
@@ -190,7 +190,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 		{
 			if (!_objectItems.ContainsKey(analogInput) || !_objectItems[analogInput].ContainsKey(DeviceObjectItemMapping.EFunctionObject.AnalogInputUserLevel))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.ObjectDirNotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 			return GetValueItem(_objectItems[analogInput][DeviceObjectItemMapping.EFunctionObject.AnalogInputUserLevel], updateFrequency, callerId);
 		}
@@ -200,7 +200,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 		{
 			if (!_objectItems.ContainsKey(analogInput) || !_objectItems[analogInput].ContainsKey(DeviceObjectItemMapping.EFunctionObject.AnalogInputActualVoltage))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.ObjectDirNotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 			return GetValueItem(_objectItems[analogInput][DeviceObjectItemMapping.EFunctionObject.AnalogInputActualVoltage], updateFrequency, callerId);
 		}

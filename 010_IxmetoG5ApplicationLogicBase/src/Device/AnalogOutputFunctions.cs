@@ -175,7 +175,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			{ 
 				ReadValue(_firstFunctionObjectItem, ref res, callerId);
 			}
-			catch (ValueItemException ex) when (ex.Result == Ixmeto.Common.DeviceAccess.Communication.CommResultT.ObjectDirObjectNotFound) { }
+			catch (ValueItemException ex) when (ex.Result == Ixmeto.Common.DeviceAccess.Communication.CommResultT.ETalkResultParameterNotExist) { }
 
 			return res;
 		}
@@ -188,7 +188,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			{
 				ReadValue(_nextFunctionObjectItem, ref res, callerId);
 			}
-			catch (ValueItemException ex) when (ex.Result == Ixmeto.Common.DeviceAccess.Communication.CommResultT.ObjectDirObjectNotFound) { }
+			catch (ValueItemException ex) when (ex.Result == Ixmeto.Common.DeviceAccess.Communication.CommResultT.ETalkResultParameterNotExist) { }
 
 			return res;
 		}
@@ -233,7 +233,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 
 				return new DeviceItemSupportInformation<AnalogOutputFunction>(analogOutputFunction, isSupported, isEditable);
 			}
-			catch (ValueItemException ex) when (ex.Result == Ixmeto.Common.DeviceAccess.Communication.CommResultT.ObjectDirObjectNotFound) { }
+			catch (ValueItemException ex) when (ex.Result == Ixmeto.Common.DeviceAccess.Communication.CommResultT.ETalkResultParameterNotExist) { }
 
 			return null;
 		}

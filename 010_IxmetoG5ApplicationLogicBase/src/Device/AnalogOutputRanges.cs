@@ -153,7 +153,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             {
                 ReadValue(_firstRangeObjectItem, ref range, callerId);
             }
-            catch (ValueItemException e) when (e.Result == CommResultT.NoDataToRead)
+            catch (ValueItemException e) when (e.Result == CommResultT.ETalkResultParameterNotExist)
             {
                 // Return -1
             }
@@ -170,7 +170,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             {
                 ReadValue(_nextRangeObjectItem, ref range, callerId);
             }
-            catch (ValueItemException e) when (e.Result == CommResultT.NoDataToRead)
+            catch (ValueItemException e) when (e.Result == CommResultT.ETalkResultParameterNotExist)
             {
                 // Return -1
             }

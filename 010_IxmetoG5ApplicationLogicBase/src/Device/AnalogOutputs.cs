@@ -58,7 +58,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             if (!_objectItems.ContainsKey(analogOutput) ||
                 !_objectItems[analogOutput].ContainsKey(EFunctionObject.Range))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             ushort rangeU = 0;
@@ -74,7 +74,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             if (!_objectItems.ContainsKey(analogOutput) ||
                 !_objectItems[analogOutput].ContainsKey(EFunctionObject.Range))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             // The enum is sent to the device as its underlying ushort value.
@@ -88,7 +88,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             if (!_objectItems.ContainsKey(analogOutput) ||
                 !_objectItems[analogOutput].ContainsKey(EFunctionObject.Function))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             ushort functionU = 0;
@@ -104,7 +104,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             if (!_objectItems.ContainsKey(analogOutput) ||
                 !_objectItems[analogOutput].ContainsKey(EFunctionObject.Function))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             WriteValue(_objectItems[analogOutput][EFunctionObject.Function], (ushort)function,
@@ -118,7 +118,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             if (!_objectItems.ContainsKey(analogOutput) ||
                 !_objectItems[analogOutput].ContainsKey(EFunctionObject.NormalizedVoltage))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             var normalizedVoltage = 0.0f;
@@ -134,7 +134,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             if (!_objectItems.ContainsKey(analogOutput) ||
                 !_objectItems[analogOutput].ContainsKey(EFunctionObject.UserDefinedValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             var value = 0.0f;
@@ -148,7 +148,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             if (!_objectItems.ContainsKey(analogOutput) ||
                 !_objectItems[analogOutput].ContainsKey(EFunctionObject.UserDefinedValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             WriteValue(_objectItems[analogOutput][EFunctionObject.UserDefinedValue], value, callerId);
@@ -161,14 +161,14 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             if (!_objectItems.ContainsKey(analogOutput) ||
                 !_objectItems[analogOutput].ContainsKey(EFunctionObject.UserLevel))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             // The value 3 is kept only if ReadValue leaves the variable untouched. A device value
             // with no matching member maps to User.
             ushort userLevelU = 3; //USER is minimum authorization
             ReadValue(_objectItems[analogOutput][EFunctionObject.UserLevel], ref userLevelU, callerId);
-            return EnumParser.ParseEnum((int)userLevelU, UserLevelType.User);
+            return EnumParser.ParseEnum((int)userLevelU, UserLevelType.Standard);
         }
 
         /// <inheritdoc />
@@ -177,7 +177,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             if (!_objectItems.ContainsKey(analogOutput) ||
                 !_objectItems[analogOutput].ContainsKey(EFunctionObject.UserLevel))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             WriteValue(_objectItems[analogOutput][EFunctionObject.UserLevel], (ushort)userLevel, callerId);
@@ -190,7 +190,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             if (!_objectItems.ContainsKey(analogOutput) ||
                 !_objectItems[analogOutput].ContainsKey(EFunctionObject.ActualVoltage))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             var actualVoltage = 0.0f;
@@ -207,7 +207,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             if (!_objectItems.ContainsKey(analogOutput) ||
                 !_objectItems[analogOutput].ContainsKey(EFunctionObject.Range))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             // Returns a monitoring item refreshed at the requested frequency instead of doing a
@@ -222,7 +222,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             if (!_objectItems.ContainsKey(analogOutput) ||
                 !_objectItems[analogOutput].ContainsKey(EFunctionObject.Function))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(_objectItems[analogOutput][EFunctionObject.Function], updateFrequency,
@@ -236,7 +236,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             if (!_objectItems.ContainsKey(analogOutput) ||
                 !_objectItems[analogOutput].ContainsKey(EFunctionObject.NormalizedVoltage))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(_objectItems[analogOutput][EFunctionObject.NormalizedVoltage],
@@ -250,7 +250,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             if (!_objectItems.ContainsKey(analogOutput) ||
                 !_objectItems[analogOutput].ContainsKey(EFunctionObject.UserDefinedValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(_objectItems[analogOutput][EFunctionObject.UserDefinedValue], updateFrequency,
@@ -264,7 +264,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             if (!_objectItems.ContainsKey(analogOutput) ||
                 !_objectItems[analogOutput].ContainsKey(EFunctionObject.UserLevel))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(_objectItems[analogOutput][EFunctionObject.UserLevel], updateFrequency,
@@ -278,7 +278,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             if (!_objectItems.ContainsKey(analogOutput) ||
                 !_objectItems[analogOutput].ContainsKey(EFunctionObject.ActualVoltage))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(_objectItems[analogOutput][EFunctionObject.ActualVoltage], updateFrequency,

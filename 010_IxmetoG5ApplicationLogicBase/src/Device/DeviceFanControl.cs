@@ -98,7 +98,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
       {
         // Also thrown for an unknown mount type or when initialization failed, because the lookup
         // returns null in both cases.
-        throw new ValueItemException("ObjectItem not supported.", CommResultT.NotAvailable);
+        throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
       }
 
       float minimumFanSpeed = 0.0F;
@@ -120,7 +120,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
       IDeviceObjectItem objectItem = GetMinimumFanSpeedDeviceObjectItem(fanMountType);
       if (objectItem == null)
       {
-        throw new ValueItemException("ObjectItem not supported.", CommResultT.NotAvailable);
+        throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
       }
 
       // The value is passed on without range checks; the documented 0..100 range is not enforced
@@ -144,7 +144,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
       IDeviceObjectItem objectItem = GetMaximumFanSpeedDeviceObjectItem(fanMountType);
       if (objectItem == null)
       {
-        throw new ValueItemException("ObjectItem not supported.", CommResultT.NotAvailable);
+        throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
       }
 
       float maximumFanSpeed = 0.0F;
@@ -166,7 +166,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
       IDeviceObjectItem objectItem = GetMaximumFanSpeedDeviceObjectItem(fanMountType);
       if (objectItem == null)
       {
-        throw new ValueItemException("ObjectItem not supported.", CommResultT.NotAvailable);
+        throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
       }
 
       WriteValue(objectItem, fanSpeed, callerId);
@@ -187,7 +187,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
       IDeviceObjectItem objectItem = GetMinimumFanTemperatureDeviceObjectItem(fanMountType);
       if (objectItem == null)
       {
-        throw new ValueItemException("ObjectItem not supported.", CommResultT.NotAvailable);
+        throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
       }
 
       float minimumFanTemperature = 0.0F;
@@ -209,7 +209,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
       IDeviceObjectItem objectItem = GetMinimumFanTemperatureDeviceObjectItem(fanMountType);
       if (objectItem == null)
       {
-        throw new ValueItemException("ObjectItem not supported.", CommResultT.NotAvailable);
+        throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
       }
 
       // Not compared with the maximum fan temperature; keeping minimum below maximum is left to
@@ -231,7 +231,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
       IDeviceObjectItem objectItem = GetMaximumFanTemperatureDeviceObjectItem(fanMountType);
       if (objectItem == null)
       {
-        throw new ValueItemException("ObjectItem not supported.", CommResultT.NotAvailable);
+        throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
       }
 
       float maximumFanTemperature = 0.0F;
@@ -253,7 +253,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
       IDeviceObjectItem objectItem = GetMaximumFanTemperatureDeviceObjectItem(fanMountType);
       if (objectItem == null)
       {
-        throw new ValueItemException("ObjectItem not supported.", CommResultT.NotAvailable);
+        throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
       }
 
       // Not compared with the minimum fan temperature.
@@ -274,7 +274,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
       IDeviceObjectItem objectItem = GetFanSpeedDeviceObjectItem(fanMountType);
       if (objectItem == null)
       {
-        throw new ValueItemException("ObjectItem not supported.", CommResultT.NotAvailable);
+        throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
       }
 
       float fanSpeed = 0.0F;
@@ -294,7 +294,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
       IDeviceObjectItem objectItem = GetTemperatureOffsetDeviceObjectItem(temperatureSensor);
       if (objectItem == null)
       {
-        throw new ValueItemException("ObjectItem not supported.", CommResultT.NotAvailable);
+        throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
       }
 
       float temperatureOffset = 0.0F;
@@ -383,7 +383,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
       IDeviceObjectItem objectItem = GetMinimumFanSpeedDeviceObjectItem(fanMountType);
       if (objectItem == null)
       {
-        throw new ValueItemException("ObjectItem not supported.", CommResultT.NotAvailable);
+        throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
       }
 
       // Returns the value item for the same object as GetMinimumFanSpeed, so both see the same
@@ -404,7 +404,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
       IDeviceObjectItem objectItem = GetMaximumFanSpeedDeviceObjectItem(fanMountType);
       if (objectItem == null)
       {
-        throw new ValueItemException("ObjectItem not supported.", CommResultT.NotAvailable);
+        throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
       }
 
       return GetValueItem(objectItem, updateFrequency, callerId);
@@ -423,7 +423,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
       IDeviceObjectItem objectItem = GetMinimumFanTemperatureDeviceObjectItem(fanMountType);
       if (objectItem == null)
       {
-        throw new ValueItemException("ObjectItem not supported.", CommResultT.NotAvailable);
+        throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
       }
 
       return GetValueItem(objectItem, updateFrequency, callerId);
@@ -442,7 +442,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
       IDeviceObjectItem objectItem = GetMaximumFanTemperatureDeviceObjectItem(fanMountType);
       if (objectItem == null)
       {
-        throw new ValueItemException("ObjectItem not supported.", CommResultT.NotAvailable);
+        throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
       }
 
       return GetValueItem(objectItem, updateFrequency, callerId);
@@ -461,7 +461,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
       IDeviceObjectItem objectItem = GetFanSpeedDeviceObjectItem(fanMountType);
       if (objectItem == null)
       {
-        throw new ValueItemException("ObjectItem not supported.", CommResultT.NotAvailable);
+        throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
       }
 
       return GetValueItem(objectItem, updateFrequency, callerId);
@@ -479,7 +479,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
       IDeviceObjectItem objectItem = GetTemperatureOffsetDeviceObjectItem(temperatureSensor);
       if (objectItem == null)
       {
-        throw new ValueItemException("ObjectItem not supported.", CommResultT.NotAvailable);
+        throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
       }
 
       return GetValueItem(objectItem, updateFrequency, callerId);

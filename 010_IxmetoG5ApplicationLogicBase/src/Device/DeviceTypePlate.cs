@@ -222,7 +222,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             // ObjectNotExisting instead of a KeyNotFoundException from the indexer.
             if (!_dcOutputNominalCurrentObjectItems.ContainsKey(quadrant))
             {
-                throw new ValueItemException("ObjectItem not supported.", EnumCommResult.e_Rslt_ObjectNotExisting);
+                throw new ValueItemException("ObjectItem not supported.", EnumCommResult.EAcsObjectNotExist);
             }
 
             float value = 0.0f;
@@ -236,7 +236,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_dcOutputMaximumCurrentObjectItems.ContainsKey(quadrant))
             {
-                throw new ValueItemException("ObjectItem not supported.", EnumCommResult.e_Rslt_ObjectNotExisting);
+                throw new ValueItemException("ObjectItem not supported.", EnumCommResult.EAcsObjectNotExist);
             }
             
             float value = 0.0f;
@@ -250,7 +250,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_dcOutputNominalPowerObjectItems.ContainsKey(quadrant))
             {
-                throw new ValueItemException("ObjectItem not supported.", EnumCommResult.e_Rslt_ObjectNotExisting);
+                throw new ValueItemException("ObjectItem not supported.", EnumCommResult.EAcsObjectNotExist);
             }
             
             float value = 0.0f;
@@ -405,7 +405,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             // error as in the one-shot getter.
             if (!_dcOutputNominalCurrentObjectItems.ContainsKey(quadrant))
             {
-                throw new ValueItemException("ObjectItem not supported.", EnumCommResult.e_Rslt_ObjectNotExisting);
+                throw new ValueItemException("ObjectItem not supported.", EnumCommResult.EAcsObjectNotExist);
             }
             return GetValueItem(_dcOutputNominalCurrentObjectItems[quadrant], updateFrequency, callerId);
         }
@@ -415,7 +415,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_dcOutputMaximumCurrentObjectItems.ContainsKey(quadrant))
             {
-                throw new ValueItemException("ObjectItem not supported.", EnumCommResult.e_Rslt_ObjectNotExisting);
+                throw new ValueItemException("ObjectItem not supported.", EnumCommResult.EAcsObjectNotExist);
             }
             return GetValueItem(_dcOutputMaximumCurrentObjectItems[quadrant], updateFrequency, callerId);
         }
@@ -425,7 +425,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_dcOutputNominalPowerObjectItems.ContainsKey(quadrant))
             {
-                throw new ValueItemException("ObjectItem not supported.", EnumCommResult.e_Rslt_ObjectNotExisting);
+                throw new ValueItemException("ObjectItem not supported.", EnumCommResult.EAcsObjectNotExist);
             }
             return GetValueItem(_dcOutputNominalPowerObjectItems[quadrant], updateFrequency, callerId);
         }
@@ -490,7 +490,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             {
                 // Clearing first matters because the quadrant dictionaries use Add, which throws
                 // ArgumentException on a duplicate key; without the reset a second call would fail
-                // on Quadrant.I and drop every item.
+                // on Quadrant.Q1 and drop every item.
                 ResetObjectItems();
 
                 _serialNumber = dataObjectItems.GetDeviceObjectItem(DeviceType, FUNCTION_GROUP, EFunctionObject.DeviceNumber);
@@ -509,22 +509,22 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                 _dcOutputNominalVoltageMinimum = dataObjectItems.GetDeviceObjectItem(DeviceType, FUNCTION_GROUP, EFunctionObject.NominalVoltageMin);
 
                 var functionObject = dataObjectItems.GetDeviceObjectItem(DeviceType, FUNCTION_GROUP, EFunctionObject.NominalCurrentQI);
-                _dcOutputNominalCurrentObjectItems.Add(Quadrant.I, functionObject);
+                _dcOutputNominalCurrentObjectItems.Add(Quadrant.Q1, functionObject);
 
                 functionObject = dataObjectItems.GetDeviceObjectItem(DeviceType, FUNCTION_GROUP, EFunctionObject.NominalCurrentQIV);
-                _dcOutputNominalCurrentObjectItems.Add(Quadrant.IV, functionObject);
+                _dcOutputNominalCurrentObjectItems.Add(Quadrant.Q4, functionObject);
 
                 functionObject = dataObjectItems.GetDeviceObjectItem(DeviceType, FUNCTION_GROUP, EFunctionObject.MaxCurrentQI);
-                _dcOutputMaximumCurrentObjectItems.Add(Quadrant.I, functionObject);
+                _dcOutputMaximumCurrentObjectItems.Add(Quadrant.Q1, functionObject);
 
                 functionObject = dataObjectItems.GetDeviceObjectItem(DeviceType, FUNCTION_GROUP, EFunctionObject.MaxCurrentQIV);
-                _dcOutputMaximumCurrentObjectItems.Add(Quadrant.IV, functionObject);
+                _dcOutputMaximumCurrentObjectItems.Add(Quadrant.Q4, functionObject);
 
                 functionObject = dataObjectItems.GetDeviceObjectItem(DeviceType, FUNCTION_GROUP, EFunctionObject.NominalPowerQI);
-                _dcOutputNominalPowerObjectItems.Add(Quadrant.I, functionObject);
+                _dcOutputNominalPowerObjectItems.Add(Quadrant.Q1, functionObject);
 
                 functionObject = dataObjectItems.GetDeviceObjectItem(DeviceType, FUNCTION_GROUP, EFunctionObject.NominalPowerQIV);
-                _dcOutputNominalPowerObjectItems.Add(Quadrant.IV, functionObject);
+                _dcOutputNominalPowerObjectItems.Add(Quadrant.Q4, functionObject);
 
                 _dcOutputMaximumInternalResistance = dataObjectItems.GetDeviceObjectItem(DeviceType, FUNCTION_GROUP, EFunctionObject.InternalResistanceMax);
                 _dcOutputMinimumInternalResistance = dataObjectItems.GetDeviceObjectItem(DeviceType, FUNCTION_GROUP, EFunctionObject.InternalResistanceMin);
@@ -532,8 +532,8 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                 _dcOutputMaximumInternalConductance = dataObjectItems.GetDeviceObjectItem(DeviceType, FUNCTION_GROUP, EFunctionObject.InternalConductanceMax);
                 _dcOutputMinimumInternalConductance = dataObjectItems.GetDeviceObjectItem(DeviceType, FUNCTION_GROUP, EFunctionObject.InternalConductanceMin);
 
-                _dcOutputMaximumLoadResistance = dataObjectItems.GetDeviceObjectItem(DeviceType, FUNCTION_GROUP, EFunctionObject.Load_ResistanceMax);
-                _dcOutputMinimumLoadResistance = dataObjectItems.GetDeviceObjectItem(DeviceType, FUNCTION_GROUP, EFunctionObject.Load_ResistanceMin);
+                _dcOutputMaximumLoadResistance = dataObjectItems.GetDeviceObjectItem(DeviceType, FUNCTION_GROUP, EFunctionObject.LoadResistanceMax);
+                _dcOutputMinimumLoadResistance = dataObjectItems.GetDeviceObjectItem(DeviceType, FUNCTION_GROUP, EFunctionObject.LoadResistanceMin);
 
                 _compactedSerialNumber = dataObjectItems.GetDeviceObjectItem(DeviceType, FUNCTION_GROUP, EFunctionObject.CompactedSerialNumber);
             }

@@ -78,10 +78,10 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 		/// open or it is triggered. If the toggle switch is open no current flows.</para><para>
 		/// 
 		/// If the toggle switch is triggered the connection is closed and a current flows. The DigitalInput polarity can be
-		/// either set to <see cref="DigitalInputOutputPolarity.NormallyOpen"/>  (<see cref="DigitalInputOutputState.Open"/> is the
+		/// either set to <see cref="DigitalInputOutputPolarity.ActiveHigh"/>  (<see cref="DigitalInputOutputState.Inactive"/> is the
 		/// initial state) or to <see cref="DigitalInputOutputPolarity.NormallyClosed"/>  (<see cref="DigitalInputOutputState.Activated"/> is the initial state).</para><para>
 		/// 
-		/// In case of normally open, the initial state of the input after power-up or reset is <see cref="DigitalInputOutputState.Open"/>.
+		/// In case of normally open, the initial state of the input after power-up or reset is <see cref="DigitalInputOutputState.Inactive"/>.
 		/// In a cause of a normally closed connection the initial state of the input device is <see cref="DigitalInputOutputState.Activated"/>.</para>
 		/// </summary>
 		/// <param name="digitalInput">DigitalInput index</param>
@@ -97,13 +97,13 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			{
 				// The caller gets the same NotSupported error whether the input is unknown or its
 				// object items could not be resolved.
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 			ushort diState = 0;
 			ReadValue(rawState, ref diState, callerId);
 			// Open is the fallback value handed to the parser for a read value that does not map
 			// to a state.
-			return EnumParser.ParseEnum(diState, DigitalInputOutputState.Open);
+			return EnumParser.ParseEnum(diState, DigitalInputOutputState.Inactive);
 		}
 
 		/// <summary>
@@ -120,7 +120,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			if (!_objectItems.ContainsKey(digitalInput)
 			    || !_objectItems[digitalInput].ContainsKey(EFunctionObject.DigitalInputFunction))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 			ushort functionValue = 0;
 			ReadValue(_objectItems[digitalInput][EFunctionObject.DigitalInputFunction], ref functionValue, callerId);
@@ -140,7 +140,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			if (!_objectItems.ContainsKey(digitalInput)
 			    || !_objectItems[digitalInput].ContainsKey(EFunctionObject.DigitalInputFunction))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 			// The enum is written as its underlying number cast to ushort, so the enum values must
 			// match the device encoding.
@@ -162,11 +162,11 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			if (!_objectItems.ContainsKey(digitalInput)
 				|| !_objectItems[digitalInput].ContainsKey(DigitalInputPolarity))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 			ushort polarityValue = 0;
 			ReadValue(_objectItems[digitalInput][DigitalInputPolarity], ref polarityValue, callerId);
-			return EnumParser.ParseEnum(polarityValue, DigitalInputOutputPolarity.NormallyOpen);
+			return EnumParser.ParseEnum(polarityValue, DigitalInputOutputPolarity.ActiveHigh);
 		}
 
 		/// <summary>
@@ -181,7 +181,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			if (!_objectItems.ContainsKey(digitalInput)
 			    || !_objectItems[digitalInput].ContainsKey(DigitalInputPolarity))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 			// Polarity is written by its enum number. Per the GetState remarks, it decides which
 			// state is the initial one.
@@ -201,11 +201,11 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			if (!_objectItems.ContainsKey(digitalInput)
 				|| !_objectItems[digitalInput].ContainsKey(DigitalInputRawState))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 			ushort state = 0;
 			ReadValue(_objectItems[digitalInput][DigitalInputRawState], ref state, callerId);
-			return EnumParser.ParseEnum(state, DigitalInputOutputState.Open);
+			return EnumParser.ParseEnum(state, DigitalInputOutputState.Inactive);
 		}
 
 		/// <summary>
@@ -220,13 +220,13 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			if (!_objectItems.ContainsKey(digitalInput)
 				|| !_objectItems[digitalInput].ContainsKey(DigitalInputUserLevel))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 			// This starts at 3 rather than 0, unlike the other reads. AnyPossible below is the
 			// fallback value given to the parser.
 			ushort userlevel = 3;
 			ReadValue(_objectItems[digitalInput][DigitalInputUserLevel], ref userlevel, callerId);
-			return EnumParser.ParseEnum<UserLevelType>(userlevel, UserLevelType.AnyPossible);
+			return EnumParser.ParseEnum<UserLevelType>(userlevel, UserLevelType.Undefined);
 		}
 
 		/// <summary>
@@ -242,7 +242,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			if (!_objectItems.ContainsKey(digitalInput)
 				|| !_objectItems[digitalInput].ContainsKey(DigitalInputUserLevel))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 			WriteValue(_objectItems[digitalInput][DigitalInputUserLevel], (ushort)userLevel, callerId);
 			return true;
@@ -260,11 +260,11 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			if (!_objectItems.ContainsKey(digitalInput)
 				|| !_objectItems[digitalInput].ContainsKey(DigitalInputPinLevel))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 			ushort pinLevel = 0;
 			ReadValue(_objectItems[digitalInput][DigitalInputPinLevel], ref pinLevel, callerId);
-			return EnumParser.ParseEnum(pinLevel, DigitalInputOutputPinLevel.Low);
+			return EnumParser.ParseEnum(pinLevel, DigitalInputOutputPinLevel.LowVoltage);
 		}
 
 		/// <summary>
@@ -283,7 +283,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			var rawState = GetStateObjectItem(digitalInput);
 			if (rawState == null)
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 			return GetValueItem(rawState, updateFrequency, callerId);
 		}
@@ -301,7 +301,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			if (!_objectItems.ContainsKey(digitalInput)
 				|| !_objectItems[digitalInput].ContainsKey(EFunctionObject.DigitalInputFunction))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 			return GetValueItem(_objectItems[digitalInput][EFunctionObject.DigitalInputFunction], updateFrequency, callerId);
 		}
@@ -319,7 +319,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			if (!_objectItems.ContainsKey(digitalInput)
 				|| !_objectItems[digitalInput].ContainsKey(DigitalInputPolarity))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 			return GetValueItem(_objectItems[digitalInput][DigitalInputPolarity], updateFrequency, callerId);
 		}
@@ -337,7 +337,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			if (!_objectItems.ContainsKey(digitalInput)
 				|| !_objectItems[digitalInput].ContainsKey(DigitalInputRawState))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 			return GetValueItem(_objectItems[digitalInput][DigitalInputRawState], updateFrequency, callerId);
 		}
@@ -355,7 +355,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			if (!_objectItems.ContainsKey(digitalInput)
 				|| !_objectItems[digitalInput].ContainsKey(DigitalInputUserLevel))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 			return GetValueItem(_objectItems[digitalInput][DigitalInputUserLevel], updateFrequency, callerId);
 		}
@@ -373,7 +373,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			if (!_objectItems.ContainsKey(digitalInput)
 				|| !_objectItems[digitalInput].ContainsKey(DigitalInputPinLevel))
 			{
-				throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 			return GetValueItem(_objectItems[digitalInput][DigitalInputPinLevel], updateFrequency, callerId);
 		}
@@ -389,34 +389,34 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			ResetObjectItems();
 
 			// DigitalInput1
-			EFunctionsGroups digitalInput = Grp_Channel_1_DigitalInput;
+			EFunctionsGroups digitalInput = EFunctionsGroups.DigitalInput1;
 			var objectItemGroup = InitObjectItemGroup(digitalInput);
 			// The group is added even when it is empty, so an input whose items could not be
 			// resolved is still known. Accessors report that case as NotSupported.
 			_objectItems.Add(DigitalInput.DigitalInput1, objectItemGroup);
 
 			// DigitalInput2
-			digitalInput = Grp_Channel_2_DigitalInput;
+			digitalInput = EFunctionsGroups.DigitalInput2;
 			objectItemGroup = InitObjectItemGroup(digitalInput);
 			_objectItems.Add(DigitalInput.DigitalInput2, objectItemGroup);
 
 			// DigitalInput3
-			digitalInput = Grp_Channel_3_DigitalInput;
+			digitalInput = EFunctionsGroups.DigitalInput3;
 			objectItemGroup = InitObjectItemGroup(digitalInput);
 			_objectItems.Add(DigitalInput.DigitalInput3, objectItemGroup);
 
 			// DigitalInput4
-			digitalInput = Grp_Channel_4_DigitalInput;
+			digitalInput = EFunctionsGroups.DigitalInput4;
 			objectItemGroup = InitObjectItemGroup(digitalInput);
 			_objectItems.Add(DigitalInput.DigitalInput4, objectItemGroup);
 
 			// DigitalInput5
-			digitalInput = Grp_Channel_5_DigitalInput;
+			digitalInput = EFunctionsGroups.DigitalInput5;
 			objectItemGroup = InitObjectItemGroup(digitalInput);
 			_objectItems.Add(DigitalInput.DigitalInput5, objectItemGroup);
 
 			// DigitalInput6
-			digitalInput = Grp_Channel_6_DigitalInput;
+			digitalInput = EFunctionsGroups.DigitalInput6;
 			objectItemGroup = InitObjectItemGroup(digitalInput);
 			_objectItems.Add(DigitalInput.DigitalInput6, objectItemGroup);
 

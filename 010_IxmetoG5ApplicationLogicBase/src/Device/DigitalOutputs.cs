@@ -61,7 +61,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             // failed to resolve, so the key check alone does not prove the item exists.
             if (!_objectItems.ContainsKey(digitalOutput) || !_objectItems[digitalOutput].ContainsKey(EFunctionObject.DIGITAL_INPUT_OUTPUT_STATE))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.Failure);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             // The starting value is what gets parsed if ReadValue leaves it untouched. Zero then
@@ -70,7 +70,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             ReadValue(_objectItems[digitalOutput][EFunctionObject.DIGITAL_INPUT_OUTPUT_STATE], ref value, callerId);
 
             // A raw value that does not map to a state returns UNKNOWN instead of throwing.
-            return EnumParser.ParseEnum<Common.DigitalInputOutputState>(value, Common.DigitalInputOutputState.UNKNOWN);
+            return EnumParser.ParseEnum<Common.DigitalInputOutputState>(value, Common.DigitalInputOutputState.Unknown);
         }
 
         /// <summary>
@@ -80,14 +80,14 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(digitalOutput) || !_objectItems[digitalOutput].ContainsKey(EFunctionObject.DIGITAL_INPUT_OUTPUT_DIRECTION))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.Failure);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             ushort value = 0;
             ReadValue(_objectItems[digitalOutput][EFunctionObject.DIGITAL_INPUT_OUTPUT_DIRECTION], ref value, callerId);
 
             // A raw value that does not map to a direction returns UNKNOWN.
-            return EnumParser.ParseEnum<Common.DigitalInputOutputDirection>(value, Common.DigitalInputOutputDirection.UNKNOWN);
+            return EnumParser.ParseEnum<Common.DigitalInputOutputDirection>(value, Common.DigitalInputOutputDirection.Unknown);
         }
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(digitalOutput) || !_objectItems[digitalOutput].ContainsKey(EFunctionObject.DIGITAL_INPUT_OUTPUT_DIRECTION))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.Failure);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             // The enum is written as its underlying number, so enum values must match the device
@@ -116,7 +116,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(digitalOutput) || !_objectItems[digitalOutput].ContainsKey(EFunctionObject.DIGITAL_INPUT_OUTPUT_FUNCTION))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.Failure);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             ushort value = 0;
@@ -134,7 +134,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(digitalOutput) || !_objectItems[digitalOutput].ContainsKey(EFunctionObject.DIGITAL_INPUT_OUTPUT_FUNCTION))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.Failure);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             // The function enum is written as its numeric value, with no check that the device
@@ -151,7 +151,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(digitalOutput) || !_objectItems[digitalOutput].ContainsKey(EFunctionObject.DIGITAL_INPUT_OUTPUT_POLARITY))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.Failure);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             ushort value = 0;
@@ -159,7 +159,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 
             // The fallback here is ACTIVE_HIGH, not an unknown value, so a device value that does
             // not map reads as active high.
-            return EnumParser.ParseEnum<Common.DigitalInputOutputPolarity>(value, Common.DigitalInputOutputPolarity.ACTIVE_HIGH);
+            return EnumParser.ParseEnum<Common.DigitalInputOutputPolarity>(value, Common.DigitalInputOutputPolarity.ActiveHigh);
         }
 
         /// <summary>
@@ -169,7 +169,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(digitalOutput) || !_objectItems[digitalOutput].ContainsKey(EFunctionObject.DIGITAL_INPUT_OUTPUT_POLARITY))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.Failure);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             // The polarity enum is written as its numeric value, so its numbering must follow the
@@ -201,7 +201,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(digitalOutput) || !_objectItems[digitalOutput].ContainsKey(EFunctionObject.DIGITAL_INPUT_OUTPUT_ENABLE_CUSTOM_FUNCTION_CHANGE))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.Failure);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             ushort value = 0;
@@ -220,14 +220,14 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(digitalOutput) || !_objectItems[digitalOutput].ContainsKey(EFunctionObject.DIGITAL_INPUT_OUTPUT_USER_DEFINED_STATE))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.Failure);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             ushort value = 0;
             ReadValue(_objectItems[digitalOutput][EFunctionObject.DIGITAL_INPUT_OUTPUT_USER_DEFINED_STATE], ref value, callerId);
 
             // A raw value that does not map to a state returns UNKNOWN.
-            return EnumParser.ParseEnum<Common.DigitalInputOutputState>(value, Common.DigitalInputOutputState.UNKNOWN);
+            return EnumParser.ParseEnum<Common.DigitalInputOutputState>(value, Common.DigitalInputOutputState.Unknown);
         }
 
         /// <summary>
@@ -237,7 +237,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(digitalOutput) || !_objectItems[digitalOutput].ContainsKey(EFunctionObject.DIGITAL_INPUT_OUTPUT_USER_DEFINED_STATE))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.Failure);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             // The state is written as its numeric value, matching what GetUserDefinedState parses
@@ -254,16 +254,16 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(digitalOutput) || !_objectItems[digitalOutput].ContainsKey(EFunctionObject.DIGITAL_INPUT_OUTPUT_USER_LEVEL))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.Failure);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             // Starts at ADVANCED_USER_LEVEL rather than 0, so if the read leaves the value
             // unchanged, the result is the same as the parse fallback.
-            ushort value = (ushort)Common.UserLevelType.ADVANCED_USER_LEVEL;
+            ushort value = (ushort)Common.UserLevelType.Advanced;
             ReadValue(_objectItems[digitalOutput][EFunctionObject.DIGITAL_INPUT_OUTPUT_USER_LEVEL], ref value, callerId);
 
             // A raw value that does not map to a user level also returns ADVANCED_USER_LEVEL.
-            return EnumParser.ParseEnum<Common.UserLevelType>(value, Common.UserLevelType.ADVANCED_USER_LEVEL);
+            return EnumParser.ParseEnum<Common.UserLevelType>(value, Common.UserLevelType.Advanced);
         }
 
         /// <summary>
@@ -273,7 +273,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(digitalOutput) || !_objectItems[digitalOutput].ContainsKey(EFunctionObject.DIGITAL_INPUT_OUTPUT_USER_LEVEL))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.Failure);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
             // The user level is written as its numeric value.
             WriteValue(_objectItems[digitalOutput][EFunctionObject.DIGITAL_INPUT_OUTPUT_USER_LEVEL], (ushort)userLevel, callerId);
@@ -288,14 +288,14 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(digitalOutput) || !_objectItems[digitalOutput].ContainsKey(EFunctionObject.DIGITAL_INPUT_OUTPUT_PIN_LEVEL))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.Failure);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             ushort value = 0;
             ReadValue(_objectItems[digitalOutput][EFunctionObject.DIGITAL_INPUT_OUTPUT_PIN_LEVEL], ref value, callerId);
 
             // A raw value that does not map to a pin level returns UNKNOWN.
-            return EnumParser.ParseEnum<Common.DigitalInputOutputPinLevel>(value, Common.DigitalInputOutputPinLevel.UNKNOWN);
+            return EnumParser.ParseEnum<Common.DigitalInputOutputPinLevel>(value, Common.DigitalInputOutputPinLevel.Unknown);
         }
 
         /// <summary>
@@ -307,7 +307,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             // throw "not supported".
             if (!_objectItems.ContainsKey(digitalOutput) || !_objectItems[digitalOutput].ContainsKey(EFunctionObject.DIGITAL_INPUT_OUTPUT_STATE))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.Failure);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             // The value item is built with the caller's update frequency and id. This class does
@@ -322,7 +322,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(digitalOutput) || !_objectItems[digitalOutput].ContainsKey(EFunctionObject.DIGITAL_INPUT_OUTPUT_DIRECTION))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.Failure);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(_objectItems[digitalOutput][EFunctionObject.DIGITAL_INPUT_OUTPUT_DIRECTION], updateFrequency, callerId);
@@ -335,7 +335,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(digitalOutput) || !_objectItems[digitalOutput].ContainsKey(EFunctionObject.DIGITAL_INPUT_OUTPUT_FUNCTION))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.Failure);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(_objectItems[digitalOutput][EFunctionObject.DIGITAL_INPUT_OUTPUT_FUNCTION], updateFrequency, callerId);
@@ -348,7 +348,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(digitalOutput) || !_objectItems[digitalOutput].ContainsKey(EFunctionObject.DIGITAL_INPUT_OUTPUT_POLARITY))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.Failure);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(_objectItems[digitalOutput][EFunctionObject.DIGITAL_INPUT_OUTPUT_POLARITY], updateFrequency, callerId);
@@ -364,7 +364,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             // is all or nothing, an output that has it also has every other item.
             if (!_objectItems.ContainsKey(digitalOutput) || !_objectItems[digitalOutput].ContainsKey(EFunctionObject.DIGITAL_INPUT_OUTPUT_ENABLE_CUSTOM_FUNCTION_CHANGE))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.Failure);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(_objectItems[digitalOutput][EFunctionObject.DIGITAL_INPUT_OUTPUT_ENABLE_CUSTOM_FUNCTION_CHANGE], updateFrequency, callerId);
@@ -377,7 +377,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(digitalOutput) || !_objectItems[digitalOutput].ContainsKey(EFunctionObject.DIGITAL_INPUT_OUTPUT_USER_DEFINED_STATE))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.Failure);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(_objectItems[digitalOutput][EFunctionObject.DIGITAL_INPUT_OUTPUT_USER_DEFINED_STATE], updateFrequency, callerId);
@@ -390,7 +390,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(digitalOutput) || !_objectItems[digitalOutput].ContainsKey(EFunctionObject.DIGITAL_INPUT_OUTPUT_USER_LEVEL))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.Failure);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(_objectItems[digitalOutput][EFunctionObject.DIGITAL_INPUT_OUTPUT_USER_LEVEL], updateFrequency, callerId);
@@ -403,7 +403,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(digitalOutput) || !_objectItems[digitalOutput].ContainsKey(EFunctionObject.DIGITAL_INPUT_OUTPUT_PIN_LEVEL))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.Failure);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(_objectItems[digitalOutput][EFunctionObject.DIGITAL_INPUT_OUTPUT_PIN_LEVEL], updateFrequency, callerId);
@@ -422,7 +422,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             ResetObjectItems();
 
             // Digital out 1
-            EFunctionsGroups functionsGroup = EFunctionsGroups.DIGITAL_OUTPUT_1;
+            EFunctionsGroups functionsGroup = EFunctionsGroups.DigitalOutput1;
             // Each output keys its own functions group. Changing the mapping here moves which
             // device items every accessor addresses.
             Dictionary<EFunctionObject, IDeviceObjectItem> objectItemsGroup = InitObjectItemGroup(functionsGroup);
@@ -431,27 +431,27 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             _objectItems.Add(DigitalOutput.DigitalOutput1, objectItemsGroup);
 
             // Digital out 2
-            functionsGroup = EFunctionsGroups.DIGITAL_OUTPUT_2;
+            functionsGroup = EFunctionsGroups.DigitalOutput2;
             objectItemsGroup = InitObjectItemGroup(functionsGroup);
             _objectItems.Add(DigitalOutput.DigitalOutput2, objectItemsGroup);
 
             // Digital out 3
-            functionsGroup = EFunctionsGroups.DIGITAL_OUTPUT_3;
+            functionsGroup = EFunctionsGroups.DigitalOutput3;
             objectItemsGroup = InitObjectItemGroup(functionsGroup);
             _objectItems.Add(DigitalOutput.DigitalOutput3, objectItemsGroup);
 
             // Digital out 4
-            functionsGroup = EFunctionsGroups.DIGITAL_OUTPUT_4;
+            functionsGroup = EFunctionsGroups.DigitalOutput4;
             objectItemsGroup = InitObjectItemGroup(functionsGroup);
             _objectItems.Add(DigitalOutput.DigitalOutput4, objectItemsGroup);
 
             // Digital out 5
-            functionsGroup = EFunctionsGroups.DIGITAL_OUTPUT_5;
+            functionsGroup = EFunctionsGroups.DigitalOutput5;
             objectItemsGroup = InitObjectItemGroup(functionsGroup);
             _objectItems.Add(DigitalOutput.DigitalOutput5, objectItemsGroup);
 
             // Digital out 6
-            functionsGroup = EFunctionsGroups.DIGITAL_OUTPUT_6;
+            functionsGroup = EFunctionsGroups.DigitalOutput6;
             objectItemsGroup = InitObjectItemGroup(functionsGroup);
             _objectItems.Add(DigitalOutput.DigitalOutput6, objectItemsGroup);
 
@@ -566,7 +566,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             if (!_objectItems.ContainsKey(digitalOutput) ||
                 !_objectItems[digitalOutput].ContainsKey(EFunctionObject.DIGITAL_INPUT_OUTPUT_ENABLE_CUSTOM_FUNCTION_CHANGE))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.Failure);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             // true is written as 1 and false as 0. The getter treats any nonzero value as enabled.

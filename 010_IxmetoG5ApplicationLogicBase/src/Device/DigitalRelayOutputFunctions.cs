@@ -67,7 +67,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                     return base.GetFirstFunction(callerId);
                 }
             }
-            catch (ValueItemException ex) when (ex.Result == CommResultT.DeviceRemoteFailure)
+            catch (ValueItemException ex) when (ex.Result == CommResultT.ETalkResultParameterNotExist)
             {
                 _useLegacyFunctions = true;
             }
@@ -89,7 +89,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                     return base.GetNextFunction(callerId);
                 }
             }
-            catch (ValueItemException ex) when (ex.Result == CommResultT.DeviceRemoteFailure)
+            catch (ValueItemException ex) when (ex.Result == CommResultT.ETalkResultParameterNotExist)
             {
                 _useLegacyFunctions = true;
             }
@@ -109,7 +109,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                     return base.GetFunctionDetails(callerId);
                 }
             }
-            catch (ValueItemException ex) when (ex.Result == CommResultT.DeviceRemoteFailure)
+            catch (ValueItemException ex) when (ex.Result == CommResultT.ETalkResultParameterNotExist)
             {
                 _useLegacyFunctions = true;
             }

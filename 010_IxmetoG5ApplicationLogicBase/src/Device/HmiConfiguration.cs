@@ -1,3 +1,4 @@
+using Ixmeto.Common.DeviceAccess.Communication;
 namespace Ixmeto.G5.ApplicationLogic.Base.Device
 {
     using Ch.Ixmeto.Common.Annotations;
@@ -350,7 +351,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             Exception exception = null;
             try
             {
-                _applyChangesObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.HMI_APPLY_CHANGES);
+                _applyChangesObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.HmiApplyChanges);
             }
             catch (ArgumentException e)
             {
@@ -481,7 +482,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                 return new HmiConfigurationData(hmiType, macAddress, firmwareVersion, ipv6Address, ipv4Address,
                                                 subnetMask, dhcpEnabled);
             }
-            catch (ValueItemException e) when (e.Result == ValueItemResult.UNKNOWN_CALLER_ID)
+            catch (ValueItemException e) when (e.Result == CommResultT.ETalkResultUnknowdId)
             {
                 // ignore, will return null at exit
             }

@@ -1,3 +1,4 @@
+using Ixmeto.Common.DeviceAccess.Communication;
 namespace Ixmeto.G5.ApplicationLogic.Base.Device
 {
     using Ch.Ixmeto.Common.Annotations;
@@ -88,7 +89,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             {
                 ReadValue(_numberOfHmiDevicesObjectItem, ref numberOfDevices, callerId);
             }
-            catch (ValueItemException e) when (e.Result == ValueItemResult.UNKNOWN_CALLER_ID)
+            catch (ValueItemException e) when (e.Result == CommResultT.ETalkResultUnknowdId)
             {
                 // ignore, will return 0 at exit
             }
@@ -120,11 +121,11 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                 WriteHmiIdentifier(hmiId, callerId);
                 return ReadHmiInformation(callerId);
             }
-            catch (ValueItemException e) when (e.Result == ValueItemResult.SET_OBJECT_VALUE_FAILED_RANGE)
+            catch (ValueItemException e) when (e.Result == CommResultT.ETalkResultRangeExceeded)
             {
                 throw new ArgumentException("Invalid identifier", nameof(hmiId), e);
             }
-            catch (ValueItemException e) when (e.Result == ValueItemResult.UNKNOWN_CALLER_ID)
+            catch (ValueItemException e) when (e.Result == CommResultT.ETalkResultUnknowdId)
             {
                 // ignore, will return null at exit
             }
@@ -208,7 +209,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 
                 return ReadHmiInformation(callerId);
             }
-            catch (ValueItemException e) when (e.Result == ValueItemResult.UNKNOWN_CALLER_ID)
+            catch (ValueItemException e) when (e.Result == CommResultT.ETalkResultUnknowdId)
             {
                 // ignore, will return null at exit
             }
@@ -230,7 +231,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 
                 return ReadHmiInformation(callerId);
             }
-            catch (ValueItemException e) when (e.Result == ValueItemResult.UNKNOWN_CALLER_ID)
+            catch (ValueItemException e) when (e.Result == CommResultT.ETalkResultUnknowdId)
             {
                 // ignore, will return null at exit
             }
@@ -253,7 +254,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 
                 return new HmiInformationData(hmiType, macAddress, firmwareVersion, ipv6Address, ipv4Address, subnetMask, dhcpEnabled, hmiId);
             }
-            catch (ValueItemException e) when (e.Result == ValueItemResult.UNKNOWN_CALLER_ID)
+            catch (ValueItemException e) when (e.Result == CommResultT.ETalkResultUnknowdId)
             {
                 // ignore, will return null at exit
             }

@@ -269,20 +269,20 @@ public sealed class Licensing : DataExchange, ILicensing
         {
             // The order of lookups matters only in that a failure partway leaves earlier fields
             // set until ResetObjectItems clears them.
-            _optionObjectItem = repository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.Licensing_Option);
+            _optionObjectItem = repository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.LicensingOption);
             _activationCodeObjectItem = repository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.Licensing_ActivationRequestCode);
-            _activateObjectItem = repository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.Licensing_Activate);
+            _activateObjectItem = repository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.LicensingActivate);
             _transferRequestObjectItem = repository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.Licensing_TransferRequestCode);
-            _transferObjectItem = repository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.Licensing_Transfer);
+            _transferObjectItem = repository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.LicensingTransfer);
             _validateLicenseObjectItem = repository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.Licensing_Validate);
-            _activationDateObjectItem = repository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.Licensing_ActivationDate);
-            _activationDurationObjectItem = repository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.Licensing_ActivationDuration);
-            _validObjectItem = repository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.Licensing_Valid);
-            _flagsObjectItem = repository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.Licensing_Flags);
+            _activationDateObjectItem = repository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.LicensingActivationDate);
+            _activationDurationObjectItem = repository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.LicensingActivationDuration);
+            _validObjectItem = repository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.LicensingValid);
+            _flagsObjectItem = repository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.LicensingFlags);
             _numberOfOptionsObjectItem = repository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.Licensing_NumberOfLicenseOptions);
-            _validationCodeObjectItem = repository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.Licensing_ValidationCode);
-            _errorCodeObjectItem = repository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.Licensing_ErrorCode);
-            _clearOptionObjectItem = repository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.Licensing_ClearOption);
+            _validationCodeObjectItem = repository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.LicensingValidationCode);
+            _errorCodeObjectItem = repository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.LicensingErrorCode);
+            _clearOptionObjectItem = repository.GetDeviceObjectItem(DeviceType, functionGroup, EFunctionObject.LicensingClearOption);
         }
         catch (ArgumentException e)
         {

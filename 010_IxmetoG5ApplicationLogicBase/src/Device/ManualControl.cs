@@ -92,7 +92,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             // throw.
             if(!_analogInputObjectItems.ContainsKey(analogInput))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ValueNotDefined);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             Single voltage = 0.0f;
@@ -105,7 +105,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if(!_analogInputObjectItems.ContainsKey(analogInput))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ValueNotDefined);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             WriteValue(_analogInputObjectItems[analogInput], value, callerId);
@@ -137,7 +137,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if(!_analogOutputObjectItems.ContainsKey(analogOutput))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ValueNotDefined);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
             
             Single voltage = 0.0f;
@@ -150,7 +150,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if(!_analogOutputObjectItems.ContainsKey(analogOutput))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ValueNotDefined);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
             
             WriteValue(_analogOutputObjectItems[analogOutput], value, callerId);
@@ -333,7 +333,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if(!_analogOutputObjectItems.ContainsKey(analogOutput))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ValueNotDefined);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(_analogOutputObjectItems[analogOutput], updateFrequency, callerId);
@@ -350,7 +350,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if(!_analogInputObjectItems.ContainsKey(analogInput))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ValueNotDefined);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(_analogInputObjectItems[analogInput], updateFrequency, callerId);

@@ -59,7 +59,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         /// <summary>
         /// Gets the <see cref="OptionCardType"/> of installed option card.
         /// </summary>
-        /// <returns>The <see cref="OptionCardType"/> of installed option card. If no option card is installed the <see cref="OptionCardType"/> will be <see cref="OptionCardType.NotAvailable"/>.</returns>
+        /// <returns>The <see cref="OptionCardType"/> of installed option card. If no option card is installed the <see cref="OptionCardType"/> will be <see cref="OptionCardType.Undefined"/>.</returns>
         public OptionCardType GetCardType(byte callerId)
         {
             // Starts at 0xFF instead of 0 so an untouched read is not taken for a valid card type
@@ -67,7 +67,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             ushort rawCardtype = 0xFF;
             ReadValue(_optionCardTypeObjectItem, ref rawCardtype, callerId);
             // Raw values outside OptionCardType map to NotAvailable.
-            return EnumParser.ParseEnum(rawCardtype, OptionCardType.NotAvailable);
+            return EnumParser.ParseEnum(rawCardtype, OptionCardType.Undefined);
         }
 
         /// <summary>

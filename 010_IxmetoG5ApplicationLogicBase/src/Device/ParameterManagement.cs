@@ -4,6 +4,7 @@ using Ixmeto.Common.ObjectDirectory;
 using Ixmeto.G5.DeviceControl;
 using Ixmeto.G5.DeviceControl.DeviceObjectItemMapping;
 using Ixmeto.G5.DeviceControl.ValueItems;
+using Ixmeto.Common.DeviceAccess.Communication;
 
 namespace Ixmeto.G5.ApplicationLogic.Base.Device;
 
@@ -249,7 +250,7 @@ public sealed class ParameterManagement : DataExchange, IParameterManagement
         {
             // Only a failed function execution is read as a missing set; every other value item
             // error propagates unchanged.
-            if (exception.Result == ValueItemExceptionResults.FunctionExecutionFailed)
+            if (exception.Result == CommResultT.ETalkResultApplicationSpecificProblem)
             {
                 // requested parameter set not existing
                 return false;

@@ -8,6 +8,7 @@ using Ixmeto.G5.Common;
 using Ixmeto.G5.DeviceControl;
 using Ixmeto.G5.DeviceControl.DeviceObjectItemMapping;
 using Ixmeto.G5.DeviceControl.ValueItems;
+using Ixmeto.Common.DeviceAccess.Communication;
 
 namespace Ixmeto.G5.ApplicationLogic.Base.Device;
 
@@ -106,7 +107,7 @@ public sealed class ParameterSetDirectory : DataMonitoring, IParameterSetDirecto
         {
             // The device refuses an unknown ID with a failed function, which is turned into an out
             // of range error for the caller.
-            if (exception.Result == ValueItemExceptionResults.FunctionExecutionFailed)
+            if (exception.Result == CommResultT.ETalkResultApplicationSpecificProblem)
             {
                 throw new ArgumentOutOfRangeException("Invalid parameter set id.", exception);
             }
@@ -255,7 +256,7 @@ public sealed class ParameterSetDirectory : DataMonitoring, IParameterSetDirecto
         catch (ValueItemException exception)
         {
             // End of list is expected and leaves id at 0; any other error propagates.
-            if (exception.Result != ValueItemExceptionResults.EndOfParameterList)
+            if (exception.Result != CommResultT.ETalkResultParameterNotExist)
             {
                 throw;
             }
@@ -277,7 +278,7 @@ public sealed class ParameterSetDirectory : DataMonitoring, IParameterSetDirecto
         }
         catch (ValueItemException exception)
         {
-            if (exception.Result != ValueItemExceptionResults.EndOfParameterList)
+            if (exception.Result != CommResultT.ETalkResultParameterNotExist)
             {
                 throw;
             }
@@ -308,7 +309,7 @@ public sealed class ParameterSetDirectory : DataMonitoring, IParameterSetDirecto
         }
         catch (ValueItemException exception)
         {
-            if (exception.Result != ValueItemExceptionResults.EndOfParameterList)
+            if (exception.Result != CommResultT.ETalkResultParameterNotExist)
             {
                 throw;
             }

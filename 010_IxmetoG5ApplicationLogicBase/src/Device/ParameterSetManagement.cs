@@ -104,7 +104,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                 WriteValue(_verifySetIdObjectItem, setId, callerId);
                 return true;
             }
-            catch (ValueItemException exception) when (exception.Result == CommResultT.InternalError)
+            catch (ValueItemException exception) when (exception.Result == CommResultT.ETalkResultGeneralIntProblem)
             {
                 // go and read the command status variable to get detailed information
             }
@@ -144,7 +144,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                 WriteValue(_loadObjectItem, setId, callerId);
                 return true;
             }
-            catch (ValueItemException exception) when (exception.Result == CommResultT.InternalError)
+            catch (ValueItemException exception) when (exception.Result == CommResultT.ETalkResultGeneralIntProblem)
             {
                 // go and read the command status variable to get detailed information
             }
@@ -228,7 +228,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                 WriteValue(_copyTargetObjectItem, targetSetId, callerId);
                 return true;
             }
-            catch (ValueItemException exception) when (exception.Result == CommResultT.InternalError)
+            catch (ValueItemException exception) when (exception.Result == CommResultT.ETalkResultGeneralIntProblem)
             {
                 // go and read the command status variable to get detailed information
             }
@@ -260,7 +260,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                 WriteValue(_deleteObjectItem, setId, callerId);
                 return true;
             }
-            catch (ValueItemException exception) when (exception.Result == CommResultT.InternalError)
+            catch (ValueItemException exception) when (exception.Result == CommResultT.ETalkResultGeneralIntProblem)
             {
                 // go and read the command status variable to get detailed information
             }
@@ -322,7 +322,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                 WriteValue(_autoLoadSetIdObjectItem, setId, callerId);
                 return true;
             }
-            catch (ValueItemException exception) when (exception.Result == CommResultT.InternalError)
+            catch (ValueItemException exception) when (exception.Result == CommResultT.ETalkResultGeneralIntProblem)
             {
                 // go and read the command status variable to get detailed information
             }
@@ -379,7 +379,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             // is empty and every pair throws here.
             if (!_setIdMappingObjectItems.ContainsKey(parameterSetSelectPinStates))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.InvalidParameterType);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             ushort returnValue = 0;
@@ -403,7 +403,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             // type as an I/O error.
             if (!_setIdMappingObjectItems.ContainsKey(parameterSetSelectPinStates))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.InvalidParameterType);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             // A write rejected with InternalError is checked against the command status; Success
@@ -413,7 +413,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                 WriteValue(_setIdMappingObjectItems[parameterSetSelectPinStates], setId, callerId);
                 return true;
             }
-            catch (ValueItemException exception) when (exception.Result == CommResultT.InternalError)
+            catch (ValueItemException exception) when (exception.Result == CommResultT.ETalkResultGeneralIntProblem)
             {
                 // go and read the command status variable to get detailed information
             }
@@ -439,9 +439,9 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             // The read starts from Read, and ParseEnum falls back to Read when the device returns
             // a number outside UserLevelType, so an unknown level never reaches the caller.
-            ushort result = (ushort)UserLevelType.Read;
+            ushort result = (ushort)UserLevelType.ReadOnly;
             ReadValue(_loadUserLevelObjectItem, ref result, callerId);
-            return EnumParser.ParseEnum(result, UserLevelType.Read);
+            return EnumParser.ParseEnum(result, UserLevelType.ReadOnly);
         }
 
         /// <summary>
@@ -471,9 +471,9 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             // Read is the start value and also the fallback for numbers not defined in
             // UserLevelType.
-            ushort result = (ushort)UserLevelType.Read;
+            ushort result = (ushort)UserLevelType.ReadOnly;
             ReadValue(_storeUserLevelObjectItem, ref result, callerId);
-            return EnumParser.ParseEnum(result, UserLevelType.Read);
+            return EnumParser.ParseEnum(result, UserLevelType.ReadOnly);
         }
 
         /// <summary>
@@ -587,22 +587,22 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                 // Keys are (pin 4, pin 5) states: Low/Low goes to the DIBoth item, High/Low to
                 // DIRising, Low/High to DIFalling and High/High to DIToggle.
                 _setIdMappingObjectItems.Add(new Tuple<DigitalInputOutputState, DigitalInputOutputState>(
-                    DigitalInputOutputState.Low, DigitalInputOutputState.Low), setIdMappingObjectItem);
+                    DigitalInputOutputState.Inactive, DigitalInputOutputState.Inactive), setIdMappingObjectItem);
 
                 setIdMappingObjectItem = objectItemRepository.GetDeviceObjectItem(
                     DeviceType, functionsGroup, EFunctionObject.ParameterSetsSetIdDIRising);
                 _setIdMappingObjectItems.Add(new Tuple<DigitalInputOutputState, DigitalInputOutputState>(
-                    DigitalInputOutputState.High, DigitalInputOutputState.Low), setIdMappingObjectItem);
+                    DigitalInputOutputState.Active, DigitalInputOutputState.Inactive), setIdMappingObjectItem);
 
                 setIdMappingObjectItem = objectItemRepository.GetDeviceObjectItem(
                     DeviceType, functionsGroup, EFunctionObject.ParameterSetsSetIdDIFalling);
                 _setIdMappingObjectItems.Add(new Tuple<DigitalInputOutputState, DigitalInputOutputState>(
-                    DigitalInputOutputState.Low, DigitalInputOutputState.High), setIdMappingObjectItem);
+                    DigitalInputOutputState.Inactive, DigitalInputOutputState.Active), setIdMappingObjectItem);
 
                 setIdMappingObjectItem = objectItemRepository.GetDeviceObjectItem(
                     DeviceType, functionsGroup, EFunctionObject.ParameterSetsSetIdDIToggle);
                 _setIdMappingObjectItems.Add(new Tuple<DigitalInputOutputState, DigitalInputOutputState>(
-                    DigitalInputOutputState.High, DigitalInputOutputState.High), setIdMappingObjectItem);
+                    DigitalInputOutputState.Active, DigitalInputOutputState.Active), setIdMappingObjectItem);
             }
             catch (ArgumentException ex)
             {
@@ -686,7 +686,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                 WriteValue(_storeObjectItem, setId, callerId);
                 return true;
             }
-            catch (ValueItemException exception) when (exception.Result == CommResultT.InternalError)
+            catch (ValueItemException exception) when (exception.Result == CommResultT.ETalkResultGeneralIntProblem)
             {
                 // go and read the command status variable to get detailed information
             }
@@ -718,7 +718,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                 WriteValue(_storeDefaultObjectItem, setId, callerId);
                 return true;
             }
-            catch (ValueItemException exception) when (exception.Result == CommResultT.InternalError)
+            catch (ValueItemException exception) when (exception.Result == CommResultT.ETalkResultGeneralIntProblem)
             {
                 // go and read the command status variable to get detailed information
             }
@@ -851,7 +851,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                 var detail3 = GetCommandStatusDetail3(callerId);
                 return new ParameterSetCommandStatusInformation(commandStatus, detail1, detail2, detail3);
             }
-            catch (ValueItemException exception) when (exception.Result == CommResultT.ObjectNotFound)
+            catch (ValueItemException exception) when (exception.Result == CommResultT.ETalkResultParameterNotExist)
             {
                 // Ignore that data is not available
             }

@@ -229,7 +229,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             var objectItemRepository = DeviceObjectItemRepository.Instance;
 
-            EFunctionsGroups group = EFunctionsGroups.RealtimeClock;
+            EFunctionsGroups group = EFunctionsGroups.RealTimeClock;
             // Both mapping failure types are collected into one variable so that a single path
             // resets all items and reports failure.
             Exception resetObjectItemexception = null;

@@ -45,7 +45,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             // handle.
             if (!_objectItems.ContainsKey(relayOutput) ||
                 !_objectItems[relayOutput].ContainsKey(EFunctionObject.RelaysState))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             UInt16 valueUInt16 = 0;
             ReadValue(_objectItems[relayOutput][EFunctionObject.RelaysState], ref valueUInt16, callerId);
@@ -53,14 +53,14 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             // ParseEnum is given Low as the fallback, which is used when the raw value does not
             // parse to this enum. Because the buffer starts at 0, a read that leaves it unchanged
             // is parsed from 0 and does not reach the fallback.
-            return EnumParser.ParseEnum(valueUInt16, DigitalInputOutputState.Low);
+            return EnumParser.ParseEnum(valueUInt16, DigitalInputOutputState.Inactive);
         }
 
         public DigitalOutputFunction GetFunction(DigitalRelayOutput relayOutput, byte callerId)
         {
             if (!_objectItems.ContainsKey(relayOutput) ||
                 !_objectItems[relayOutput].ContainsKey(EFunctionObject.RelaysFunction))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             UInt16 valueUInt16 = 0;
             ReadValue(_objectItems[relayOutput][EFunctionObject.RelaysFunction], ref valueUInt16, callerId);
@@ -72,7 +72,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(relayOutput) ||
                 !_objectItems[relayOutput].ContainsKey(EFunctionObject.RelaysFunction))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             // The enum's numeric value is written as a UInt16, so the numeric values of
             // DigitalOutputFunction must match the device's encoding.
@@ -87,7 +87,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(relayOutput) ||
                 !_objectItems[relayOutput].ContainsKey(EFunctionObject.RelaysNormallyOpenContactPolarity))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             UInt16 valueUInt16 = 0;
             ReadValue(_objectItems[relayOutput][EFunctionObject.RelaysNormallyOpenContactPolarity], ref valueUInt16, callerId);
@@ -99,7 +99,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(relayOutput) ||
                 !_objectItems[relayOutput].ContainsKey(EFunctionObject.RelaysNormallyOpenContactPolarity))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             // Written as the raw UInt16 of the enum, so RelayPolarity's numeric values must match
             // what the device expects.
@@ -138,7 +138,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(relayOutput) ||
                 !_objectItems[relayOutput].ContainsKey(EFunctionObject.RelayUserDefinedStateEnable))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             UInt16 valueUInt16 = 0;
             ReadValue(_objectItems[relayOutput][EFunctionObject.RelayUserDefinedStateEnable], ref valueUInt16, callerId);
@@ -152,19 +152,19 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(relayOutput) ||
                 !_objectItems[relayOutput].ContainsKey(EFunctionObject.RelaysUserDefinedState))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             UInt16 valueUInt16 = 0;
             ReadValue(_objectItems[relayOutput][EFunctionObject.RelaysUserDefinedState], ref valueUInt16, callerId);
 
-            return EnumParser.ParseEnum(valueUInt16, DigitalInputOutputState.Low);
+            return EnumParser.ParseEnum(valueUInt16, DigitalInputOutputState.Inactive);
         }
 
         public bool SetUserDefinedState(DigitalRelayOutput relayOutput, DigitalInputOutputState state, byte callerId)
         {
             if (!_objectItems.ContainsKey(relayOutput) ||
                 !_objectItems[relayOutput].ContainsKey(EFunctionObject.RelaysUserDefinedState))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             // The same object item is read by GetUserDefinedState, so a value written here reads
             // back through that getter's parse, which falls back to Low.
@@ -177,24 +177,24 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(relayOutput) ||
                 !_objectItems[relayOutput].ContainsKey(EFunctionObject.RelaysUserLevel))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             // The buffer starts at Error, not 0. If ReadValue leaves it unchanged, the result is
             // the Error level rather than whatever level the value 0 would map to.
-            UInt16 valueUInt16 = (UInt16)UserLevelType.Error;
+            UInt16 valueUInt16 = (UInt16)UserLevelType.Undefined;
             ReadValue(_objectItems[relayOutput][EFunctionObject.RelaysUserLevel], ref valueUInt16, callerId);
 
-            return EnumParser.ParseEnum(valueUInt16, UserLevelType.Error);
+            return EnumParser.ParseEnum(valueUInt16, UserLevelType.Undefined);
         }
 
         public bool SetUserLevel(DigitalRelayOutput relayOutput, UserLevelType userLevel, byte callerId)
         {
             if (!_objectItems.ContainsKey(relayOutput) ||
                 !_objectItems[relayOutput].ContainsKey(EFunctionObject.RelaysUserLevel))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             // Writes the numeric value of the UserLevelType enum as is. Writing
-            // UserLevelType.Error stores the same code that GetUserLevel uses for its fallback.
+            // UserLevelType.Undefined stores the same code that GetUserLevel uses for its fallback.
             WriteValue(_objectItems[relayOutput][EFunctionObject.RelaysUserLevel], (UInt16)userLevel, callerId);
 
             return true;
@@ -204,7 +204,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(relayOutput) ||
                 !_objectItems[relayOutput].ContainsKey(EFunctionObject.RelaysNormallyOpenContactState))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             UInt16 valueUInt16 = 0;
             ReadValue(_objectItems[relayOutput][EFunctionObject.RelaysNormallyOpenContactState], ref valueUInt16, callerId);
@@ -219,7 +219,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(relayOutput) ||
                 !_objectItems[relayOutput].ContainsKey(EFunctionObject.RelaysState))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             // Returns a monitored value item for the state, updated at the requested frequency. It
             // throws NotSupported under the same conditions as GetState.
@@ -230,7 +230,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(relayOutput) ||
                 !_objectItems[relayOutput].ContainsKey(EFunctionObject.RelaysFunction))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             return GetValueItem(_objectItems[relayOutput][EFunctionObject.RelaysFunction], updateFrequency, callerId);
         }
@@ -241,7 +241,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             // the checks are the same.
             if (!_objectItems.ContainsKey(digitalRelayOutput) ||
                 !_objectItems[digitalRelayOutput].ContainsKey(EFunctionObject.RelaysNormallyOpenContactPolarity))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             return GetValueItem(_objectItems[digitalRelayOutput][EFunctionObject.RelaysNormallyOpenContactPolarity], updateFrequency, callerId);
         }
@@ -253,7 +253,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             // methods write.
             if (!_objectItems.ContainsKey(relayOutput) ||
                 !_objectItems[relayOutput].ContainsKey(EFunctionObject.RelayUserDefinedStateEnable))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             return GetValueItem(_objectItems[relayOutput][EFunctionObject.RelayUserDefinedStateEnable], updateFrequency, callerId);
         }
@@ -262,7 +262,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(relayOutput) ||
                 !_objectItems[relayOutput].ContainsKey(EFunctionObject.RelaysUserDefinedState))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             return GetValueItem(_objectItems[relayOutput][EFunctionObject.RelaysUserDefinedState], updateFrequency, callerId);
         }
@@ -271,7 +271,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(relayOutput) ||
                 !_objectItems[relayOutput].ContainsKey(EFunctionObject.RelaysUserLevel))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             return GetValueItem(_objectItems[relayOutput][EFunctionObject.RelaysUserLevel], updateFrequency, callerId);
         }
@@ -280,7 +280,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(relayOutput) ||
                 !_objectItems[relayOutput].ContainsKey(EFunctionObject.RelaysNormallyOpenContactState))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             return GetValueItem(_objectItems[relayOutput][EFunctionObject.RelaysNormallyOpenContactState], updateFrequency, callerId);
         }
@@ -391,7 +391,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             if (!_objectItems.ContainsKey(relayOutput) ||
                 !_objectItems[relayOutput].ContainsKey(EFunctionObject.RelayUserDefinedStateEnable))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NotSupported);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             // Writes only 0 or 1, although IsCustomFunctionChangeEnabled treats any nonzero value
             // as enabled.

@@ -166,12 +166,12 @@ public sealed class UserLevelManagement : DataMonitoring, IUserLevelManagement, 
     public UserLevelType GetActiveUserLevelType(byte callerId)
     {
         // Starts at InvalidLevel so an unchanged buffer still maps to a defined level.
-        ushort userLevel = (ushort)UserLevelType.InvalidLevel;
+        ushort userLevel = (ushort)UserLevelType.Undefined;
 
         ReadValue(_activeUserLevelObjectItem!, ref userLevel, callerId);
 
         // Unknown numbers from the device map to InvalidLevel instead of throwing.
-        return EnumParser.ParseEnum(userLevel, UserLevelType.InvalidLevel);
+        return EnumParser.ParseEnum(userLevel, UserLevelType.Undefined);
     }
 
     /// <summary>

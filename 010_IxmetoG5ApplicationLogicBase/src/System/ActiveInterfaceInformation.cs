@@ -1,3 +1,4 @@
+using Ixmeto.Common.DeviceAccess.Communication;
 namespace Ixmeto.G5.ApplicationLogic.Base.System
 {
     using global::System;
@@ -89,7 +90,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
             {
                 SetId(id, callerId);
             }
-            catch (ValueItemException valueItemException) when (valueItemException.Result == ResultCode.DataTransfer_Failed_ValueTooHigh)
+            catch (ValueItemException valueItemException) when (valueItemException.Result == CommResultT.ETalkResultValueTooHigh)
             {
                 throw new ArgumentOutOfRangeException("Invalid active interface id.", valueItemException);
             }

@@ -105,7 +105,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
             // The initial zero is what the caller gets if ReadValue leaves the out value
             // untouched.
             float value = 0;
-            ReadValue(objectItem, out value, callerId);
+            ReadValue(objectItem, ref value, callerId);
 
             return value;
         }
@@ -138,7 +138,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         {
             // Zero is returned unchanged if the read does not assign the value.
             float value = 0;
-            ReadValue(_currentAntiWindupSetObjectItem, out value, callerId);
+            ReadValue(_currentAntiWindupSetObjectItem, ref value, callerId);
 
             return value;
         }
@@ -166,7 +166,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         {
             // Zero is returned unchanged if the read does not assign the value.
             float value = 0;
-            ReadValue(_currentAntiWindupMinMaxObjectItem, out value, callerId);
+            ReadValue(_currentAntiWindupMinMaxObjectItem, ref value, callerId);
 
             return value;
         }
@@ -194,7 +194,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         {
             // Zero is returned unchanged if the read does not assign the value.
             float value = 0;
-            ReadValue(_currentOvershootMaximumLevelObjectItem, out value, callerId);
+            ReadValue(_currentOvershootMaximumLevelObjectItem, ref value, callerId);
 
             return value;
         }
@@ -222,7 +222,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         {
             // Zero is returned unchanged if the read does not assign the value.
             float value = 0;
-            ReadValue(_currentOvershootMaximumTimeObjectItem, out value, callerId);
+            ReadValue(_currentOvershootMaximumTimeObjectItem, ref value, callerId);
 
             return value;
         }
@@ -250,7 +250,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         {
             // Zero is returned unchanged if the read does not assign the value.
             float value = 0;
-            ReadValue(_currentOvershootFactoryMaximumLevelObjectItem, out value, callerId);
+            ReadValue(_currentOvershootFactoryMaximumLevelObjectItem, ref value, callerId);
 
             return value;
         }
@@ -278,7 +278,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         {
             // Zero is returned unchanged if the read does not assign the value.
             float value = 0;
-            ReadValue(_currentOvershootFactoryMaximumTimeObjectItem, out value, callerId);
+            ReadValue(_currentOvershootFactoryMaximumTimeObjectItem, ref value, callerId);
 
             return value;
         }

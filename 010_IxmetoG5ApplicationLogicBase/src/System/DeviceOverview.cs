@@ -52,7 +52,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         {
             // Zero becomes the target id if the read does not assign a value.
             ushort targetId = 0;
-            ReadValue(_localTargetIdObjectItem, out targetId, callerId);
+            ReadValue(_localTargetIdObjectItem, ref targetId, callerId);
             return new TargetId(targetId);
         }
         #endregion

@@ -97,7 +97,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
             // Device flag: any nonzero value counts as ready, and zero, including the default when
             // nothing is read, means not ready.
             ushort discharge = 0;
-            ReadValue(_readyForDischargeObjectItem, out discharge, callerId);
+            ReadValue(_readyForDischargeObjectItem, ref discharge, callerId);
 
             return (discharge != 0 ? true : false);
         }
@@ -110,7 +110,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         public float GetHighCapacityVoltageStopDischargeLevel(byte callerId)
         {
             float voltageLevel = 0;
-            ReadValue(_highCapVoltageStopDischargeLevelObjectItem, out voltageLevel, callerId);
+            ReadValue(_highCapVoltageStopDischargeLevelObjectItem, ref voltageLevel, callerId);
 
             return voltageLevel;
         }
@@ -136,7 +136,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         {
             // Any nonzero value means the high capacity stage is discharged.
             ushort discharge = 0;
-            ReadValue(_isHighCapDischargedObjectItem, out discharge, callerId);
+            ReadValue(_isHighCapDischargedObjectItem, ref discharge, callerId);
 
             return (discharge != 0 ? true : false);
         }
@@ -150,7 +150,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         {
             // Zero is returned unchanged if the read does not assign a value.
             uint time = 0;
-            ReadValue(_rppDischargeTimeObjectItem, out time, callerId);
+            ReadValue(_rppDischargeTimeObjectItem, ref time, callerId);
 
             return time;
         }
@@ -203,7 +203,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
             // Reports only the enable flag that EnableDischarge writes, not whether discharge is
             // running; IsDischarging reads the state item for that.
             ushort discharge = 0;
-            ReadValue(_dischargeEnableObjectItem, out discharge, callerId);
+            ReadValue(_dischargeEnableObjectItem, ref discharge, callerId);
 
             return (discharge != 0 ? true : false);
         }
@@ -218,7 +218,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
             // Reads the state item, which is separate from the enable item, so enabled and
             // discharging can differ.
             ushort discharge = 0;
-            ReadValue(_dischargeStateObjectItem, out discharge, callerId);
+            ReadValue(_dischargeStateObjectItem, ref discharge, callerId);
 
             return (discharge != 0 ? true : false);
         }
@@ -231,7 +231,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         public float GetModuleDischargeVoltage(byte callerId)
         {
             float voltage = 0;
-            ReadValue(_moduleDischargeVoltageObjectItem, out voltage, callerId);
+            ReadValue(_moduleDischargeVoltageObjectItem, ref voltage, callerId);
 
             return voltage;
         }
@@ -258,7 +258,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         public float GetModuleDischargeCurrent(byte callerId)
         {
             float current = 0;
-            ReadValue(_moduleDischargeCurrentObjectItem, out current, callerId);
+            ReadValue(_moduleDischargeCurrentObjectItem, ref current, callerId);
 
             return current;
         }

@@ -656,7 +656,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
          UInt16 value = 0;
          ReadValue(_sasSimulationModelObjectItem, ref value, callerId);
 
-         return EnumParser.ParseEnum<SolarArraySimulationModelType>(value, SolarArraySimulationModelType.NotSpecified);
+         return EnumParser.ParseEnum<SolarArraySimulationModelType>(value, SolarArraySimulationModelType.None);
       }
 
       public bool SetSasSimulationModel(SolarArraySimulationModelType modelType, byte callerId)
@@ -671,7 +671,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
          ReadValue(_sasCellTechnologyObjectItem, ref value, callerId);
 
          // Unknown device values fall back to Single.
-         return EnumParser.ParseEnum<SolarArrayCellTechnology>(value, SolarArrayCellTechnology.Single);
+         return EnumParser.ParseEnum<SolarArrayCellTechnology>(value, SolarArrayCellTechnology.Csi);
       }
 
       public bool SetSasCellTechnology(SolarArrayCellTechnology technology, byte callerId)
@@ -1440,7 +1440,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
          ReadValue(_frequencySweepEndBehaviorObjectItem, ref value, callerId);
 
          // Unknown device values fall back to StopWithLastFrequency.
-         return EnumParser.ParseEnum<FrequencySweepEndBehavior>(value, FrequencySweepEndBehavior.StopWithLastFrequency);
+         return EnumParser.ParseEnum<FrequencySweepEndBehavior>(value, FrequencySweepEndBehavior.Stay);
       }
 
       public bool SetFrequencySweepEndBehavior(FrequencySweepEndBehavior endBehavior, byte callerId)
@@ -1747,7 +1747,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
          ReadValue(_peakSweepEndBehaviorObjectItem, ref value, callerId);
 
          // Unknown device values fall back to StopWithLastPeak.
-         return EnumParser.ParseEnum<PeakSweepEndBehavior>(value, PeakSweepEndBehavior.StopWithLastPeak);
+         return EnumParser.ParseEnum<PeakSweepEndBehavior>(value, PeakSweepEndBehavior.Stay);
       }
 
       public bool SetPeakSweepEndBehavior(PeakSweepEndBehavior endBehavior, byte callerId)

@@ -82,7 +82,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
 
             // Unknown raw values map to OutputCurrent, so the caller cannot tell a real
             // OutputCurrent from an unrecognized value.
-            return EnumParser.ParseEnum<FunctionGeneratorPhysicalQuantity>(value, FunctionGeneratorPhysicalQuantity.OutputCurrent);
+            return EnumParser.ParseEnum<FunctionGeneratorPhysicalQuantity>(value, FunctionGeneratorPhysicalQuantity.Current);
         }
 
         /// <summary>
@@ -128,7 +128,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
             ushort value = 0;
             ReadValue(_triggerModeObjectItem, ref value, callerId);
 
-            return EnumParser.ParseEnum<FunctionGeneratorTriggerMode>(value, FunctionGeneratorTriggerMode.Auto);
+            return EnumParser.ParseEnum<FunctionGeneratorTriggerMode>(value, FunctionGeneratorTriggerMode.VoltageOn);
         }
 
         public bool SetTriggerMode(FunctionGeneratorTriggerMode triggerMode, byte callerId)
@@ -184,7 +184,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
             ReadValue(_terminationBehaviorObjectItem, ref terminationBehaviour, callerId);
 
             // Unrecognized values fall back to RemainAtLastState.
-            return EnumParser.ParseEnum<FunctionGeneratorSequenceFinishBehaviour>(terminationBehaviour, FunctionGeneratorSequenceFinishBehaviour.RemainAtLastState);
+            return EnumParser.ParseEnum<FunctionGeneratorSequenceFinishBehaviour>(terminationBehaviour, FunctionGeneratorSequenceFinishBehaviour.HoldLevel);
         }
 
         public bool SetSequenceFinishBehaviour(FunctionGeneratorSequenceFinishBehaviour behaviour, byte callerId)
@@ -207,10 +207,10 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         {
             // Preloading NotStarted makes a read that leaves the value unchanged decode as
             // NotStarted, the same as the parse fallback.
-            ushort legacyState = (ushort)FunctionGeneratorLegacyState.FunctionGenratorNotStarted;
+            ushort legacyState = (ushort)FunctionGeneratorLegacyState.NotStarted;
             ReadValue(_legacyStateObjectItem, ref legacyState, callerId);
 
-            return EnumParser.ParseEnum<FunctionGeneratorLegacyState>(legacyState, FunctionGeneratorLegacyState.FunctionGenratorNotStarted);
+            return EnumParser.ParseEnum<FunctionGeneratorLegacyState>(legacyState, FunctionGeneratorLegacyState.NotStarted);
         }
 
         public float GetCycleTime(byte callerId)
@@ -230,7 +230,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
             short functionGeneratorState = 0;
             ReadValue(_stateObjectItem, ref functionGeneratorState, callerId);
 
-            return EnumParser.ParseEnum<FunctionGeneratorState>(functionGeneratorState, FunctionGeneratorState.Idle);
+            return EnumParser.ParseEnum<FunctionGeneratorState>(functionGeneratorState, FunctionGeneratorState.Disabled);
         }
 
         public bool SetCommand(FunctionGeneratorCommand command, byte callerId)

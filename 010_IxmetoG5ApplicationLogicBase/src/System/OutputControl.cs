@@ -152,7 +152,7 @@ public sealed class OutputControl : DataMonitoring, IOutputControl
     {
         // The low 4 bits hold the status. For example, 0x35 & 0xF gives 5. Values that do not
         // match a ControllerStatus member fall back to NotParameterized.
-        return EnumParser.ParseEnum(controllerInfo & 0xF, ControllerStatus.NotParameterized);
+        return EnumParser.ParseEnum(controllerInfo & 0xF, ControllerStatus.Unknown);
     }
 
     /// <summary>

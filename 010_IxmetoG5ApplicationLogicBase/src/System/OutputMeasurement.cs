@@ -649,7 +649,7 @@ public sealed class OutputMeasurement : DataMonitoring, IOutputMeasurement, IOut
 
       _shuntToNtcThermalResistanceObjectItem =
         deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, outputMeasurement,
-          EFunctionObject.ShuntToNTCThermalResistance);
+          EFunctionObject.ShuntToNtcThermalResistance);
 
       _temperatureCompensationParameterAObjectItem =
         deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, outputMeasurement,

@@ -198,7 +198,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         /// </summary>
         public override bool InitObjectItems()
         {
-            var functionsGroup = EFunctionsGroups.POWER__OUTPUT_CONTROL;
+            var functionsGroup = EFunctionsGroups.PowerOutputControl;
             var repository = DeviceObjectItemRepository.Instance;
 
             Exception exception = null;

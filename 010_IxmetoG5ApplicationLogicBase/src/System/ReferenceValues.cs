@@ -531,14 +531,14 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         {
             // The initial value is the fallback if the read leaves the buffer untouched; it
             // matches the default passed to ParseEnum below.
-            ushort value = (ushort)Ixmeto.G5.Common.ControllerMode.Current;
+            ushort value = (ushort)Ixmeto.G5.Common.ControllerMode.CurrentControlled;
 
             //Reads to buffer from DSP
             ReadValue(_controllerModeObjectItem, ref value, callerId);
 
             // A raw value read from the device that is not a defined ControllerMode is mapped to
             // Current instead of producing an undefined enum value.
-            return EnumParser.ParseEnum((int)value, Ixmeto.G5.Common.ControllerMode.Current);
+            return EnumParser.ParseEnum((int)value, Ixmeto.G5.Common.ControllerMode.CurrentControlled);
         }
 
         /// <summary>
@@ -687,13 +687,13 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         {
             // The fallback must match the default passed to ParseEnum so an unread buffer and an
             // unknown value give the same result.
-            ushort value = (ushort)Ixmeto.G5.Common.QuadrantMode.I1Plus2MinusV1;
+            ushort value = (ushort)Ixmeto.G5.Common.QuadrantMode.Bidirectional;
 
             //Reads to buffer from DSP
             ReadValue(_quadrantModeObjectItem, ref value, callerId);
 
             // An undefined raw value read from the device is returned as I1Plus2MinusV1.
-            return EnumParser.ParseEnum((int)value, Ixmeto.G5.Common.QuadrantMode.I1Plus2MinusV1);
+            return EnumParser.ParseEnum((int)value, Ixmeto.G5.Common.QuadrantMode.Bidirectional);
         }
 
         /// <summary>
@@ -832,13 +832,13 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         public Ixmeto.G5.Common.EquipmentUnderTestControlMode GetEquipmentUnderTestControlMode(byte callerId)
         {
             // The fallback matches the ParseEnum default, so an unread buffer yields Resistance.
-            ushort value = (ushort)Ixmeto.G5.Common.EquipmentUnderTestControlMode.Resistance;
+            ushort value = (ushort)Ixmeto.G5.Common.EquipmentUnderTestControlMode.Undefined;
 
             //Reads to buffer from DSP
             ReadValue(_equipmentUnderTestControlModeObjectItem, ref value, callerId);
 
             // An undefined raw value read from the device is returned as Resistance.
-            return EnumParser.ParseEnum((int)value, Ixmeto.G5.Common.EquipmentUnderTestControlMode.Resistance);
+            return EnumParser.ParseEnum((int)value, Ixmeto.G5.Common.EquipmentUnderTestControlMode.Undefined);
         }
 
         /// <summary>
@@ -1075,13 +1075,13 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         {
             // Same fallback as GetControllerMode; the standard controller mode shares the
             // ControllerMode enum.
-            var value = (ushort)Ixmeto.G5.Common.ControllerMode.Current;
+            var value = (ushort)Ixmeto.G5.Common.ControllerMode.CurrentControlled;
 
             //Reads to buffer from DSP
             ReadValue(_standardControllerModeObjectItem, ref value, callerId);
 
             // An undefined raw value is returned as Current.
-            return EnumParser.ParseEnum((int)value, Ixmeto.G5.Common.ControllerMode.Current);
+            return EnumParser.ParseEnum((int)value, Ixmeto.G5.Common.ControllerMode.CurrentControlled);
         }
 
 

@@ -1077,8 +1077,8 @@ public sealed class ReferenceValuesMultiplexer : DataMonitoring, IReferenceValue
             _internalResistanceSetSourceObjectItem = objectItemRepository.GetDeviceObjectItem(this.DeviceType, functionGroup, EFunctionObject.INTERNAL_RESISTANCE_SOURCE);
             _internalConductanceSetSourceObjectItem = objectItemRepository.GetDeviceObjectItem(this.DeviceType, functionGroup, EFunctionObject.INTERNAL_CONDUCTANCE_SOURCE);
             _loadResistanceSetSourceObjectItem = objectItemRepository.GetDeviceObjectItem(this.DeviceType, functionGroup, EFunctionObject.LOAD_RESISTANCE_SOURCE);
-            _controllerModeSourceObjectItem = objectItemRepository.GetDeviceObjectItem(this.DeviceType, functionGroup, EFunctionObject.CONTROLLER_MODE_SOURCE);
-            _equipmentUnderTestControlModeSourceObjectItem = objectItemRepository.GetDeviceObjectItem(this.DeviceType, functionGroup, EFunctionObject.EQUIPMENT_UNDER_TEST_CONTROL_MODE_SOURCE);
+            _controllerModeSourceObjectItem = objectItemRepository.GetDeviceObjectItem(this.DeviceType, functionGroup, EFunctionObject.ControllerModeSource);
+            _equipmentUnderTestControlModeSourceObjectItem = objectItemRepository.GetDeviceObjectItem(this.DeviceType, functionGroup, EFunctionObject.EquipmentUnderTestControlModeSource);
             _analogMultiplexerModeObjectItem = objectItemRepository.GetDeviceObjectItem(this.DeviceType, functionGroup, EFunctionObject.MULTIPLEXER_ANALOG_MODE);
             _digitalMultiplexerModeObjectItem = objectItemRepository.GetDeviceObjectItem(this.DeviceType, functionGroup, EFunctionObject.MULTIPLEXER_DIGITAL_MODE);
             _voltageReferenceModulationSourceObjectItem = objectItemRepository.GetDeviceObjectItem(this.DeviceType, functionGroup, EFunctionObject.MULTIPLEXER_VOLTAGE_REFERENCE_MODULATION);

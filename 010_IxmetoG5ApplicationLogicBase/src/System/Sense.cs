@@ -241,7 +241,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         {
             // Every lookup below is keyed by DeviceType plus this group, so the same
             // EFunctionObject names resolve per device type.
-            const EFunctionsGroups group = EFunctionsGroups.sense;
+            const EFunctionsGroups group = EFunctionsGroups.Sense;
             DeviceObjectItemRepository deviceObjectItemRepository = DeviceObjectItemRepository.Instance;
 
             // The exception is captured only to mark failure. It is not rethrown or logged here.

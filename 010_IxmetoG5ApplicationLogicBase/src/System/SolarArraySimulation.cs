@@ -254,7 +254,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
                 _remainingTemperatureRampTimeObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, group, EFunctionObject.sasTemperatureRampTime);
                 _voltageMppObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, group, EFunctionObject.sasMppVolt);
                 _currentMppObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, group, EFunctionObject.sasMppCurr);
-                _powerMppObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, group, EFunctionObject.sasMppPower);
+                _powerMppObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, group, EFunctionObject.SasMppPower);
                 // This field is paired with sasCurveLoadMPP, not with simulationCurveLoaded. Keep
                 // the pairings in sync with the readers.
                 _simulationReadyObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, group, EFunctionObject.sasCurveLoadMPP);
@@ -266,7 +266,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
                 _temperatureLutValuesObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, group, EFunctionObject.temperatureLut);
                 _temperatureLutVoltageScaleObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, group, EFunctionObject.temperatureLutVoltageScale);
                 _temperatureLutCurrentScaleObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, group, EFunctionObject.temperatureLutCurrentScale);
-                _activeRampsObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, group, EFunctionObject.sasActiveRamps);
+                _activeRampsObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, group, EFunctionObject.SasActiveRamps);
             }
             catch (Exception e) when (e is ArgumentException || e is ValueItemException)
             {

@@ -77,7 +77,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         public float GetMaximalSystemCurrent()
         {
             return (System.IsConnected && System.SystemTypePlate != null) ? 
-                System.SystemTypePlate.GetMaximumCurrent(Quadrant.I, CallerId) : OfflineSystemConstraintsConfiguration.MaximalSystemCurrent;
+                System.SystemTypePlate.GetMaximumCurrent(Quadrant.Q1, CallerId) : OfflineSystemConstraintsConfiguration.MaximalSystemCurrent;
         }
 
         public float GetMinimalSystemCurrent()
@@ -85,7 +85,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
             // The minimal current comes from quadrant IV of the type plate, the maximal one from
             // quadrant I.
             return (System.IsConnected && System.SystemTypePlate != null) ? 
-                System.SystemTypePlate.GetMaximumCurrent(Quadrant.IV, CallerId) : OfflineSystemConstraintsConfiguration.MinimalSystemCurrent;
+                System.SystemTypePlate.GetMaximumCurrent(Quadrant.Q4, CallerId) : OfflineSystemConstraintsConfiguration.MinimalSystemCurrent;
         }
 
         public float GetMaximalSystemPowerPeakValue()
@@ -96,14 +96,14 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         public float GetMaximalSystemPower()
         {
             return (System.IsConnected && System.SystemTypePlate != null) ? 
-                System.SystemTypePlate.GetNominalPower(Quadrant.I, CallerId) : OfflineSystemConstraintsConfiguration.MaximalSystemPower;
+                System.SystemTypePlate.GetNominalPower(Quadrant.Q1, CallerId) : OfflineSystemConstraintsConfiguration.MaximalSystemPower;
         }     
 
         public float GetMinimalSystemPower()
         {
             // Quadrant IV power serves as the lower power bound, like the minimal current.
             return (System.IsConnected && System.SystemTypePlate != null) ?
-                System.SystemTypePlate.GetNominalPower(Quadrant.IV, CallerId) : OfflineSystemConstraintsConfiguration.MinimalSystemPower;
+                System.SystemTypePlate.GetNominalPower(Quadrant.Q4, CallerId) : OfflineSystemConstraintsConfiguration.MinimalSystemPower;
         }
 
         public float GetMaximalSystemFrequency()

@@ -70,7 +70,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
             DeviceObjectItemRepository objItemRepository = DeviceObjectItemRepository.Instance;
             // Only the SYSTEM_FAN_CONTROL group is used. Unlike the control-value classes, no base
             // group is initialized first.
-            var objectGroup = EFunctionsGroups.SYSTEM_FAN_CONTROL;
+            var objectGroup = EFunctionsGroups.SystemFanControl;
 
             Exception error = null;
             try

@@ -80,7 +80,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
 
         public override bool InitObjectItems()
         {
-            InitObjectItems(DeviceObjectItemMapping.EFunctionsGroups.SYSTEM_STATE);
+            InitObjectItems(DeviceObjectItemMapping.EFunctionsGroups.SystemState);
             return true;
         }
 
@@ -110,7 +110,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
             Exception exception = null;
             try
             {
-                _incidentMaskDeviceObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(this.DeviceType, functionsGroup, DeviceObjectItemMapping.EFunctionObject.INCIDENT_MASK);
+                _incidentMaskDeviceObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(this.DeviceType, functionsGroup, DeviceObjectItemMapping.EFunctionObject.IncidentMask);
                 // The device count is taken from the IO group, not the function group that was
                 // passed in.
                 _numberOfDevicesObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(this.DeviceType, DeviceObjectItemMapping.EFunctionsGroups.IO, DeviceObjectItemMapping.EFunctionObject.NUMBER_OF_DEVICES);

@@ -67,7 +67,7 @@ public sealed class SystemTypePlate : DataMonitoring, ISystemTypePlate, ISystemT
         // CI_ENOTSUPP rather than a KeyNotFoundException from the indexer.
         if (!_maximumCurrentObjectItems.ContainsKey(quadrant))
         {
-            throw new ValueItemException("ObjectItem not supported.", CommResultT.CI_ENOTSUPP);
+            throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
         }
 
         var result = 0f;
@@ -80,7 +80,7 @@ public sealed class SystemTypePlate : DataMonitoring, ISystemTypePlate, ISystemT
         // Same rule as for maximum current: only quadrants One and Four have a power entry.
         if (!_nominalPowerObjectItems.ContainsKey(quadrant))
         {
-            throw new ValueItemException("ObjectItem not supported.", CommResultT.CI_ENOTSUPP);
+            throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
         }
 
         var result = 0f;
@@ -150,7 +150,7 @@ public sealed class SystemTypePlate : DataMonitoring, ISystemTypePlate, ISystemT
         // is created.
         if (!_maximumCurrentObjectItems.ContainsKey(quadrant))
         {
-            throw new ValueItemException("ObjectItem not supported.", CommResultT.CI_ENOTSUPP);
+            throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
         }
 
         return GetValueItem(_maximumCurrentObjectItems[quadrant], updateFrequency, callerId);
@@ -160,7 +160,7 @@ public sealed class SystemTypePlate : DataMonitoring, ISystemTypePlate, ISystemT
     {
         if (!_nominalPowerObjectItems.ContainsKey(quadrant))
         {
-            throw new ValueItemException("ObjectItem not supported.", CommResultT.CI_ENOTSUPP);
+            throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
         }
 
         return GetValueItem(_nominalPowerObjectItems[quadrant], updateFrequency, callerId);
@@ -228,17 +228,17 @@ public sealed class SystemTypePlate : DataMonitoring, ISystemTypePlate, ISystemT
             _minimumLoadResistanceObjectItem = objectItemRepository.GetDeviceObjectItem(DeviceType, functionGroup, (DeviceObjectItemMapping.EFunctionObject)DeviceObjectItemMapping.SystemTypePlate.R_load_min);
 
             // Q1
-            _maximumCurrentObjectItems.Add(Quadrant.One,
+            _maximumCurrentObjectItems.Add(Quadrant.Q1,
                objectItemRepository.GetDeviceObjectItem(DeviceType, functionGroup, (DeviceObjectItemMapping.EFunctionObject)DeviceObjectItemMapping.SystemTypePlate.I_max_Q1));
             // Q4
-            _maximumCurrentObjectItems.Add(Quadrant.Four,
+            _maximumCurrentObjectItems.Add(Quadrant.Q4,
                 objectItemRepository.GetDeviceObjectItem(DeviceType, functionGroup, (DeviceObjectItemMapping.EFunctionObject)DeviceObjectItemMapping.SystemTypePlate.I_max_Q4));
 
             // Q1
-            _nominalPowerObjectItems.Add(Quadrant.One,
+            _nominalPowerObjectItems.Add(Quadrant.Q1,
                objectItemRepository.GetDeviceObjectItem(DeviceType, functionGroup, (DeviceObjectItemMapping.EFunctionObject)DeviceObjectItemMapping.SystemTypePlate.P_max_Q1));
             // Q4
-            _nominalPowerObjectItems.Add(Quadrant.Four,
+            _nominalPowerObjectItems.Add(Quadrant.Q4,
                 objectItemRepository.GetDeviceObjectItem(DeviceType, functionGroup, (DeviceObjectItemMapping.EFunctionObject)DeviceObjectItemMapping.SystemTypePlate.P_max_Q4));
         }
         catch (ArgumentException argEx)

@@ -867,7 +867,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
                 ConfigureActiveInterface();
 
                 // If connected, wait until the device is ready
-                var readyStates = new List<G5State> { G5State.Disconnected, G5State.Power, G5State.Operate, G5State.VoltageRegOperate, G5State.CurrentRegOperate, G5State.Discharge, G5State.Standby };
+                var readyStates = new List<G5State> { G5State.NotReady, G5State.VoltageOn, G5State.VoltageOn, G5State.VoltageOn, G5State.VoltageOn, G5State.VoltageOnLeave, G5State.Ready };
                 // Blocks the thread that raised the connection event for up to about 2000 ms,
                 // polling every 100 ms (about 20 polls). The result is not used: OnSystemChanged
                 // fires whether or not a listed state was reached.
@@ -915,27 +915,27 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
                     interfaceName = "G5.Control";
                     interfaceId = ActiveInterfaceGroupId.Application;
                     break;
-                case ApplicationType.BatteryEmulation:
+                case ApplicationType.G5ESSControl:
                     interfaceName = "G5.ESSControl";
                     interfaceId = ActiveInterfaceGroupId.Application;
                     break;
-                case ApplicationType.SasControl:
+                case ApplicationType.G5SASControl:
                     interfaceName = "G5.SASControl";
                     interfaceId = ActiveInterfaceGroupId.Application;
                     break;
-                case ApplicationType.DotNetAPI:
+                case ApplicationType.G5NetApi:
                     interfaceName = "G5 .Net API";
                     interfaceId = ActiveInterfaceGroupId.Api;
                     break;
-                case ApplicationType.WebAPI:
+                case ApplicationType.G5WebApi:
                     interfaceName = "G5 Web API";
                     interfaceId = ActiveInterfaceGroupId.Api;
                     break;
-                case ApplicationType.Hmi:
+                case ApplicationType.G5HMI:
                     interfaceName = "G5.HMI / G5 Web API";
                     interfaceId = ActiveInterfaceGroupId.Hmi_Rcu;
                     break;
-                case ApplicationType.Rcu:
+                case ApplicationType.G5RCU:
                     interfaceName = "G5.RCU / G5 Web API";
                     interfaceId = ActiveInterfaceGroupId.Hmi_Rcu;
                     break;
@@ -959,8 +959,8 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
                     // connection type appended. For example, G5Control over Ethernet with target
                     // port 8001 registers "G5.Control - 8001", and over a serial link "G5.Control
                     // - Serial/USB".
-                    if ((_applicationType == ApplicationType.Hmi) || (_applicationType == ApplicationType.Rcu) ||
-                        (_applicationType == ApplicationType.WebAPI))
+                    if ((_applicationType == ApplicationType.G5HMI) || (_applicationType == ApplicationType.G5RCU) ||
+                        (_applicationType == ApplicationType.G5WebApi))
                     {
                         ActiveInterfaceControl.SetSelfName(interfaceName);
                     }

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using Ch.Ixmeto.Common.Extensions;
 using Ch.Ixmeto.Common.Syncronisation;
@@ -252,7 +253,7 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
         /// unchanged value still returns false.
         /// </summary>
         protected bool NotifySettingsChangedAndSetValueWhenPropertyChanged<T>(ref T oldValue, ref T newValue,
-            string nameOfProperty, bool forceNotification = false)
+            [CallerMemberName] string nameOfProperty = null, bool forceNotification = false)
         {
             using (new WriteGuard(ReaderWriterLockSlim, TimeOutTimeInMs))
             {

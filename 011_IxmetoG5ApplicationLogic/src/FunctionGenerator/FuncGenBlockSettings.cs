@@ -1466,6 +1466,44 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
             }
         }
 
+        /// <summary>
+        /// Gets the value items of the function block, and the general and function enables of the sequence control,
+        /// when the function generator interfaces are available, and reads their values into the properties.
+        /// </summary>
+        private void InitValueItemsAndProperties()
+        {
+            if (InitializeFunctionGeneratorInterface())
+            {
+                InitSubscriber();
+                ReleaseValueItemChangedEvents();
+                var monitoring = FunctionGeneratorBlockConfigurationMonitoring;
+                var sequenceMonitoring = FunctionGeneratorSequenceControlMonitoring;
+                var updateFrequency = FuncGenIoItemUpdateFrequencyT;
+                InitAndSubscribeValueItem(ref _generalEnableValueItem16Bit, updateFrequency, CallerId, sequenceMonitoring.GetEnableValueItem);
+                InitAndSubscribeValueItem(ref _functionEnableValueItem16Bit, updateFrequency, CallerId, sequenceMonitoring.GetPhysicalQuantityValueItem);
+                InitAndSubscribeValueItem(ref _physicalReferencePresetValueItem16Bit, updateFrequency, CallerId, monitoring.GetFunctionSelectValueItem);
+                InitAndSubscribeValueItem(ref _baseFunctionValueItem16Bit, updateFrequency, CallerId, monitoring.GetBasicWaveformValueItem);
+                InitAndSubscribeValueItem(ref _baseFunctionRepetitionsValueItem32Bit, updateFrequency, CallerId, monitoring.GetBasicFunctionRepeatCountValueItem);
+                InitAndSubscribeValueItem(ref _exponentialEnvelopeEnableValueItem16Bit, updateFrequency, CallerId, monitoring.GetEnableExponentialEnvelopeValueItem);
+                InitAndSubscribeValueItem(ref _exponentialEnvelopeTimeConstantValueItem32Bit, updateFrequency, CallerId, monitoring.GetEnableExponentialEnvelopeTimeValueItem);
+                InitAndSubscribeValueItem(ref _rectifyAmplitudeEnableValueItem16Bit, updateFrequency, CallerId, monitoring.GetEnableAmplitudeRectificationValueItem);
+                InitAndSubscribeValueItem(ref _rampTimeValueItem32Bit, updateFrequency, CallerId, monitoring.GetRampTimeValueItem);
+                InitAndSubscribeValueItem(ref _amplitudeValueItem32Bit, updateFrequency, CallerId, monitoring.GetAmplitudeValueItem);
+                InitAndSubscribeValueItem(ref _offsetValueItem32Bit, updateFrequency, CallerId, monitoring.GetOffsetValueItem);
+                InitAndSubscribeValueItem(ref _frequencyValueItem32Bit, updateFrequency, CallerId, monitoring.GetFrequencyValueItem);
+                InitAndSubscribeValueItem(ref _symmetryValueItem32Bit, updateFrequency, CallerId, monitoring.GetSymmetryValueItem);
+                InitAndSubscribeValueItem(ref _funcGenMaximumNumberOfPointsValueItem32Bit, updateFrequency, CallerId, monitoring.GetMaximumNumberOfPointsValueItem);
+                InitAndSubscribeValueItem(ref _aapInputFilterEnableValueItem16Bit, updateFrequency, CallerId, monitoring.GetEnableInputFilterValueItem);
+                InitAndSubscribeValueItem(ref _aapInputTypeValueItem16Bit, updateFrequency, CallerId, monitoring.GetInputFunctionValueItem);
+                InitAndSubscribeValueItem(ref _aapInputScaleValueItem32Bit, updateFrequency, CallerId, monitoring.GetInputScaleValueItem);
+                InitAndSubscribeValueItem(ref _aapInputFilterCutOffFrequencyValueItem32Bit, updateFrequency, CallerId, monitoring.GetInputFilterCutOffFrequencyValueItem);
+                SubscribeValueItems();
+                RegisterValueItemChangedEvents();
+            }
+
+            UpdatePropertyValue(null, true);
+        }
+
         internal void RegisterValueItemChangedEvents()
         {
             if (_funcGenMaximumNumberOfPointsValueItem32Bit != null)

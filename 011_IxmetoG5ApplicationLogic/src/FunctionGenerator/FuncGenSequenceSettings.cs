@@ -297,7 +297,7 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
                         // matches is read.
                         if (guid == null || _generalEnableValueItem16Bit.Guid.Equals(guid))
                         {
-                            _ = _generalEnableValueItem16Bit.Update();
+                            _generalEnableValueItem16Bit.Update();
                             // This goes through the public setter, so a device value of true is
                             // still rejected with a LicensingException when the generator is not
                             // allowed.
@@ -306,25 +306,25 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
 
                         if (guid == null || _triggerModeValueItem16Bit.Guid.Equals(guid))
                         {
-                            _ = _triggerModeValueItem16Bit.Update();
+                            _triggerModeValueItem16Bit.Update();
                             FuncGenTriggerMode = (FuncGenTriggerMode)_triggerModeValueItem16Bit.UnsignedValue;
                         }
 
                         if (guid == null || _terminationBehaviourValueItem16Bit.Guid.Equals(guid))
                         {
-                            _ = _terminationBehaviourValueItem16Bit.Update();
+                            _terminationBehaviourValueItem16Bit.Update();
                             FuncGenFinishedBehaviour = (FunctionGeneratorSequenceFinishBehaviour)_terminationBehaviourValueItem16Bit.UnsignedValue;
                         }
 
                         if (guid == null || _functionBlockRepetitionsValueItem32Bit.Guid.Equals(guid))
                         {
-                            _ = _functionBlockRepetitionsValueItem32Bit.Update();
+                            _functionBlockRepetitionsValueItem32Bit.Update();
                             FunctionBlockRepetitions = _functionBlockRepetitionsValueItem32Bit.UnsignedValue;
                         }
 
                         if (guid == null || _delayBetweenSweepsValueItem32Bit.Guid.Equals(guid))
                         {
-                            _ = _delayBetweenSweepsValueItem32Bit.Update();
+                            _delayBetweenSweepsValueItem32Bit.Update();
                             DelayBetweenSweeps = _delayBetweenSweepsValueItem32Bit.FloatValue;
                         }
                     }
@@ -336,6 +336,30 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
                     ValueItemUpdateInProgress = false;
                 }
             }
+        }
+
+        /// <summary>
+        /// Gets the value items of the sequence control when the function generator interfaces are available, and
+        /// reads their values into the properties.
+        /// </summary>
+        private void InitValueItemsAndProperties()
+        {
+            if (InitializeFunctionGeneratorInterface())
+            {
+                InitSubscriber();
+                ReleaseValueItemChangedEvents();
+                var monitoring = FunctionGeneratorSequenceControlMonitoring;
+                var updateFrequency = FuncGenIoItemUpdateFrequencyT;
+                InitAndSubscribeValueItem(ref _generalEnableValueItem16Bit, updateFrequency, CallerId, monitoring.GetEnableValueItem);
+                InitAndSubscribeValueItem(ref _triggerModeValueItem16Bit, updateFrequency, CallerId, monitoring.GetTriggerModeValueItem);
+                InitAndSubscribeValueItem(ref _terminationBehaviourValueItem16Bit, updateFrequency, CallerId, monitoring.GetSequenceFinishBehaviourValueItem);
+                InitAndSubscribeValueItem(ref _functionBlockRepetitionsValueItem32Bit, updateFrequency, CallerId, monitoring.GetSweepFunctionRepeatCountValueItem);
+                InitAndSubscribeValueItem(ref _delayBetweenSweepsValueItem32Bit, updateFrequency, CallerId, monitoring.GetSweepDelayValueItem);
+                SubscribeValueItems();
+                RegisterValueItemChangedEvents();
+            }
+
+            UpdatePropertyValue(null);
         }
 
         private void RegisterValueItemChangedEvents()

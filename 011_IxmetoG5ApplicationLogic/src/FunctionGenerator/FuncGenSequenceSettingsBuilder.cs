@@ -8,8 +8,8 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
     using global::Ixmeto.Common.DeviceControl.CommonSystem;
     using global::Ixmeto.Common.DeviceControl.ValueItems;
     using global::Ixmeto.Common.Logging;
-    using SystemConstraints = Base.SystemConstraints;
-    using SystemConstraintsConfiguration = Base.SystemConstraintsConfiguration;
+    using SystemConstraints = Base.System.SystemConstraints;
+    using SystemConstraintsConfiguration = Base.System.SystemConstraintsConfiguration;
 
     /// <summary>
     /// This class builds the settings for function generator G5 devices.

@@ -438,17 +438,17 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
             
             if (Enum.TryParse(BaseFileManager.ReadValue(sweepSettingsDocument, "SweepMode"), out FunctionGeneratorSweepMode sweepModeFromFile))
             {
-                // For Forward and Reverse, the start and end values are set before the mode. For
-                // the log conversions, the mode is set first and the values after it. The setters
+                // For the step modes, the start and end values are set before the mode. For
+                // linear and exponential, the mode is set first and the values after it. The setters
                 // may validate or rescale values depending on the current mode, so this order
                 // decides which values survive. A mode that parses but is none of these four sets
                 // neither the mode nor the start and end values, and no message is recorded.
-                if (sweepModeFromFile == FunctionGeneratorSweepMode.Forward || sweepModeFromFile == FunctionGeneratorSweepMode.Reverse)
+                if (sweepModeFromFile == FunctionGeneratorSweepMode.LinearStep || sweepModeFromFile == FunctionGeneratorSweepMode.ExponentialStep)
                 {
                     ReadAndSetSweepValues(sweepSettings, typeName, sweepSettingsDocument, propertyNameInViewPrefix);
                     ReadAndSetValue<FunctionGeneratorSweepMode>(sweepSettingsDocument, sweepSettings, "SweepMode", StringResources.SweepMode, propertyNameInViewPrefix);
                 }
-                else if (sweepModeFromFile == FunctionGeneratorSweepMode.LinearToLog || sweepModeFromFile == FunctionGeneratorSweepMode.LogToLinear)
+                else if (sweepModeFromFile == FunctionGeneratorSweepMode.Linear || sweepModeFromFile == FunctionGeneratorSweepMode.Exponential)
                 {
                     ReadAndSetValue<FunctionGeneratorSweepMode>(sweepSettingsDocument, sweepSettings, "SweepMode", StringResources.SweepMode, propertyNameInViewPrefix);
                     ReadAndSetSweepValues(sweepSettings, typeName, sweepSettingsDocument, propertyNameInViewPrefix);

@@ -1,5 +1,6 @@
 using Ixmeto.Common.DeviceControl.Models.Scope;
 using Ixmeto.Common.DeviceControl.Models.Scope.Configuration;
+using Ixmeto.Common.DeviceControl.Models.Scope.Data;
 using Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard;
 using System.Collections.Generic;
 

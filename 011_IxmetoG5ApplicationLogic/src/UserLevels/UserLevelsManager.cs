@@ -11,6 +11,7 @@ using Ixmeto.Common.PwdMgr;
 using Ixmeto.G5.ApplicationLogic.Base.System;
 using Ixmeto.G5.Common;
 using IPasswordManager = Ixmeto.Common.PwdMgr.IPasswordManager;
+using Timer = System.Timers.Timer;
 
 namespace Ixmeto.G5.ApplicationLogic.UserLevels
 {

@@ -54,10 +54,10 @@ public class ConfigLoadProtectWarningsController : IxmetoControllerBase
     /// <returns>upper voltage warning limit value in [V]</returns>
     [Description("Returns upper voltage warning limit value [V].")]
     [HttpGet("Voltage/UpperLimit")]
-    [SwaggerResponse(HttpStatusCode.OK, type: typeof(RestResponseObject<float>), Description = "Successful operation")]
-    [SwaggerResponse(HttpStatusCode.GatewayTimeout, type: typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
-    [SwaggerResponse(HttpStatusCode.BadGateway, type: typeof(IActionResult), Description = "Operation on the G5 device failed.")]
-    [SwaggerResponse(HttpStatusCode.BadRequest, type: typeof(IActionResult), Description = "G5 device is configured as slave.")]
+    [SwaggerResponse(HttpStatusCode.OK, typeof(RestResponseObject<float>), Description = "Successful operation")]
+    [SwaggerResponse(HttpStatusCode.GatewayTimeout, typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
+    [SwaggerResponse(HttpStatusCode.BadGateway, typeof(IActionResult), Description = "Operation on the G5 device failed.")]
+    [SwaggerResponse(HttpStatusCode.BadRequest, typeof(IActionResult), Description = "G5 device is configured as slave.")]
     public IActionResult GetVoltageUpperLimit()
     {
         Log.LogDebug("GetVoltageUpperLimit :");
@@ -73,10 +73,10 @@ public class ConfigLoadProtectWarningsController : IxmetoControllerBase
     /// <returns>lower voltage warning limit</returns>
     [Description("Returns the lower voltage warning limit [V].")]
     [HttpGet("Voltage/LowerLimit")]
-    [SwaggerResponse(HttpStatusCode.OK, type: typeof(RestResponseObject<float>), Description = "Successful operation")]
-    [SwaggerResponse(HttpStatusCode.GatewayTimeout, type: typeof(IActionResult), Description = "Connection error. No connection to the G5 device.")]
-    [SwaggerResponse(HttpStatusCode.BadGateway, type: typeof(IActionResult), Description = "Operation on the G5 device failed.")]
-    [SwaggerResponse(HttpStatusCode.BadRequest, type: typeof(IActionResult), Description = "G5 device is configured as slave.")]
+    [SwaggerResponse(HttpStatusCode.OK, typeof(RestResponseObject<float>), Description = "Successful operation")]
+    [SwaggerResponse(HttpStatusCode.GatewayTimeout, typeof(IActionResult), Description = "Connection error. No connection to the G5 device.")]
+    [SwaggerResponse(HttpStatusCode.BadGateway, typeof(IActionResult), Description = "Operation on the G5 device failed.")]
+    [SwaggerResponse(HttpStatusCode.BadRequest, typeof(IActionResult), Description = "G5 device is configured as slave.")]
     public IActionResult GetVoltageLowerLimit()
     {
         Log.LogDebug("GetVoltageLowerLimit :");
@@ -89,10 +89,10 @@ public class ConfigLoadProtectWarningsController : IxmetoControllerBase
     /// <returns>upper voltage warning limit delay time [ms]</returns>
     [Description("Returns upper voltage warning limit delay time [ms].")]
     [HttpGet("Voltage/UpperLimitDelay")]
-    [SwaggerResponse(HttpStatusCode.OK, type: typeof(RestResponseObject<float>), Description = "Successful operation")]
-    [SwaggerResponse(HttpStatusCode.BadGateway, type: typeof(IActionResult), Description = "Operation on the G5 device failed.")]
-    [SwaggerResponse(HttpStatusCode.GatewayTimeout, type: typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
-    [SwaggerResponse(HttpStatusCode.BadRequest, type: typeof(IActionResult), Description = "G5 device is configured as slave.")]
+    [SwaggerResponse(HttpStatusCode.OK, typeof(RestResponseObject<float>), Description = "Successful operation")]
+    [SwaggerResponse(HttpStatusCode.BadGateway, typeof(IActionResult), Description = "Operation on the G5 device failed.")]
+    [SwaggerResponse(HttpStatusCode.GatewayTimeout, typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
+    [SwaggerResponse(HttpStatusCode.BadRequest, typeof(IActionResult), Description = "G5 device is configured as slave.")]
     public IActionResult GetVoltageUpperLimitWarningDelayMs()
     {
         Log.LogDebug("GetVoltageUpperLimitWarningDelayMs :");
@@ -105,10 +105,10 @@ public class ConfigLoadProtectWarningsController : IxmetoControllerBase
     /// <returns>lower voltage warning limit delay time in [ms]</returns>
     [Description("Returns the lower voltage warning limit delay time [ms].")]
     [HttpGet("Voltage/LowerLimitDelay")]
-    [SwaggerResponse(HttpStatusCode.OK, type: typeof(RestResponseObject<float>), Description = "Successful operation")]
-    [SwaggerResponse(HttpStatusCode.BadGateway, type: typeof(IActionResult), Description = "Operation on the G5 device failed.")]
-    [SwaggerResponse(HttpStatusCode.GatewayTimeout, type: typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
-    [SwaggerResponse(HttpStatusCode.BadRequest, type: typeof(IActionResult), Description = "G5 device is configured as slave.")]
+    [SwaggerResponse(HttpStatusCode.OK, typeof(RestResponseObject<float>), Description = "Successful operation")]
+    [SwaggerResponse(HttpStatusCode.BadGateway, typeof(IActionResult), Description = "Operation on the G5 device failed.")]
+    [SwaggerResponse(HttpStatusCode.GatewayTimeout, typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
+    [SwaggerResponse(HttpStatusCode.BadRequest, typeof(IActionResult), Description = "G5 device is configured as slave.")]
     public IActionResult GetVoltageLowerLimitWarningDelayMs()
     {
         Log.LogDebug("GetVoltageLowerLimitWarningDelayMs :");
@@ -121,9 +121,9 @@ public class ConfigLoadProtectWarningsController : IxmetoControllerBase
     /// <returns>true: limits are active, false: limits are inactive</returns>
     [Description("Returns whether the trip limits AND the warning limits for the voltage is active.")]
     [HttpGet("Voltage/LimitsActive")]
-    [SwaggerResponse(HttpStatusCode.OK, type: typeof(RestResponseObject<bool>), Description = "Successful operation")]
-    [SwaggerResponse(HttpStatusCode.GatewayTimeout, type: typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
-    [SwaggerResponse(HttpStatusCode.BadRequest, type: typeof(IActionResult), Description = "G5 device is configured as slave.")]
+    [SwaggerResponse(HttpStatusCode.OK, typeof(RestResponseObject<bool>), Description = "Successful operation")]
+    [SwaggerResponse(HttpStatusCode.GatewayTimeout, typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
+    [SwaggerResponse(HttpStatusCode.BadRequest, typeof(IActionResult), Description = "G5 device is configured as slave.")]
     public IActionResult GetVoltageWarningsActive()
     {
         Log.LogDebug("GetVoltageWarningsActive :");
@@ -136,9 +136,9 @@ public class ConfigLoadProtectWarningsController : IxmetoControllerBase
     /// <returns>upper current warning limit value</returns>
     [Description("Returns upper current warning limit value in [A].")]
     [HttpGet("Current/UpperLimit")]
-    [SwaggerResponse(HttpStatusCode.OK, type: typeof(RestResponseObject<float>), Description = "Successful operation")]
-    [SwaggerResponse(HttpStatusCode.GatewayTimeout, type: typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
-    [SwaggerResponse(HttpStatusCode.BadRequest, type: typeof(IActionResult), Description = "G5 device is configured as slave.")]
+    [SwaggerResponse(HttpStatusCode.OK, typeof(RestResponseObject<float>), Description = "Successful operation")]
+    [SwaggerResponse(HttpStatusCode.GatewayTimeout, typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
+    [SwaggerResponse(HttpStatusCode.BadRequest, typeof(IActionResult), Description = "G5 device is configured as slave.")]
 
     public IActionResult GetCurrentUpperLimit()
     {
@@ -152,10 +152,10 @@ public class ConfigLoadProtectWarningsController : IxmetoControllerBase
     /// <returns>lower current warning limit value</returns>
     [Description("Returns the lower current warning limit [A].")]
     [HttpGet("Current/LowerLimit")]
-    [SwaggerResponse(HttpStatusCode.OK, type: typeof(RestResponseObject<float>), Description = "Successful operation")]
-    [SwaggerResponse(HttpStatusCode.GatewayTimeout, type: typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
-    [SwaggerResponse(HttpStatusCode.BadGateway, type: typeof(IActionResult), Description = "Operation on the G5 device failed.")]
-    [SwaggerResponse(HttpStatusCode.BadRequest, type: typeof(IActionResult), Description = "G5 device is configured as slave.")]
+    [SwaggerResponse(HttpStatusCode.OK, typeof(RestResponseObject<float>), Description = "Successful operation")]
+    [SwaggerResponse(HttpStatusCode.GatewayTimeout, typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
+    [SwaggerResponse(HttpStatusCode.BadGateway, typeof(IActionResult), Description = "Operation on the G5 device failed.")]
+    [SwaggerResponse(HttpStatusCode.BadRequest, typeof(IActionResult), Description = "G5 device is configured as slave.")]
     public IActionResult GetCurrentLowerLimit()
     {
         Log.LogDebug("GetCurrentLowerLimit :");
@@ -168,10 +168,10 @@ public class ConfigLoadProtectWarningsController : IxmetoControllerBase
     /// <returns>upper current warning limit delay time</returns>
     [Description("Returns upper current warning limit delay time [ms].")]
     [HttpGet("Current/UpperLimitDelay")]
-    [SwaggerResponse(HttpStatusCode.OK, type: typeof(RestResponseObject<float>), Description = "Successful operation")]
-    [SwaggerResponse(HttpStatusCode.BadGateway, type: typeof(IActionResult), Description = "Operation on the G5 device failed.")]
-    [SwaggerResponse(HttpStatusCode.GatewayTimeout, type: typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
-    [SwaggerResponse(HttpStatusCode.BadRequest, type: typeof(IActionResult), Description = "G5 device is configured as slave.")]
+    [SwaggerResponse(HttpStatusCode.OK, typeof(RestResponseObject<float>), Description = "Successful operation")]
+    [SwaggerResponse(HttpStatusCode.BadGateway, typeof(IActionResult), Description = "Operation on the G5 device failed.")]
+    [SwaggerResponse(HttpStatusCode.GatewayTimeout, typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
+    [SwaggerResponse(HttpStatusCode.BadRequest, typeof(IActionResult), Description = "G5 device is configured as slave.")]
     public IActionResult GetCurrentUpperLimitWarningDelayMs()
     {
         Log.LogDebug("GET GetCurrentUpperLimitWarningDelayMs :");
@@ -184,10 +184,10 @@ public class ConfigLoadProtectWarningsController : IxmetoControllerBase
     /// <returns>lower current warning limit delay time</returns>
     [Description("Returns the lower current warning limit delay time [ms].")]
     [HttpGet("Current/LowerLimitDelay")]
-    [SwaggerResponse(HttpStatusCode.OK, type: typeof(RestResponseObject<float>), Description = "Successful operation")]
-    [SwaggerResponse(HttpStatusCode.BadGateway, type: typeof(IActionResult), Description = "Operation on the G5 device failed.")]
-    [SwaggerResponse(HttpStatusCode.GatewayTimeout, type: typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
-    [SwaggerResponse(HttpStatusCode.BadRequest, type: typeof(IActionResult), Description = "G5 device is configured as slave.")]
+    [SwaggerResponse(HttpStatusCode.OK, typeof(RestResponseObject<float>), Description = "Successful operation")]
+    [SwaggerResponse(HttpStatusCode.BadGateway, typeof(IActionResult), Description = "Operation on the G5 device failed.")]
+    [SwaggerResponse(HttpStatusCode.GatewayTimeout, typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
+    [SwaggerResponse(HttpStatusCode.BadRequest, typeof(IActionResult), Description = "G5 device is configured as slave.")]
     public IActionResult GetCurrentLowerLimitWarningDelayMs()
     {
         Log.LogDebug("GET GetCurrentLowerLimitWarningDelayMs : ");
@@ -200,9 +200,9 @@ public class ConfigLoadProtectWarningsController : IxmetoControllerBase
     /// <returns>true: limits are active, false: limits are inactive</returns>
     [Description("Returns whether the trip limits AND the warning limits for the current is active.")]
     [HttpGet("Current/LimitsActive")]
-    [SwaggerResponse(HttpStatusCode.OK, type: typeof(RestResponseObject<bool>), Description = "Successful operation")]
-    [SwaggerResponse(HttpStatusCode.GatewayTimeout, type: typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
-    [SwaggerResponse(HttpStatusCode.BadRequest, type: typeof(IActionResult), Description = "G5 device is configured as slave.")]
+    [SwaggerResponse(HttpStatusCode.OK, typeof(RestResponseObject<bool>), Description = "Successful operation")]
+    [SwaggerResponse(HttpStatusCode.GatewayTimeout, typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
+    [SwaggerResponse(HttpStatusCode.BadRequest, typeof(IActionResult), Description = "G5 device is configured as slave.")]
     public IActionResult GetCurrentWarningsActive()
     {
         Log.LogDebug("GET GetCurrentWarningActive :");
@@ -215,10 +215,10 @@ public class ConfigLoadProtectWarningsController : IxmetoControllerBase
     /// <returns>upper power warning limit value</returns>
     [Description("Returns upper power warning limit value [W].")]
     [HttpGet("Power/UpperLimit")]
-    [SwaggerResponse(HttpStatusCode.OK, type: typeof(RestResponseObject<float>), Description = "Successful operation")]
-    [SwaggerResponse(HttpStatusCode.GatewayTimeout, type: typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
-    [SwaggerResponse(HttpStatusCode.BadGateway, type: typeof(IActionResult), Description = "Operation on the G5 device failed.")]
-    [SwaggerResponse(HttpStatusCode.BadRequest, type: typeof(IActionResult), Description = "G5 device is configured as slave.")]
+    [SwaggerResponse(HttpStatusCode.OK, typeof(RestResponseObject<float>), Description = "Successful operation")]
+    [SwaggerResponse(HttpStatusCode.GatewayTimeout, typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
+    [SwaggerResponse(HttpStatusCode.BadGateway, typeof(IActionResult), Description = "Operation on the G5 device failed.")]
+    [SwaggerResponse(HttpStatusCode.BadRequest, typeof(IActionResult), Description = "G5 device is configured as slave.")]
     public IActionResult GetPowerUpperLimit()
     {
         Log.LogDebug("GetPowerUpperLimit : ");
@@ -231,10 +231,10 @@ public class ConfigLoadProtectWarningsController : IxmetoControllerBase
     /// <returns>lower power warning limit</returns>
     [Description("Returns the lower power warning limit [W].")]
     [HttpGet("Power/LowerLimit")]
-    [SwaggerResponse(HttpStatusCode.OK, type: typeof(RestResponseObject<float>), Description = "Successful operation")]
-    [SwaggerResponse(HttpStatusCode.BadGateway, type: typeof(IActionResult), Description = "Operation on the G5 device failed.")]
-    [SwaggerResponse(HttpStatusCode.GatewayTimeout, type: typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
-    [SwaggerResponse(HttpStatusCode.BadRequest, type: typeof(IActionResult), Description = "G5 device is configured as slave.")]
+    [SwaggerResponse(HttpStatusCode.OK, typeof(RestResponseObject<float>), Description = "Successful operation")]
+    [SwaggerResponse(HttpStatusCode.BadGateway, typeof(IActionResult), Description = "Operation on the G5 device failed.")]
+    [SwaggerResponse(HttpStatusCode.GatewayTimeout, typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
+    [SwaggerResponse(HttpStatusCode.BadRequest, typeof(IActionResult), Description = "G5 device is configured as slave.")]
     public IActionResult GetPowerLowerLimit()
     {
         Log.LogDebug("GetPowerLowerLimit : ");
@@ -247,10 +247,10 @@ public class ConfigLoadProtectWarningsController : IxmetoControllerBase
     /// <returns>upper power warning limit delay time</returns>
     [Description("Returns upper current warning limit delay time [ms].")]
     [HttpGet("Power/UpperLimitDelay")]
-    [SwaggerResponse(HttpStatusCode.OK, type: typeof(RestResponseObject<float>), Description = "Successful operation")]
-    [SwaggerResponse(HttpStatusCode.BadGateway, type: typeof(IActionResult), Description = "Operation on the G5 device failed.")]
-    [SwaggerResponse(HttpStatusCode.GatewayTimeout, type: typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
-    [SwaggerResponse(HttpStatusCode.BadRequest, type: typeof(IActionResult), Description = "G5 device is configured as slave.")]
+    [SwaggerResponse(HttpStatusCode.OK, typeof(RestResponseObject<float>), Description = "Successful operation")]
+    [SwaggerResponse(HttpStatusCode.BadGateway, typeof(IActionResult), Description = "Operation on the G5 device failed.")]
+    [SwaggerResponse(HttpStatusCode.GatewayTimeout, typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
+    [SwaggerResponse(HttpStatusCode.BadRequest, typeof(IActionResult), Description = "G5 device is configured as slave.")]
     public IActionResult GetPowerUpperLimitWarningDelayMs()
     {
         Log.LogDebug("GetPowerUpperLimitWarningDelayMs : ");
@@ -263,10 +263,10 @@ public class ConfigLoadProtectWarningsController : IxmetoControllerBase
     /// <returns>lower power warning limit delay time in [ms]</returns>
     [Description("Returns the lower power warning limit delay time [ms].")]
     [HttpGet("Power/LowerLimitDelay")]
-    [SwaggerResponse(HttpStatusCode.OK, type: typeof(RestResponseObject<float>), Description = "Successful operation")]
-    [SwaggerResponse(HttpStatusCode.BadGateway, type: typeof(IActionResult), Description = "Operation on the G5 device failed.")]
-    [SwaggerResponse(HttpStatusCode.GatewayTimeout, type: typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
-    [SwaggerResponse(HttpStatusCode.BadRequest, type: typeof(IActionResult), Description = "G5 device is configured as slave.")]
+    [SwaggerResponse(HttpStatusCode.OK, typeof(RestResponseObject<float>), Description = "Successful operation")]
+    [SwaggerResponse(HttpStatusCode.BadGateway, typeof(IActionResult), Description = "Operation on the G5 device failed.")]
+    [SwaggerResponse(HttpStatusCode.GatewayTimeout, typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
+    [SwaggerResponse(HttpStatusCode.BadRequest, typeof(IActionResult), Description = "G5 device is configured as slave.")]
     public IActionResult GetPowerLowerLimitWarningDelayMs()
     {
         Log.LogDebug("GetPowerLowerLimitWarningDelayMs : ");
@@ -279,9 +279,9 @@ public class ConfigLoadProtectWarningsController : IxmetoControllerBase
     /// <returns>true: limits are active, false: limits are inactive</returns>
     [Description("Returns whether the trip limits AND the warning limits for the power is active.")]
     [HttpGet("Power/LimitsActive")]
-    [SwaggerResponse(HttpStatusCode.OK, type: typeof(RestResponseObject<bool>), Description = "Successful operation")]
-    [SwaggerResponse(HttpStatusCode.GatewayTimeout, type: typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
-    [SwaggerResponse(HttpStatusCode.BadRequest, type: typeof(IActionResult), Description = "G5 device is configured as slave.")]
+    [SwaggerResponse(HttpStatusCode.OK, typeof(RestResponseObject<bool>), Description = "Successful operation")]
+    [SwaggerResponse(HttpStatusCode.GatewayTimeout, typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
+    [SwaggerResponse(HttpStatusCode.BadRequest, typeof(IActionResult), Description = "G5 device is configured as slave.")]
     public IActionResult GetPowerWarningsActive()
     {
         Log.LogDebug("GetPowerWarningsActive :");
@@ -298,8 +298,8 @@ public class ConfigLoadProtectWarningsController : IxmetoControllerBase
     [OpenApiIgnore]
     [Description("Address to establish a socket connection to get all the values streamed.\nSee the 'ConfigLoadProtectWarningsModel' for detailed description.")]
     [HttpGet("ws")]
-    [SwaggerResponse(HttpStatusCode.BadRequest, type: typeof(IActionResult), Description = "No REST service for this path.")]
-    [SwaggerResponse(HttpStatusCode.OK, type: typeof(ConfigLoadProtectWarningsModel), Description = "DataModel  that will be streamed")]
+    [SwaggerResponse(HttpStatusCode.BadRequest, typeof(IActionResult), Description = "No REST service for this path.")]
+    [SwaggerResponse(HttpStatusCode.OK, typeof(ConfigLoadProtectWarningsModel), Description = "DataModel  that will be streamed")]
     public new IActionResult WebSocketDummyEndpoint()
     {
         // This route exists only so the socket address appears with a description. A plain REST
@@ -320,8 +320,8 @@ public class ConfigLoadProtectWarningsController : IxmetoControllerBase
     [OpenApiIgnore]
     [Description("Starts or Stops the Update of values via WebSockets.")]
     [HttpPut("Update/Active/{activate:bool}")]
-    [SwaggerResponse(HttpStatusCode.OK, type: typeof(IActionResult), Description = "Successful operation")]
-    [SwaggerResponse(HttpStatusCode.GatewayTimeout, type: typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
+    [SwaggerResponse(HttpStatusCode.OK, typeof(IActionResult), Description = "Successful operation")]
+    [SwaggerResponse(HttpStatusCode.GatewayTimeout, typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
     public IActionResult StartValueUpdate([Description("true: start update, false: stop update")] bool activate)
     {
         Log.LogDebug($"ConfigLoadProtectWarningsController:StartValueUpdate :{activate}");
@@ -337,9 +337,9 @@ public class ConfigLoadProtectWarningsController : IxmetoControllerBase
     [OpenApiIgnore]
     [Description("Returns whether the value update is active or not.")]
     [HttpGet("Update/Active")]
-    [SwaggerResponse(HttpStatusCode.OK, type: typeof(RestResponseObject<bool>), Description = "Successful operation")]
-    [SwaggerResponse(HttpStatusCode.GatewayTimeout, type: typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
-    [SwaggerResponse(StatusCodes.Status500InternalServerError, type: typeof(ActionResult), Description = "Error in the backend.")]
+    [SwaggerResponse(HttpStatusCode.OK, typeof(RestResponseObject<bool>), Description = "Successful operation")]
+    [SwaggerResponse(HttpStatusCode.GatewayTimeout, typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
+    [SwaggerResponse(StatusCodes.Status500InternalServerError, typeof(ActionResult), Description = "Error in the backend.")]
     public IActionResult GetValueUpdateActive()
     {
         Log.LogDebug($"ConfigLoadProtectWarningsController:GetValueUpdateActive :{_warningsValueBroker.IsTaskActive()}");
@@ -357,9 +357,9 @@ public class ConfigLoadProtectWarningsController : IxmetoControllerBase
     [OpenApiIgnore]
     [Description("sets the update interval in ms.")]
     [HttpPut("Update/Interval/{intervalMs}")]
-    [SwaggerResponse(HttpStatusCode.OK, type: typeof(IActionResult), Description = "Successful operation")]
-    [SwaggerResponse(HttpStatusCode.BadRequest, type: typeof(IActionResult), Description = "Invalid argument.")]
-    [SwaggerResponse(HttpStatusCode.GatewayTimeout, type: typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
+    [SwaggerResponse(HttpStatusCode.OK, typeof(IActionResult), Description = "Successful operation")]
+    [SwaggerResponse(HttpStatusCode.BadRequest, typeof(IActionResult), Description = "Invalid argument.")]
+    [SwaggerResponse(HttpStatusCode.GatewayTimeout, typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
     public IActionResult SetUpdateIntervalMs([Description("interval in ms")] int intervalMs)
     {
         Log.LogDebug($"ConfigLoadProtectWarningsController:SetUpdateIntervalMs :{intervalMs}");
@@ -375,9 +375,9 @@ public class ConfigLoadProtectWarningsController : IxmetoControllerBase
     [OpenApiIgnore]
     [Description("Returns actual socket stream update interval [ms]")]
     [HttpGet("Update/Interval")]
-    [SwaggerResponse(HttpStatusCode.OK, type: typeof(RestResponseObject<int>), Description = "Successful operation")]
-    [SwaggerResponse(HttpStatusCode.GatewayTimeout, type: typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
-    [SwaggerResponse(StatusCodes.Status500InternalServerError, type: typeof(ActionResult), Description = "Error in the backend.")]
+    [SwaggerResponse(HttpStatusCode.OK, typeof(RestResponseObject<int>), Description = "Successful operation")]
+    [SwaggerResponse(HttpStatusCode.GatewayTimeout, typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
+    [SwaggerResponse(StatusCodes.Status500InternalServerError, typeof(ActionResult), Description = "Error in the backend.")]
     public IActionResult GetUpdateUpdateIntervalMs()
     {
         Log.LogDebug($"ConfigLoadProtectWarningsController:GetUpdateUpdateIntervalMs :{_warningsValueBroker.UpdateIntervallMs}");
@@ -392,10 +392,10 @@ public class ConfigLoadProtectWarningsController : IxmetoControllerBase
     [OpenApiIgnore]
     [Description("Returns the model that is streamed over the websocket..")]
     [HttpGet("Update/Values")]
-    [SwaggerResponse(HttpStatusCode.OK, type: typeof(RestResponseObject<ConfigLoadProtectWarningsModel>), Description = "Successful operation")]
-    [SwaggerResponse(HttpStatusCode.BadRequest, type: typeof(IActionResult), Description = "Stream is not started / running")]
-    [SwaggerResponse(HttpStatusCode.GatewayTimeout, type: typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
-    [SwaggerResponse(StatusCodes.Status500InternalServerError, type: typeof(ActionResult), Description = "Error in the backend - invalid model values.")]
+    [SwaggerResponse(HttpStatusCode.OK, typeof(RestResponseObject<ConfigLoadProtectWarningsModel>), Description = "Successful operation")]
+    [SwaggerResponse(HttpStatusCode.BadRequest, typeof(IActionResult), Description = "Stream is not started / running")]
+    [SwaggerResponse(HttpStatusCode.GatewayTimeout, typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
+    [SwaggerResponse(StatusCodes.Status500InternalServerError, typeof(ActionResult), Description = "Error in the backend - invalid model values.")]
     public IActionResult GetModelValues()
     {
         Log.LogDebug("ConfigLoadProtectWarningsController:GetModelValues ");
@@ -422,10 +422,10 @@ public class ConfigLoadProtectWarningsController : IxmetoControllerBase
     [OpenApiIgnore]
     [Description("Defines the PushOnChange Behaviour.\ntrue: an update of the stream is triggered after a value is written\nfalse: no additional update of the stream is triggered after a value is written")]
     [HttpPut("PushOnChange/{doPushOnChange:bool}")]
-    [SwaggerResponse(HttpStatusCode.OK, type: typeof(IActionResult), Description = "Successful operation")]
-    [SwaggerResponse(HttpStatusCode.BadRequest, type: typeof(IActionResult), Description = "Invalid argument.")]
-    [SwaggerResponse(HttpStatusCode.GatewayTimeout, type: typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
-    [SwaggerResponse(HttpStatusCode.NotImplemented, type: typeof(IActionResult), Description = "service is not available for this controller")]
+    [SwaggerResponse(HttpStatusCode.OK, typeof(IActionResult), Description = "Successful operation")]
+    [SwaggerResponse(HttpStatusCode.BadRequest, typeof(IActionResult), Description = "Invalid argument.")]
+    [SwaggerResponse(HttpStatusCode.GatewayTimeout, typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
+    [SwaggerResponse(HttpStatusCode.NotImplemented, typeof(IActionResult), Description = "service is not available for this controller")]
     public virtual IActionResult SetPushOnChange([Description("push on change behaviour")] bool doPushOnChange)
     {
         Log.LogDebug("ConfigLoadProtectWarningsController:SetPushOnChange");
@@ -442,9 +442,9 @@ public class ConfigLoadProtectWarningsController : IxmetoControllerBase
     [OpenApiIgnore]
     [Description("Returns the PushOnChange Behaviour.\ntrue: an update of the stream is triggered after a value is written\nfalse: no additional update of the stream is triggered after a value is written")]
     [HttpGet("PushOnChange")]
-    [SwaggerResponse(HttpStatusCode.OK, type: typeof(RestResponseObject<bool>), Description = "Successful operation")]
-    [SwaggerResponse(HttpStatusCode.GatewayTimeout, type: typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
-    [SwaggerResponse(HttpStatusCode.NotImplemented, type: typeof(IActionResult), Description = "service is not available for this controller")]
+    [SwaggerResponse(HttpStatusCode.OK, typeof(RestResponseObject<bool>), Description = "Successful operation")]
+    [SwaggerResponse(HttpStatusCode.GatewayTimeout, typeof(IActionResult), Description = "Internal connection error (no connection to the CTR.TC5).")]
+    [SwaggerResponse(HttpStatusCode.NotImplemented, typeof(IActionResult), Description = "service is not available for this controller")]
     public virtual IActionResult GetPushOnChange()
     {
         Log.LogDebug("ConfigLoadProtectWarningsController: GetPushOnChange ");

@@ -10,20 +10,13 @@ using Ixmeto.Common.Logging;
 using Ixmeto.Common.Logging.Core;
 using Ixmeto.Common.Task;
 using Ixmeto.Common.Utilities;
-using Ixmeto.G5.Common.Constants;
 using Ixmeto.G5.Api;
 using Ixmeto.G5.Api.Constants;
-using Ixmeto.G5.Api.Definitions.PropertySetPages;
-using Ixmeto.G5.Api.Enum;
-using Ixmeto.G5.HMI.Communication.Constants;
 using Ixmeto.G5.IncidentResources;
 using Ixmeto.G5.WebAPI.Core.Helper;
 using Ixmeto.G5.WebAPI.Core.Interfaces;
 using Ixmeto.G5.WebAPI.Core.Interfaces.Broker;
-using Ixmeto.G5.WebAPI.Core.Interfaces.Test;
 using Ixmeto.G5.WebAPI.Helper;
-using Ixmeto.G5.WebAPI.Helper.Database;
-using Ixmeto.G5.WebAPI.Services.WindowsDesktopHelper;
 
 namespace Ixmeto.G5.WebAPI.Controllers
 {

@@ -3,7 +3,6 @@ using System.Net;
 using Microsoft.AspNetCore.Mvc;
 using NSwag.Annotations;
 using Ixmeto.Common.Logging;
-using Ixmeto.G5.WebAPI.Core.Cache;
 using Ixmeto.G5.WebAPI.Core.Interfaces;
 using Ixmeto.G5.WebAPI.Core.Interfaces.Broker;
 using Ixmeto.G5.WebAPI.Core.Models;

@@ -3,18 +3,14 @@ using Microsoft.AspNetCore.Http.Features;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.StaticFiles;
 using Microsoft.Extensions.Logging;
-using Ixmeto.G5.Api.Enum;
 using Ixmeto.G5.IncidentResources;
 using Ixmeto.G5.WebAPI.Core.Interfaces;
 using Ixmeto.G5.WebAPI.Core.Interfaces.Broker;
 using Ixmeto.G5.WebAPI.Helper;
-using Ixmeto.G5.WebAPI.Helper.Database;
 using Ixmeto.Common.Logging;
 using Ixmeto.Common.Logging.Core;
 using Ixmeto.Common.Task;
 using Ixmeto.Common.Utilities;
-using Ixmeto.G5.Common.Constants;
-using Ixmeto.G5.WebAPI.Services.WindowsDesktopHelper;
 
 namespace Ixmeto.G5.WebAPI.Controllers
 {

@@ -4,7 +4,7 @@ using Microsoft.AspNetCore.Mvc;
 using Ixmeto.Common.Logging;
 using Ixmeto.G5.WebAPI.Core.Interfaces;
 using Ixmeto.G5.WebAPI.Core.Interfaces.Broker;
-using Ixmeto.G5.WebAPI.Core.Models.SystemModel;
+using static Ixmeto.G5.WebAPI.Core.Models.SystemModel;
 using Ixmeto.G5.WebAPI.Helper;
 using System.ComponentModel;
 

@@ -10,7 +10,7 @@ using Ixmeto.G5.WebAPI.Core.Helper;
 using Ixmeto.G5.WebAPI.Core.Interfaces;
 using Ixmeto.G5.WebAPI.Core.Interfaces.Broker;
 using Ixmeto.G5.WebAPI.Core.Models;
-using Ixmeto.G5.WebAPI.Core.Models.SystemModel;
+using static Ixmeto.G5.WebAPI.Core.Models.SystemModel;
 using Ixmeto.G5.WebAPI.Helper;
 using DeviceRole = Ixmeto.G5.WebAPI.Core.Models.SystemModel.DeviceRole;
 

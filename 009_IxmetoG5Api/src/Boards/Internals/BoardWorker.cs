@@ -13,6 +13,9 @@ using System.Threading;
 
 namespace Ixmeto.G5.Api.Boards.Internals
 {
+    using ControllerBoard = Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard.ControllerBoard;
+    using ConverterBoard = Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard.ConverterBoard;
+
     internal sealed class BoardWorker
     {
         internal G5DeviceType DeviceType { get; }
@@ -34,7 +37,7 @@ namespace Ixmeto.G5.Api.Boards.Internals
             if (controllerBoard != null)
             {
                 State = controllerBoard.BoardState;
-                DeviceType = G5DeviceType.Controller;
+                DeviceType = G5DeviceType.ControllerBoard;
                 Commands = controllerBoard.ControllerBoardCommands;
             }
 
@@ -42,7 +45,7 @@ namespace Ixmeto.G5.Api.Boards.Internals
             if (converterBoard != null)
             {
                 State = converterBoard.BoardState;
-                DeviceType = G5DeviceType.Converter;
+                DeviceType = G5DeviceType.ConverterBoard;
                 Commands = converterBoard.ConverterBoardCommands;
             }
         }
@@ -94,9 +97,9 @@ namespace Ixmeto.G5.Api.Boards.Internals
 
             if (State != null)
             {
-                // Only incidents from the board-state machine are fetched, and each one is wrapped
+                // The board state's incidents are fetched for this caller, and each one is wrapped
                 // in the API's Incident type.
-                var originIncidents = State.GetIncidents(CancellationToken.None, (byte)IncidentStateMachineName.BoardState);
+                var originIncidents = State.GetIncidents(CancellationToken.None, CallerId);
                 foreach (var originIncident in originIncidents)
                 {
                     var incident = new Incident(originIncident);

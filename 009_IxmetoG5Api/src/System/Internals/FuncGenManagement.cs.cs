@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Ixmeto.Common;
 using Ixmeto.Common.Logging;
-using Ixmeto.Common.PwdMgr.Root;
 using Ixmeto.G5.ApplicationLogic.Base.System;
 using Ixmeto.G5.Common;
 

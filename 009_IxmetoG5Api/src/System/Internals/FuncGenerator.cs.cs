@@ -1,7 +1,6 @@
 using System;
 using Ch.Ixmeto.Common.Syncronisation;
 using Ixmeto.Common.Logging;
-using Ixmeto.Common.PwdMgr.Root;
 using Ixmeto.G5.ApplicationLogic.Base.System;
 using Ixmeto.G5.Common;
 

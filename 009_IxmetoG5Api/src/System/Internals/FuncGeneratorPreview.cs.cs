@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using Ch.Ixmeto.Common.Syncronisation;
 using Ixmeto.Common.Logging;
-using Ixmeto.Common.PwdMgr.Root;
 using Ixmeto.G5.ApplicationLogic.Base;
 using Ixmeto.G5.ApplicationLogic.Base.System;
 using Ixmeto.G5.ApplicationLogic.FunctionGenerator;

@@ -1,6 +1,5 @@
 using System;
 using Ixmeto.Common.Logging;
-using Ixmeto.Common.PwdMgr.Root;
 using Ixmeto.G5.ApplicationLogic.Base.System;
 
 namespace Ixmeto.G5.Api.System.Internals

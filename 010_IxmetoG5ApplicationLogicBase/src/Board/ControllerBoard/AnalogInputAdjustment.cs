@@ -55,7 +55,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             // empty, so the second condition is the one that rejects the request.
             if (!AdjustmentObjectItems.ContainsKey(ief) || !AdjustmentObjectItems[ief].ContainsKey(EFunctionObject.AdjustmentOffset))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.InvalidParameter);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
             
             return GetValueItem(AdjustmentObjectItems[ief][EFunctionObject.AdjustmentOffset], updateFrequency, callerId);
@@ -75,7 +75,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             
             if (!AdjustmentObjectItems.ContainsKey(ief) || !AdjustmentObjectItems[ief].ContainsKey(EFunctionObject.AdjustmentGain))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.InvalidParameter);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
             
             return GetValueItem(AdjustmentObjectItems[ief][EFunctionObject.AdjustmentGain], updateFrequency, callerId);
@@ -95,7 +95,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             
             if (!AdjustmentObjectItems.ContainsKey(ief) || !AdjustmentObjectItems[ief].ContainsKey(EFunctionObject.RawValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.InvalidParameter);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
             
             return GetValueItem(AdjustmentObjectItems[ief][EFunctionObject.RawValue], updateFrequency, callerId);
@@ -115,7 +115,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             
             if (!AdjustmentObjectItems.ContainsKey(ief) || !AdjustmentObjectItems[ief].ContainsKey(EFunctionObject.OutputValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.InvalidParameter);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
             
             return GetValueItem(AdjustmentObjectItems[ief][EFunctionObject.OutputValue], updateFrequency, callerId);
@@ -135,7 +135,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             
             if (!AdjustmentObjectItems.ContainsKey(ief) || !AdjustmentObjectItems[ief].ContainsKey(EFunctionObject.FilteredOutputValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.InvalidParameter);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
             
             return GetValueItem(AdjustmentObjectItems[ief][EFunctionObject.FilteredOutputValue], updateFrequency, callerId);
@@ -155,7 +155,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             
             if (!AdjustmentObjectItems.ContainsKey(ief) || !AdjustmentObjectItems[ief].ContainsKey(EFunctionObject.FilterBandWidth))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.InvalidParameter);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
             
             return GetValueItem(AdjustmentObjectItems[ief][EFunctionObject.FilterBandWidth], updateFrequency, callerId);
@@ -179,7 +179,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
 
             if (!AdjustmentObjectItems.ContainsKey(ief) || !AdjustmentObjectItems[ief].ContainsKey(ifun))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.InvalidParameter);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
             
             return GetValueItem(AdjustmentObjectItems[ief][ifun], updateFrequency, callerId);
@@ -203,7 +203,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             
             if (!AdjustmentObjectItems.ContainsKey(group) || !AdjustmentObjectItems[group].ContainsKey(functionObject))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.InvalidParameter);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
             
             return GetValueItem(AdjustmentObjectItems[group][functionObject], updateFrequency, callerId);

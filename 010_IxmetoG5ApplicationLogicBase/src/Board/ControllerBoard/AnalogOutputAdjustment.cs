@@ -57,7 +57,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(functionsGroupType) ||
                 !AdjustmentObjectItems[functionsGroupType].ContainsKey(EFunctionObject.ContentAnalogOutputOffset))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.InvalidArgument);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
             return GetValueItem(AdjustmentObjectItems[functionsGroupType][EFunctionObject.ContentAnalogOutputOffset],
                                     updateFrequency,
@@ -81,7 +81,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(functionsGroupType) ||
                 !AdjustmentObjectItems[functionsGroupType].ContainsKey(EFunctionObject.ContentAnalogOutputGain))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.InvalidArgument);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
             return GetValueItem(AdjustmentObjectItems[functionsGroupType][EFunctionObject.ContentAnalogOutputGain],
                                     updateFrequency,
@@ -105,7 +105,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(functionsGroupType) ||
                 !AdjustmentObjectItems[functionsGroupType].ContainsKey(EFunctionObject.ContentAnalogOutputRawValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.InvalidArgument);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
             return GetValueItem(AdjustmentObjectItems[functionsGroupType][EFunctionObject.ContentAnalogOutputRawValue],
                                     updateFrequency,
@@ -129,7 +129,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(functionsGroupType) ||
                 !AdjustmentObjectItems[functionsGroupType].ContainsKey(EFunctionObject.ContentAnalogOutputReferenceValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.InvalidArgument);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
             return GetValueItem(AdjustmentObjectItems[functionsGroupType][EFunctionObject.ContentAnalogOutputReferenceValue],
                                     updateFrequency,
@@ -159,7 +159,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(functionsGroupType) ||
                 !AdjustmentObjectItems[functionsGroupType].ContainsKey(functionObject))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.InvalidArgument);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
             return GetValueItem(AdjustmentObjectItems[functionsGroupType][functionObject],
                                     updateFrequency,
@@ -186,7 +186,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(functionsGroupType) ||
                 !AdjustmentObjectItems[functionsGroupType].ContainsKey(functionObject))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.InvalidArgument);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
             return GetValueItem(AdjustmentObjectItems[functionsGroupType][functionObject],
                                     updateFrequency,

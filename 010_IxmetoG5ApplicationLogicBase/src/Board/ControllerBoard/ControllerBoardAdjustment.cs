@@ -50,7 +50,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
                 // A missing group or item is reported as ValueItemException with
                 // ERROR_NOT_SUPPORTED. The dictionary's own KeyNotFoundException never reaches the
                 // caller.
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             // The key check above covers both indexers here, so neither lookup can throw. The
@@ -67,7 +67,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_VoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_VoltageFactors].ContainsKey(EFunctionObject.Gain))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_VoltageFactors][EFunctionObject.Gain], updateFrequency, callerId);
@@ -81,7 +81,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_VoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_VoltageFactors].ContainsKey(EFunctionObject.RawValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_VoltageFactors][EFunctionObject.RawValue], updateFrequency, callerId);
@@ -95,7 +95,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_VoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_VoltageFactors].ContainsKey(EFunctionObject.OutputValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_VoltageFactors][EFunctionObject.OutputValue], updateFrequency, callerId);
@@ -109,7 +109,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_VoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_VoltageFactors].ContainsKey(EFunctionObject.FilteredOutputValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_VoltageFactors][EFunctionObject.FilteredOutputValue], updateFrequency, callerId);
@@ -123,7 +123,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_VoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_VoltageFactors].ContainsKey(EFunctionObject.FilterBandwidth))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_VoltageFactors][EFunctionObject.FilterBandwidth], updateFrequency, callerId);
@@ -139,7 +139,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_CurrentFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentFactors].ContainsKey(EFunctionObject.Offset))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentFactors][EFunctionObject.Offset], updateFrequency, callerId);
@@ -152,7 +152,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_CurrentFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentFactors].ContainsKey(EFunctionObject.Gain))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentFactors][EFunctionObject.Gain], updateFrequency, callerId);
@@ -165,7 +165,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_CurrentFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentFactors].ContainsKey(EFunctionObject.RawValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentFactors][EFunctionObject.RawValue], updateFrequency, callerId);
@@ -179,7 +179,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_CurrentFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentFactors].ContainsKey(EFunctionObject.OutputValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentFactors][EFunctionObject.OutputValue], updateFrequency, callerId);
@@ -192,7 +192,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_CurrentFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentFactors].ContainsKey(EFunctionObject.FilteredOutputValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentFactors][EFunctionObject.FilteredOutputValue], updateFrequency, callerId);
@@ -205,7 +205,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_CurrentFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentFactors].ContainsKey(EFunctionObject.FilterBandwidth))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentFactors][EFunctionObject.FilterBandwidth], updateFrequency, callerId);
@@ -222,7 +222,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_CurrentHighGainFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentHighGainFactors].ContainsKey(EFunctionObject.Offset))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentHighGainFactors][EFunctionObject.Offset], updateFrequency, callerId);
@@ -235,7 +235,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_CurrentHighGainFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentHighGainFactors].ContainsKey(EFunctionObject.Gain))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentHighGainFactors][EFunctionObject.Gain], updateFrequency, callerId);
@@ -248,7 +248,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_CurrentHighGainFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentHighGainFactors].ContainsKey(EFunctionObject.RawValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentHighGainFactors][EFunctionObject.RawValue], updateFrequency, callerId);
@@ -261,7 +261,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_CurrentHighGainFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentHighGainFactors].ContainsKey(EFunctionObject.OutputValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentHighGainFactors][EFunctionObject.OutputValue], updateFrequency, callerId);
@@ -274,7 +274,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_CurrentHighGainFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentHighGainFactors].ContainsKey(EFunctionObject.FilteredOutputValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentHighGainFactors][EFunctionObject.FilteredOutputValue], updateFrequency, callerId);
@@ -287,7 +287,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_CurrentHighGainFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentHighGainFactors].ContainsKey(EFunctionObject.FilterBandwidth))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentHighGainFactors][EFunctionObject.FilterBandwidth], updateFrequency, callerId);
@@ -302,7 +302,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_Sense_VoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_Sense_VoltageFactors].ContainsKey(EFunctionObject.Offset))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_Sense_VoltageFactors][EFunctionObject.Offset], updateFrequency, callerId);
@@ -315,7 +315,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_Sense_VoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_Sense_VoltageFactors].ContainsKey(EFunctionObject.Gain))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_Sense_VoltageFactors][EFunctionObject.Gain], updateFrequency, callerId);
@@ -328,7 +328,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_Sense_VoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_Sense_VoltageFactors].ContainsKey(EFunctionObject.RawValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_Sense_VoltageFactors][EFunctionObject.RawValue], updateFrequency, callerId);
@@ -341,7 +341,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_Sense_VoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_Sense_VoltageFactors].ContainsKey(EFunctionObject.OutputValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_Sense_VoltageFactors][EFunctionObject.OutputValue], updateFrequency, callerId);
@@ -354,7 +354,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_Sense_VoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_Sense_VoltageFactors].ContainsKey(EFunctionObject.FilteredOutputValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_Sense_VoltageFactors][EFunctionObject.FilteredOutputValue], updateFrequency, callerId);
@@ -368,7 +368,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_Sense_VoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_Sense_VoltageFactors].ContainsKey(EFunctionObject.FilterBandwidth))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_Sense_VoltageFactors][EFunctionObject.FilterBandwidth], updateFrequency, callerId);
@@ -384,7 +384,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_AccuCap_VoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_AccuCap_VoltageFactors].ContainsKey(EFunctionObject.Offset))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_AccuCap_VoltageFactors][EFunctionObject.Offset], updateFrequency, callerId);
@@ -397,7 +397,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_AccuCap_VoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_AccuCap_VoltageFactors].ContainsKey(EFunctionObject.Gain))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_AccuCap_VoltageFactors][EFunctionObject.Gain], updateFrequency, callerId);
@@ -410,7 +410,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_AccuCap_VoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_AccuCap_VoltageFactors].ContainsKey(EFunctionObject.RawValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_AccuCap_VoltageFactors][EFunctionObject.RawValue], updateFrequency, callerId);
@@ -423,7 +423,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_AccuCap_VoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_AccuCap_VoltageFactors].ContainsKey(EFunctionObject.OutputValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_AccuCap_VoltageFactors][EFunctionObject.OutputValue], updateFrequency, callerId);
@@ -436,7 +436,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_AccuCap_VoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_AccuCap_VoltageFactors].ContainsKey(EFunctionObject.FilteredOutputValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_AccuCap_VoltageFactors][EFunctionObject.FilteredOutputValue], updateFrequency, callerId);
@@ -449,7 +449,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_AccuCap_VoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_AccuCap_VoltageFactors].ContainsKey(EFunctionObject.FilterBandwidth))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_AccuCap_VoltageFactors][EFunctionObject.FilterBandwidth], updateFrequency, callerId);
@@ -464,7 +464,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_PlusVoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_PlusVoltageFactors].ContainsKey(EFunctionObject.Offset))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_PlusVoltageFactors][EFunctionObject.Offset], updateFrequency, callerId);
@@ -477,7 +477,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_PlusVoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_PlusVoltageFactors].ContainsKey(EFunctionObject.Gain))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_PlusVoltageFactors][EFunctionObject.Gain], updateFrequency, callerId);
@@ -490,7 +490,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_PlusVoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_PlusVoltageFactors].ContainsKey(EFunctionObject.RawValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_PlusVoltageFactors][EFunctionObject.RawValue], updateFrequency, callerId);
@@ -503,7 +503,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_PlusVoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_PlusVoltageFactors].ContainsKey(EFunctionObject.OutputValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_PlusVoltageFactors][EFunctionObject.OutputValue], updateFrequency, callerId);
@@ -516,7 +516,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_PlusVoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_PlusVoltageFactors].ContainsKey(EFunctionObject.FilteredOutputValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_PlusVoltageFactors][EFunctionObject.FilteredOutputValue], updateFrequency, callerId);
@@ -529,7 +529,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_PlusVoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_PlusVoltageFactors].ContainsKey(EFunctionObject.FilterBandwidth))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_PlusVoltageFactors][EFunctionObject.FilterBandwidth], updateFrequency, callerId);
@@ -544,7 +544,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_MinusVoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_MinusVoltageFactors].ContainsKey(EFunctionObject.Offset))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_MinusVoltageFactors][EFunctionObject.Offset], updateFrequency, callerId);
@@ -557,7 +557,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_MinusVoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_MinusVoltageFactors].ContainsKey(EFunctionObject.Gain))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_MinusVoltageFactors][EFunctionObject.Gain], updateFrequency, callerId);
@@ -570,7 +570,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_MinusVoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_MinusVoltageFactors].ContainsKey(EFunctionObject.RawValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_MinusVoltageFactors][EFunctionObject.RawValue], updateFrequency, callerId);
@@ -583,7 +583,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_MinusVoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_MinusVoltageFactors].ContainsKey(EFunctionObject.OutputValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_MinusVoltageFactors][EFunctionObject.OutputValue], updateFrequency, callerId);
@@ -596,7 +596,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_MinusVoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_MinusVoltageFactors].ContainsKey(EFunctionObject.FilteredOutputValue))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_MinusVoltageFactors][EFunctionObject.FilteredOutputValue], updateFrequency, callerId);
@@ -609,7 +609,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_MinusVoltageFactors) ||
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_MinusVoltageFactors].ContainsKey(EFunctionObject.FilterBandwidth))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.ERROR_NOT_SUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_MinusVoltageFactors][EFunctionObject.FilterBandwidth], updateFrequency, callerId);

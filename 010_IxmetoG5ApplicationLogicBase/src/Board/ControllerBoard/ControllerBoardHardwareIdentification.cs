@@ -4,6 +4,7 @@ using Ixmeto.Common.DeviceControl.ValueItems;
 using Ixmeto.G5.DeviceControl;
 using Ixmeto.G5.DeviceControl.DeviceObjectItemMapping;
 using Ixmeto.G5.DeviceControl.ValueItems;
+using Ixmeto.Common.DeviceAccess.Communication;
 
 namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
 {
@@ -46,7 +47,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             {
                 boardId = base.GetHardwareIdentifier(callerId);
             }
-            catch (ValueItemException e) when (e.Result == VirtualDevice.UGCIResultList.L4ConnectionNotAllowed)
+            catch (ValueItemException e) when (e.Result == CommResultT.ETalkResultRoutingProhibited)
             {
                 ex = e;
             }
@@ -70,7 +71,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             {
                 boardVersion = base.GetHardwareVariant(callerId);
             }
-            catch (ValueItemException e) when (e.Result == VirtualDevice.UGCIResultList.L4ConnectionNotAllowed)
+            catch (ValueItemException e) when (e.Result == CommResultT.ETalkResultRoutingProhibited)
             {
                 ex = e;
             }

@@ -29,7 +29,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
         /// </summary>
         public override G5State GetState(byte callerId)
         {
-            return G5State.Initialization;
+            return G5State.PowerUp;
         }
 
         public override IList<IIncident> GetIncidents(CancellationToken cancellationToken, byte callerId)

@@ -48,7 +48,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
          // Only phases registered by InitObjectItems are supported; any other phase, or all phases
          // after a reset, gives APP_ERROR.
          if (!_currentObjectItems.ContainsKey(phase))
-            throw new ValueItemException("ObjectItem not supported.", CommResultT.APP_ERROR);
+            throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
          return GetValueItem(_currentObjectItems[phase], updateFrequency, callerId);
       }
 
@@ -71,8 +71,8 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
          ResetObjectItems();
          // Lookup failures for the phase currents are not caught and propagate, unlike the load
          // voltage lookup below.
-         InitObjectItems(functionsGroup, DoublePhase.DoublePhase1);
-         InitObjectItems(functionsGroup, DoublePhase.DoublePhase2);
+         InitObjectItems(functionsGroup, DoublePhase.PhaseA);
+         InitObjectItems(functionsGroup, DoublePhase.PhaseB);
          global::System.Exception exception = null;
          try
          {
@@ -110,10 +110,10 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
          IDeviceObjectItem deviceObjectItem = null;
          switch (phase)
          {
-            case DoublePhase.DoublePhase1:
+            case DoublePhase.PhaseA:
                deviceObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.DeviceCurrentDouble1);
                break;
-            case DoublePhase.DoublePhase2:
+            case DoublePhase.PhaseB:
                deviceObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.DeviceCurrentDouble2);
                break;
          }

@@ -72,7 +72,7 @@ public sealed class BuckAdjustment : DataMonitoring, IBuckAdjustmentMonitoring
         // ObjectNotExisting instead of a KeyNotFoundException.
         if (!_currentOffsetObjectItems.ContainsKey(phase))
             // ReSharper disable once UseObjectOrCollectionInitializer
-            throw new ValueItemException("ObjectItem not supported.", CommResultT.ObjectNotExisting);
+            throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
         return GetValueItem(_currentOffsetObjectItems[phase], updateFrequency, callerId);
     }
@@ -82,7 +82,7 @@ public sealed class BuckAdjustment : DataMonitoring, IBuckAdjustmentMonitoring
     {
         if (!_currentGainObjectItems.ContainsKey(phase))
             // ReSharper disable once UseObjectOrCollectionInitializer
-            throw new ValueItemException("ObjectItem not supported.", CommResultT.ObjectNotExisting);
+            throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
         return GetValueItem(_currentGainObjectItems[phase], updateFrequency, callerId);
     }
@@ -92,7 +92,7 @@ public sealed class BuckAdjustment : DataMonitoring, IBuckAdjustmentMonitoring
     {
         if (!_currentRawValueObjectItems.ContainsKey(phase))
             // ReSharper disable once UseObjectOrCollectionInitializer
-            throw new ValueItemException("ObjectItem not supported.", CommResultT.ObjectNotExisting);
+            throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
         return GetValueItem(_currentRawValueObjectItems[phase], updateFrequency, callerId);
     }
@@ -102,7 +102,7 @@ public sealed class BuckAdjustment : DataMonitoring, IBuckAdjustmentMonitoring
     {
         if (!_currentFilterdOutputValueObjectItems.ContainsKey(phase))
             // ReSharper disable once UseObjectOrCollectionInitializer
-            throw new ValueItemException("ObjectItem not supported.", CommResultT.ObjectNotExisting);
+            throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
         return GetValueItem(_currentFilterdOutputValueObjectItems[phase], updateFrequency, callerId);
     }
@@ -163,8 +163,8 @@ public sealed class BuckAdjustment : DataMonitoring, IBuckAdjustmentMonitoring
         ResetObjectItems();
         // These per-phase calls sit outside the try block, so an ArgumentException or
         // ValueItemException from a phase lookup escapes to the caller instead of returning false.
-        InitObjectItems(functionsGroup, DoublePhase.Master);
-        InitObjectItems(functionsGroup, DoublePhase.Slave);
+        InitObjectItems(functionsGroup, DoublePhase.PhaseA);
+        InitObjectItems(functionsGroup, DoublePhase.PhaseB);
 
         Exception exception = null;
         try
@@ -244,7 +244,7 @@ public sealed class BuckAdjustment : DataMonitoring, IBuckAdjustmentMonitoring
         // Each phase has its own function objects within the same group.
         switch (phase)
         {
-            case DoublePhase.Master:
+            case DoublePhase.PhaseA:
                 currentOffsetObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup,
                     EFunctionObject.MasterCurrentOffset);
                 currentGainObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup,
@@ -255,7 +255,7 @@ public sealed class BuckAdjustment : DataMonitoring, IBuckAdjustmentMonitoring
                 currentFilteredOutputValueObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup,
                     EFunctionObject.MasterCurrentFilterdOutputValue);
                 break;
-            case DoublePhase.Slave:
+            case DoublePhase.PhaseB:
                 currentOffsetObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup,
                     EFunctionObject.SlaveCurrentOffset);
                 currentGainObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup,

@@ -376,10 +376,10 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
             IDeviceObjectItem objectItemPowerLimitation = null;
             switch (quadrant)
             {
-                case Quadrant.Quadrant1:
+                case Quadrant.Q1:
                     objectItemPowerLimitation = _powerLimitationEnableQ1ObjectItem;
                     break;
-                case Quadrant.Quadrant4:
+                case Quadrant.Q4:
                     objectItemPowerLimitation = _powerLimitationEnableQ4ObjectItem;
                     break;
             }

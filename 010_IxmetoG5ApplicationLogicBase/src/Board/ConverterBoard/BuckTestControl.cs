@@ -164,10 +164,10 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
             IDeviceObjectItem simulationObjectItem = null;
             switch (phase)
             {
-                case DoublePhase.A:
+                case DoublePhase.PhaseA:
                     simulationObjectItem = _phaseASimulationObjectItem;
                     break;
-                case DoublePhase.B:
+                case DoublePhase.PhaseB:
                     simulationObjectItem = _phaseBSimulationObjectItem;
                     break;
             }

@@ -46,7 +46,7 @@ public sealed class ConverterBoardFlashAccess : FlashAccess, IConverterBoardFlas
         // unresolved CPU raises here instead of a KeyNotFoundException.
         if (!_cpuUpdateSectionObjectItems.ContainsKey(cpu))
         {
-            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.Error);
+            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.EAcsObjectNotExist);
         }
 
         // Preset to 1 so Buffer1 is returned if the read leaves the value unchanged; values not in
@@ -91,7 +91,7 @@ public sealed class ConverterBoardFlashAccess : FlashAccess, IConverterBoardFlas
     {
         if (!_firmwareSizeObjectItems.ContainsKey(cpu))
         {
-            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.Error);
+            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.EAcsObjectNotExist);
         }
 
         uint value = 0;

@@ -5,6 +5,7 @@ using Ixmeto.Common.ObjectDirectory;
 using Ixmeto.G5.DeviceControl;
 using Ixmeto.G5.DeviceControl.DeviceObjectItemMapping;
 using Ixmeto.G5.DeviceControl.ValueItems;
+using Ixmeto.Common.DeviceAccess.Communication;
 
 namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 {
@@ -226,7 +227,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
             {
                 Logger.LogError(ex);
             }
-            catch (ValueItemException ex) when (ex.Result == ValueItemErrorReturnCodes.DevError)
+            catch (ValueItemException ex) when (ex.Result == CommResultT.ETalkGeneralError)
             {
             }
             // A device error during the read is ignored and gives 0. ValueItemExceptions with any

@@ -198,8 +198,8 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 
             ReadValue(_stateObjectItem, ref state, callerId);
 
-            // G5State.None is passed as the fallback for the parsed value.
-            return EnumParser.ParseEnum(state, G5State.None);
+            // G5State.Undefined is passed as the fallback for the parsed value.
+            return EnumParser.ParseEnum(state, G5State.Undefined);
         }
 
         /// <summary>

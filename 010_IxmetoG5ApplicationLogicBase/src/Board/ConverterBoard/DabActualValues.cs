@@ -52,7 +52,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         {
             // The key check turns an unsupported loop into a ValueItemException with
             // ConversionError instead of a KeyNotFoundException.
-            if (!_currentObjectItems.ContainsKey(controlLoop)) throw new ValueItemException("ObjectItem not supported.", CommResultT.ConversionError);
+            if (!_currentObjectItems.ContainsKey(controlLoop)) throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
 
             return GetValueItem(_currentObjectItems[controlLoop], updateFrequency, callerId);
@@ -68,7 +68,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         public override bool InitObjectItems()
         {
             DeviceObjectItemRepository repository = DeviceObjectItemRepository.Instance;
-            EFunctionsGroups functionsGroup = EFunctionsGroups.DABActualValues;
+            EFunctionsGroups functionsGroup = EFunctionsGroups.DabActualValues;
 
             // Clearing first is required because the helper below uses Dictionary.Add, which
             // throws on a duplicate key if InitObjectItems runs a second time.
@@ -77,8 +77,8 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
             // These two calls sit outside the try block, so an ArgumentException or
             // ValueItemException thrown by a lookup here leaves this method without the reset and
             // the false result below.
-            InitObjectItems(functionsGroup, ControlLoop.Voltage);
-            InitObjectItems(functionsGroup, ControlLoop.Current);
+            InitObjectItems(functionsGroup, ControlLoop.Primary);
+            InitObjectItems(functionsGroup, ControlLoop.Secondary);
 
             Exception ex = null;
 
@@ -122,10 +122,10 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 
             switch (controlLoop)
             {
-                case Ixmeto.G5.Common.ControlLoop.Voltage:
+                case Ixmeto.G5.Common.ControlLoop.Primary:
                     objectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.DAB_CurrentValueCtrlLoopV);
                     break;
-                case Ixmeto.G5.Common.ControlLoop.Current:
+                case Ixmeto.G5.Common.ControlLoop.Secondary:
                     objectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.DAB_CurrentValueCtrlLoopI);
                     break;
             }

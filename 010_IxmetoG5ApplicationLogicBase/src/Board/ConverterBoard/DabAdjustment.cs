@@ -75,7 +75,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         {
             // A missing key raises ValueItemException with ConversionError rather than
             // KeyNotFoundException; the same check guards every per-loop getter below.
-            if (!_currentOffsetObjectItems.ContainsKey(controlLoop)) throw new ValueItemException("ObjectItem not supported.", CommResultT.ConversionError);
+            if (!_currentOffsetObjectItems.ContainsKey(controlLoop)) throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
 
             return GetValueItem(_currentOffsetObjectItems[controlLoop], updateFrequency, callerId);
@@ -83,21 +83,21 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 
         public ValueItem GetCurrentGainValueItem(ControlLoop controlLoop, IoItemUpdateFrequencyT updateFrequency, byte callerId = 0)
         {
-            if (!_currentGainObjectItems.ContainsKey(controlLoop)) throw new ValueItemException("ObjectItem not supported.", CommResultT.ConversionError);
+            if (!_currentGainObjectItems.ContainsKey(controlLoop)) throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             return GetValueItem(_currentGainObjectItems[controlLoop], updateFrequency, callerId);
         }
 
         public ValueItem GetCurrentRawValueValueItem(ControlLoop controlLoop, IoItemUpdateFrequencyT updateFrequency, byte callerId = 0)
         {
-            if (!_currentRawValueObjectItems.ContainsKey(controlLoop)) throw new ValueItemException("ObjectItem not supported.", CommResultT.ConversionError);
+            if (!_currentRawValueObjectItems.ContainsKey(controlLoop)) throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             return GetValueItem(_currentRawValueObjectItems[controlLoop], updateFrequency, callerId);
         }
 
         public ValueItem GetCurrentFilteredOutputValueValueItem(ControlLoop controlLoop, IoItemUpdateFrequencyT updateFrequency, byte callerId = 0)
         {
-            if (!_currentFilterdOutputValueObjectItems.ContainsKey(controlLoop)) throw new ValueItemException("ObjectItem not supported.", CommResultT.ConversionError);
+            if (!_currentFilterdOutputValueObjectItems.ContainsKey(controlLoop)) throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             return GetValueItem(_currentFilterdOutputValueObjectItems[controlLoop], updateFrequency, callerId);
         }
@@ -132,14 +132,14 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         }
         public ValueItem GetComparatorOffsetValueItem(ControlLoop controlLoop, IoItemUpdateFrequencyT updateFrequency, byte callerId = 0)
         {
-            if (!_comparatorOffsetObjectItems.ContainsKey(controlLoop)) throw new ValueItemException("ObjectItem not supported.", CommResultT.ConversionError);
+            if (!_comparatorOffsetObjectItems.ContainsKey(controlLoop)) throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             return GetValueItem(_comparatorOffsetObjectItems[controlLoop], updateFrequency, callerId);
         }
 
         public ValueItem GetComparatorGainValueItem(ControlLoop controlLoop, IoItemUpdateFrequencyT updateFrequency, byte callerId = 0)
         {
-            if (!_comparatorGainObjectItems.ContainsKey(controlLoop)) throw new ValueItemException("ObjectItem not supported.", CommResultT.ConversionError);
+            if (!_comparatorGainObjectItems.ContainsKey(controlLoop)) throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             return GetValueItem(_comparatorGainObjectItems[controlLoop], updateFrequency, callerId);
         }
@@ -149,7 +149,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         public override bool InitObjectItems()
         {
             DeviceObjectItemRepository repository = DeviceObjectItemRepository.Instance;
-            EFunctionsGroups functionsGroup = EFunctionsGroups.DABAdjustment;
+            EFunctionsGroups functionsGroup = EFunctionsGroups.DabAdjustment;
 
             // The reset must come first because the helper uses Dictionary.Add on all six
             // dictionaries, which throws on a duplicate key when initialisation is repeated.
@@ -157,8 +157,8 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 
             // These calls run outside the try block, so a lookup failure here propagates to the
             // caller instead of clearing the items and returning false.
-            InitObjectItems(functionsGroup, ControlLoop.Voltage);
-            InitObjectItems(functionsGroup, ControlLoop.Current);
+            InitObjectItems(functionsGroup, ControlLoop.Primary);
+            InitObjectItems(functionsGroup, ControlLoop.Secondary);
 
             Exception ex = null;
 
@@ -225,7 +225,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 
             switch (controlLoop)
             {
-                case Ixmeto.G5.Common.ControlLoop.Voltage:
+                case Ixmeto.G5.Common.ControlLoop.Primary:
                     objectItemOffset = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.CurrentSensorOffsetCtrlV);
                     objectItemGain = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.CurrentSensorGainCtrlV);
                     objectItemRaw = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.DAB_CurrentValueRawCtrlLoopV);
@@ -233,7 +233,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
                     objectItemComparatorOffset = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.DAB_CurrentLimitComparatorOffsetV);
                     objectItemComparatorGain = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.DAB_CurrentLimitComparatorGainV);
                     break;
-                case Ixmeto.G5.Common.ControlLoop.Current:
+                case Ixmeto.G5.Common.ControlLoop.Secondary:
                     objectItemOffset = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.CurrentSensorOffsetCtrlI);
                     objectItemGain = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.CurrentSensorGainCtrlI);
                     objectItemRaw = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.DAB_CurrentValueRawCtrlLoopI);

@@ -222,7 +222,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         {
             // Passes the DABControl group to the override below, which first runs the
             // ModuleControl lookups.
-            return InitObjectItems(EFunctionsGroups.DABControl);
+            return InitObjectItems(EFunctionsGroups.DabControl);
         }
 
         /// <summary>

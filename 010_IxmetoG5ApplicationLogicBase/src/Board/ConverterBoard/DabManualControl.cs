@@ -333,10 +333,10 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
                     {
                         switch (phase)
                         {
-                            case DoublePhase.A:
+                            case DoublePhase.PhaseA:
                                 objectItem = _primaryPhaseADutyCycleObjectItem;
                                 break;
-                            case DoublePhase.B:
+                            case DoublePhase.PhaseB:
                                 objectItem = _primaryPhaseBDutyCycleObjectItem;
                                 break;
                         }
@@ -346,10 +346,10 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
                     {
                         switch (phase)
                         {
-                            case DoublePhase.A:
+                            case DoublePhase.PhaseA:
                                 objectItem = _secondaryPhaseADutyCycleObjectItem;
                                 break;
-                            case DoublePhase.B:
+                            case DoublePhase.PhaseB:
                                 objectItem = _secondaryPhaseBDutyCycleObjectItem;
                                 break;
                         }
@@ -372,10 +372,10 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
                     {
                         switch (phase)
                         {
-                            case DoublePhase.A:
+                            case DoublePhase.PhaseA:
                                 objectItem = _primaryPhaseAObjectItem;
                                 break;
-                            case DoublePhase.B:
+                            case DoublePhase.PhaseB:
                                 objectItem = _primaryPhaseBObjectItem;
                                 break;
                         }
@@ -385,10 +385,10 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
                     {
                         switch (phase)
                         {
-                            case DoublePhase.A:
+                            case DoublePhase.PhaseA:
                                 objectItem = _secondaryPhaseAObjectItem;
                                 break;
-                            case DoublePhase.B:
+                            case DoublePhase.PhaseB:
                                 objectItem = _secondaryPhaseBObjectItem;
                                 break;
                         }

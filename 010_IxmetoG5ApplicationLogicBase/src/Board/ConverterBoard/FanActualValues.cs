@@ -57,7 +57,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
             // dictionary is empty, so every fan throws here.
             if (!_fanObjectItems.ContainsKey(fan))
             {
-                throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.ERROR_OPERATION_NOT_ALLOWED);
+                throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.EAcsObjectNotExist);
             }
 
             float val = 0.0f;
@@ -80,7 +80,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
             // same way for an unknown fan.
             if (!_fanObjectItems.ContainsKey(fan))
             {
-                throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.ERROR_OPERATION_NOT_ALLOWED);
+                throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.EAcsObjectNotExist);
             }
             return GetValueItem(_fanObjectItems[fan], updateFrequency, callerId);
         }

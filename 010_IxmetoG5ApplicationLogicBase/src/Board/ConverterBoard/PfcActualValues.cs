@@ -112,7 +112,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
             {
                 throw new ValueItemException(
                     "ObjectItem not supported.",
-                    Ixmeto.Common.DeviceAccess.Communication.CommResultT.PARAMETER_INVALID);
+                    Ixmeto.Common.DeviceAccess.Communication.CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(_voltageObjectItems[phase], updateFrequency, callerId);
@@ -136,7 +136,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
             {
                 throw new ValueItemException(
                     "ObjectItem not supported.",
-                    Ixmeto.Common.DeviceAccess.Communication.CommResultT.PARAMETER_INVALID);
+                    Ixmeto.Common.DeviceAccess.Communication.CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(_currentObjectItems[phase], updateFrequency, callerId);
@@ -160,7 +160,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
             {
                 throw new ValueItemException(
                     "ObjectItem not supported.",
-                    Ixmeto.Common.DeviceAccess.Communication.CommResultT.PARAMETER_INVALID);
+                    Ixmeto.Common.DeviceAccess.Communication.CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(_voltageRmsObjectItems[phase], updateFrequency, callerId);
@@ -184,7 +184,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
             {
                 throw new ValueItemException(
                     "ObjectItem not supported.",
-                    Ixmeto.Common.DeviceAccess.Communication.CommResultT.PARAMETER_INVALID);
+                    Ixmeto.Common.DeviceAccess.Communication.CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(_currentRmsObjectItems[phase], updateFrequency, callerId);
@@ -256,7 +256,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         {
             var objectItemRepository = DeviceObjectItemRepository.Instance;
 
-            var functionsGroup = EFunctionsGroups.PFCActualValues;
+            var functionsGroup = EFunctionsGroups.PfcActualValues;
 
             // The reset must come before the per-phase calls. Dictionary.Add throws
             // ArgumentException for a key that already exists, so re-initialising without clearing

@@ -106,7 +106,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         public ValueItem GetVoltageOffsetValueItem(TriplePhase phase, IoItemUpdateFrequencyT updateFrequency, Byte callerId = 0)
         {
             if (!_voltageOffsetObjectItems.ContainsKey(phase))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NOTSUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             return GetValueItem(_voltageOffsetObjectItems[phase], updateFrequency, callerId);
         }
@@ -118,7 +118,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         public ValueItem GetVoltageGainValueItem(TriplePhase phase, IoItemUpdateFrequencyT updateFrequency, Byte callerId = 0)
         {
             if (!_voltageGainObjectItems.ContainsKey(phase))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NOTSUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             return GetValueItem(_voltageGainObjectItems[phase],updateFrequency ,callerId);
         }
@@ -130,7 +130,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         public ValueItem GetVoltageRawValueValueItem(TriplePhase phase, IoItemUpdateFrequencyT updateFrequency, Byte callerId = 0)
         {
             if (!_voltageRawValueObjectItems.ContainsKey(phase))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NOTSUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             return GetValueItem(_voltageRawValueObjectItems[phase], updateFrequency, callerId);
         }
@@ -142,7 +142,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         public ValueItem GetVoltageFilteredOutputValueValueItem(TriplePhase phase, IoItemUpdateFrequencyT updateFrequency, Byte callerId = 0)
         {
             if (!_voltageFilteredOutputValueObjectItems.ContainsKey(phase))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NOTSUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             return GetValueItem(_voltageFilteredOutputValueObjectItems[phase], updateFrequency, callerId);
         }
@@ -153,7 +153,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         public ValueItem GetCurrentOffsetValueItem(TriplePhase phase, IoItemUpdateFrequencyT updateFrequency, Byte callerId = 0)
         {
             if (!_currentOffsetObjectItems.ContainsKey(phase))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NOTSUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             return GetValueItem(_currentOffsetObjectItems[phase], updateFrequency, callerId);
         }
@@ -161,7 +161,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         public ValueItem GetCurrentGainValueItem(TriplePhase phase, IoItemUpdateFrequencyT updateFrequency, Byte callerId = 0)
         {
             if (!_currentGainObjectItems.ContainsKey(phase))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NOTSUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             return GetValueItem(_currentGainObjectItems[phase], updateFrequency, callerId);
         }
@@ -169,7 +169,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         public ValueItem GetCurrentRawValueValueItem(TriplePhase phase, IoItemUpdateFrequencyT updateFrequency, Byte callerId = 0)
         {
             if (!_currentRawValueObjectItems.ContainsKey(phase))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NOTSUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             return GetValueItem(_currentRawValueObjectItems[phase], updateFrequency, callerId);
         }
@@ -177,7 +177,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         public ValueItem GetCurrentFilteredOutputValueValueItem(TriplePhase phase, IoItemUpdateFrequencyT updateFrequency, Byte callerId = 0)
         {
             if (!_currentFilteredOutputValueObjectItems.ContainsKey(phase))
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.NOTSUPPORTED);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             return GetValueItem(_currentFilteredOutputValueObjectItems[phase], updateFrequency, callerId);
         }
@@ -234,7 +234,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         /// </summary>
         public override Boolean InitObjectItems()
         {
-            const EFunctionsGroups fg = EFunctionsGroups.PFCADJUSTMENT;
+            const EFunctionsGroups fg = EFunctionsGroups.PfcAdjustment;
 
             DeviceObjectItemRepository deviceObjectItemRepository = DeviceObjectItemRepository.Instance;
 
@@ -243,11 +243,11 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 
 
             // get object items
-            InitObjectItems(fg, TriplePhase.Phase1);
+            InitObjectItems(fg, TriplePhase.L1);
             // Each call adds one entry per dictionary, so each phase must be initialised only once
             // between resets.
-            InitObjectItems(fg, TriplePhase.Phase2);
-            InitObjectItems(fg, TriplePhase.Phase3);
+            InitObjectItems(fg, TriplePhase.L2);
+            InitObjectItems(fg, TriplePhase.L3);
            
             #region DC Load Voltage
 
@@ -330,7 +330,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
            
             switch (phase)
             {
-                case TriplePhase.Phase1:
+                case TriplePhase.L1:
                     {
                         // VLN items belong to the voltage dictionaries, and IL items to the
                         // current dictionaries of the same phase.
@@ -345,7 +345,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
                         currentFilteredOutputValueObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.IDC_ADJ_FLTD_OUTP_IL1);
                     }
                     break;
-                case TriplePhase.Phase2:
+                case TriplePhase.L2:
                     {
                         offsetObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.IDC_ADJ_OFF_VLN2);
                         gainObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.IDC_ADJ_GAIN_VLN2);
@@ -358,7 +358,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
                         currentFilteredOutputValueObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.IDC_ADJ_FLTD_OUTP_IL2);
                     }
                     break;
-                case TriplePhase.Phase3:
+                case TriplePhase.L3:
                     {
                         offsetObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.IDC_ADJ_OFF_VLN3);
                         gainObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.IDC_ADJ_GAIN_VLN3);

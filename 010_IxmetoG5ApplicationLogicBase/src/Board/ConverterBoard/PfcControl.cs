@@ -115,7 +115,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         #region base class implementation
         public override Boolean InitObjectItems()
         {
-            return InitObjectItems(EFunctionsGroups.PFC_CONTROL);
+            return InitObjectItems(EFunctionsGroups.PfcControl);
         }
 
         /// <summary>

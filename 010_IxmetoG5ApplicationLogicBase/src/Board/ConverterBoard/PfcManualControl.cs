@@ -205,9 +205,9 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard {
             IDeviceObjectItem dutyCycleObjectItem = null;
 
             switch (phase) {
-                case TriplePhase.Phase1: dutyCycleObjectItem = _phase1DutyCycleModeObjectItem; break;
-                case TriplePhase.Phase2: dutyCycleObjectItem = _phase2DutyCycleModeObjectItem; break;
-                case TriplePhase.Phase3: dutyCycleObjectItem = _phase3DutyCycleModeObjectItem; break;
+                case TriplePhase.L1: dutyCycleObjectItem = _phase1DutyCycleModeObjectItem; break;
+                case TriplePhase.L2: dutyCycleObjectItem = _phase2DutyCycleModeObjectItem; break;
+                case TriplePhase.L3: dutyCycleObjectItem = _phase3DutyCycleModeObjectItem; break;
             }
             return dutyCycleObjectItem;
         }
@@ -218,9 +218,9 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard {
             IDeviceObjectItem phaseObjectItem = null;
 
             switch (phase) {
-                case TriplePhase.Phase1: phaseObjectItem = _phase1ObjectItem; break;
-                case TriplePhase.Phase2: phaseObjectItem = _phase2ObjectItem; break;
-                case TriplePhase.Phase3: phaseObjectItem = _phase3ObjectItem; break;
+                case TriplePhase.L1: phaseObjectItem = _phase1ObjectItem; break;
+                case TriplePhase.L2: phaseObjectItem = _phase2ObjectItem; break;
+                case TriplePhase.L3: phaseObjectItem = _phase3ObjectItem; break;
             }
             return phaseObjectItem;
         }

@@ -235,9 +235,9 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard {
             IDeviceObjectItem voltageSimulationObjectItem = null;
 
             switch (phase) {
-                case TriplePhase.Phase1: voltageSimulationObjectItem = _phase1VoltageSimulationObjectItem; break;
-                case TriplePhase.Phase2: voltageSimulationObjectItem = _phase2VoltageSimulationObjectItem; break;
-                case TriplePhase.Phase3: voltageSimulationObjectItem = _phase3VoltageSimulationObjectItem; break;
+                case TriplePhase.L1: voltageSimulationObjectItem = _phase1VoltageSimulationObjectItem; break;
+                case TriplePhase.L2: voltageSimulationObjectItem = _phase2VoltageSimulationObjectItem; break;
+                case TriplePhase.L3: voltageSimulationObjectItem = _phase3VoltageSimulationObjectItem; break;
             }
             return voltageSimulationObjectItem;
         }
@@ -249,9 +249,9 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard {
             IDeviceObjectItem currentSimulationObjectItem = null;
 
             switch (phase) {
-                case TriplePhase.Phase1: currentSimulationObjectItem = _phase1CurrentSimulationObjectItem; break;
-                case TriplePhase.Phase2: currentSimulationObjectItem = _phase2CurrentSimulationObjectItem; break;
-                case TriplePhase.Phase3: currentSimulationObjectItem = _phase3CurrentSimulationObjectItem; break;
+                case TriplePhase.L1: currentSimulationObjectItem = _phase1CurrentSimulationObjectItem; break;
+                case TriplePhase.L2: currentSimulationObjectItem = _phase2CurrentSimulationObjectItem; break;
+                case TriplePhase.L3: currentSimulationObjectItem = _phase3CurrentSimulationObjectItem; break;
             }
             return currentSimulationObjectItem;
         }

@@ -43,7 +43,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 
         /// <summary>
         /// Both entries come from a single buck object group. The object named for the right phase
-        /// is stored under DoublePhase.T, so callers have to ask for T to reach it.
+        /// is stored under DoublePhase.PhaseB, so callers have to ask for T to reach it.
         /// </summary>
         readonly Dictionary<DoublePhase, IDeviceObjectItem> _buckTemperatureObjectItems;
 
@@ -110,7 +110,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
             // where initialization failed.
             if (!_pfcTemperatureObjectItems.ContainsKey(phase))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.InvalidParameter);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(_pfcTemperatureObjectItems[phase], updateFrequency, callerId);
@@ -135,7 +135,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
             // lead to the same InvalidParameter error.
             if (!_dabTemperatureObjectItems.ContainsKey(controlLoop) || !_dabTemperatureObjectItems[controlLoop].ContainsKey(phase))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.InvalidParameter);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
             return GetValueItem(_dabTemperatureObjectItems[controlLoop][phase], updateFrequency, callerId);
@@ -155,10 +155,10 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         /// <exception cref="ValueItemException">If the given ID is unknown.</exception>
         public ValueItem GetBuckTemperatureValueItem(DoublePhase phase, IoItemUpdateFrequencyT updateFrequency, byte callerId = 0)
         {
-            // DoublePhase.L and DoublePhase.T are the only keys this method fills.
+            // DoublePhase.PhaseA and DoublePhase.PhaseB are the only keys this method fills.
             if (!_buckTemperatureObjectItems.ContainsKey(phase))
             {
-                throw new ValueItemException("ObjectItem not supported.", CommResultT.InvalidParameter);
+                throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
             return GetValueItem(_buckTemperatureObjectItems[phase], updateFrequency, callerId);
         }
@@ -235,33 +235,33 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
             {
                 // PFC
                 IDeviceObjectItem objectItem = r.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.TempMeasPfcPhaseU);
-                _pfcTemperatureObjectItems.Add(TriplePhase.U, objectItem);
+                _pfcTemperatureObjectItems.Add(TriplePhase.L1, objectItem);
                 objectItem = r.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.TempMeasPfcPhaseV);
-                _pfcTemperatureObjectItems.Add(TriplePhase.V, objectItem);
+                _pfcTemperatureObjectItems.Add(TriplePhase.L2, objectItem);
                 objectItem = r.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.TempMeasPfcPhaseW);
-                _pfcTemperatureObjectItems.Add(TriplePhase.W, objectItem);
+                _pfcTemperatureObjectItems.Add(TriplePhase.L3, objectItem);
 
                 // DAB
                 Dictionary<DoublePhase, IDeviceObjectItem> dictionary = new Dictionary<DoublePhase, IDeviceObjectItem>();
                 objectItem = r.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.TempMeasDabAPhaseL);
-                dictionary.Add(DoublePhase.L, objectItem);
+                dictionary.Add(DoublePhase.PhaseA, objectItem);
                 objectItem = r.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.TempMeasDabAPhaseT);
-                dictionary.Add(DoublePhase.T, objectItem);
-                _dabTemperatureObjectItems.Add(ControlLoop.A, dictionary);
+                dictionary.Add(DoublePhase.PhaseB, objectItem);
+                _dabTemperatureObjectItems.Add(ControlLoop.Primary, dictionary);
                 dictionary = new Dictionary<DoublePhase, IDeviceObjectItem>();
                 objectItem = r.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.TempMeasDabBPhaseL);
-                dictionary.Add(DoublePhase.L, objectItem);
+                dictionary.Add(DoublePhase.PhaseA, objectItem);
                 objectItem = r.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.TempMeasDabBPhaseT);
-                dictionary.Add(DoublePhase.T, objectItem);
-                _dabTemperatureObjectItems.Add(ControlLoop.B, dictionary);
+                dictionary.Add(DoublePhase.PhaseB, objectItem);
+                _dabTemperatureObjectItems.Add(ControlLoop.Secondary, dictionary);
 
                 // Buck
                 objectItem = r.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.TempMeasDiscBBuckPhaseL);
-                _buckTemperatureObjectItems.Add(DoublePhase.L, objectItem);
+                _buckTemperatureObjectItems.Add(DoublePhase.PhaseA, objectItem);
                 objectItem = r.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.TempMeasDiscBBuckPhaseR);
-                // The object named for the right-hand buck phase is mapped to DoublePhase.T,
+                // The object named for the right-hand buck phase is mapped to DoublePhase.PhaseB,
                 // matching how the getter is queried.
-                _buckTemperatureObjectItems.Add(DoublePhase.T, objectItem);
+                _buckTemperatureObjectItems.Add(DoublePhase.PhaseB, objectItem);
 
                 // Further Temperatures
                 _pcbTemperatureObjectItem = r.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.TempMeasMeasPcb);

@@ -545,7 +545,7 @@ public abstract class CanMpBase : DataExchange
     {
         if (!_signalByteOrderObjectItems.ContainsKey(signalNumber))
         {
-            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
+            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.EAcsObjectNotExist);
         }
 
         ushort signalByteOrder = 0;
@@ -562,7 +562,7 @@ public abstract class CanMpBase : DataExchange
     {
         if (!_signalByteOrderObjectItems.ContainsKey(signalNumber))
         {
-            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
+            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.EAcsObjectNotExist);
         }
 
         // The enum is cast to ushort and written unchanged, so ByteOrder's numeric values must
@@ -578,7 +578,7 @@ public abstract class CanMpBase : DataExchange
     {
         if (!_signalStartBitObjectItems.ContainsKey(signalNumber))
         {
-            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
+            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.EAcsObjectNotExist);
         }
 
         ushort signalStartBit = 0;
@@ -595,7 +595,7 @@ public abstract class CanMpBase : DataExchange
     {
         if (!_signalStartBitObjectItems.ContainsKey(signalNumber))
         {
-            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
+            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.EAcsObjectNotExist);
         }
 
         WriteValue(_signalStartBitObjectItems[signalNumber], (ushort)startBit, callerId);
@@ -608,7 +608,7 @@ public abstract class CanMpBase : DataExchange
     {
         if (!_signalDataTypeObjectItems.ContainsKey(signalNumber))
         {
-            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
+            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.EAcsObjectNotExist);
         }
 
         ushort dataType = 0;
@@ -625,7 +625,7 @@ public abstract class CanMpBase : DataExchange
     {
         if (!_signalDataTypeObjectItems.ContainsKey(signalNumber))
         {
-            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
+            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.EAcsObjectNotExist);
         }
 
         WriteValue(_signalDataTypeObjectItems[signalNumber], (ushort)dataType, callerId);
@@ -643,7 +643,7 @@ public abstract class CanMpBase : DataExchange
     {
         if (!_signalScaleFactorObjectItems.ContainsKey(signalNumber))
         {
-            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
+            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.EAcsObjectNotExist);
         }
 
         ushort scaleFactor = 0;
@@ -665,7 +665,7 @@ public abstract class CanMpBase : DataExchange
     {
         if (!_signalScaleFactorObjectItems.ContainsKey(signalNumber))
         {
-            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
+            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.EAcsObjectNotExist);
         }
 
         WriteValue(_signalScaleFactorObjectItems[signalNumber], (ushort)scaleFactor, callerId);
@@ -678,7 +678,7 @@ public abstract class CanMpBase : DataExchange
     {
         if (!_signalIdObjectItems.ContainsKey(signalNumber))
         {
-            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
+            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.EAcsObjectNotExist);
         }
 
         ushort signalId = 0;
@@ -694,7 +694,7 @@ public abstract class CanMpBase : DataExchange
     {
         if (!_signalIdObjectItems.ContainsKey(signalNumber))
         {
-            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.CCV_E_NOT_SUPPORTED);
+            throw new ValueItemException("ObjectItem not supported.", Ixmeto.Common.DeviceAccess.Communication.CommResultT.EAcsObjectNotExist);
         }
 
         WriteValue(_signalIdObjectItems[signalNumber], signalId, callerId);
@@ -805,7 +805,7 @@ public abstract class CanMpBase : DataExchange
     {
         // Resolve access via function.
         DeviceObjectItemRepository repositoryInstance = DeviceObjectItemRepository.Instance;
-        var functionGroup = EFunctionsGroups.CANmp;
+        var functionGroup = EFunctionsGroups.CanMp;
         Exception exc = null;
         try
         {

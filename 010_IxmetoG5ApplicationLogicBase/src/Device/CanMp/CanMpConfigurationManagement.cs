@@ -4,6 +4,7 @@ using Ixmeto.Common.ObjectDirectory;
 using Ixmeto.G5.DeviceControl;
 using Ixmeto.G5.DeviceControl.DeviceObjectItemMapping;
 using Ixmeto.G5.DeviceControl.ValueItems;
+using Ixmeto.Common.DeviceAccess.Communication;
 
 namespace Ixmeto.G5.ApplicationLogic.Base.Device.CanMp
 {
@@ -62,7 +63,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device.CanMp
                 {
                     timeStamp = GetActualConfigurationTimeStamp(callerId);
                 }
-                catch (ValueItemException e) when ((ValueItemException.ValueItemResult)e.Result == ValueItemException.ValueItemResult.NotImplemented)
+                catch (ValueItemException e) when (e.Result == CommResultT.ETalkResultUnsupportedId)
                 {
                     // not implemented, ignore..
                 }

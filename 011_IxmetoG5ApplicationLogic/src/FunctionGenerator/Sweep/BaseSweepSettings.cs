@@ -26,7 +26,7 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator.Sweep
         private const ushort PointsPerSweepDefault = 2;
         private const float DwellTimePerPointDefault = 0.1F;
         private const ushort DwellPeriodsPerPointDefault = 1;
-        private const FunctionGeneratorSweepDwellMode DwellModeDefault = FunctionGeneratorSweepDwellMode.DwellTimePerPoint;
+        private const FunctionGeneratorSweepDwellMode DwellModeDefault = FunctionGeneratorSweepDwellMode.TimePerPoint;
         private const float SweepTimeDefault = 1.0F;
         private const float BlockTimeDefault = 2.0F;
 
@@ -804,11 +804,11 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator.Sweep
 
             
             this.SweepEnabled = sweepEnabled;
-            // For the reversed modes the start and end values are limited while the previous sweep
+            // For the step modes the start and end values are limited while the previous sweep
             // mode is still in effect, and only then is the mode switched. For linear and
             // exponential the mode is set first. Swapping these two orders changes which limits
             // apply when the values are stored.
-            if (sweepMode == FunctionGeneratorSweepMode.ReversedExponential || sweepMode == FunctionGeneratorSweepMode.ReversedLogarithmic)
+            if (sweepMode == FunctionGeneratorSweepMode.LinearStep || sweepMode == FunctionGeneratorSweepMode.ExponentialStep)
             {
                 this.StartValue = startValue;
                 this.EndValue = endValue;
@@ -911,7 +911,7 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator.Sweep
         {
             float resultTime = dwellMode switch
             {
-                FunctionGeneratorSweepDwellMode.DwellTimePerPoint => dwellTimePerPoint * pointsPerSweep,
+                FunctionGeneratorSweepDwellMode.TimePerPoint => dwellTimePerPoint * pointsPerSweep,
                 FunctionGeneratorSweepDwellMode.PeriodsPerPoint => Ixmeto.G5.FunctionGeneratorWrapper.FunctionGenerator.CalculateFrequencySweepTimeFromPeriods(startValue, endValue, pointsPerSweep, dwellPeriodsPerPoint, sweepMode),
                 _ => 0F,
             };
@@ -988,7 +988,7 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator.Sweep
         /// <returns>corrected DwellTimePerPoint or original value</returns>
         public float LimitDwellTimePerPoint(FunctionGeneratorSweepDwellMode dwellMode, FunctionGeneratorSweepMode sweepMode, float startValue, float endValue, float dwellTimePerPoint, ushort dwellPeriodsPerPoint, ushort pointsPerSweep)
         {
-            if (dwellMode != FunctionGeneratorSweepDwellMode.DwellTimePerPoint)
+            if (dwellMode != FunctionGeneratorSweepDwellMode.TimePerPoint)
             {
                 // Only the time-based dwell mode has a dwell time to limit. Periods-based sweeps
                 // are limited through LimitPointsPerSweep and LimitDwellPeriodsPerPoint.

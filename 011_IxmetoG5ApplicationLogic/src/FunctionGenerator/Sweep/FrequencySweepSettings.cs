@@ -66,7 +66,7 @@ public class FrequencySweepSettings : BaseSweepSettings<FrequencySweepEndBehavio
     private FrequencySweepEndBehavior _sweepEndBehavior;
 
     /// <inheritdoc cref="BaseSweepSettings{T}.SweepEndBehaviorDefault" /> 
-    protected override FrequencySweepEndBehavior SweepEndBehaviorDefault => FrequencySweepEndBehavior.Ending;
+    protected override FrequencySweepEndBehavior SweepEndBehaviorDefault => FrequencySweepEndBehavior.Stay;
 
     #endregion
 
@@ -95,6 +95,24 @@ public class FrequencySweepSettings : BaseSweepSettings<FrequencySweepEndBehavio
     #endregion
 
     #region Methods
+
+    /// <inheritdoc cref="BaseSweepSettings{T}.InitValueItems" />
+    protected override void InitValueItems()
+    {
+        var monitoring = FunctionGeneratorBlockConfigurationMonitoring;
+        var updateFrequency = FuncGenIoItemUpdateFrequencyT;
+        InitAndSubscribeValueItem(ref _sweepEnabledValueItem16Bit, updateFrequency, CallerId, monitoring.GetEnableFrequencySweepValueItem);
+        InitAndSubscribeValueItem(ref _startValueValueItem32Bit, updateFrequency, CallerId, monitoring.GetFrequencySweepStartValueValueItem);
+        InitAndSubscribeValueItem(ref _endValueValueItem32Bit, updateFrequency, CallerId, monitoring.GetFrequencySweepEndValueValueItem);
+        InitAndSubscribeValueItem(ref _sweepEndBehaviorValueItem16Bit, updateFrequency, CallerId, monitoring.GetFrequencySweepEndBehaviorValueItem);
+        InitAndSubscribeValueItem(ref _sweepModeValueItem16Bit, updateFrequency, CallerId, monitoring.GetFrequencySweepSweepModeValueItem);
+        InitAndSubscribeValueItem(ref _pointsPerSweepValueItem16Bit, updateFrequency, CallerId, monitoring.GetNumberOfFrequencySweepPointsValueItem);
+        InitAndSubscribeValueItem(ref _dwellTimePerPointValueItem32Bit, updateFrequency, CallerId, monitoring.GetFrequencySweepPointDwellTimeValueItem);
+        InitAndSubscribeValueItem(ref _dwellPeriodsPerPointValueItem16Bit, updateFrequency, CallerId, monitoring.GetFrequencySweepPointDwellPeriodsValueItem);
+        InitAndSubscribeValueItem(ref _dwellModeValueItem16Bit, updateFrequency, CallerId, monitoring.GetFrequencySweepDwellModeValueItem);
+        InitAndSubscribeValueItem(ref _sweepTimeValueItem32Bit, updateFrequency, CallerId, monitoring.GetFrequencySweepTimeValueItem);
+        InitAndSubscribeValueItem(ref _blockTimeValueItem32Bit, updateFrequency, CallerId, monitoring.GetSweepBlockTimeValueItem);
+    }
 
     /// <inheritdoc cref="BaseSweepSettings{T}.IsDwellPeriodsPerPointSupported" />
     public override bool IsDwellPeriodsPerPointSupported() =>

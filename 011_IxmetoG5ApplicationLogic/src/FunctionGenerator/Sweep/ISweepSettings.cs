@@ -83,12 +83,12 @@ public interface ISweepSettings<SweepEndBehaviorType> where SweepEndBehaviorType
     float DwellTimePerPoint { get; }
 
     /// <summary>
-    /// Represents the dwell periods per point chosen to overwrite the settings of the dwell periods per point. This is changeable if <see cref="DwellMode"/> is set to <see cref="FunctionGeneratorSweepDwellMode.SweepTime"/>
+    /// Represents the dwell periods per point chosen to overwrite the settings of the dwell periods per point. This is changeable if <see cref="DwellMode"/> is set to <see cref="FunctionGeneratorSweepDwellMode.PeriodsPerPoint"/>
     /// </summary>
     ushort DwellPeriodsPerPoint { get; }
 
     /// <summary>
-    /// Represents the dwell mode chosen to decide how the calculation of <see cref="DwellTimePerPoint"/> will be done. Choose between <see cref="FunctionGeneratorSweepDwellMode.SweepTime"/> or <see cref="FunctionGeneratorSweepDwellMode.DwellTimePerPoint"/>.
+    /// Represents the dwell mode chosen to decide how the calculation of <see cref="DwellTimePerPoint"/> will be done. Choose between <see cref="FunctionGeneratorSweepDwellMode.TimePerPoint"/> or <see cref="FunctionGeneratorSweepDwellMode.PeriodsPerPoint"/>.
     /// </summary>
     FunctionGeneratorSweepDwellMode DwellMode { get; }
 
@@ -132,7 +132,7 @@ public interface ISweepSettings<SweepEndBehaviorType> where SweepEndBehaviorType
         float sweepTime,
         float blockTime,
         ushort dwellPeriodsPerPoint = 1,
-        FunctionGeneratorSweepDwellMode dwellMode = FunctionGeneratorSweepDwellMode.SweepTime,
+        FunctionGeneratorSweepDwellMode dwellMode = FunctionGeneratorSweepDwellMode.TimePerPoint,
         ushort pointsPerDecade = 1);
 
     /// <summary>

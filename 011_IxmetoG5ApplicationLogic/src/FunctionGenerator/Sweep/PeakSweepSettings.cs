@@ -68,7 +68,7 @@ public class PeakSweepSettings : BaseSweepSettings<PeakSweepEndBehavior>
     private PeakSweepEndBehavior _sweepEndBehavior;
 
     /// <inheritdoc cref="BaseSweepSettings{T}.SweepEndBehaviorDefault" />
-    protected override PeakSweepEndBehavior SweepEndBehaviorDefault => PeakSweepEndBehavior.Ending;
+    protected override PeakSweepEndBehavior SweepEndBehaviorDefault => PeakSweepEndBehavior.Stay;
 
     #endregion
 
@@ -133,6 +133,23 @@ public class PeakSweepSettings : BaseSweepSettings<PeakSweepEndBehavior>
         ValidateValueAgainstConstraints(value, min, max, paramName);
     }
 
+    /// <inheritdoc cref="BaseSweepSettings{T}.InitValueItems" />
+    /// <remarks>A peak sweep has no dwell periods or dwell mode on the device.</remarks>
+    protected override void InitValueItems()
+    {
+        var monitoring = FunctionGeneratorBlockConfigurationMonitoring;
+        var updateFrequency = FuncGenIoItemUpdateFrequencyT;
+        InitAndSubscribeValueItem(ref _sweepEnabledValueItem16Bit, updateFrequency, CallerId, monitoring.GetEnablePeakSweepValueItem);
+        InitAndSubscribeValueItem(ref _startValueValueItem32Bit, updateFrequency, CallerId, monitoring.GetPeakSweepStartValueValueItem);
+        InitAndSubscribeValueItem(ref _endValueValueItem32Bit, updateFrequency, CallerId, monitoring.GetPeakSweepEndValueValueItem);
+        InitAndSubscribeValueItem(ref _sweepEndBehaviorValueItem16Bit, updateFrequency, CallerId, monitoring.GetPeakSweepEndBehaviorValueItem);
+        InitAndSubscribeValueItem(ref _sweepModeValueItem16Bit, updateFrequency, CallerId, monitoring.GetPeakSweepSweepModeValueItem);
+        InitAndSubscribeValueItem(ref _pointsPerSweepValueItem16Bit, updateFrequency, CallerId, monitoring.GetNumberOfPeakSweepPointsValueItem);
+        InitAndSubscribeValueItem(ref _dwellTimePerPointValueItem32Bit, updateFrequency, CallerId, monitoring.GetPeakSweepPointDwellTimeValueItem);
+        InitAndSubscribeValueItem(ref _sweepTimeValueItem32Bit, updateFrequency, CallerId, monitoring.GetPeakSweepTimeValueItem);
+        InitAndSubscribeValueItem(ref _blockTimeValueItem32Bit, updateFrequency, CallerId, monitoring.GetSweepBlockTimeValueItem);
+    }
+
     /// <inheritdoc cref="BaseSweepSettings{T}.IsDwellPeriodsPerPointSupported" />
     public override bool IsDwellPeriodsPerPointSupported() => false;
 
@@ -147,8 +164,8 @@ public class PeakSweepSettings : BaseSweepSettings<PeakSweepEndBehavior>
         // mode about to be set.
         var sweepMode = sweepModeLimitation ?? SweepMode;
         // Only the two exponential modes use 0.001 as minimum; every other mode uses 0.
-        var minValue = sweepMode == FunctionGeneratorSweepMode.ExponentiallyFallingAmplitude ||
-                        sweepMode == FunctionGeneratorSweepMode.ExponentiallyRisingAmplitude
+        var minValue = sweepMode == FunctionGeneratorSweepMode.Exponential ||
+                        sweepMode == FunctionGeneratorSweepMode.ExponentialStep
             ? MinimalValueIfExponential
             : MinimalValueIfLinear;
 
