@@ -9,5 +9,9 @@ namespace Ixmeto.G5.Common
       Current = 1,
       Power = 2,
       Torque = 3,
+      /// <summary>
+      /// A value read that is none of the above.
+      /// </summary>
+      NotSpecified = 255,
    }
 }

@@ -7,5 +7,9 @@ namespace Ixmeto.G5.Common
    {
       TimePerPoint = 0,
       PeriodsPerPoint = 1,
+      /// <summary>
+      /// A value read that is none of the above.
+      /// </summary>
+      Undefined = 255,
    }
 }

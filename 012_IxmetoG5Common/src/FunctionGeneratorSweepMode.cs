@@ -9,5 +9,9 @@ namespace Ixmeto.G5.Common
       LinearStep = 1,
       Exponential = 2,
       ExponentialStep = 3,
+      /// <summary>
+      /// A value read that is none of the above.
+      /// </summary>
+      Undefined = 255,
    }
 }

@@ -10,5 +10,9 @@ namespace Ixmeto.G5.Common
       TalkInterface = 2,
       FunctionGenerator = 3,
       Hil = 4,
+      /// <summary>
+      /// The internal multiplexer of the device (a source value read that is none of the above).
+      /// </summary>
+      InternalMux = 255,
    }
 }

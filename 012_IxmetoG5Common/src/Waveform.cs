@@ -10,6 +10,10 @@ namespace Ixmeto.G5.Common
       Triangle = 2,
       UserDefined = 3,
       Aap = 4,
-      SasAap = 5
+      SasAap = 5,
+      /// <summary>
+      /// A value read that is none of the above.
+      /// </summary>
+      Undefined = 255,
    }
 }

@@ -46,7 +46,7 @@ namespace Ixmeto.G5.Api.Boards
                     // Blocks on the asynchronous update through Result, so the calling thread
                     // waits for the whole flash; a fault inside the task arrives here as an
                     // AggregateException and is handled by the catch below.
-                    return _firmwareUpdateManager.SingleBoardFirmwareUpdate.SingleControllerBoardFirmwareUpdate.SingleSelectionControllerBoardUpdateAsync(board, firmwareType, firmwareFilePath).Result;
+                    return _firmwareUpdateManager.SingleBoardFirmwareUpdate.SingleControllerBoardFirmwareUpdate.SingleSelectionControllerBoardUpdateAsync(board, firmwareType, firmwareFilePath, null).Result;
                 }
 
                 // Thrown inside the try on purpose, so a wrong board type is logged and wrapped
@@ -76,7 +76,7 @@ namespace Ixmeto.G5.Api.Boards
                 if (_board is IControllerBoard board)
                 {
                     Logger?.LogInfo("Boolean UpdateFirmwareFromPackage(ControllerBoardFirmwareType firmwareType, String firmwarePackageFilePath)");
-                    return _firmwareUpdateManager.SingleBoardFirmwareUpdate.SingleControllerBoardFirmwareUpdate.SingleSelectionControllerBoardUpdateFromPackageAsync(board, firmwareType, firmwarePackageFilePath).Result;
+                    return _firmwareUpdateManager.SingleBoardFirmwareUpdate.SingleControllerBoardFirmwareUpdate.SingleSelectionControllerBoardUpdateFromPackageAsync(board, firmwareType, firmwarePackageFilePath, null).Result;
                 }
 
                 throw new ArgumentException(StringResources.WrongBoardSelected);
@@ -104,7 +104,7 @@ namespace Ixmeto.G5.Api.Boards
                     Logger?.LogInfo("Boolean UpdateFirmwareFromPackage(String firmwarePackageFilePath)");
                     // When forceUpdate is false the decision whether to flash is left to the
                     // update manager; true is passed through unchanged.
-                    return _firmwareUpdateManager.SingleBoardFirmwareUpdate.SingleControllerBoardFirmwareUpdate.UpdateFirmwareFromPackageAsync(board, firmwarePackageFilePath, forceUpdate).Result;
+                    return _firmwareUpdateManager.SingleBoardFirmwareUpdate.SingleControllerBoardFirmwareUpdate.UpdateFirmwareFromPackageAsync(board, firmwarePackageFilePath, forceUpdate, null).Result;
                 }
 
                 throw new ArgumentException(StringResources.WrongBoardSelected);

@@ -44,7 +44,7 @@ namespace Ixmeto.G5.Api.Boards
                     Logger?.LogInfo("Boolean UpdateFirmware(ConverterBoardFirmwareType firmwareType, String firmwareFilePath)");
                     // Result blocks the caller until the flash finishes, and a faulted task throws
                     // an AggregateException into the catch.
-                    return _firmwareUpdateManager.SingleBoardFirmwareUpdate.SingleConverterBoardFirmwareUpdate.SingleSelectionConverterBoardUpdateAsync(board, firmwareType, firmwareFilePath).Result;
+                    return _firmwareUpdateManager.SingleBoardFirmwareUpdate.SingleConverterBoardFirmwareUpdate.SingleSelectionConverterBoardUpdateAsync(board, firmwareType, firmwareFilePath, null).Result;
                 }
 
                 // Thrown inside the try so a wrong board type takes the same log-and-wrap path and
@@ -74,7 +74,7 @@ namespace Ixmeto.G5.Api.Boards
                 if (_board is IConverterBoard board)
                 {
                     Logger?.LogInfo("Boolean UpdateFirmwareFromPackage(ConverterBoardFirmwareType firmwareType, String firmwarePackageFilePath)");
-                    return _firmwareUpdateManager.SingleBoardFirmwareUpdate.SingleConverterBoardFirmwareUpdate.SingleSelectionConverterBoardUpdateFromPackageAsync(board, firmwareType, firmwarePackageFilePath).Result;
+                    return _firmwareUpdateManager.SingleBoardFirmwareUpdate.SingleConverterBoardFirmwareUpdate.SingleSelectionConverterBoardUpdateFromPackageAsync(board, firmwareType, firmwarePackageFilePath, null).Result;
                 }
 
                 throw new ArgumentException(StringResources.WrongBoardSelected);
@@ -101,7 +101,7 @@ namespace Ixmeto.G5.Api.Boards
                     Logger?.LogInfo("Boolean UpdateFirmwareFromPackage(String firmwarePackageFilePath)");
                     // forceUpdate is forwarded unchanged; any check skipped or applied without it
                     // lives in the manager.
-                    return _firmwareUpdateManager.SingleBoardFirmwareUpdate.SingleConverterBoardFirmwareUpdate.UpdateFirmwareFromPackageAsync(board, firmwarePackageFilePath, forceUpdate).Result;
+                    return _firmwareUpdateManager.SingleBoardFirmwareUpdate.SingleConverterBoardFirmwareUpdate.UpdateFirmwareFromPackageAsync(board, firmwarePackageFilePath, forceUpdate, null).Result;
                 }
 
                 throw new ArgumentException(StringResources.WrongBoardSelected);

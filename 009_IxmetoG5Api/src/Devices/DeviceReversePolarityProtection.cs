@@ -25,7 +25,7 @@ namespace Ixmeto.G5.Api.Devices
         {
             // Whether protection is installed is asked without a caller id, while enable state and
             // the setters pass CallerId.
-            return InvokeApiSpecific(() => _deviceReversePolarityProtection.IsReversePolarityProtectionInstalled());
+            return InvokeApiSpecific<bool>(() => _deviceReversePolarityProtection.IsReversePolarityProtectionInstalled());
         }
         /// <summary>
         /// Gets a value indicating whether reverse polarity protection is enabled
@@ -39,7 +39,7 @@ namespace Ixmeto.G5.Api.Devices
         /// <exception cref="UnknownG5Exception"><inheritdoc cref="UnknownG5Exception"/></exception>
         public bool IsReversePolarityProtectionEnabled()
         {
-            return InvokeApiSpecific(() => _deviceReversePolarityProtection.IsReversePolarityProtectionEnabled(CallerId));
+            return InvokeApiSpecific<bool>(() => _deviceReversePolarityProtection.IsReversePolarityProtectionEnabled(CallerId));
         }
 
         /// <summary>

@@ -122,7 +122,7 @@ namespace Ixmeto.G5.Api.System
         /// <returns>True if the manual scaling is enabled, False otherwise.</returns>
         public bool IsManualScalingEnabled()
         {
-            return InvokeApiSpecific(() =>
+            return InvokeApiSpecific<bool>(() =>
             {
                 using (new ReadGuard(ApiLockObject, ApiTimeOutTimeInMilliSeconds))
                 {
@@ -357,7 +357,7 @@ namespace Ixmeto.G5.Api.System
         /// <returns>True if the function generator's input filter is enabled, False otherwise.</returns>
         public bool IsAapInputFilterEnabled()
         {
-            return InvokeApiSpecific(() =>
+            return InvokeApiSpecific<bool>(() =>
             {
                 using (new ReadGuard(ApiLockObject, ApiTimeOutTimeInMilliSeconds))
                 {
@@ -462,7 +462,7 @@ namespace Ixmeto.G5.Api.System
         /// <returns>True if the exponential envelope is enabled, False otherwise.</returns>
         public bool IsExponentialEnvelopeEnabled()
         {
-            return InvokeApiSpecific(() =>
+            return InvokeApiSpecific<bool>(() =>
             {
                 using (new ReadGuard(ApiLockObject, ApiTimeOutTimeInMilliSeconds))
                 {
@@ -708,7 +708,7 @@ namespace Ixmeto.G5.Api.System
         /// <returns>True if the frequency sweep is enabled, False otherwise.</returns>
         public bool IsFrequencySweepEnabled()
         {
-            return InvokeApiSpecific(() =>
+            return InvokeApiSpecific<bool>(() =>
             {
                 using (new ReadGuard(ApiLockObject, ApiTimeOutTimeInMilliSeconds))
                 {
@@ -899,7 +899,7 @@ namespace Ixmeto.G5.Api.System
         /// <returns>True if the peak sweep is enabled, False otherwise.</returns>
         public bool IsPeakSweepEnabled()
         {
-            return InvokeApiSpecific(() =>
+            return InvokeApiSpecific<bool>(() =>
             {
                 using (new ReadGuard(ApiLockObject, ApiTimeOutTimeInMilliSeconds))
                 {

@@ -1120,7 +1120,7 @@ namespace Ixmeto.G5.Api.System
             {
                 // On failure the exception is logged and wrapped, so the initial false is never
                 // returned for an error. Every license check below follows this same pattern.
-                baseLicenseIsValid = this.GetLicenceIsValid(LicenseOption.BaseOption);
+                baseLicenseIsValid = this.GetLicenceIsValid(LicenseOption.BaseLicense);
             }
             catch (Exception exception)
             {
@@ -1138,7 +1138,7 @@ namespace Ixmeto.G5.Api.System
             var baseLicenseLightIsValid = false;
             try
             {
-                baseLicenseLightIsValid = this.GetLicenceIsValid(LicenseOption.BaseOption_Light);
+                baseLicenseLightIsValid = this.GetLicenceIsValid(LicenseOption.BaseLicenseLight);
             }
             catch (Exception exception)
             {
@@ -1228,7 +1228,7 @@ namespace Ixmeto.G5.Api.System
             var tfeLicenseIsValid = false;
             try
             {
-                tfeLicenseIsValid = this.GetLicenceIsValid(LicenseOption.TFE);
+                tfeLicenseIsValid = this.GetLicenceIsValid(LicenseOption.Tfe);
             }
             catch (Exception exception)
             {
@@ -1246,7 +1246,7 @@ namespace Ixmeto.G5.Api.System
             var aapLicenseIsValid = false;
             try
             {
-                aapLicenseIsValid = this.GetLicenceIsValid(LicenseOption.AAP);
+                aapLicenseIsValid = this.GetLicenceIsValid(LicenseOption.Aap);
             }
             catch (Exception exception)
             {
@@ -1264,7 +1264,7 @@ namespace Ixmeto.G5.Api.System
             var sasControlLicenseIsValid = false;
             try
             {
-                sasControlLicenseIsValid = this.GetLicenceIsValid(LicenseOption.SASControl);
+                sasControlLicenseIsValid = this.GetLicenceIsValid(LicenseOption.SasControl);
             }
             catch (Exception exception)
             {
@@ -1372,7 +1372,7 @@ namespace Ixmeto.G5.Api.System
             var scpiLicenseIsValid = false;
             try
             {
-                scpiLicenseIsValid = this.GetLicenceIsValid(LicenseOption.SCPI);
+                scpiLicenseIsValid = this.GetLicenceIsValid(LicenseOption.Scpi);
             }
             catch (Exception exception)
             {
@@ -1390,7 +1390,7 @@ namespace Ixmeto.G5.Api.System
             var evseLicenseIsValid = false;
             try
             {
-                evseLicenseIsValid = this.GetLicenceIsValid(LicenseOption.EVSE);
+                evseLicenseIsValid = this.GetLicenceIsValid(LicenseOption.Evse);
             }
             catch (Exception exception)
             {
@@ -1408,7 +1408,7 @@ namespace Ixmeto.G5.Api.System
             var batControlRTLicenseIsValid = false;
             try
             {
-                batControlRTLicenseIsValid = this.GetLicenceIsValid(LicenseOption.BatControlRT);
+                batControlRTLicenseIsValid = this.GetLicenceIsValid(LicenseOption.BatControlRt);
             }
             catch (Exception exception)
             {

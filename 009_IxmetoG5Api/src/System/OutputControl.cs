@@ -19,7 +19,7 @@ namespace Ixmeto.G5.Api.System
             // The wrapped worker call runs only through InvokeApiSpecific, so this class never
             // calls Worker directly outside the constructor and SetConnection; any new accessor
             // should follow the same pattern so failures reach the caller as one API exception.
-            return InvokeApiSpecific(Worker.IsSenseVoltageLimitActive);
+            return InvokeApiSpecific<bool>(Worker.IsSenseVoltageLimitActive);
         }
 
         /// <summary>
@@ -30,7 +30,7 @@ namespace Ixmeto.G5.Api.System
         /// <exception cref="G5ApiException">Thrown when the communication fails.</exception>
         public bool IsSensePowerLimitActive()
         {
-            return InvokeApiSpecific(Worker.IsSensePowerLimitActive);
+            return InvokeApiSpecific<bool>(Worker.IsSensePowerLimitActive);
         }
 
         /// <summary>

@@ -105,7 +105,7 @@ namespace Ixmeto.G5.Api.System
 
             try
             {
-                return SystemTypePlate.GetMaximumCurrent(Quadrant.I, CallerId);
+                return SystemTypePlate.GetMaximumCurrent(Quadrant.Q1, CallerId);
             }
             catch (Exception exception)
             {
@@ -124,7 +124,7 @@ namespace Ixmeto.G5.Api.System
             {
                 // The minimum current is taken as the maximum current of quadrant IV, the sinking
                 // side, not as a separate minimum value.
-                return SystemTypePlate.GetMaximumCurrent(Quadrant.IV, CallerId);
+                return SystemTypePlate.GetMaximumCurrent(Quadrant.Q4, CallerId);
             }
             catch (Exception exception)
             {
@@ -142,7 +142,7 @@ namespace Ixmeto.G5.Api.System
             try
             {
                 // Maximum power is the nominal power of quadrant I.
-                return SystemTypePlate.GetNominalPower(Quadrant.I, CallerId);
+                return SystemTypePlate.GetNominalPower(Quadrant.Q1, CallerId);
             }
             catch (Exception exception)
             {
@@ -161,7 +161,7 @@ namespace Ixmeto.G5.Api.System
             {
                 // Minimum power is the nominal power of quadrant IV, which mirrors the current
                 // limits.
-                return SystemTypePlate.GetNominalPower(Quadrant.IV, CallerId);
+                return SystemTypePlate.GetNominalPower(Quadrant.Q4, CallerId);
             }
             catch (Exception exception)
             {

@@ -17,7 +17,7 @@ namespace Ixmeto.G5.Api.System
                 // If FirmwareUpdateManager or SystemWideFirmwareUpdate is null, the whole chain,
                 // .Result included, is skipped and success stays null. Otherwise .Result blocks
                 // until the broadcast task finishes.
-                success = FirmwareUpdateManager?.SystemWideFirmwareUpdate?.SystemFirmwareUpdateModuleBroadcastAsync(firmwareType, firmwareFilePath).Result;
+                success = FirmwareUpdateManager?.SystemWideFirmwareUpdate?.SystemFirmwareUpdateModuleBroadcastAsync(firmwareType, firmwareFilePath, null).Result;
             }
             catch (Exception ex)
             {
@@ -77,7 +77,7 @@ namespace Ixmeto.G5.Api.System
                 Logger?.LogInfo("Boolean UpdateFirmware(ConverterBoardFirmwareType firmwareType, String firmwareFilePath)");
                 // This is the converter-board form of the same broadcast call. The argument's enum
                 // type alone picks which overload runs.
-                success = FirmwareUpdateManager?.SystemWideFirmwareUpdate?.SystemFirmwareUpdateModuleBroadcastAsync(firmwareType, firmwareFilePath).Result;
+                success = FirmwareUpdateManager?.SystemWideFirmwareUpdate?.SystemFirmwareUpdateModuleBroadcastAsync(firmwareType, firmwareFilePath, null).Result;
             }
             catch (Exception ex)
             {

@@ -210,10 +210,9 @@ namespace Ixmeto.G5.Api.System
                 switch (State.GetState())
                 {
                     case G5State.VoltageOn:
-                    case G5State.OutputActive:
                         return true;
-                    case G5State.StopVoltageON:
-                    case G5State.Off:
+                    case G5State.VoltageOnLeave:
+                    case G5State.Ready:
                         return false;
                     // Any other state, such as Initializing, counts as off, which matches the
                     // explicit cases above.

@@ -1854,6 +1854,19 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
     /// </summary>
     /// <param name="logMessage"></param>
     /// <param name="loggingLevel"></param>
+    /// <summary>
+    /// Reads the settings of the sequence in the firmware (name, start mode, repetitions, operation state) and logs them.
+    /// </summary>
+    public void ReadFromFirmware()
+    {
+        var name = BatControlSequenceConfig.GetSequenceName();
+        var startMode = BatControlSequenceConfig.GetSequenceStartMode();
+        var repetitions = BatControlSequenceConfig.GetSequenceRepetition();
+        var operationState = BatControlSequenceConfig.GetSequenceOperationState();
+        ObjectDirectoryReadAccessCount += 4;
+        Log($"Read sequence from firmware: name '{name}', start mode '{startMode}', repetitions '{repetitions}', operation state '{operationState}'");
+    }
+
     private void Log(string logMessage, LoggingLevels loggingLevel = LoggingLevels.Info)
     {
         if (_doLog)

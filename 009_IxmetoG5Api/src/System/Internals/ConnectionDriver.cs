@@ -26,7 +26,7 @@ namespace Ixmeto.G5.Api.System.Internals
                 DeletePwdOnClose = true,
                 Key = AdvanceUserKey,
                 Limit = 0,
-                UserLevelType = UserLevelType.Advance
+                UserLevelType = UserLevelType.Advanced
             };
 
         internal ConnectionDriver(ILogging logger, ITopConIo topConIo, ISystem system, byte callerId)
@@ -54,7 +54,7 @@ namespace Ixmeto.G5.Api.System.Internals
         {
             var userLevelSelection = new UserLevelSelectionDto();
             userLevelSelection.DeletePwdOnClose = false;
-            userLevelSelection.Key = userLevel == UserLevelType.Advance ? AdvanceUserKey : passWord;
+            userLevelSelection.Key = userLevel == UserLevelType.Advanced ? AdvanceUserKey : passWord;
             userLevelSelection.UserLevelType = userLevel;
 
             try
