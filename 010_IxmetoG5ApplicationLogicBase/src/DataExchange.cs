@@ -101,7 +101,7 @@ public abstract class DataExchange : IDataExchange
             deviceObjectItem.ObjectIndex,
             (byte)this.DeviceId,
             (byte)this.BoardId);
-        // Stays FrameworkInternalError when no case matches, so an unsupported type (bool,
+        // Stays EGeneralError when no case matches, so an unsupported type (bool,
         // decimal, char and so on) ends in the ValueItemException below instead of passing
         // silently.
         CommResultT resultT = CommResultT.EGeneralError;

@@ -40,10 +40,10 @@ namespace Ixmeto.G5.ApplicationLogic
             // the name afterwards; any type other than the two handled throws.
             switch (ProductTypeService.GetProductTypeFromSpecificDevice(device))
             {
-                case ProductTypeInternal.Configurator:
+                case ProductTypeInternal.Industrial:
                     // Configurator is joined with a dot and Performance with a space, giving for
                     // instance the short control name followed by ".Configurator".
-                    deviceNameExtension = $".{ProductType.Configurator.ToString()}";
+                    deviceNameExtension = $".{ProductType.IND.ToString()}";
                     break;
                 case ProductTypeInternal.Performance:
                     deviceNameExtension = $" {ProductType.Performance.ToString()}";

@@ -218,7 +218,7 @@ namespace Ixmeto.G5.ApplicationLogic
 
                     switch (_flashAccess.GetFlashWriteState())
                     {
-                        case Base.Board.FlashOperationState.Successful:
+                        case Base.Board.FlashOperationState.Idle:
                             operationCompleted = true;
                             break;
                         case Base.Board.FlashOperationState.Error:
@@ -292,7 +292,7 @@ namespace Ixmeto.G5.ApplicationLogic
 
                     switch (_flashAccess.GetFlashEraseState())
                     {
-                        case Base.Board.FlashOperationState.Successful:
+                        case Base.Board.FlashOperationState.Idle:
                             operationCompleted = true;
                             break;
                         case Base.Board.FlashOperationState.Error:

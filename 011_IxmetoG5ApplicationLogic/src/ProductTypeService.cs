@@ -29,9 +29,9 @@ namespace Ixmeto.G5.ApplicationLogic
 			{
 				try
 				{
-					var licenseData = LicensingOptionsManager.GetLicenseDataFromSpecificDevice(device, LicenseOption.G5_SYSTEM_Software_essential, 0);
+					var licenseData = LicensingOptionsManager.GetLicenseDataFromSpecificDevice(device, LicenseOption.BaseLicense, 0);
 					productTypeInternal = licenseData.IsLicenseValid
-						? ProductTypeInternal.Laboratory
+						? ProductTypeInternal.Performance
 						: ProductTypeInternal.Industrial;
 				}
 				catch (ValueItemException)

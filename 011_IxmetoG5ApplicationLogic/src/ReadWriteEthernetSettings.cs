@@ -157,11 +157,11 @@ namespace Ixmeto.G5.ApplicationLogic
 
                 switch (connectionSpeed)
                 {
-                    case ConnectionSpeed.ConnectionSpeedNone:
+                    case ConnectionSpeed.None:
                         return DeviceEthernetSpeedType.DeviceEthernetSpeedNone;
-                    case ConnectionSpeed.ConnectionSpeed10MBit:
+                    case ConnectionSpeed.Mbps10:
                         return DeviceEthernetSpeedType.DeviceEthernetSpeed10MBit;
-                    case ConnectionSpeed.ConnectionSpeed100MBit:
+                    case ConnectionSpeed.Mbps100:
                         return DeviceEthernetSpeedType.DeviceEthernetSpeed100MBit;
                     default:
                         {

@@ -967,10 +967,11 @@ namespace Ixmeto.G5.DeviceControl
                 throw new ArgumentException(nameof(parameter));
             }
 
-            // Only ReadOnly is passed as read-only; every other access type gets a writable item.
-            bool isReadOnly = parameter.AccessType == AccessType.Read;
+            // The third argument of GetUserDefinedValueItem is verify-write: a written value is read
+            // back for objects that are both written and read, as for the mapped device objects.
+            bool verifyWrite = parameter.AccessType == AccessType.ReadWrite;
             RequestData requestData = new RequestData(parameter.DeviceType, (ushort)parameter.Index, (byte)parameter.SubIndex, (byte)deviceId, (byte)boardId);
-            return ValueItemFactory.GetUserDefinedValueItem<T>(callerId, requestData, isReadOnly);
+            return ValueItemFactory.GetUserDefinedValueItem<T>(callerId, requestData, verifyWrite);
         }
     }
 }

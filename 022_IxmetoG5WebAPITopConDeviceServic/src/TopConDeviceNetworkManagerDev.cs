@@ -30,7 +30,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices
         /// </summary>
         protected readonly ILogging Log = new LoggingProvider().GetLogger("Settings");
         /// <inheritdoc />
-        public (bool succeed, string macAddress) GetMacAddress()
+        public (bool, string) GetMacAddress()
         {
             // The method never throws; callers must check the flag, because on any failure the
             // zero MAC below is returned as the address.
@@ -58,7 +58,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices
         }
 
         /// <inheritdoc />
-        public (bool succeed, string subnetMask) GetSubnetMask()
+        public (bool, string) GetSubnetMask()
         {
             bool succeedSubnetGet = false;
             IPAddress subnetMask = IPAddress.Any;
@@ -95,7 +95,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices
         }
 
         /// <inheritdoc />
-        public (bool succeed, string ipAddress) GetIpV4Address()
+        public (bool, string) GetIpV4Address()
         {
             bool succeedIpGet= false;
             IPAddress ipAddress = IPAddress.Any;
@@ -132,7 +132,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices
         }
 
         /// <inheritdoc />
-        public (bool succeed, string ipAddress) GetIpV6LinkLocalAddress()
+        public (bool, string) GetIpV6LinkLocalAddress()
         {
             bool succeedIpGet = false;
             IPAddress ipAddress = IPAddress.Any;
@@ -209,7 +209,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices
         }
 
         /// <inheritdoc />
-        public (bool succeed, bool isDhcpEnabled) IsDhcpEnabled()
+        public (bool, bool) IsDhcpEnabled()
         {
             bool succeedDhcpCheck = false;
             bool dhcpState = false;

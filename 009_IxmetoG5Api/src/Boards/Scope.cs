@@ -140,7 +140,7 @@ namespace Ixmeto.G5.Api.Boards
                 // Data cannot be read back while the recorder is armed or waiting on a trigger, so
                 // the download is refused in those two states. Any other state lets the upload go
                 // ahead.
-                if (scopeState == ScopeState.Arm || scopeState == ScopeState.Trigger)
+                if (scopeState == ScopeState.Recording || scopeState == ScopeState.WaitForTrigger)
                 {
                     throw new G5ApiException($"The ScopeState {scopeState} prohibits the data download.", G5ApiResult.InternalError);
                 }
@@ -336,9 +336,9 @@ namespace Ixmeto.G5.Api.Boards
             var timeUnits = new Dictionary<TimeUnitType, double>();
             var scopeDefaultTimeResolution = DeviceControlBoard.ScopeRelatedData.ScopeDefaultTimeResolution;
 
-            timeUnits[TimeUnitType.S] = TimeValue.ConvertFromMilliseconds(scopeDefaultTimeResolution, TimeUnitType.S);
-            timeUnits[TimeUnitType.MS] = TimeValue.ConvertFromMilliseconds(scopeDefaultTimeResolution, TimeUnitType.MS);
-            timeUnits[TimeUnitType.US] = TimeValue.ConvertFromMilliseconds(scopeDefaultTimeResolution, TimeUnitType.US);
+            timeUnits[TimeUnitType.Second] = TimeValue.ConvertFromMilliseconds(scopeDefaultTimeResolution, TimeUnitType.Second);
+            timeUnits[TimeUnitType.Millisecond] = TimeValue.ConvertFromMilliseconds(scopeDefaultTimeResolution, TimeUnitType.Millisecond);
+            timeUnits[TimeUnitType.Minute] = TimeValue.ConvertFromMilliseconds(scopeDefaultTimeResolution, TimeUnitType.Minute);
 
             // The loaded setup is replaced before the device is configured. If ConfigureScope then
             // fails, the new file stays loaded even though the exception is thrown.

@@ -143,10 +143,10 @@ namespace Ixmeto.G5.Api.Devices
             var productType = ProductTypeService.GetProductTypeFromSpecificDevice(Worker.Device);
             switch (productType)
             {
-                case ProductTypeInternal.G5UniLab:
-                    return ProductType.G5UniLab;
-                case ProductTypeInternal.G5UniLabBidirecional:
-                    return ProductType.G5UniLabBidirecional;
+                case ProductTypeInternal.Industrial:
+                    return ProductType.IND;
+                case ProductTypeInternal.Performance:
+                    return ProductType.Performance;
                 default:
                     throw new NotSupportedException();
             }

@@ -79,7 +79,7 @@ namespace Ixmeto.G5.ApplicationLogic.AcGridSettings
 
         private ILogging _logger { get; set; }
 
-        private IoItemUpdateFrequencyT UpdateFrequency { get; } = IoItemUpdateFrequencyT.Medium;
+        private IoItemUpdateFrequencyT UpdateFrequency { get; } = IoItemUpdateFrequencyT.E1Hz;
 
         private ValueItem16Bit _activeAcGridModeMonitoringValueItem16Bit;
         /// <summary>

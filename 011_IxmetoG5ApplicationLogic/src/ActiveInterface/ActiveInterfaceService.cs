@@ -111,7 +111,7 @@ namespace Ixmeto.G5.ApplicationLogic.ActiveInterface
         {
             CheckIfExecutionIsPossible();
             // UserControl can't be handed over; it has to be requested instead.
-            if (interfaceId == ActiveInterfaceId.UserControl)
+            if (interfaceId == ActiveInterfaceId.Internal)
             {
                 throw new ArgumentException(Ixmeto.G5.Resources.Resources.StringResources.ActiveInterfaceMustBeRequested);
             }

@@ -54,7 +54,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
         /// <summary>
         /// All three value item subscriptions use this frequency.
         /// </summary>
-        private IoItemUpdateFrequencyT UpdateFrequency { get { return IoItemUpdateFrequencyT.Normal; } }
+        private IoItemUpdateFrequencyT UpdateFrequency { get { return IoItemUpdateFrequencyT.E1Hz; } }
 
         private ISystem System { get; }
         private IUserLevelsManager UserLevelsManager { get; }
@@ -148,7 +148,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                             // The int cast makes this a threshold on the numeric order of
                             // UserLevelType, so reordering that enum changes every visibility rule
                             // in this class.
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
@@ -158,7 +158,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     default:
@@ -183,17 +183,17 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     default:
@@ -215,17 +215,17 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     default:
@@ -248,17 +248,17 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.AdvancedUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Advanced);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.AdvancedUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Advanced);
                             break;
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.AdvancedUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Advanced);
                             break;
                         }
                     default:
@@ -358,17 +358,17 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.CommissioningUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.CommissioningUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.CommissioningUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     default:
@@ -400,17 +400,17 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.AdvancedUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Advanced);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.AdvancedUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Advanced);
                             break;
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.AdvancedUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Advanced);
                             break;
                         }
                     default:
@@ -433,17 +433,17 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     default:
@@ -467,12 +467,12 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                             // Requires write access, so in ReadOnly mode this is hidden rather
                             // than shown read-only. Performance needs AdvancedUser, Industrial
                             // needs ExpertUser, and an unknown device never shows it.
-                            visible = ((int)UserLevel >= (int)UserLevelType.AdvancedUser && Connected && ActiveInterfaceWriteAccess);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Advanced && Connected && ActiveInterfaceWriteAccess);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser && Connected && ActiveInterfaceWriteAccess);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power && Connected && ActiveInterfaceWriteAccess);
                             break;
                         }
                     case G5DeviceType.Unknown:
@@ -502,7 +502,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.CommissioningUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
@@ -512,7 +512,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.CommissioningUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     default:
@@ -637,7 +637,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.CommissioningUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
@@ -647,7 +647,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.CommissioningUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     default:
@@ -669,7 +669,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
@@ -679,7 +679,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     default:
@@ -701,7 +701,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
@@ -711,7 +711,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible =((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible =((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     default:
@@ -733,7 +733,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
@@ -743,7 +743,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     default:
@@ -765,7 +765,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
@@ -775,7 +775,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     default:
@@ -796,7 +796,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 // Read-only here depends on the user level and the mode, not on
                 // ActiveInterfaceWriteAccess. AdvancedUser or higher is read-only under
                 // NotSupported or LockedAndHasActiveInterface; lower levels never are.
-                bool readOnly = (int)UserLevel >= (int)UserLevelType.AdvancedUser &&
+                bool readOnly = (int)UserLevel >= (int)UserLevelType.Advanced &&
                     (InternalAccessMode == InternalActiveInterfaceAccessMode.NotSupported || InternalAccessMode == InternalActiveInterfaceAccessMode.LockedAndHasActiveInterface);
 
                 enabled = (visible && (!readOnly));
@@ -827,17 +827,17 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     default:
@@ -859,7 +859,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.AdvancedUser) && Connected;
+                            visible = ((int)UserLevel >= (int)UserLevelType.Advanced) && Connected;
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
@@ -891,17 +891,17 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.CommissioningUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.CommissioningUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.CommissioningUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     default:
@@ -932,7 +932,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
         {
             get
             {
-                bool visible = ((int)UserLevel >= (int)UserLevelType.CommissioningUser);
+                bool visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                 bool enabled;
                 // Always reported read-only.
                 bool readOnly = true;
@@ -953,7 +953,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.CommissioningUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
@@ -963,7 +963,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.CommissioningUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     default:
@@ -1001,7 +1001,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                         {
                             // The connection is part of visibility, so the screen disappears on
                             // disconnect instead of being disabled.
-                            visible = ((int)UserLevel >= (int)UserLevelType.AdvancedUser && Connected);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Advanced && Connected);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
@@ -1033,17 +1033,17 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.ExpertUser);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     default:
@@ -1239,7 +1239,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
             {
                 // AllowMultiple yields Multi whether or not this client holds the active
                 // interface.
-                if (accessMode == ActiveInterfaceAccessMode.AllowMultiple)
+                if (accessMode == ActiveInterfaceAccessMode.Multi)
                 {
                     InternalAccessMode = InternalActiveInterfaceAccessMode.Multi;
                 }
@@ -1375,11 +1375,11 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
             // false.
             if (device != null && device.OptionCardInformationProvider != null)
             {
-                var slot1CardType = device?.OptionCardInformationProvider?.GetOptionCardInformation(OptionCardSlot.CardSlot1).GetCardType();
-                var slot2CardType = device?.OptionCardInformationProvider?.GetOptionCardInformation(OptionCardSlot.CardSlot2).GetCardType();
-                var slot3CardType = device?.OptionCardInformationProvider?.GetOptionCardInformation(OptionCardSlot.CardSlot3).GetCardType();
+                var slot1CardType = device?.OptionCardInformationProvider?.GetOptionCardInformation(OptionCardSlot.Slot1).GetCardType();
+                var slot2CardType = device?.OptionCardInformationProvider?.GetOptionCardInformation(OptionCardSlot.Slot2).GetCardType();
+                var slot3CardType = device?.OptionCardInformationProvider?.GetOptionCardInformation(OptionCardSlot.Slot3).GetCardType();
 
-                if (slot1CardType == OptionCardType.CanMpOption || slot2CardType == OptionCardType.CanMpOption || slot3CardType == OptionCardType.CanMpOption)
+                if (slot1CardType == OptionCardType.Can || slot2CardType == OptionCardType.Can || slot3CardType == OptionCardType.Can)
                 {
                     return true;
                 }

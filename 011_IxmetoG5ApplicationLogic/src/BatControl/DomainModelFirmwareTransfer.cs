@@ -219,7 +219,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
         switch (blockFunctionArgumentID)
         {
             // Only relative setpoints are given in percent and need scaling to the firmware range.
-            case BlockFunctionArgumentID.SetpointRelative:
+            case BlockFunctionArgumentID.ReductionFactor:
                 functionArgumentValueToCheckNeedsScaling = true;
                 break;
             default:
@@ -244,7 +244,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
         // in 0..1.
         double scaledValue = 0d;
 
-        if (blockFunctionArgumentID == BlockFunctionArgumentID.SetpointRelative)
+        if (blockFunctionArgumentID == BlockFunctionArgumentID.ReductionFactor)
         {
             if (value <= 0d)
             {
@@ -297,7 +297,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
         // one, whose function and type come from the first SyncExec found.
         foreach (IAction action in actions)
         {
-            if (action.Function == ActionFunction.SyncExec)
+            if (action.Function == ActionFunction.DigitalOutput)
             {
                 if(hasSyncExec == false)
                 {
@@ -760,7 +760,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
 
         // BlockFunctionNone counts as success and writes nothing, so no write accesses are counted
         // for it.
-        if (blockFunctionArgumentID == BlockFunctionArgumentID.BlockFunctionNone)
+        if (blockFunctionArgumentID == BlockFunctionArgumentID.None)
         {
             return true;
         }

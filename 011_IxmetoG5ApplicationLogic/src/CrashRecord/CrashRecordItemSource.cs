@@ -57,7 +57,7 @@ namespace Ixmeto.G5.ApplicationLogic.CrashRecord
                 {
                     // Only error events are requested; other crash recorder event types are never
                     // turned into items.
-                    foreach (KeyValuePair<IBoard, IList<ICrashRecorderEvent>> kvp in events.GetEvents(CrashRecorderEventTypeSelection.ErrorEvent, cancellationToken))
+                    foreach (KeyValuePair<IBoard, IList<ICrashRecorderEvent>> kvp in events.GetEvents(CrashRecorderEventTypeSelection.Crash, cancellationToken))
                     {
                         IBoard board = kvp.Key;
                         IList<ICrashRecorderEvent> list = kvp.Value;
@@ -104,7 +104,7 @@ namespace Ixmeto.G5.ApplicationLogic.CrashRecord
 
                     if (events != null)
                     {
-                        var eventsDict = events.GetEvents(CrashRecorderEventTypeSelection.ErrorEvent, cancellationToken);
+                        var eventsDict = events.GetEvents(CrashRecorderEventTypeSelection.Crash, cancellationToken);
                         // The board object returned by GetConverterBoard is used as the key, so
                         // this lookup only matches if GetEvents keys its result by that same
                         // instance.

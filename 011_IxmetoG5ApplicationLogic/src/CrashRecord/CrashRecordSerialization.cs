@@ -138,7 +138,7 @@ public class CrashRecordSerialization : ICrashRecordSerialization
 
             _actualScopeConfigurationFile.ScopeSettings.TimeResolution = (float)timeResolution;
             _actualScopeConfigurationFile.ScopeSettings.NumberOfSamplingPoints = (int)boardScopeGeneralSettings.GetNumberOfSamplesPerChannel(0);
-            _actualScopeConfigurationFile.FileType = ScopeFileType.Crash;
+            _actualScopeConfigurationFile.FileType = ScopeFileType.CrashRecordFile;
             // Any positive BoardId gives 200; zero and negative ids give 201.
             _actualScopeConfigurationFile.BoardType = crashRecorderItem.BoardId > 0 ? 200 : 201;
             _actualScopeConfigurationFile.BoardSerialNumber = boardFirmwareVersions.GetSerialNumber(0);
@@ -159,17 +159,17 @@ public class CrashRecordSerialization : ICrashRecordSerialization
             // listed throws NotImplementedException, which is not caught here.
             switch (dataType)
             {
-                case ScopeDataType.Uint8:
-                case ScopeDataType.Uint16:
+                case ScopeDataType.UInt32:
+                case ScopeDataType.UInt16:
                     board.ScopeTriggerSettings.GetTriggerLevel(out uint unsignedTriggerLevel, 0);
                     _actualScopeConfigurationFile.ScopeSettings.TriggerLevel = unsignedTriggerLevel;
                     break;
-                case ScopeDataType.Int8:
-                case ScopeDataType.Int16:
+                case ScopeDataType.SInt32:
+                case ScopeDataType.SInt16:
                     board.ScopeTriggerSettings.GetTriggerLevel(out int triggerLevel, 0);
                     _actualScopeConfigurationFile.ScopeSettings.TriggerLevel = triggerLevel;
                     break;
-                case ScopeDataType.Real32:
+                case ScopeDataType.Float:
                     board.ScopeTriggerSettings.GetTriggerLevel(out float realTriggerLevel, 0);
                     _actualScopeConfigurationFile.ScopeSettings.TriggerLevel = realTriggerLevel;
                     break;

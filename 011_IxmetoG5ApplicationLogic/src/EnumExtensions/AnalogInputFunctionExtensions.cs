@@ -18,77 +18,77 @@ namespace Ixmeto.G5.ApplicationLogic.EnumExtensions
             // throws.
             switch (function)
             {
-                case AnalogInputFunction.NONE:
+                case AnalogInputFunction.None:
                     {
                         return Resources.Resources.StringResources.AnalogInputFunctionNone;
                     }
-                case AnalogInputFunction.VOLTAGE_MIN:
+                case AnalogInputFunction.VoltageMinimum:
                     {
                         return Resources.Resources.StringResources.AnalogInputFunctionVoltageMinimum;
                     }
-                case AnalogInputFunction.VOLTAGE_REF:
+                case AnalogInputFunction.VoltageReference:
                     {
                         return Resources.Resources.StringResources.AnalogInputFunctionVoltageReference;
                     }
-                case AnalogInputFunction.VOLTAGE_MAX:
+                case AnalogInputFunction.VoltageMaximum:
                     {
                         return Resources.Resources.StringResources.AnalogInputFunctionVoltageMaximum;
                     }
-                case AnalogInputFunction.CURRENT_MIN:
+                case AnalogInputFunction.CurrentMinimum:
                     {
                         return Resources.Resources.StringResources.AnalogInputFunctionCurrentMinimum;
                     }
-                case AnalogInputFunction.CURRENT_REF:
+                case AnalogInputFunction.CurrentReference:
                     {
                         return Resources.Resources.StringResources.AnalogInputFunctionCurrentReference;
                     }
-                case AnalogInputFunction.CURRENT_MAX:
+                case AnalogInputFunction.CurrentMaximum:
                     {
                         return Resources.Resources.StringResources.AnalogInputFunctionCurrentMaximum;
                     }
-                case AnalogInputFunction.POWER_MIN:
+                case AnalogInputFunction.PowerMinimum:
                     {
                         return Resources.Resources.StringResources.AnalogInputFunctionPowerMinimum;
                     }
-                case AnalogInputFunction.POWER_REF:
+                case AnalogInputFunction.PowerReference:
                     {
                         return Resources.Resources.StringResources.AnalogInputFunctionPowerReference;
                     }
-                case AnalogInputFunction.POWER_MAX:
+                case AnalogInputFunction.PowerMaximum:
                     {
                         return Resources.Resources.StringResources.AnalogInputFunctionPowerMaximum;
                     }
-                case AnalogInputFunction.INTERNAL_RESISTANCE_REF:
+                case AnalogInputFunction.InternalResistanceReference:
                     {
                         return Resources.Resources.StringResources.AnalogInputFunctionInternalResistanceReference;
                     }
-                case AnalogInputFunction.INTERNAL_CONDUCTANCE_REF:
+                case AnalogInputFunction.InternalConductanceReference:
                     {
                         return Resources.Resources.StringResources.AnalogInputFunctionInternalConductanceReference;
                     }
-                case AnalogInputFunction.LOAD_RESISTANCE_REF:
+                case AnalogInputFunction.LoadResistanceReference:
                     {
                         return Resources.Resources.StringResources.AnalogInputFunctionLoadResistanceReference;
                     }
                 // IMD_MEASURE maps to the insulation monitoring label; the resource name spells
                 // out what the enum abbreviates.
-                case AnalogInputFunction.IMD_MEASURE:
+                case AnalogInputFunction.InsulationMonitoringMeasure:
                     {
                         return Resources.Resources.StringResources.AnalogInputFunctionInsulationMonitoringMeasure;
                     }
-                case AnalogInputFunction.VOLTAGE_CTRL_MODULATION:
+                case AnalogInputFunction.VoltageReferenceModulation:
                     {
                         return Resources.Resources.StringResources.AnalogInputFunctionVoltageControlModulation;
                     }
-                case AnalogInputFunction.CURRENT_CTRL_MODULATION:
+                case AnalogInputFunction.CurrentReferenceModulation:
                     {
                         return Resources.Resources.StringResources.AnalogInputFunctionCurrentControlModulation;
                     }
-                case AnalogInputFunction.POWER_CTRL_MODULATION:
+                case AnalogInputFunction.PowerReferenceModulation:
                     {
                         return Resources.Resources.StringResources.AnalogInputFunctionPowerControlModulation;
                     }
-                case AnalogInputFunction.LOAD_RESISTANCE_CTRL_MODULATION:
+                case AnalogInputFunction.LoadResistanceReferenceModulation:
                     {
                         return Resources.Resources.StringResources.AnalogInputFunctionLoadResistanceControlModulation;
                     }

@@ -17,23 +17,23 @@ namespace Ixmeto.G5.ApplicationLogic.EnumExtensions
             // lives only in this switch; keep both in step when adding ranges.
             switch (range)
             {
-                case AnalogInputRange.RANGE_10V: 
+                case AnalogInputRange.Range0: 
                 {
                     return Resources.Resources.StringResources.AnalogInputRange0;
                 }
-                case AnalogInputRange.RANGE_5V:
+                case AnalogInputRange.Range1:
                 {
                     return Resources.Resources.StringResources.AnalogInputRange1;
                 }
-                case AnalogInputRange.RANGE_5V5_PLUS_MINUS:
+                case AnalogInputRange.Range2:
                 {
                     return Resources.Resources.StringResources.AnalogInputRange2;
                 }
-                case AnalogInputRange.RANGE_4_20_BIPOLAR:
+                case AnalogInputRange.Range3:
                 {
                     return Resources.Resources.StringResources.AnalogInputRange3;
                 }
-                case AnalogInputRange.RANGE_4_20_UNIPOLAR:
+                case AnalogInputRange.Range4:
                 {
                     return Resources.Resources.StringResources.AnalogInputRange4;
                 }

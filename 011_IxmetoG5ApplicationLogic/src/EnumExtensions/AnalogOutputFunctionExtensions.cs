@@ -16,67 +16,67 @@ namespace Ixmeto.G5.ApplicationLogic.EnumExtensions
         {
             switch (function)
             {
-                case AnalogOutputFunction.NONE:
+                case AnalogOutputFunction.None:
                     {
                         return Resources.Resources.StringResources.AnalogOutputFunctionNone;
                     }
-                case AnalogOutputFunction.SYSTEM_OUTPUT_VOLTAGE:
+                case AnalogOutputFunction.SystemOutputVoltage:
                     {
                         return Resources.Resources.StringResources.AnalogOutputFunctionSystemOutputVoltage;
                     }
-                case AnalogOutputFunction.SYSTEM_SENSE_VOLTAGE:
+                case AnalogOutputFunction.SystemSenseVoltage:
                     {
                         return Resources.Resources.StringResources.AnalogOutputFunctionSystemSenseVoltage;
                     }
-                case AnalogOutputFunction.SYSTEM_OUTPUT_CURRENT:
+                case AnalogOutputFunction.SystemOutputCurrent:
                     {
                         return Resources.Resources.StringResources.AnalogOutputFunctionSystemOutputCurrent;
                     }
-                case AnalogOutputFunction.SYSTEM_OUTPUT_POWER:
+                case AnalogOutputFunction.SystemOutputPower:
                     {
                         return Resources.Resources.StringResources.AnalogOutputFunctionSystemOutputPower;
                     }
-                case AnalogOutputFunction.DEVICE_OUTPUT_VOLTAGE:
+                case AnalogOutputFunction.DeviceOutputVoltage:
                     {
                         return Resources.Resources.StringResources.AnalogOutputFunctionDeviceOutputVoltage;
                     }
-                case AnalogOutputFunction.DEVICE_SENSE_VOLTAGE:
+                case AnalogOutputFunction.DeviceSenseVoltage:
                     {
                         return Resources.Resources.StringResources.AnalogOutputFunctionDeviceSenseVoltage;
                     }
-                case AnalogOutputFunction.DEVICE_OUTPUT_CURRENT:
+                case AnalogOutputFunction.DeviceOutputCurrent:
                     {
                         return Resources.Resources.StringResources.AnalogOutputFunctionDeviceOutputCurrent;
                     }
-                case AnalogOutputFunction.DEVICE_OUTPUT_POWER:
+                case AnalogOutputFunction.DeviceOutputPower:
                     {
                         return Resources.Resources.StringResources.AnalogOutputFunctionDeviceOutputPower;
                     }
-                case AnalogOutputFunction.RANGE_MAX:
+                case AnalogOutputFunction.RangeMaximum:
                     {
                         // RANGE_MAX and RANGE_MIN each have a separate 50 percent variant with its
                         // own resource.
                         return Resources.Resources.StringResources.AnalogOutputFunctionRangeMaximum;
                     }
-                case AnalogOutputFunction.RANGE_MAX_50:
+                case AnalogOutputFunction.RangeMaximum50Percent:
                     {
                         return Resources.Resources.StringResources.AnalogOutputFunctionRangeMaximum50Percent;
                     }
-                case AnalogOutputFunction.RANGE_MIN:
+                case AnalogOutputFunction.RangeMinimum:
                     {
                         return Resources.Resources.StringResources.AnalogOutputFunctionRangeMinimum;
                     }
-                case AnalogOutputFunction.RANGE_MIN_50:
+                case AnalogOutputFunction.RangeMinimum50Percent:
                     {
                         return Resources.Resources.StringResources.AnalogOutputFunctionRangeMinimum50Percent;
                     }
-                case AnalogOutputFunction.USER_DEFINED:
+                case AnalogOutputFunction.UserDefined:
                     {
                         return Resources.Resources.StringResources.AnalogOutputFunctionUserDefined;
                     }
                 // SYSTEM_SENSE_POWER sits after USER_DEFINED; case order has no effect on the
                 // result.
-                case AnalogOutputFunction.SYSTEM_SENSE_POWER:
+                case AnalogOutputFunction.SystemSensePower:
                     {
                         return Resources.Resources.StringResources.AnalogOutputFunctionSystemSensePower;
                     }

@@ -18,27 +18,27 @@ namespace Ixmeto.G5.ApplicationLogic.EnumExtensions
             // exists only here and shifts the 4-20 entries by one.
             switch (range)
             {
-                case AnalogOutputRange.RANGE_10V:
+                case AnalogOutputRange.Range0:
                     {
                         return Resources.Resources.StringResources.AnalogOutputRange0;
                     }
-                case AnalogOutputRange.RANGE_5V:
+                case AnalogOutputRange.Range1:
                     {
                         return Resources.Resources.StringResources.AnalogOutputRange1;
                     }
-                case AnalogOutputRange.RANGE_5V_5_PLUS_MINUS:
+                case AnalogOutputRange.Range2:
                     {
                         return Resources.Resources.StringResources.AnalogOutputRange2;
                     }
-                case AnalogOutputRange.RANGE_1V:
+                case AnalogOutputRange.Range3:
                     {
                         return Resources.Resources.StringResources.AnalogOutputRange3;
                     }
-                case AnalogOutputRange.RANGE_4_20_BIPOLAR:
+                case AnalogOutputRange.Range4:
                     {
                         return Resources.Resources.StringResources.AnalogOutputRange4;
                     }
-                case AnalogOutputRange.RANGE_4_20_UNIPOLAR:
+                case AnalogOutputRange.Range5:
                     {
                         return Resources.Resources.StringResources.AnalogOutputRange5;
                     }

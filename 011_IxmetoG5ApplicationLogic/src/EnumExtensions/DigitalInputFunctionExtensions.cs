@@ -66,7 +66,7 @@ namespace Ixmeto.G5.ApplicationLogic.EnumExtensions
                 // SoftwareControlled is the last value with a label of its own; any value past the
                 // listed ones, including an undefined integer cast to the enum, falls through to
                 // the default case.
-                case DigitalInputFunction.SoftwareControlled:
+                case DigitalInputFunction.SoftwareControl:
                     return StringResources.DigitalInputFunctionSoftwareControlled;
                 // The method never throws and never returns null for an unmapped value; the caller
                 // always receives the localized Unknown text instead.

@@ -32,8 +32,8 @@ public static class BroadcastFirmwareTypeConverter
                 firmwareTypeName = StringResources.Fpga;
                 break;
 
-            case BroadcastFirmwareType.ControllerBoardBootloader:
-            case BroadcastFirmwareType.ConverterBoardBootloader:
+            case BroadcastFirmwareType.ControllerBoardBootLoader:
+            case BroadcastFirmwareType.ConverterBoardBootLoader:
                 firmwareTypeName = StringResources.Bootloader;
                 break;
 
@@ -44,7 +44,7 @@ public static class BroadcastFirmwareTypeConverter
             case BroadcastFirmwareType.ConverterBoardCpu2:
                 firmwareTypeName = StringResources.ConverterBoardCpu2;
                 break;
-            case BroadcastFirmwareType.DabLut:
+            case BroadcastFirmwareType.ConverterBoardDabLut:
                 firmwareTypeName = StringResources.DabLut;
                 break;
             // Unknown values yield a "not available" text instead of throwing, unlike the
@@ -69,19 +69,19 @@ public static class BroadcastFirmwareTypeConverter
         switch (broadcastFirmwareType)
         {
             case BroadcastFirmwareType.ControllerBoardCpu:
-                return EnumFirmwareType.Controller;
+                return EnumFirmwareType.Dsp;
             case BroadcastFirmwareType.ControllerBoardFpga:
             case BroadcastFirmwareType.ConverterBoardFpga:
                 return EnumFirmwareType.Fpga;
-            case BroadcastFirmwareType.ControllerBoardBootloader:
-            case BroadcastFirmwareType.ConverterBoardBootloader:
-                return EnumFirmwareType.BootLoader;
+            case BroadcastFirmwareType.ControllerBoardBootLoader:
+            case BroadcastFirmwareType.ConverterBoardBootLoader:
+                return EnumFirmwareType.Bootloader;
             case BroadcastFirmwareType.ConverterBoardCpu1:
-                return EnumFirmwareType.ConverterBoardCpu1;
+                return EnumFirmwareType.DspCpu1;
             case BroadcastFirmwareType.ConverterBoardCpu2:
-                return EnumFirmwareType.ConverterBoardCpu2;
-            case BroadcastFirmwareType.DabLut:
-                return EnumFirmwareType.DabLutData;
+                return EnumFirmwareType.DspCpu2;
+            case BroadcastFirmwareType.ConverterBoardDabLut:
+                return EnumFirmwareType.DabLut;
             // Unmapped broadcast types throw instead of returning a default manifest type.
             default:
                 throw new ArgumentException();
@@ -100,14 +100,14 @@ public static class BroadcastFirmwareTypeConverter
         switch (broadcastFirmwareType)
         {
             case BroadcastFirmwareType.ControllerBoardCpu:
-            case BroadcastFirmwareType.ControllerBoardBootloader:
+            case BroadcastFirmwareType.ControllerBoardBootLoader:
             case BroadcastFirmwareType.ControllerBoardFpga:
                 return G5DeviceType.ControllerBoard;
             case BroadcastFirmwareType.ConverterBoardCpu1:
             case BroadcastFirmwareType.ConverterBoardCpu2:
             case BroadcastFirmwareType.ConverterBoardFpga:
-            case BroadcastFirmwareType.ConverterBoardBootloader:
-            case BroadcastFirmwareType.DabLut:
+            case BroadcastFirmwareType.ConverterBoardBootLoader:
+            case BroadcastFirmwareType.ConverterBoardDabLut:
                 return G5DeviceType.ConverterBoard;
             // Unmapped values throw so no firmware is sent to a guessed board.
             default:

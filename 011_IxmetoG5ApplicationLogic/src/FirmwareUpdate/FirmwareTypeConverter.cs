@@ -26,8 +26,8 @@ public static class FirmwareTypeConverter
                 return BroadcastFirmwareType.ControllerBoardCpu;
             case ControllerBoardFirmwareType.Fpga:
                 return BroadcastFirmwareType.ControllerBoardFpga;
-            case ControllerBoardFirmwareType.Bootloader:
-                return BroadcastFirmwareType.ControllerBoardBootloader;
+            case ControllerBoardFirmwareType.BootLoader:
+                return BroadcastFirmwareType.ControllerBoardBootLoader;
             default:
                 throw new ArgumentException("controllerBoardFirmwareType " + StringResources.IsInvalid);
         }
@@ -50,7 +50,7 @@ public static class FirmwareTypeConverter
             case ControllerBoardFirmwareType.Fpga:
                 firmwareTypeName = StringResources.Fpga;
                 break;
-            case ControllerBoardFirmwareType.Bootloader:
+            case ControllerBoardFirmwareType.BootLoader:
                 firmwareTypeName = StringResources.Bootloader;
                 break;
             default:
@@ -72,13 +72,13 @@ public static class FirmwareTypeConverter
         switch (controllerBoardFirmwareType)
         {
             case ControllerBoardFirmwareType.Cpu:
-                return EnumFirmwareType.Controller;
+                return EnumFirmwareType.Dsp;
             case ControllerBoardFirmwareType.Fpga:
                 return EnumFirmwareType.Fpga;
-            case ControllerBoardFirmwareType.Bootloader:
-                return EnumFirmwareType.BootLoader;
+            case ControllerBoardFirmwareType.BootLoader:
+                return EnumFirmwareType.Bootloader;
             default:
-                return EnumFirmwareType.Undefined;
+                return EnumFirmwareType.Unknown;
         }
     }
 
@@ -93,19 +93,19 @@ public static class FirmwareTypeConverter
         // ones.
         switch (controllerBoardFirmwareType)
         {
-            case ConverterBoardFirmwareType.OperatingSystemCpu1:
-                return EnumFirmwareType.ConverterBoardCpu1;
-            case ConverterBoardFirmwareType.OperatingSystemCpu2:
-                return EnumFirmwareType.ConverterBoardCpu2;
+            case ConverterBoardFirmwareType.Cpu1:
+                return EnumFirmwareType.DspCpu1;
+            case ConverterBoardFirmwareType.Cpu2:
+                return EnumFirmwareType.DspCpu2;
             case ConverterBoardFirmwareType.Fpga:
                 return EnumFirmwareType.Fpga;
-            case ConverterBoardFirmwareType.Bootloader:
-                return EnumFirmwareType.BootLoader;
+            case ConverterBoardFirmwareType.BootLoader:
+                return EnumFirmwareType.Bootloader;
             case ConverterBoardFirmwareType.DabLut:
-                return EnumFirmwareType.DabLutData;
+                return EnumFirmwareType.DabLut;
             // Unknown converter types return Undefined instead of throwing.
             default:
-                return EnumFirmwareType.Undefined;
+                return EnumFirmwareType.Unknown;
         }
     }
 
@@ -121,16 +121,16 @@ public static class FirmwareTypeConverter
         // Each converter type maps to its own broadcast value; an unknown one throws.
         switch (converterBoardFirmwareType)
         {
-            case ConverterBoardFirmwareType.OperatingSystemCpu1:
+            case ConverterBoardFirmwareType.Cpu1:
                 return BroadcastFirmwareType.ConverterBoardCpu1;
-            case ConverterBoardFirmwareType.OperatingSystemCpu2:
+            case ConverterBoardFirmwareType.Cpu2:
                 return BroadcastFirmwareType.ConverterBoardCpu2;
             case ConverterBoardFirmwareType.Fpga:
                 return BroadcastFirmwareType.ConverterBoardFpga;
-            case ConverterBoardFirmwareType.Bootloader:
-                return BroadcastFirmwareType.ConverterBoardBootloader;
+            case ConverterBoardFirmwareType.BootLoader:
+                return BroadcastFirmwareType.ConverterBoardBootLoader;
             case ConverterBoardFirmwareType.DabLut:
-                return BroadcastFirmwareType.DabLut;
+                return BroadcastFirmwareType.ConverterBoardDabLut;
             default:
                 throw new ArgumentException("converterBoardFirmwareType " + StringResources.IsInvalid);
         }
@@ -148,10 +148,10 @@ public static class FirmwareTypeConverter
         // Unknown converter types get the "not available" name.
         switch (converterBoardFirmwareType)
         {
-            case ConverterBoardFirmwareType.OperatingSystemCpu1:
+            case ConverterBoardFirmwareType.Cpu1:
                 firmwareTypeName = StringResources.ConverterBoardCpu1;
                 break;
-            case ConverterBoardFirmwareType.OperatingSystemCpu2:
+            case ConverterBoardFirmwareType.Cpu2:
                 firmwareTypeName = StringResources.ConverterBoardCpu2;
                 break;
             case ConverterBoardFirmwareType.Fpga:
@@ -160,7 +160,7 @@ public static class FirmwareTypeConverter
             case ConverterBoardFirmwareType.DabLut:
                 firmwareTypeName = StringResources.DabLut;
                 break;
-            case ConverterBoardFirmwareType.Bootloader:
+            case ConverterBoardFirmwareType.BootLoader:
                 firmwareTypeName = StringResources.Bootloader;
                 break;
             default:

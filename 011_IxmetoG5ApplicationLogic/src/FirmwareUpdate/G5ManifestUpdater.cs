@@ -261,7 +261,7 @@ namespace Ixmeto.G5.ApplicationLogic.FirmwareUpdate
             LogHelper?.LogExtractConverterBoardComponentFromPackage(converterBoardFirmwareType,
                 g5FirmwarePackageFilePath);
 
-            // Mapping of e.g. ConverterBoardFirmwareType.Cpu0 to BroadcastFirmwareType.Converter1CpuFw (both available in firmware manifest)
+            // Mapping of e.g. ConverterBoardFirmwareType.Cpu1 to BroadcastFirmwareType.ConverterBoardCpu1 (both available in firmware manifest)
             BroadcastFirmwareType broadcastFirmwareType =
                 FirmwareTypeConverter.ConvertToBroadcastFirmwareType(converterBoardFirmwareType);
 
@@ -295,7 +295,7 @@ namespace Ixmeto.G5.ApplicationLogic.FirmwareUpdate
             LogHelper?.LogExtractControllerBoardComponentFromPackage(controllerBoardFirmwareType,
                 g5FirmwarePackageFilePath);
 
-            // Mapping of e.g. ControllerBoardFirmwareType.Cpu to BroadcastFirmwareType.Controller1CpuFw (both available in firmware manifest)
+            // Mapping of e.g. ControllerBoardFirmwareType.Cpu to BroadcastFirmwareType.ControllerBoardCpu (both available in firmware manifest)
             BroadcastFirmwareType broadcastFirmwareType =
                 FirmwareTypeConverter.ConvertToBroadcastFirmwareType(controllerBoardFirmwareType);
 
@@ -460,26 +460,26 @@ namespace Ixmeto.G5.ApplicationLogic.FirmwareUpdate
                 switch (broadcastFirmwareType)
                 {
                     // controller
-                    case BroadcastFirmwareType.Controller1CpuFw:
+                    case BroadcastFirmwareType.ControllerBoardCpu:
                         return firmwareVersionsOverview.GetControllerBoardFirmwareVersion(
                             (byte)G5.Common.ControllerBoardFirmwareType.Cpu);
-                    case BroadcastFirmwareType.Controller1FpgaFw:
+                    case BroadcastFirmwareType.ControllerBoardFpga:
                         return firmwareVersionsOverview.GetControllerBoardFpgaFirmwareVersion(0);
-                    case BroadcastFirmwareType.Controller1BootLoaderFw:
+                    case BroadcastFirmwareType.ControllerBoardBootLoader:
                         return firmwareVersionsOverview.GetControllerBoardBootLoaderVersion(0);
                     // converter
-                    case BroadcastFirmwareType.Converter1CpuFw:
+                    case BroadcastFirmwareType.ConverterBoardCpu1:
                         return firmwareVersionsOverview.GetConverterBoardFirmwareVersion(
-                            (byte)ConverterBoardFirmwareType.Cpu0);
-                    case BroadcastFirmwareType.Converter2CpuFw:
+                            (byte)ConverterBoardFirmwareType.Cpu1);
+                    case BroadcastFirmwareType.ConverterBoardCpu2:
                         // The converter's second CPU is read with index 0, and the first CPU with
                         // the cast value of Cpu0.
                         return firmwareVersionsOverview.GetConverterBoardFirmwareVersion(0);
-                    case BroadcastFirmwareType.Converter1FpgaFw:
+                    case BroadcastFirmwareType.ConverterBoardFpga:
                         return firmwareVersionsOverview.GetConverterBoardFpgaFirmwareVersion(0);
-                    case BroadcastFirmwareType.Converter1BootLoaderFw:
+                    case BroadcastFirmwareType.ConverterBoardBootLoader:
                         return firmwareVersionsOverview.GetConverterBoardBootLoaderVersion(0);
-                    case BroadcastFirmwareType.Converter1DabLookupTable:
+                    case BroadcastFirmwareType.ConverterBoardDabLut:
                         return firmwareVersionsOverview.GetConverterBoardDabLookupTableVersion(0);
 
                     default:

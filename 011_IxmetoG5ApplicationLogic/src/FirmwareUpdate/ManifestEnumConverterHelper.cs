@@ -26,12 +26,12 @@ namespace Ixmeto.G5.ApplicationLogic.FirmwareUpdate
             {
                 switch (firmwareType)
                 {
-                    case EnumFirmwareType.Cpu:
-                        return BroadcastFirmwareType.Controller1CpuFw;
+                    case EnumFirmwareType.Dsp:
+                        return BroadcastFirmwareType.ControllerBoardCpu;
                     case EnumFirmwareType.Fpga:
-                        return BroadcastFirmwareType.Controller1FpgaFw;
-                    case EnumFirmwareType.BootLoader:
-                        return BroadcastFirmwareType.Controller1BootLoaderFw;
+                        return BroadcastFirmwareType.ControllerBoardFpga;
+                    case EnumFirmwareType.Bootloader:
+                        return BroadcastFirmwareType.ControllerBoardBootLoader;
                     default:
                         throw new NotSupportedException("Value does not exist.");
                 }
@@ -40,16 +40,16 @@ namespace Ixmeto.G5.ApplicationLogic.FirmwareUpdate
             {
                 switch (firmwareType)
                 {
-                    case EnumFirmwareType.Converter1Cpu:
-                        return BroadcastFirmwareType.Converter1CpuFw;
-                    case EnumFirmwareType.Converter2Cpu:
-                        return BroadcastFirmwareType.Converter2CpuFw;
+                    case EnumFirmwareType.DspCpu1:
+                        return BroadcastFirmwareType.ConverterBoardCpu1;
+                    case EnumFirmwareType.DspCpu2:
+                        return BroadcastFirmwareType.ConverterBoardCpu2;
                     case EnumFirmwareType.Fpga:
-                        return BroadcastFirmwareType.Converter1FpgaFw;
-                    case EnumFirmwareType.BootLoader:
-                        return BroadcastFirmwareType.Converter1BootLoaderFw;
-                    case EnumFirmwareType.DabLookupTable:
-                        return BroadcastFirmwareType.Converter1DabLookupTable;
+                        return BroadcastFirmwareType.ConverterBoardFpga;
+                    case EnumFirmwareType.Bootloader:
+                        return BroadcastFirmwareType.ConverterBoardBootLoader;
+                    case EnumFirmwareType.DabLut:
+                        return BroadcastFirmwareType.ConverterBoardDabLut;
                     default:
                         throw new NotSupportedException("Value does not exist.");
                 }
@@ -68,11 +68,11 @@ namespace Ixmeto.G5.ApplicationLogic.FirmwareUpdate
         {
             switch (firmwareType)
             {
-                case EnumFirmwareType.Cpu:
+                case EnumFirmwareType.Dsp:
                     return ControllerBoardFirmwareType.Cpu;
                 case EnumFirmwareType.Fpga:
                     return ControllerBoardFirmwareType.Fpga;
-                case EnumFirmwareType.BootLoader:
+                case EnumFirmwareType.Bootloader:
                     return ControllerBoardFirmwareType.BootLoader;
 
                 default:
@@ -84,16 +84,16 @@ namespace Ixmeto.G5.ApplicationLogic.FirmwareUpdate
         {
             switch (firmwareType)
             {
-                case EnumFirmwareType.Converter1Cpu:
-                    return ConverterBoardFirmwareType.Cpu0;
-                case EnumFirmwareType.Converter2Cpu:
+                case EnumFirmwareType.DspCpu1:
                     return ConverterBoardFirmwareType.Cpu1;
+                case EnumFirmwareType.DspCpu2:
+                    return ConverterBoardFirmwareType.Cpu2;
                 case EnumFirmwareType.Fpga:
                     return ConverterBoardFirmwareType.Fpga;
-                case EnumFirmwareType.BootLoader:
+                case EnumFirmwareType.Bootloader:
                     return ConverterBoardFirmwareType.BootLoader;
-                case EnumFirmwareType.DabLookupTable:
-                    return ConverterBoardFirmwareType.DabLookupTable;
+                case EnumFirmwareType.DabLut:
+                    return ConverterBoardFirmwareType.DabLut;
 
                 default:
                     throw new ArgumentException("Value does not exist.");
@@ -116,37 +116,37 @@ namespace Ixmeto.G5.ApplicationLogic.FirmwareUpdate
                 case G5DeviceType.G5ControllerBoard:
                     if (firmwareTypeString.Equals(StringResources.Cpu))
                     {
-                        return BroadcastFirmwareType.Controller1CpuFw;
+                        return BroadcastFirmwareType.ControllerBoardCpu;
                     }
                     else if (firmwareTypeString.Equals(StringResources.Fpga))
                     {
-                        return BroadcastFirmwareType.Controller1FpgaFw;
+                        return BroadcastFirmwareType.ControllerBoardFpga;
                     }
                     else if (firmwareTypeString.Equals(StringResources.Bootloader))
                     {
-                        return BroadcastFirmwareType.Controller1BootLoaderFw;
+                        return BroadcastFirmwareType.ControllerBoardBootLoader;
                     }
                     break;
                 case G5DeviceType.G5ConverterBoard:
                     if (firmwareTypeString.Equals(StringResources.ConverterBoardCpu1))
                     {
-                        return BroadcastFirmwareType.Converter1CpuFw;
+                        return BroadcastFirmwareType.ConverterBoardCpu1;
                     }
                     else if (firmwareTypeString.Equals(StringResources.ConverterBoardCpu2))
                     {
-                        return BroadcastFirmwareType.Converter2CpuFw;
+                        return BroadcastFirmwareType.ConverterBoardCpu2;
                     }
                     else if (firmwareTypeString.Equals(StringResources.Fpga))
                     {
-                        return BroadcastFirmwareType.Converter1FpgaFw;
+                        return BroadcastFirmwareType.ConverterBoardFpga;
                     }
                     else if (firmwareTypeString.Equals(StringResources.Bootloader))
                     {
-                        return BroadcastFirmwareType.Converter1BootLoaderFw;
+                        return BroadcastFirmwareType.ConverterBoardBootLoader;
                     }
                     else if (firmwareTypeString.Equals(StringResources.DabLut))
                     {
-                        return BroadcastFirmwareType.Converter1DabLookupTable;
+                        return BroadcastFirmwareType.ConverterBoardDabLut;
                     }
 
                     break;

@@ -1126,7 +1126,7 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
             {
                 // Manual update mode only, and never while a read is already running, to avoid
                 // nested device reads.
-                if (FuncGenIoItemUpdateFrequencyT == IoItemUpdateFrequencyT.Manual && !ValueItemUpdateInProgress)
+                if (FuncGenIoItemUpdateFrequencyT == IoItemUpdateFrequencyT.EManual && !ValueItemUpdateInProgress)
                 {
                     var valueItems = GetValueItemsForProperty(nameOfProperty);
                     foreach (var valueItem in valueItems)
@@ -1134,7 +1134,7 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
                         UpdatePropertyValue(valueItem.Guid, true);
                     }
                 }
-                if (FuncGenIoItemUpdateFrequencyT == IoItemUpdateFrequencyT.Manual && !ValueItemUpdateInProgress
+                if (FuncGenIoItemUpdateFrequencyT == IoItemUpdateFrequencyT.EManual && !ValueItemUpdateInProgress
                     && !_dataPointsUpdateInProgress && nameOfProperty.Equals(nameof(DataPoints)))
                 {
                     ReadDataPointItemsFromDevice();
@@ -2058,10 +2058,10 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
                 case Waveform.UserDefined:
                     funcWaveFormSelect = FunctionGeneratorWaveformInternal.UserDefined;
                     break;
-                case Waveform.ApplicationAreaProgramming:
+                case Waveform.Aap:
                     funcWaveFormSelect = FunctionGeneratorWaveformInternal.ApplicationAreaProgramming;
                     break;
-                case Waveform.SolarArraySimulation:
+                case Waveform.SasAap:
                     funcWaveFormSelect = FunctionGeneratorWaveformInternal.SolarArraySimulation;
                     break;
                 default:
@@ -2089,10 +2089,10 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
                     waveForm = Waveform.UserDefined;
                     break;
                 case FunctionGeneratorWaveformInternal.ApplicationAreaProgramming:
-                    waveForm = Waveform.ApplicationAreaProgramming;
+                    waveForm = Waveform.Aap;
                     break;
                 case FunctionGeneratorWaveformInternal.SolarArraySimulation:
-                    waveForm = Waveform.SolarArraySimulation;
+                    waveForm = Waveform.SasAap;
                     break;
                 default:
                     throw new NotSupportedException();

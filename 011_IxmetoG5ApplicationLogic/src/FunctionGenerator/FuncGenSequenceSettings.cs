@@ -60,13 +60,13 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
         /// Each license check runs a fresh query over all once-activated licenses on every call, so
         /// the result follows license changes without any cached state.
         /// </summary>
-        private bool TfeLicenseAvailable => LicensingOptionsManager.GetAllOnceActivatedLicenses.Any(license => license.LicenseOption == LicenseOption.TransientFunctionGeneratorBasic);
+        private bool TfeLicenseAvailable => LicensingOptionsManager.GetAllOnceActivatedLicenses.Any(license => license.LicenseOption == LicenseOption.Tfe);
 
-        private bool SweepLicenseAvailable => LicensingOptionsManager.GetAllOnceActivatedLicenses.Any(license => license.LicenseOption == LicenseOption.FunctionGeneratorSweeps);
+        private bool SweepLicenseAvailable => LicensingOptionsManager.GetAllOnceActivatedLicenses.Any(license => license.LicenseOption == LicenseOption.Sweep);
 
-        private bool AapLicenseAvailable => LicensingOptionsManager.GetAllOnceActivatedLicenses.Any(license => license.LicenseOption == LicenseOption.ApplicationAreaProgramming);
+        private bool AapLicenseAvailable => LicensingOptionsManager.GetAllOnceActivatedLicenses.Any(license => license.LicenseOption == LicenseOption.Aap);
 
-        private bool SasLicenseAvailable => LicensingOptionsManager.GetAllOnceActivatedLicenses.Any(license => license.LicenseOption == LicenseOption.SolarArraySimulation);
+        private bool SasLicenseAvailable => LicensingOptionsManager.GetAllOnceActivatedLicenses.Any(license => license.LicenseOption == LicenseOption.SasControl);
 
         /// <summary>
         /// Property setters write to the device only when this is true; while disconnected or
@@ -145,7 +145,7 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
                         SetAndUpdateValueItemWithoutChangeNotification(_generalEnableValueItem16Bit,
                             value,
                             ValueItemChanged,
-                            (float)IoItemUpdateFrequencyT.OnDemand);
+                            (float)IoItemUpdateFrequencyT.EManual);
                     }
 
                     PropertySetterFinish(nameof(GeneralEnable));
@@ -170,7 +170,7 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
                         SetAndUpdateValueItemWithoutChangeNotification(_triggerModeValueItem16Bit,
                             (ushort)value,
                             ValueItemChanged,
-                            (float)IoItemUpdateFrequencyT.OnDemand);
+                            (float)IoItemUpdateFrequencyT.EManual);
                     }
 
                     PropertySetterFinish(nameof(FuncGenTriggerMode));
@@ -195,7 +195,7 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
                         SetAndUpdateValueItemWithoutChangeNotification(_terminationBehaviourValueItem16Bit,
                             (ushort)value,
                             ValueItemChanged,
-                            (float)IoItemUpdateFrequencyT.OnDemand);
+                            (float)IoItemUpdateFrequencyT.EManual);
                     }
 
                     PropertySetterFinish(nameof(FuncGenFinishedBehaviour));
@@ -218,7 +218,7 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
                         SetAndUpdateValueItemWithoutChangeNotification(_functionBlockRepetitionsValueItem32Bit,
                             value,
                             ValueItemChanged,
-                            (float)IoItemUpdateFrequencyT.OnDemand);
+                            (float)IoItemUpdateFrequencyT.EManual);
                     }
 
                     PropertySetterFinish(nameof(FunctionBlockRepetitions));
@@ -241,7 +241,7 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
                         SetAndUpdateValueItemWithoutChangeNotification(_delayBetweenSweepsValueItem32Bit,
                             value,
                             ValueItemChanged,
-                            (float)IoItemUpdateFrequencyT.OnDemand);
+                            (float)IoItemUpdateFrequencyT.EManual);
                     }
 
                     PropertySetterFinish(nameof(DelayBetweenSweeps));
@@ -399,7 +399,7 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
             {
                 // Manual refreshes are ignored unless the update frequency is OnDemand, and also
                 // while another update is in progress.
-                if (FuncGenIoItemUpdateFrequencyT == IoItemUpdateFrequencyT.OnDemand && !ValueItemUpdateInProgress)
+                if (FuncGenIoItemUpdateFrequencyT == IoItemUpdateFrequencyT.EManual && !ValueItemUpdateInProgress)
                 {
                     foreach (var valueItem in GetValueItemsForProperty(nameOfProperty))
                     {

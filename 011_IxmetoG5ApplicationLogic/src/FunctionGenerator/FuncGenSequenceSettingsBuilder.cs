@@ -73,7 +73,7 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
                 new SystemConstraints(
                     new SystemWrapper(_system),
                     SystemConstraintsConfiguration.GetPseudoOfflineConstraints()),
-                ioItemUpdateFrequency: IoItemUpdateFrequencyT.Slow,
+                ioItemUpdateFrequency: IoItemUpdateFrequencyT.E0_5Hz,
                 null,
                 setValuesToDevice: false,
                 _logger,
@@ -89,7 +89,7 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
                     new SystemWrapper(_system),
                     SystemConstraintsConfiguration.GetPseudoOfflineConstraints()),
                 functionGeneratorBlockSettings,
-                ioItemUpdateFrequency: IoItemUpdateFrequencyT.Slow,
+                ioItemUpdateFrequency: IoItemUpdateFrequencyT.E0_5Hz,
                 null,
                 _logger,
                 _valueItemUpdateDiscriminator);

@@ -29,7 +29,7 @@ namespace Ixmeto.G5.ApplicationLogic.LicenseOptionsManager
                     return StringResources.OptionQ1Short;
                 case LicenseOption.Q4:
                     return StringResources.OptionQ4Short;
-                case LicenseOption.QP:
+                case LicenseOption.QPlus:
                     return StringResources.OptionQPlusShort;
                 case LicenseOption.MasterMode:
                     return StringResources.OptionMasterModeShort;
@@ -45,7 +45,7 @@ namespace Ixmeto.G5.ApplicationLogic.LicenseOptionsManager
                     return StringResources.OptionBatControlShort;
                 case LicenseOption.CapSim:
                     return StringResources.OptionCapSimShort;
-                case LicenseOption.Base:
+                case LicenseOption.BaseLicense:
                     return StringResources.OptionBaseLicenseShort;
                 case LicenseOption.EtherCat:
                     return StringResources.EtherCatShort;
@@ -57,7 +57,7 @@ namespace Ixmeto.G5.ApplicationLogic.LicenseOptionsManager
                     return StringResources.OptionSCPIShort;
                 case LicenseOption.Evse:
                     return StringResources.OptionEVSEShort;
-                case LicenseOption.BaseLight:
+                case LicenseOption.BaseLicenseLight:
                     return StringResources.OptionBaseLicenseLightShort;
                 case LicenseOption.BatControlRt:
                     return StringResources.OptionBatControlRtShort;
@@ -86,7 +86,7 @@ namespace Ixmeto.G5.ApplicationLogic.LicenseOptionsManager
                     return StringResources.OptionQ1;
                 case LicenseOption.Q4:
                     return StringResources.OptionQ4;
-                case LicenseOption.QP:
+                case LicenseOption.QPlus:
                     return StringResources.OptionQPlus;
                 case LicenseOption.MasterMode:
                     return StringResources.OptionMasterMode;
@@ -102,7 +102,7 @@ namespace Ixmeto.G5.ApplicationLogic.LicenseOptionsManager
                     return StringResources.OptionBatControl;
                 case LicenseOption.CapSim:
                     return StringResources.OptionCapSim;
-                case LicenseOption.Base:
+                case LicenseOption.BaseLicense:
                     return StringResources.OptionBaseLicense;
                 case LicenseOption.EtherCat:
                     return StringResources.EtherCat;
@@ -113,7 +113,7 @@ namespace Ixmeto.G5.ApplicationLogic.LicenseOptionsManager
                     return StringResources.OptionSCPI;
                 case LicenseOption.Evse:
                     return StringResources.OptionEVSE;
-                case LicenseOption.BaseLight:
+                case LicenseOption.BaseLicenseLight:
                     return StringResources.OptionBaseLicenseLight;
                 case LicenseOption.BatControlRt:
                     return StringResources.OptionBatControlRt;

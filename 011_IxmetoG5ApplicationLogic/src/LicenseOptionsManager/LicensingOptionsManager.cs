@@ -61,7 +61,7 @@ namespace Ixmeto.G5.ApplicationLogic.LicenseOptionsManager
         /// <summary>
         /// Initializes a new instance of the <see cref="LicensingOptionsManager" /> class.
         /// </summary>
-        private LicensingOptionsManager(ApplicationType applicationType) : base(ApplicationLogic.Base.SystemManager.Instance.GetSystem(TopConIoManager.Instance.GetTopConIo(), applicationType))
+        private LicensingOptionsManager(ApplicationType applicationType) : base(ApplicationLogic.Base.System.SystemManager.Instance.GetSystem(TopConIoManager.Instance.GetTopConIo(), applicationType))
         {
         }
         #endregion

@@ -202,14 +202,14 @@ namespace Ixmeto.G5.ApplicationLogic.Scope
         ushort samplePointSize = 0;
         switch (valueType)
         {
-          case ValueType.UnsignedInt16:
-          case ValueType.SignedInt16:
+          case ValueType.UInt16:
+          case ValueType.SInt16:
             samplePointSize = 2;
             break;
-          case ValueType.SignedInt32:
-          case ValueType.UnsignedInt32:
-          case ValueType.Float:
-          case ValueType.Q16_15:
+          case ValueType.SInt32:
+          case ValueType.UInt32:
+          case ValueType.Float32:
+          case ValueType.Iq24:
             samplePointSize = 4;
             break;
         }
@@ -270,8 +270,8 @@ namespace Ixmeto.G5.ApplicationLogic.Scope
 
       // Every mode except FreeRunning and Immediate needs a trigger variable address. Without one,
       // nothing at all is written to the board.
-      if (scopeSettings.TriggerMode != TriggerModeType.FreeRunning &&
-          scopeSettings.TriggerMode != TriggerModeType.Immediate
+      if (scopeSettings.TriggerMode != TriggerModeType.None &&
+          scopeSettings.TriggerMode != TriggerModeType.Immediately
           && scopeSettings.TriggerVarAddress == 0)
       {
         errorCounter++;
@@ -318,16 +318,16 @@ namespace Ixmeto.G5.ApplicationLogic.Scope
 
         switch (scopeSettings.TriggerMode)
         {
-          case TriggerModeType.FreeRunning:
+          case TriggerModeType.None:
             break;
-          case TriggerModeType.Immediate:
+          case TriggerModeType.Immediately:
             if (interfaceVersion >= 0x0F)
             {
               WriteTriggerDelayInBoard(triggerDelayTimeInNonZeroSamples, ref stringBuilder,
                 ref errorCounter);
             }
             break;
-          case TriggerModeType.Delay:
+          case TriggerModeType.PositiveEdge:
             if (interfaceVersion >= 0x0F)
             {
               WriteTriggerAddressInBoard(scopeSettings.TriggerVarAddress, ref stringBuilder,
@@ -376,7 +376,7 @@ namespace Ixmeto.G5.ApplicationLogic.Scope
 
       switch (valueType)
       {
-        case ValueType.UnsignedInt16:
+        case ValueType.UInt16:
           for (var i = 0; i < dataSize; i += 2)
           {
             var value = new Value16Bit
@@ -386,7 +386,7 @@ namespace Ixmeto.G5.ApplicationLogic.Scope
             samples.Add(value.UnsignedInt * scaleFactor);
           }
           break;
-        case ValueType.SignedInt16:
+        case ValueType.SInt16:
           for (var i = 0; i < dataSize; i += 2)
           {
             var value = new Value16Bit
@@ -396,7 +396,7 @@ namespace Ixmeto.G5.ApplicationLogic.Scope
             samples.Add(value.SignedInt * scaleFactor);
           }
           break;
-        case ValueType.UnsignedInt32:
+        case ValueType.UInt32:
           for (var i = 0; i < dataSize; i += 4)
           {
             var value = new Value32Bit
@@ -406,7 +406,7 @@ namespace Ixmeto.G5.ApplicationLogic.Scope
             samples.Add(value.UnsignedInt * scaleFactor);
           }
           break;
-        case ValueType.SignedInt32:
+        case ValueType.SInt32:
           for (var i = 0; i < dataSize; i += 4)
           {
             var value = new Value32Bit
@@ -416,7 +416,7 @@ namespace Ixmeto.G5.ApplicationLogic.Scope
             samples.Add(value.SignedInt * scaleFactor);
           }
           break;
-        case ValueType.Float:
+        case ValueType.Float32:
           for (var i = 0; i < dataSize; i += 4)
           {
             var value = new Value32Bit
@@ -426,7 +426,7 @@ namespace Ixmeto.G5.ApplicationLogic.Scope
             samples.Add(value.Float * scaleFactor);
           }
           break;
-        case ValueType.Q16_15:
+        case ValueType.Iq24:
           for (var i = 0; i < dataSize; i += 4)
           {
             var value = new Value32Bit
@@ -637,7 +637,7 @@ namespace Ixmeto.G5.ApplicationLogic.Scope
       try
       {
         // An unknown type is counted as an error and never written to the board.
-        if (triggerDataType == ValueType.Unspecified)
+        if (triggerDataType == ValueType.Unknown)
         {
           errorCounter++;
           sb.AppendLine("Unknown data type for trigger");
@@ -677,13 +677,13 @@ namespace Ixmeto.G5.ApplicationLogic.Scope
         WriteEnableChannel(channelNumber, scopeChannel.IsActive, ref sb, ref errorCounter);
         if (scopeChannel.IsActive)
         {
-          var dataTypeValue = ValueType.Unspecified;
+          var dataTypeValue = ValueType.Unknown;
           if (!string.IsNullOrEmpty(scopeChannel.DataType))
           {
             dataTypeValue = ValueTypeExtension.ToDeviceVariableDataType(scopeChannel.DataType);
           }
 
-          if (dataTypeValue == ValueType.Unspecified)
+          if (dataTypeValue == ValueType.Unknown)
           {
             errorCounter++;
             sb.AppendLine($"Unknown data type for Channel {channelNumber}");
@@ -865,12 +865,12 @@ namespace Ixmeto.G5.ApplicationLogic.Scope
 
     public TriggerModeType GetTriggerSettingsGetBoardTriggerMode()
     {
-      TriggerModeType triggerModeType = TriggerModeType.Immediate;
+      TriggerModeType triggerModeType = TriggerModeType.Immediately;
       if (IsConnected)
       {
         try
         {
-          triggerModeType = ParameterScopeTriggerSettings?.GetBoardTriggerMode() ?? TriggerModeType.Immediate;
+          triggerModeType = ParameterScopeTriggerSettings?.GetBoardTriggerMode() ?? TriggerModeType.Immediately;
         }
         catch (Exception e)
         {

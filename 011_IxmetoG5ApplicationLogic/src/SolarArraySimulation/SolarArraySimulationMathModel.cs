@@ -240,7 +240,7 @@ namespace Ixmeto.G5.ApplicationLogic.SolarArraySimulation
         /// </summary>
         private bool IsValidSasMathModel(SolarArraySimulationModelType mathModelType, bool allowMathModelNone)
         {
-            return (allowMathModelNone && mathModelType == SolarArraySimulationModelType.None) || mathModelType == SolarArraySimulationModelType.En50530;
+            return (allowMathModelNone && mathModelType == SolarArraySimulationModelType.None) || mathModelType == SolarArraySimulationModelType.FprEn50530;
         }
 
         /// <summary>
@@ -249,7 +249,7 @@ namespace Ixmeto.G5.ApplicationLogic.SolarArraySimulation
         /// </summary>
         private bool IsValidSasCellTechnology(SolarArrayCellTechnology cellTechnology)
         {
-            return cellTechnology == SolarArrayCellTechnology.ThinFilm || cellTechnology == SolarArrayCellTechnology.Csi || cellTechnology == SolarArrayCellTechnology.Custom;
+            return cellTechnology == SolarArrayCellTechnology.ThinFilm || cellTechnology == SolarArrayCellTechnology.Csi || cellTechnology == SolarArrayCellTechnology.UserDefined;
         }
     }
 }

@@ -132,7 +132,7 @@ namespace Ixmeto.G5.ApplicationLogic.SolarArraySimulation
         /// <returns>True if the transfer was successful, false if not</returns>
         public bool SetCsiCurveWithMppData(float umpp, float impp)
         {
-            return SetCurveWithMppData(SASTechnologyParamsEN50530Data.GetSASTechnologyParamsEn50530DataForCsi(), umpp, impp, SolarArrayCellTechnology.ChSi);
+            return SetCurveWithMppData(SASTechnologyParamsEN50530Data.GetSASTechnologyParamsEn50530DataForCsi(), umpp, impp, SolarArrayCellTechnology.Csi);
         }
 
         /// <summary>
@@ -143,7 +143,7 @@ namespace Ixmeto.G5.ApplicationLogic.SolarArraySimulation
         /// <returns>True if the transfer was successful, false if not</returns>
         public bool SetCsiCurveWithUocAndIsc(float uoc, float isc)
         {
-            return SetCurveWithUocAndIsc(SASTechnologyParamsEN50530Data.GetSASTechnologyParamsEn50530DataForCsi(), uoc, isc, SolarArrayCellTechnology.ChSi);
+            return SetCurveWithUocAndIsc(SASTechnologyParamsEN50530Data.GetSASTechnologyParamsEn50530DataForCsi(), uoc, isc, SolarArrayCellTechnology.Csi);
         }
 
         /// <summary>
@@ -154,7 +154,7 @@ namespace Ixmeto.G5.ApplicationLogic.SolarArraySimulation
         /// <returns>True if the transfer was successful, false if not</returns>
         public bool SetThinFilmCurveWithMppData(float umpp, float impp)
         {
-            return SetCurveWithMppData(SASTechnologyParamsEN50530Data.GetSASTechnologyParamsEn50530DataForThinFilm(), umpp, impp, SolarArrayCellTechnology.ThFi);
+            return SetCurveWithMppData(SASTechnologyParamsEN50530Data.GetSASTechnologyParamsEn50530DataForThinFilm(), umpp, impp, SolarArrayCellTechnology.ThinFilm);
         }
 
         /// <summary>
@@ -165,7 +165,7 @@ namespace Ixmeto.G5.ApplicationLogic.SolarArraySimulation
         /// <returns>True if the transfer was successful, false if not</returns>
         public bool SetThinFilmCurveWithUocAndIsc(float uoc, float isc)
         {
-            return SetCurveWithUocAndIsc(SASTechnologyParamsEN50530Data.GetSASTechnologyParamsEn50530DataForThinFilm(), uoc, isc, SolarArrayCellTechnology.ThFi);
+            return SetCurveWithUocAndIsc(SASTechnologyParamsEN50530Data.GetSASTechnologyParamsEn50530DataForThinFilm(), uoc, isc, SolarArrayCellTechnology.ThinFilm);
         }
 
         /// <summary>
@@ -228,10 +228,10 @@ namespace Ixmeto.G5.ApplicationLogic.SolarArraySimulation
             {
                 // The irradiance reference is passed once truncated to uint and once as float.
                 // Both come from the same 1000 W/m² constant, at a reference temperature of 25 °C.
-                SASCurveCalculationParameters sasCurveCalculationParameters = new SASCurveCalculationParameters(cellTechnologyParameters, (uint)DefaultIrradianceReference, SolarArraySimulationModelType.EN50530, cellTechnology,
+                SASCurveCalculationParameters sasCurveCalculationParameters = new SASCurveCalculationParameters(cellTechnologyParameters, (uint)DefaultIrradianceReference, SolarArraySimulationModelType.FprEn50530, cellTechnology,
                                                                                                                 System.SystemTypePlate.GetMaximumNominalVoltage(CallerId),
-                                                                                                                System.SystemTypePlate.GetMaximumCurrent(Quadrant.FirstQuadrant, CallerId),
-                                                                                                                System.SystemTypePlate.GetNominalPower(Quadrant.FirstQuadrant, CallerId),
+                                                                                                                System.SystemTypePlate.GetMaximumCurrent(Quadrant.Q1, CallerId),
+                                                                                                                System.SystemTypePlate.GetNominalPower(Quadrant.Q1, CallerId),
                                                                                                                 uoc, isc, DefaultIrradianceReference, DefaultTemperatureReference);
 
                 SasErrorCode error;
@@ -494,7 +494,7 @@ namespace Ixmeto.G5.ApplicationLogic.SolarArraySimulation
 
                 if (successful)
                 {
-                    successful = FunctionGeneratorBlockConfiguration.SetBasicWaveform(Waveform.SolarArray, CallerId);
+                    successful = FunctionGeneratorBlockConfiguration.SetBasicWaveform(Waveform.SasAap, CallerId);
                 }
 
                 if (successful)

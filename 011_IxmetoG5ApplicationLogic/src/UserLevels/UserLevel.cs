@@ -50,7 +50,7 @@ namespace Ixmeto.G5.ApplicationLogic.UserLevels
 		        InitForAdvanced();
 		    }
             
-			if (level == UserLevelType.PowerUser)
+			if (level == UserLevelType.Power)
 			{
 				InitForPowerUser();
 			}

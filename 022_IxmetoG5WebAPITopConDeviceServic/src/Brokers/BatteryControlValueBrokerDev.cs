@@ -1,5 +1,4 @@
 namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers {
-    using Ixmeto.Common.Logging.Core;
 
     using System;
 
@@ -27,7 +26,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers {
         /// Returns (false, 0.0) when not connected, when no value is available, or when the call
         /// throws. Callers must check Success, since 0.0 is also a real reading after a reset.
         /// </summary>
-        public override (bool Success, double Value) GetChargeCounter() {
+        public override (bool, double) GetChargeCounter() {
             bool success = false;
             double value = 0.0;
             if (ConnectionManager.IsConnectedToTopConDevice()) {
@@ -48,7 +47,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers {
             return (success, value);
         }
 
-        public override (bool Success, double Value) GetEnergyCounter() {
+        public override (bool, double) GetEnergyCounter() {
             bool success = false;
             double value = 0.0;
             if (ConnectionManager.IsConnectedToTopConDevice()) {

@@ -35,7 +35,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// {inheritDoc}
         /// </summary>
-        public override (bool success, float value) GetVoltageUpperTripLimit()
+        public override (bool, float) GetVoltageUpperTripLimit()
         {
             // Getters share one contract: the value means nothing unless success is true, and it
             // stays 0 whenever the read yields nothing or throws.
@@ -94,7 +94,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// {inheritDoc}
         /// </summary>
-        public override (bool success, float value) GetVoltageLowerTripLimit()
+        public override (bool, float) GetVoltageLowerTripLimit()
         {
             var success = false;
             var value = 0.0f;
@@ -142,7 +142,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// {inheritDoc}
         /// </summary>
-        public override (bool success, float value) GetVoltageUpperTripLimitErrorDelayMs()
+        public override (bool, float) GetVoltageUpperTripLimitErrorDelayMs()
         {
             var success = false;
             var value = 0.0f;
@@ -191,7 +191,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// {inheritDoc}
         /// </summary>
-        public override (bool success, float value) GetVoltageLowerTripLimitErrorDelayMs()
+        public override (bool, float) GetVoltageLowerTripLimitErrorDelayMs()
         {
             var success = false;
             var value = 0.0f;
@@ -237,7 +237,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// {inheritDoc}
         /// </summary>
-        public override (bool success, bool value) GetVoltageLimitsActive()
+        public override (bool, bool) GetVoltageLimitsActive()
         {
             var success = false;
             // Unlike the float getters, this defaults to true. On failure the flag is false and
@@ -309,7 +309,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// {inheritDoc}
         /// </summary>
-        public override (bool success, float value) GetCurrentUpperTripLimit()
+        public override (bool, float) GetCurrentUpperTripLimit()
         {
             var success = false;
             var value = 0.0f;
@@ -358,7 +358,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// {inheritDoc}
         /// </summary>
-        public override (bool success, float value) GetCurrentLowerTripLimit()
+        public override (bool, float) GetCurrentLowerTripLimit()
         {
             var success = false;
             var value = 0.0f;
@@ -405,7 +405,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// {inheritDoc}
         /// </summary>
-        public override (bool success, float value) GetCurrentUpperTripLimitErrorDelayMs()
+        public override (bool, float) GetCurrentUpperTripLimitErrorDelayMs()
         {
             var success = false;
             var value = 0.0f;
@@ -454,7 +454,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// {inheritDoc}
         /// </summary>
-        public override (bool success, float value) GetCurrentLowerTripLimitErrorDelayMs()
+        public override (bool, float) GetCurrentLowerTripLimitErrorDelayMs()
         {
             var success = false;
             var value = 0.0f;
@@ -500,7 +500,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// {inheritDoc}
         /// </summary>
-        public override (bool success, bool value) GetCurrentLimitsActive()
+        public override (bool, bool) GetCurrentLimitsActive()
         {
             var success = false;
             // The value defaults to true and is valid only when success is true. Both flags must
@@ -565,7 +565,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// {inheritDoc}
         /// </summary>
-        public override (bool success, float value) GetPowerUpperTripLimit()
+        public override (bool, float) GetPowerUpperTripLimit()
         {
             var success = false;
             var value = 0.0f;
@@ -613,7 +613,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// {inheritDoc}
         /// </summary>
-        public override (bool success, float value) GetPowerLowerTripLimit()
+        public override (bool, float) GetPowerLowerTripLimit()
         {
             var success = false;
             var value = 0.0f;
@@ -660,7 +660,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// {inheritDoc}
         /// </summary>
-        public override (bool success, float value) GetPowerUpperTripLimitErrorDelayMs()
+        public override (bool, float) GetPowerUpperTripLimitErrorDelayMs()
         {
             var success = false;
             var value = 0.0f;
@@ -708,7 +708,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// {inheritDoc}
         /// </summary>
-        public override (bool success, float value) GetPowerLowerTripLimitErrorDelayMs()
+        public override (bool, float) GetPowerLowerTripLimitErrorDelayMs()
         {
             var success = false;
             var value = 0.0f;
@@ -754,7 +754,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// {inheritDoc}
         /// </summary>
-        public override (bool success, bool value) GetPowerLimitsActive()
+        public override (bool, bool) GetPowerLimitsActive()
         {
             var success = false;
             // The value defaults to true and is valid only when success is true. Both flags must

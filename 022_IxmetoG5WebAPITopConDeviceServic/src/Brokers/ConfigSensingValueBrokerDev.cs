@@ -2,7 +2,6 @@ using Ixmeto.G5.WebAPI.Core.BrokerBase;
 using Ixmeto.G5.WebAPI.Core.Helper;
 using Ixmeto.G5.WebAPI.Core.Interfaces;
 using Ixmeto.G5.WebAPI.Core.Interfaces.Propagator;
-using Ixmeto.G5.Api.Described;
 using System;
 
 namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers

@@ -6,7 +6,7 @@ using Ixmeto.G5.WebAPI.Core.BrokerBase;
 using Ixmeto.G5.WebAPI.Core.Helper;
 using Ixmeto.G5.WebAPI.Core.Interfaces;
 using Ixmeto.G5.WebAPI.Core.Interfaces.Broker;
-using Ixmeto.G5.WebAPI.Core.Models.ControlModel;
+using static Ixmeto.G5.WebAPI.Core.Models.ControlModel;
 using System;
 using ControllerStatus = Ixmeto.G5.WebAPI.Core.Models.ControlModel.ControllerStatus;
 using ReferenceValueOrigin = Ixmeto.G5.WebAPI.Core.Models.ControlModel.ReferenceValueOrigin;
@@ -59,7 +59,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
             // This function is handed to PowerSignificantDigits so that the power digit count is
             // based on the same unit scaling as the displayed value.
-            PowerFunction = new FloatPowerFunction(EPowerUnit.Watt, EPowerUnit.Milli);
+            PowerFunction = new FloatPowerFunction(EPowerUnit.Watt, EPowerUnit.Milliwatt);
         }
 
 
@@ -87,8 +87,8 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// Turns raw readings into display strings whose precision is derived from the device's
         /// rated maxima. A reading whose ok flag is false is shown as "0.0" and is not formatted.
         /// </summary>
-        protected override void FormatActualValues((bool ok, float val) voltageRes, (bool ok, float val) currentRes, (bool ok, float val) powerRes,
-            (bool ok, float val) intResistanceRes, (bool ok, float val) loadResistanceRes, (bool ok, float val) intConductanceRes)
+        protected override void FormatActualValues((bool successful, float data) voltageRes, (bool successful, float data) currentRes, (bool successful, float data) powerRes,
+            (bool successful, float data) intResistanceRes, (bool successful, float data) loadResistanceRes, (bool successful, float data) intConductanceRes)
         {
             // Unlike the properties above, this call dereferences Instance without ?., so a
             // missing system instance throws here. Nothing in this method catches that exception.
@@ -101,34 +101,34 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                 var maxAmp = System.Math.Max(Math.Abs(sysChars.GetMaximumCurrent()), Math.Abs(sysChars.GetMinimumCurrent()));
                 var maxVolt = sysChars.GetMaximumVoltage();
 
-                if (voltageRes.ok)
+                if (voltageRes.successful)
                 {
                     var sigDig = new VoltageSignificantDigits(maxVolt);
                     // EliminateNegativeZero is applied so that a small negative reading rounded to
                     // zero is not displayed with a minus sign.
-                    Model.ActualVoltageSignificantDigits = SignificantDigitsBase.EliminateNegativeZero(voltageRes.val.ToString(sigDig.FormatString));
+                    Model.ActualVoltageSignificantDigits = SignificantDigitsBase.EliminateNegativeZero(voltageRes.data.ToString(sigDig.FormatString));
                 }
                 else
                 {
                     Model.ActualVoltageSignificantDigits = "0.0";
                 }
 
-                if (currentRes.ok)
+                if (currentRes.successful)
                 {
                     var sigDig = new CurrentSignificantDigits(maxAmp);
-                    Model.ActualCurrentSignificantDigits = SignificantDigitsBase.EliminateNegativeZero(currentRes.val.ToString(sigDig.FormatString));
+                    Model.ActualCurrentSignificantDigits = SignificantDigitsBase.EliminateNegativeZero(currentRes.data.ToString(sigDig.FormatString));
                 }
                 else
                 {
                     Model.ActualCurrentSignificantDigits = "0.0";
                 }
 
-                if (powerRes.ok)
+                if (powerRes.successful)
                 {
                     var sigDig = new PowerSignificantDigits(maxAmp, maxVolt, PowerFunction);
                     // The raw power is divided by 1000 before formatting, so 2500 becomes 2.5. The
                     // digit count comes from PowerFunction, which must match this scaling.
-                    var value = powerRes.val / 1000f;
+                    var value = powerRes.data / 1000f;
 
                     Model.ActualPowerSignificantDigits = SignificantDigitsBase.EliminateNegativeZero(value.ToString(sigDig.FormatString));
                 }
@@ -136,38 +136,38 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                 {
                     Model.ActualPowerSignificantDigits = "0.0";
                 }
-                if (intResistanceRes.ok)
+                if (intResistanceRes.successful)
                 {
                     // The digit count is computed in milliohms, matching the value that
                     // GetInternalResistance has already scaled.
-                    var resFunction = new FloatElectricResistanceFunction(EElectricResistanceUnit.Ohm, EElectricResistanceUnit.Milli);
+                    var resFunction = new FloatElectricResistanceFunction(EElectricResistanceUnit.Ohm, EElectricResistanceUnit.Milliohm);
                     var sigDig = new ResistanceSignificantDigits(maxAmp, maxVolt, resFunction);
-                    Model.InternalResistanceSignificantDigits = SignificantDigitsBase.EliminateNegativeZero(intResistanceRes.val.ToString(sigDig.FormatString));
+                    Model.InternalResistanceSignificantDigits = SignificantDigitsBase.EliminateNegativeZero(intResistanceRes.data.ToString(sigDig.FormatString));
                 }
                 else
                 {
                     Model.InternalResistanceSignificantDigits = "0.0";
                 }
 
-                if (loadResistanceRes.ok)
+                if (loadResistanceRes.successful)
                 {
                     // Load resistance always uses a fixed four decimals. Unlike the other
                     // quantities, its precision is not derived from the device limits.
                     string sigDig = "F4";
-                    Model.ActualLoadResistanceSignificantDigits = SignificantDigitsBase.EliminateNegativeZero(loadResistanceRes.val.ToString(sigDig));
+                    Model.ActualLoadResistanceSignificantDigits = SignificantDigitsBase.EliminateNegativeZero(loadResistanceRes.data.ToString(sigDig));
                 }
                 else
                 {
                     Model.ActualLoadResistanceSignificantDigits = "0.0";
                 }
 
-                if (intConductanceRes.ok)
+                if (intConductanceRes.successful)
                 {
                     // The scalar of 1000 is the same factor used on read, so the digit count
                     // matches the millisiemens value being shown.
                     var resFunction = new FloatScalarFunction(MilliToSiemensFactor);
                     var sigDig = new InternalConductanceSignificantDigits(maxAmp, maxVolt, resFunction);
-                    Model.InternalConductanceSignificantDigits = SignificantDigitsBase.EliminateNegativeZero(intConductanceRes.val.ToString(sigDig.FormatString));
+                    Model.InternalConductanceSignificantDigits = SignificantDigitsBase.EliminateNegativeZero(intConductanceRes.data.ToString(sigDig.FormatString));
                 }
                 else
                 {
@@ -194,7 +194,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// Same scheme as FormatActualValues, applied to the sense voltage and sense power
         /// readings.
         /// </summary>
-        protected override void FormatActualSenseValues((bool ok, float val) voltageRes, (bool ok, float val) powerRes)
+        protected override void FormatActualSenseValues((bool successful, float data) voltageRes, (bool successful, float data) powerRes)
         {
             // GetCharacteristics is called on Instance without ?. here as well, so a missing
             // system instance throws from this method.
@@ -205,22 +205,22 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                 var maxAmp = System.Math.Max(Math.Abs(sysChars.GetMaximumCurrent()), Math.Abs(sysChars.GetMinimumCurrent()));
                 var maxVolt = sysChars.GetMaximumVoltage();
 
-                if (voltageRes.ok)
+                if (voltageRes.successful)
                 {
                     var sigDig = new VoltageSignificantDigits(maxVolt);
-                    Model.ActualSenseVoltageSignificantDigits = SignificantDigitsBase.EliminateNegativeZero(voltageRes.val.ToString(sigDig.FormatString));
+                    Model.ActualSenseVoltageSignificantDigits = SignificantDigitsBase.EliminateNegativeZero(voltageRes.data.ToString(sigDig.FormatString));
                 }
                 else
                 {
                     Model.ActualSenseVoltageSignificantDigits = "0.0";
                 }
 
-                if (powerRes.ok)
+                if (powerRes.successful)
                 {
                     var sigDig = new PowerSignificantDigits(maxAmp, maxVolt, PowerFunction);
                     // The same 1000 scaling as the output power, so both power strings share one
                     // format.
-                    var value = powerRes.val / 1000f;
+                    var value = powerRes.data / 1000f;
                     Model.ActualSensePowerSignificantDigits = SignificantDigitsBase.EliminateNegativeZero(value.ToString(sigDig.FormatString));
                 }
                 else
@@ -241,7 +241,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
         #region Actual Voltage
 
-        public override (bool ok, float value) GetActualVoltage()
+        public override (bool, float) GetActualVoltage()
         {
             // This try/catch pattern repeats in every getter below. A null device object and a
             // null value from the device both leave worked false, and the return is always (false,
@@ -265,7 +265,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (worked, actVoltage);
         }
 
-        public override (bool ok, float value) GetActualSenseVoltage()
+        public override (bool, float) GetActualSenseVoltage()
         {
             bool worked = false;
             float actVoltage = 0.0f;
@@ -287,7 +287,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (worked, actVoltage);
         }
 
-        public override (bool ok, float value) GetVoltageUpperLimit()
+        public override (bool, float) GetVoltageUpperLimit()
         {
             bool worked = false;
             float maxVoltage = 0.0f;
@@ -327,7 +327,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return worked;
         }
 
-        public override (bool ok, float value) GetVoltageLowerLimit()
+        public override (bool, float) GetVoltageLowerLimit()
         {
             bool worked = false;
             float minVolt = 0.0f;
@@ -366,7 +366,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return worked;
         }
 
-        public override (bool ok, float value) GetActualReferenceVoltage()
+        public override (bool, float) GetActualReferenceVoltage()
         {
             bool worked = false;
             float refVolt = 0.0f;
@@ -405,7 +405,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return worked;
         }
 
-        public override (bool ok, ReferenceValueOrigin origin) GetReferenceVoltageSource()
+        public override (bool, ReferenceValueOrigin) GetReferenceVoltageSource()
         {
             bool ok = false;
             // Front is only a placeholder for the failure path. Check ok, because a genuine Front
@@ -442,7 +442,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (ok, source);
         }
 
-        public override (bool ok, ReferenceValueOrigin origin) GetVoltageMinimumSource()
+        public override (bool, ReferenceValueOrigin) GetVoltageMinimumSource()
         {
             bool ok = false;
             ReferenceValueOrigin source = ReferenceValueOrigin.Front;
@@ -477,7 +477,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (ok, source);
         }
 
-        public override (bool ok, ReferenceValueOrigin origin) GetVoltageMaximumSource()
+        public override (bool, ReferenceValueOrigin) GetVoltageMaximumSource()
         {
             bool ok = false;
             ReferenceValueOrigin source = ReferenceValueOrigin.Front;
@@ -512,7 +512,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (ok, source);
         }
 
-        public override (bool ok, bool state) IsVoltageControlModulationEnabled()
+        public override (bool, bool) IsVoltageControlModulationEnabled()
         {
             bool ok = false;
             bool state = false;
@@ -545,7 +545,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
         #region Actual Current
 
-        public override (bool ok, float value) GetActualCurrent()
+        public override (bool, float) GetActualCurrent()
         {
             bool worked = false;
             float actCurrent = 0.0f;
@@ -566,7 +566,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (worked, actCurrent);
         }
 
-        public override (bool ok, float limit) GetCurrentLowerLimit()
+        public override (bool, float) GetCurrentLowerLimit()
         {
             bool worked = false;
             float minCurrent = 0.0f;
@@ -607,7 +607,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return worked;
         }
 
-        public override (bool ok, float value) GetCurrentUpperLimit()
+        public override (bool, float) GetCurrentUpperLimit()
         {
             bool worked = false;
             float maxCurrent = 0.0f;
@@ -648,7 +648,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return worked;
         }
 
-        public override (bool ok, float value) GetReferenceCurrent()
+        public override (bool, float) GetReferenceCurrent()
         {
             bool worked = false;
             float refCurrent = 0.0f;
@@ -688,7 +688,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return worked;
         }
 
-        public override (bool ok, ReferenceValueOrigin origin) GetReferenceCurrentSource()
+        public override (bool, ReferenceValueOrigin) GetReferenceCurrentSource()
         {
             bool ok = false;
             ReferenceValueOrigin source = ReferenceValueOrigin.Front;
@@ -723,7 +723,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (ok, source);
         }
 
-        public override (bool ok, ReferenceValueOrigin origin) GetCurrentMinimumSource()
+        public override (bool, ReferenceValueOrigin) GetCurrentMinimumSource()
         {
             bool ok = false;
             ReferenceValueOrigin source = ReferenceValueOrigin.Front;
@@ -758,7 +758,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (ok, source);
         }
 
-        public override (bool ok, ReferenceValueOrigin origin) GetCurrentMaximumSource()
+        public override (bool, ReferenceValueOrigin) GetCurrentMaximumSource()
         {
             bool ok = false;
             ReferenceValueOrigin source = ReferenceValueOrigin.Front;
@@ -793,7 +793,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (ok, source);
         }
 
-        public override (bool ok, bool state) IsCurrentControlModulationEnabled()
+        public override (bool, bool) IsCurrentControlModulationEnabled()
         {
             bool ok = false;
             bool state = false;
@@ -825,7 +825,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
         #region Actual Power
 
-        public override (bool ok, float value) GetActualPower()
+        public override (bool, float) GetActualPower()
         {
             bool worked = false;
             float actPower = 0.0f;
@@ -846,7 +846,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (worked, actPower);
         }
 
-        public override (bool ok, float value) GetActualSensePower()
+        public override (bool, float) GetActualSensePower()
         {
             bool worked = false;
             float actPower = 0.0f;
@@ -867,7 +867,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (worked, actPower);
         }
 
-        public override (bool ok, float limit) GetPowerLowerLimit()
+        public override (bool, float) GetPowerLowerLimit()
         {
             bool worked = false;
             float minPower = 0.0f;
@@ -908,7 +908,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return worked;
         }
 
-        public override (bool ok, float value) GetPowerUpperLimit()
+        public override (bool, float) GetPowerUpperLimit()
         {
             bool worked = false;
             float maxPower = 0.0f;
@@ -948,7 +948,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return worked;
         }
 
-        public override (bool ok, float value) GetReferencePower()
+        public override (bool, float) GetReferencePower()
         {
             bool worked = false;
             float refPower = 0.0f;
@@ -988,7 +988,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return worked;
         }
 
-        public override (bool ok, ReferenceValueOrigin origin) GetReferencePowerSource()
+        public override (bool, ReferenceValueOrigin) GetReferencePowerSource()
         {
             bool ok = false;
             ReferenceValueOrigin source = ReferenceValueOrigin.Front;
@@ -1023,7 +1023,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (ok, source);
         }
 
-        public override (bool ok, ReferenceValueOrigin origin) GetPowerMinimumSource()
+        public override (bool, ReferenceValueOrigin) GetPowerMinimumSource()
         {
             bool ok = false;
             ReferenceValueOrigin source = ReferenceValueOrigin.Front;
@@ -1058,7 +1058,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (ok, source);
         }
 
-        public override (bool ok, ReferenceValueOrigin origin) GetPowerMaximumSource()
+        public override (bool, ReferenceValueOrigin) GetPowerMaximumSource()
         {
             bool ok = false;
             ReferenceValueOrigin source = ReferenceValueOrigin.Front;
@@ -1093,7 +1093,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (ok, source);
         }
 
-        public override (bool ok, bool state) IsPowerControlModulationEnabled()
+        public override (bool, bool) IsPowerControlModulationEnabled()
         {
             bool ok = false;
             bool state = false;
@@ -1124,7 +1124,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
         #region Actual Load Resistance
 
-        public override (bool ok, float value) GetActualLoadResistance()
+        public override (bool, float) GetActualLoadResistance()
         {
             bool worked = false;
             float actEutRes = 0.0f;
@@ -1145,7 +1145,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (worked, actEutRes);
         }
 
-        public override (bool ok, float limit) GetLoadResistanceUpperLimit()
+        public override (bool, float) GetLoadResistanceUpperLimit()
         {
             bool ok = false;
             float limit = 0.0f;
@@ -1186,7 +1186,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return worked;
         }
 
-        public override (bool ok, float limit) GetLoadResistanceLowerLimit()
+        public override (bool, float) GetLoadResistanceLowerLimit()
         {
             bool ok = false;
             float limit = 0.0f;
@@ -1223,7 +1223,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return worked;
         }
 
-        public override (bool ok, float value) GetReferenceLoadResistance()
+        public override (bool, float) GetReferenceLoadResistance()
         {
             bool worked = false;
             // On failure this getter returns -1 instead of the 0 used elsewhere. Callers should
@@ -1265,7 +1265,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return worked;
         }
 
-        public override (bool ok, ReferenceValueOrigin origin) GetReferenceLoadResistanceSource()
+        public override (bool, ReferenceValueOrigin) GetReferenceLoadResistanceSource()
         {
             bool ok = false;
             ReferenceValueOrigin source = ReferenceValueOrigin.Front;
@@ -1300,7 +1300,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (ok, source);
         }
 
-        public override (bool ok, bool state) IsLoadResistanceControlModulationEnabled()
+        public override (bool, bool) IsLoadResistanceControlModulationEnabled()
         {
             bool ok = false;
             bool state = false;
@@ -1331,7 +1331,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
         #region Internal Resistance
 
-        public override (bool ok, float value) GetInternalResistance()
+        public override (bool, float) GetInternalResistance()
         {
             bool worked = false;
             float initVal = -1.0f;
@@ -1374,7 +1374,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return worked;
         }
 
-        public override (bool ok, ReferenceValueOrigin origin) GetInternalResistanceSource()
+        public override (bool, ReferenceValueOrigin) GetInternalResistanceSource()
         {
             bool ok = false;
             ReferenceValueOrigin source = ReferenceValueOrigin.Front;
@@ -1413,7 +1413,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
         #region Internal Conductance
 
-        public override (bool ok, float value) GetInternalConductance()
+        public override (bool, float) GetInternalConductance()
         {
             bool worked = false;
             float initVal = -1.0f;
@@ -1455,7 +1455,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return worked;
         }
 
-        public override (bool ok, float limit) GetInternalConductanceUpperLimit()
+        public override (bool, float) GetInternalConductanceUpperLimit()
         {
             bool ok = false;
             float limit = 0.0f;
@@ -1483,7 +1483,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (ok, limit);
         }
 
-        public override (bool ok, float limit) GetInternalConductanceLowerLimit()
+        public override (bool, float) GetInternalConductanceLowerLimit()
         {
             bool ok = false;
             float limit = 0.0f;
@@ -1509,7 +1509,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (ok, limit);
         }
 
-        public override (bool ok, ReferenceValueOrigin origin) GetInternalConductanceSource()
+        public override (bool, ReferenceValueOrigin) GetInternalConductanceSource()
         {
             bool ok = false;
             ReferenceValueOrigin source = ReferenceValueOrigin.Front;
@@ -1548,7 +1548,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
         #region Control Mode
 
-        public override (bool ok, ControlMode mode) GetActualControlMode()
+        public override (bool, ControlMode) GetActualControlMode()
         {
             bool ok = false;
             ControlMode result = default(ControlMode);
@@ -1599,7 +1599,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return ok;
         }
 
-        public override (bool ok, ReferenceValueOrigin origin) GetControlModeSource()
+        public override (bool, ReferenceValueOrigin) GetControlModeSource()
         {
             bool ok = false;
             ReferenceValueOrigin source = ReferenceValueOrigin.Front;
@@ -1634,7 +1634,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (ok, source);
         }
 
-        public override (bool ok, ControllerStatus mode) GetActControllerStatus()
+        public override (bool, ControllerStatus) GetActControllerStatus()
         {
             bool ok = false;
             // OutputOff is only a placeholder for the failure path. Check ok to tell it apart from
@@ -1672,7 +1672,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (ok, result);
         }
 
-        public override (bool ok, bool state) IsSenseVoltageLimitActive()
+        public override (bool, bool) IsSenseVoltageLimitActive()
         {
             bool ok = false;
             bool state = false;
@@ -1698,7 +1698,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (ok, state);
         }
 
-        public override (bool ok, bool state) IsSensePowerLimitActive()
+        public override (bool, bool) IsSensePowerLimitActive()
         {
             bool ok = false;
             bool state = false;
@@ -1727,7 +1727,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
         #region EUT Control Mode
 
-        public override (bool ok, EutControlMode mode) GetActualEutControlMode()
+        public override (bool, EutControlMode) GetActualEutControlMode()
         {
             bool ok = false;
             EutControlMode result = default(EutControlMode);
@@ -1772,7 +1772,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return ok;
         }
 
-        public override (bool ok, ReferenceValueOrigin origin) GetEquipmentUnderTestControlModeSource()
+        public override (bool, ReferenceValueOrigin) GetEquipmentUnderTestControlModeSource()
         {
             bool ok = false;
             ReferenceValueOrigin source = ReferenceValueOrigin.Front;

@@ -1,6 +1,5 @@
 namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 {
-    using Ixmeto.Common.Logging.Core;
     using Ixmeto.G5.Api.Devices;
     using Ixmeto.G5.Api.System;
     using Ixmeto.G5.Common;
@@ -83,7 +82,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         }
 
         /// <inheritdoc/>
-        public override (bool success, string serialNumber) GetTopConSerialNumber()
+        public override (bool, string) GetTopConSerialNumber()
         {
             var result = false;
             // Returned unchanged whenever the serial number cannot be read, together with false.
@@ -147,7 +146,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         }
 
         /// <inheritdoc/>
-        public override (bool success, string firmwareVersion) GetTopConCtrFwVersion()
+        public override (bool, string) GetTopConCtrFwVersion()
         {
             // Returned with false when no controller board is found or on an exception; note the
             // casing differs from the serial number default.
@@ -235,7 +234,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return result;
         }
 
-        public override (bool success, DeviceInfoModel infos) DoGetTopConDeviceInfo()
+        public override (bool, DeviceInfoModel) DoGetTopConDeviceInfo()
         {
             DeviceInfoModel appInfo = new DeviceInfoModel();
 

@@ -1,4 +1,3 @@
-using Ixmeto.Common.Utilities.Core;
 using Ixmeto.G5.Api;
 using Ixmeto.G5.Api.System;
 using Ixmeto.G5.Common;
@@ -6,7 +5,6 @@ using Ixmeto.G5.WebAPI.Core.BrokerBase;
 using Ixmeto.G5.WebAPI.Core.Helper;
 using Ixmeto.G5.WebAPI.Core.Helper.FuncGen;
 using Ixmeto.G5.WebAPI.Core.Interfaces;
-using Ixmeto.G5.WebAPI.Core.Logger;
 using Ixmeto.G5.WebAPI.Core.Models.FuncGen;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,3 @@
-using Ixmeto.G5.ApplicationLogic.Base.ApplicationTools;
-using Ixmeto.Common.DeviceControl.Core.Basics;
 using CoreAPI = Ixmeto.G5.Api.System;
 using Ixmeto.G5.WebAPI.Core.Models;
 using Ixmeto.G5.WebAPI.Core.BrokerBase;
@@ -247,7 +245,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// When retVal is false the value is 0 and must be ignored. A 0 paired with true is a real
         /// reading.
         /// </summary>
-        public override (bool retVal, float value) GetRemainingTimeOfIrradianceRamp()
+        public override (bool, float) GetRemainingTimeOfIrradianceRamp()
         {
             bool retVal = false;
             float value = 0;
@@ -274,7 +272,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (retVal, value);
         }
 
-        public override (bool retVal, float value) GetRemainingTimeOfTemperatureRamp()
+        public override (bool, float) GetRemainingTimeOfTemperatureRamp()
         {
             bool retVal = false;
             float value = 0;
@@ -297,7 +295,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (retVal, value);
         }
 
-        public override (bool retVal, float value) GetActualIrradiance()
+        public override (bool, float) GetActualIrradiance()
         {
             bool retVal = false;
             float value = 0;
@@ -320,7 +318,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (retVal, value);
         }
 
-        public override (bool retVal, float value) GetActualTemperature()
+        public override (bool, float) GetActualTemperature()
         {
             bool retVal = false;
             float value = 0;
@@ -343,7 +341,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (retVal, value);
         }
 
-        public override (bool retVal, float value) GetMppVoltage()
+        public override (bool, float) GetMppVoltage()
         {
             bool retVal = false;
             float value = 0;
@@ -366,7 +364,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (retVal, value);
         }
 
-        public override (bool retVal, float value) GetMppCurrent()
+        public override (bool, float) GetMppCurrent()
         {
             bool retVal = false;
             float value = 0;
@@ -389,7 +387,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (retVal, value);
         }
 
-        public override (bool retVal, float value) GetMppPower()
+        public override (bool, float) GetMppPower()
         {
             bool retVal = false;
             float value = 0;
@@ -411,7 +409,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             }
             return (retVal, value);
         }
-        public override (bool retVal, float value) GetMppTrackingEfficiency()
+        public override (bool, float) GetMppTrackingEfficiency()
         {
             bool retVal = false;
             float value = 0;
@@ -434,7 +432,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (retVal, value);
         }
 
-        public override (bool retVal, float value) GetCalculatedUoc()
+        public override (bool, float) GetCalculatedUoc()
         {
             bool retVal = false;
             float value = 0;
@@ -457,7 +455,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (retVal, value);
         }
 
-        public override (bool retVal, float value) GetCalculatedIsc()
+        public override (bool, float) GetCalculatedIsc()
         {
             bool retVal = false;
             float value = 0;
@@ -480,7 +478,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (retVal, value);
         }
 
-        public override (bool retVal, float value) GetCalculatedMppVoltage()
+        public override (bool, float) GetCalculatedMppVoltage()
         {
             bool retVal = false;
             float value = 0;
@@ -503,7 +501,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (retVal, value);
         }
 
-        public override (bool retVal, float value) GetCalculatedMppCurrent()
+        public override (bool, float) GetCalculatedMppCurrent()
         {
             bool retVal = false;
             float value = 0;
@@ -530,7 +528,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// On any failure the default-constructed parameters are returned together with false.
         /// Callers must check the flag before using the fields.
         /// </summary>
-        public override (bool retVal, SolarArraySimulationCellTechnologyParameters cellTechnologyParameters) GetCellTechnologyParameter()
+        public override (bool, SolarArraySimulationCellTechnologyParameters) GetCellTechnologyParameter()
         {
             bool retVal = false;
             SolarArraySimulationCellTechnologyParameters retParams = new SolarArraySimulationCellTechnologyParameters();

@@ -40,7 +40,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             _topConNetworkManager = topConNetworkManager;
         }
 
-        public override (bool isValid, ulong utcTime) GetUtcTime()
+        public override (bool, ulong) GetUtcTime()
         {
             
             bool isValid = false;
@@ -72,7 +72,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (isValid, utcTime);
         }
 
-        public override (bool isValid, string subnetMask) GetTopConDeviceSubnetMask()
+        public override (bool, string) GetTopConDeviceSubnetMask()
         {
             if (ConnectionManager.IsConnectedToTopConDevice())
             {
@@ -130,7 +130,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// The HMI module methods do not check the device connection; the operator panel is queried
         /// directly through its own network manager.
         /// </summary>
-        public override (bool isValid, string subnetMask) GetHmiModuleSubnetMask()
+        public override (bool, string) GetHmiModuleSubnetMask()
         {
             return _hmiModuleNetworkManager.GetSubnetMask();
         }
@@ -168,7 +168,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return result;
         }
 
-        public override (bool isValid, bool isEnabled) IsTopConDeviceDhcpEnabled()
+        public override (bool, bool) IsTopConDeviceDhcpEnabled()
         {
             if (ConnectionManager.IsConnectedToTopConDevice())
             {
@@ -210,7 +210,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return result;
         }
 
-        public override (bool isValid, bool isEnabled) IsHmiModuleDhcpEnabled()
+        public override (bool, bool) IsHmiModuleDhcpEnabled()
         {
             return _hmiModuleNetworkManager.IsDhcpEnabled();
         }
@@ -225,7 +225,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return _hmiModuleNetworkManager.DisableDhcp();
         }
 
-        public override (bool isSuccess, bool isEnabled) IsWebApiEnabled()
+        public override (bool, bool) IsWebApiEnabled()
         {
             return GetWebApiEnabled();
         }
@@ -240,7 +240,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return SetWebApiEnabled(false);
         }
 
-        public override (bool isValid, string ipAddress) GetTopconDeviceIpV6LinkLocale()
+        public override (bool, string) GetTopconDeviceIpV6LinkLocale()
         {
             if (ConnectionManager.IsConnectedToTopConDevice())
             {
@@ -250,7 +250,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return (false, string.Empty);
         }
 
-        public override (bool isValid, string ipAddress) GetTopconDeviceIp()
+        public override (bool, string) GetTopconDeviceIp()
         {
             if (ConnectionManager.IsConnectedToTopConDevice())
             {
@@ -283,12 +283,12 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             return false;
         }
 
-        public override (bool isValid, string ipAddress) GetHmiModuleIpV6LinkLocale()
+        public override (bool, string) GetHmiModuleIpV6LinkLocale()
         {
             return _hmiModuleNetworkManager.GetIpV6LinkLocalAddress();
         }
 
-        public override (bool isValid, string ipAddress) GetHmiModuleIp()
+        public override (bool, string) GetHmiModuleIp()
         {
             return _hmiModuleNetworkManager.GetIpV4Address();
         }

@@ -53,7 +53,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// meaningful only when the first is true. Not connected, no licence object or an API
         /// exception all give (false, false).
         /// </summary>
-        public override (bool success, bool valid) IsTfeOptionValid()
+        public override (bool, bool) IsTfeOptionValid()
         {
             bool success = false;
             bool valid = false;
@@ -79,7 +79,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// Same pattern as IsTfeOptionValid, for the AAP licence.
         /// </summary>
-        public override (bool success, bool valid) IsAapOptionValid()
+        public override (bool, bool) IsAapOptionValid()
         {
             bool success = false;
             bool valid = false;
@@ -103,7 +103,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// Same pattern as IsTfeOptionValid, for the SAS control licence.
         /// </summary>
-        public override (bool success, bool valid) IsSasOptionValid()
+        public override (bool, bool) IsSasOptionValid()
         {
             bool success = false;
             bool valid = false;
@@ -127,7 +127,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// Same pattern as IsTfeOptionValid, for the base licence.
         /// </summary>
-        public override (bool success, bool valid) IsBaseOptionValid()
+        public override (bool, bool) IsBaseOptionValid()
         {
             bool success = false;
             bool valid = false;
@@ -151,7 +151,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// Same pattern as IsTfeOptionValid, for the EtherCAT licence.
         /// </summary>
-        public override (bool success, bool valid) IsEtherCatOptionValid()
+        public override (bool, bool) IsEtherCatOptionValid()
         {
             bool success = false;
             bool valid = false;
@@ -175,7 +175,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// Same pattern as IsTfeOptionValid, for the sweep licence.
         /// </summary>
-        public override (bool success, bool valid) IsSweepOptionValid()
+        public override (bool, bool) IsSweepOptionValid()
         {
             bool success = false;
             bool valid = false;
@@ -199,7 +199,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// Same pattern as IsTfeOptionValid, for the Q1 licence.
         /// </summary>
-        public override (bool success, bool valid) IsQ1OptionValid()
+        public override (bool, bool) IsQ1OptionValid()
         {
             bool success = false;
             bool valid = false;
@@ -223,7 +223,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// Same pattern as IsTfeOptionValid, for the Q4 licence.
         /// </summary>
-        public override (bool success, bool valid) IsQ4OptionValid()
+        public override (bool, bool) IsQ4OptionValid()
         {
             bool success = false;
             bool valid = false;
@@ -247,7 +247,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// Same pattern as IsTfeOptionValid, for the QPlus licence.
         /// </summary>
-        public override (bool success, bool valid) IsQPlusOptionValid()
+        public override (bool, bool) IsQPlusOptionValid()
         {
             bool success = false;
             bool valid = false;
@@ -271,7 +271,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// Same pattern as IsTfeOptionValid, for the battery simulation licence.
         /// </summary>
-        public override (bool success, bool valid) IsBatSimOptionValid()
+        public override (bool, bool) IsBatSimOptionValid()
         {
             bool success = false;
             bool valid = false;
@@ -295,7 +295,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// Same pattern as IsTfeOptionValid, for the battery control licence.
         /// </summary>
-        public override (bool success, bool valid) IsBatControlOptionValid()
+        public override (bool, bool) IsBatControlOptionValid()
         {
             bool success = false;
             bool valid = false;
@@ -319,7 +319,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// Same pattern as IsTfeOptionValid, for the capacitor simulation licence.
         /// </summary>
-        public override (bool success, bool valid) IsCapSimOptionValid()
+        public override (bool, bool) IsCapSimOptionValid()
         {
             bool success = false;
             bool valid = false;
@@ -343,7 +343,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// Same pattern as IsTfeOptionValid, for the SCPI licence.
         /// </summary>
-        public override (bool success, bool valid) IsSCPIOptionValid()
+        public override (bool, bool) IsSCPIOptionValid()
         {
             bool success = false;
             bool valid = false;
@@ -367,7 +367,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// Same pattern as IsTfeOptionValid, for the EVSE licence.
         /// </summary>
-        public override (bool success, bool valid) IsEVSEOptionValid()
+        public override (bool, bool) IsEVSEOptionValid()
         {
             bool success = false;
             bool valid = false;
@@ -391,7 +391,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// Same pattern as IsTfeOptionValid, for the light variant of the base licence.
         /// </summary>
-        public override (bool success, bool valid) IsBaseLicenseLightValid()
+        public override (bool, bool) IsBaseLicenseLightValid()
         {
             bool success = false;
             bool valid = false;
@@ -414,7 +414,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// Same pattern as IsTfeOptionValid, for the real-time battery control licence.
         /// </summary>
-        public override (bool success, bool valid) IsBatControlRtLicenseValid()
+        public override (bool, bool) IsBatControlRtLicenseValid()
         {
             bool success = false;
             bool valid = false;
@@ -439,7 +439,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// Support means only that the device hands out an active-interface object. Success depends
         /// only on the connection, because success is set before the lookup.
         /// </summary>
-        public override (bool success, bool owns) ActiveInterfaceSupported()
+        public override (bool, bool) ActiveInterfaceSupported()
         {
             bool success = false;
             bool owns = false;
@@ -463,7 +463,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// Tells whether this interface currently holds the active interface. Not connected or no
         /// interface object gives (false, false).
         /// </summary>
-        public override (bool success, bool owns) OwnsActiveInterface()
+        public override (bool, bool) OwnsActiveInterface()
         {
             bool success = false;
             bool owns = false;
@@ -487,7 +487,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// Failure returns AccessMode_NotSet, which is also a valid mode, so callers must check
         /// success before using the mode.
         /// </summary>
-        public override (bool success, SystemModel.ActiveInterfaceAccessMode mode) GetActiveInterfaceAccessMode()
+        public override (bool, SystemModel.ActiveInterfaceAccessMode) GetActiveInterfaceAccessMode()
         {
             SystemModel.ActiveInterfaceAccessMode mode = SystemModel.ActiveInterfaceAccessMode.AccessMode_NotSet;
             bool success = false;
@@ -514,7 +514,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// Returns null info with success false when not connected, when the API returns null, or
         /// when it throws.
         /// </summary>
-        public override (bool success, ActiveInterfaceInfo iface) GetActiveInterfaceInfo()
+        public override (bool, ActiveInterfaceInfo) GetActiveInterfaceInfo()
         {
             ActiveInterfaceInfo info = null;
             bool success = false;
@@ -545,7 +545,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// An empty list from the API counts as a failure, so callers get a null list rather than
         /// an empty one. Check success before iterating.
         /// </summary>
-        public override (bool success, List<ActiveInterfaceInfo> ifList) GetConnectedInterfaces()
+        public override (bool, List<ActiveInterfaceInfo>) GetConnectedInterfaces()
         {
             List<ActiveInterfaceInfo> list = null;
             bool success = false;
@@ -670,7 +670,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// Does not check the connection; it relies only on the state object being available.
         /// </summary>
-        public override (bool success, bool flag) GetErrorStatus()
+        public override (bool, bool) GetErrorStatus()
         {
             if (TopConSystemState is not null)
             {
@@ -740,7 +740,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// Same pattern as GetErrorStatus, for the warning flag.
         /// </summary>
-        public override (bool success, bool flag) GetWarningStatus()
+        public override (bool, bool) GetWarningStatus()
         {
             if (TopConSystemState is not null)
             {
@@ -786,7 +786,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// AppContinue is the fallback state on every failure path, and ConvertSystemState returns
         /// it for unknown states, so success must be checked first.
         /// </summary>
-        public override (bool success, SystemModel.G5SystemState state) GetTopConSystemState()
+        public override (bool, SystemModel.G5SystemState) GetTopConSystemState()
         {
             if (TopConSystemState is not null)
             {
@@ -809,7 +809,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// Unknown is returned both on failure and as a real device value, so read it together with
         /// success.
         /// </summary>
-        public override (bool success, SystemModel.ResidualVoltageState rvState) GetResidualVoltageState()
+        public override (bool, SystemModel.ResidualVoltageState) GetResidualVoltageState()
         {
             if (G5Safety is not null)
             {
@@ -832,7 +832,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// The device value is narrowed to float for the web model. Failure returns 0, which can
         /// also be a real reading.
         /// </summary>
-        public override (bool success, float voltageLevel) GetResidualVoltageLevel()
+        public override (bool, float) GetResidualVoltageLevel()
         {
             if (G5Safety is not null)
             {
@@ -854,7 +854,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// Reads the device setting for discharging the output at voltage off. Failure gives
         /// (false, false).
         /// </summary>
-        public override (bool success, bool enabled) IsDischargeOutputAtVoltageOffEnabled()
+        public override (bool, bool) IsDischargeOutputAtVoltageOffEnabled()
         {
             if (G5Safety is not null)
             {
@@ -875,7 +875,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// Failure gives (false, false), the same as a working query reporting inactive.
         /// </summary>
-        public override (bool success, bool measureActive) IsOutputMeasurementActive()
+        public override (bool, bool) IsOutputMeasurementActive()
         {
             if (OutputMeasure is not null)
             {
@@ -938,7 +938,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// Failure gives (false, false), so check success before treating false as disabled.
         /// </summary>
-        public override (bool success, bool enabled) IsMeasurementAtVoltageOffEnabled()
+        public override (bool, bool) IsMeasurementAtVoltageOffEnabled()
         {
             if (OutputMeasure is not null)
             {
@@ -959,7 +959,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// <summary>
         /// No connection check here; a missing state object gives (false, false).
         /// </summary>
-        public override (bool success, bool voltageOn) GetVoltageOnStatus()
+        public override (bool, bool) GetVoltageOnStatus()
         {
             bool success = false;
             bool value = false;
@@ -1017,7 +1017,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// Primary is returned with success false on every failure, so it is not a real reading
         /// unless success is true.
         /// </summary>
-        public override (bool success, SystemModel.DeviceRole role) GetTopConDeviceRole()
+        public override (bool, SystemModel.DeviceRole) GetTopConDeviceRole()
         {
             SystemModel.DeviceRole hmiRole = SystemModel.DeviceRole.Primary;
             bool success = false;
@@ -1066,7 +1066,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// Uses only the first device in the factory list. An empty or null list, or a null first
         /// entry, gives (false, empty string).
         /// </summary>
-        public override (bool success, string deviceNname) GetTopConDeviceName()
+        public override (bool, string) GetTopConDeviceName()
         {
             bool success = false;
             string deviceName = string.Empty;
@@ -1155,7 +1155,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// Vsys is the default when the query fails, so the type is meaningful only when success is
         /// true.
         /// </summary>
-        public override (bool success, G5ProductTypeEnum type) GetTopConProductType()
+        public override (bool, G5ProductTypeEnum) GetTopConProductType()
         {
             bool success = false;
             G5ProductTypeEnum prodType = G5ProductTypeEnum.Vsys;
@@ -1205,7 +1205,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// Success reflects only the connection. The flag is the value stored on this broker, not
         /// read from the device.
         /// </summary>
-        public override (bool success, bool locallyControlled) IsLocalControlled()
+        public override (bool, bool) IsLocalControlled()
         {
             return (ConnectionManager.IsConnectedToTopConDevice(), LocalControlled);
         }

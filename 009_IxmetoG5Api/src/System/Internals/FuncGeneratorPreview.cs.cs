@@ -42,10 +42,10 @@ namespace Ixmeto.G5.Api.System.Internals
                 // Both settings objects get this one constraints instance, so block and sequence
                 // settings are checked against the same limits.
                 ISystemConstraints systemConstraints = new SystemConstraints(new SystemWrapper(system), SystemConstraintsConfiguration.GetPseudoOfflineConstraints());
-                BlockSettings = new FuncGenBlockSettings(licensingOptionsManager, system, systemConstraints, IoItemUpdateFrequencyT.Fastest, apiPreviewLock, false, logger, valueItemUpdateDiscriminator);
+                BlockSettings = new FuncGenBlockSettings(licensingOptionsManager, system, systemConstraints, IoItemUpdateFrequencyT.E1Hz, apiPreviewLock, false, logger, valueItemUpdateDiscriminator);
                 // Sequence settings take BlockSettings as an argument, so the block settings must
                 // be created first.
-                SequenceSettings = new FuncGenSequenceSettings(licensingOptionsManager, system, systemConstraints, BlockSettings, IoItemUpdateFrequencyT.Fastest, apiPreviewLock, logger, valueItemUpdateDiscriminator);
+                SequenceSettings = new FuncGenSequenceSettings(licensingOptionsManager, system, systemConstraints, BlockSettings, IoItemUpdateFrequencyT.E1Hz, apiPreviewLock, logger, valueItemUpdateDiscriminator);
 
                 // This runs inside the write guard, so both InitializeSystem calls happen while
                 // the local preview lock is held.

@@ -85,13 +85,13 @@ internal class FrequencyPresetsDtoFactory : IFrequencyPresetsDtoFactory
         // Limits are nominal ±0.5 Hz and ±1 Hz, for example 49.5/50/50.5 and 49/50/51.
         if (nominalFrequency.AlmostEquals(50, Delta))
         {
-            legacyFrequencyTolerances.Add(new AcGridFrequencyToleranceItemDto(AcGridFrequencyStandard.Range50Hz, CommonGridFrequencyStandards.Frequency50Hz, 49.5f, 50f, 50.5f, false, true));
-            legacyFrequencyTolerances.Add(new AcGridFrequencyToleranceItemDto(AcGridFrequencyStandard.BroadRange50Hz, CommonGridFrequencyStandards.Frequency50Hz, 49, 50f, 51, false, true));
+            legacyFrequencyTolerances.Add(new AcGridFrequencyToleranceItemDto(AcGridFrequencyStandard.Predefined_1, CommonGridFrequencyStandards.Frequency50Hz, 49.5f, 50f, 50.5f, false, true));
+            legacyFrequencyTolerances.Add(new AcGridFrequencyToleranceItemDto(AcGridFrequencyStandard.Predefined_2, CommonGridFrequencyStandards.Frequency50Hz, 49, 50f, 51, false, true));
         }
         else if (nominalFrequency.AlmostEquals(60, Delta))
         {
-            legacyFrequencyTolerances.Add(new AcGridFrequencyToleranceItemDto(AcGridFrequencyStandard.Range50Hz, CommonGridFrequencyStandards.Frequency60Hz, 59.5f, 60f, 60.5f, false, true));
-            legacyFrequencyTolerances.Add(new AcGridFrequencyToleranceItemDto(AcGridFrequencyStandard.BroadRange50Hz, CommonGridFrequencyStandards.Frequency60Hz, 59, 60f, 61, false, true));
+            legacyFrequencyTolerances.Add(new AcGridFrequencyToleranceItemDto(AcGridFrequencyStandard.Predefined_1, CommonGridFrequencyStandards.Frequency60Hz, 59.5f, 60f, 60.5f, false, true));
+            legacyFrequencyTolerances.Add(new AcGridFrequencyToleranceItemDto(AcGridFrequencyStandard.Predefined_2, CommonGridFrequencyStandards.Frequency60Hz, 59, 60f, 61, false, true));
         }
 
         return legacyFrequencyTolerances;

@@ -94,7 +94,7 @@ namespace Ixmeto.G5.ApplicationLogic.AcGridSettings.Frequency
                 .Where(i => i.NominalValue.AlmostEquals(nominalFrequencyValue, 0.01f)).ToList();
             // Non-legacy modes other than ExtendedSupported still hold the built-in presets, and
             // they are mapped with isSupported false.
-            return MapExtendedPresetsToFrequencyToleranceDto(filteredPresets, _acGridMode == AcGridMode.ExtendedSupported);
+            return MapExtendedPresetsToFrequencyToleranceDto(filteredPresets, _acGridMode == AcGridMode.Extended);
         }
 
         /// <summary>
@@ -178,7 +178,7 @@ namespace Ixmeto.G5.ApplicationLogic.AcGridSettings.Frequency
             // The source is never cancelled here. It only supplies a token for the device call and
             // is disposed when the method returns.
             using var cts = new CancellationTokenSource();
-            if (mode == AcGridMode.ExtendedSupported)
+            if (mode == AcGridMode.Extended)
             {
                 // Only ExtendedSupported reads presets from the device. Every other mode falls
                 // back to the built-in set.

@@ -24,25 +24,25 @@ namespace Ixmeto.G5.ApplicationLogic.AcGridSettings.Frequency
 
             switch (acGridFrequencyStandard)
             {
-                case AcGridFrequencyStandard.VdeArn4105:
+                case AcGridFrequencyStandard.VDE_AR_N_4105:
                     item = StringResources.AcGridSettingsNormVDEARN4105 ?? "";
                     break;
-                case AcGridFrequencyStandard.Ieee1547Category1:
+                case AcGridFrequencyStandard.IEEE_1547_Category1:
                     item = StringResources.AcGridSettingsNormIEEE1547Category1 ?? "";
                     break;
-                case AcGridFrequencyStandard.Ieee1547Category2:
+                case AcGridFrequencyStandard.IEEE_1547_Category2:
                     item = StringResources.AcGridSettingsNormIEEE1547Category2 ?? "";
                     break;
-                case AcGridFrequencyStandard.Ieee1547Category3:
+                case AcGridFrequencyStandard.IEEE_1547_Category3:
                     item = StringResources.AcGridSettingsNormIEEE1547Category3 ?? "";
                     break;
                 case AcGridFrequencyStandard.UserDefined:
                     item = StringResources.UserDefined ?? "";
                     break;
-                case AcGridFrequencyStandard.SpecificPlusMinusHalfHertz:
+                case AcGridFrequencyStandard.Predefined_1:
                     item = StringResources.AcGridSettingsPlusMinusDeviation + StringResources.AcGridCommonDevicationFrequencyZeroPointFiveHertz;
                     break;
-                case AcGridFrequencyStandard.SpecificPlusMinusOneHertz:
+                case AcGridFrequencyStandard.Predefined_2:
                     item = StringResources.AcGridSettingsPlusMinusDeviation + StringResources.AcGridCommonDevicationFrequencyOneHertz;
                     break;
                 default:
@@ -93,25 +93,25 @@ namespace Ixmeto.G5.ApplicationLogic.AcGridSettings.Frequency
 
             switch (acGridFrequencyStandard)
             {
-                case AcGridFrequencyStandard.VdeArn4105:
+                case AcGridFrequencyStandard.VDE_AR_N_4105:
                     item = StringResources.AcGridSettingsNormVDEARN4105 ?? "";
                     break;
-                case AcGridFrequencyStandard.Ieee1547Category1:
+                case AcGridFrequencyStandard.IEEE_1547_Category1:
                     item = StringResources.AcGridSettingsNormIEEE1547Category1 ?? "";
                     break;
-                case AcGridFrequencyStandard.Ieee1547Category2:
+                case AcGridFrequencyStandard.IEEE_1547_Category2:
                     item = StringResources.AcGridSettingsNormIEEE1547Category2 ?? "";
                     break;
-                case AcGridFrequencyStandard.Ieee1547Category3:
+                case AcGridFrequencyStandard.IEEE_1547_Category3:
                     item = StringResources.AcGridSettingsNormIEEE1547Category3 ?? "";
                     break;
                 case AcGridFrequencyStandard.UserDefined:
                     item = StringResources.AcGridSettingsUserDefined ?? "";
                     break;
-                case AcGridFrequencyStandard.SpecificPlusMinusHalfHertz:
+                case AcGridFrequencyStandard.Predefined_1:
                     item = GetDeviationFromNominalFrequencyValue(minimumAcInputFrequency, nominalAcInputFrequency, maximumAcInputFrequency);
                     break;
-                case AcGridFrequencyStandard.SpecificPlusMinusOneHertz:
+                case AcGridFrequencyStandard.Predefined_2:
                     item = GetDeviationFromNominalFrequencyValue(minimumAcInputFrequency, nominalAcInputFrequency, maximumAcInputFrequency);
                     break;
                 default:
@@ -158,25 +158,25 @@ namespace Ixmeto.G5.ApplicationLogic.AcGridSettings.Frequency
 
             switch (acGridFrequencyStandard)
             {
-                case AcGridFrequencyStandard.VdeArn4105:
+                case AcGridFrequencyStandard.VDE_AR_N_4105:
                     item = StringResources.AcGridSettingsNormVDEARN4105 ?? "";
                     break;
-                case AcGridFrequencyStandard.Ieee1547Category1:
+                case AcGridFrequencyStandard.IEEE_1547_Category1:
                     item = StringResources.AcGridSettingsNormIEEE1547Category1 ?? "";
                     break;
-                case AcGridFrequencyStandard.Ieee1547Category2:
+                case AcGridFrequencyStandard.IEEE_1547_Category2:
                     item = StringResources.AcGridSettingsNormIEEE1547Category2 ?? "";
                     break;
-                case AcGridFrequencyStandard.Ieee1547Category3:
+                case AcGridFrequencyStandard.IEEE_1547_Category3:
                     item = StringResources.AcGridSettingsNormIEEE1547Category3 ?? "";
                     break;
                 case AcGridFrequencyStandard.UserDefined:
                     item = StringResources.UserDefined ?? "";
                     break;
-                case AcGridFrequencyStandard.SpecificPlusMinusHalfHertz:
+                case AcGridFrequencyStandard.Predefined_1:
                     item = GetSpecificFrequencyTolerance(minimumAcInputFrequency, maximumAcInputFrequency);
                     break;
-                case AcGridFrequencyStandard.SpecificPlusMinusOneHertz:
+                case AcGridFrequencyStandard.Predefined_2:
                     item = GetSpecificFrequencyTolerance(minimumAcInputFrequency, maximumAcInputFrequency);
                     break;
                 default:

@@ -37,19 +37,19 @@ namespace Ixmeto.G5.ApplicationLogic.AcGridSettings.Voltage
             // Each newly added standard needs a case here, or it ends up in the throwing default.
             switch (acGridVoltageStandard)
             {
-                case AcGridVoltageStandard.Predefined1:
+                case AcGridVoltageStandard.Predefined_1:
                     return StringResources.AcGridVoltageStandardPredefined1;
 
                 case AcGridVoltageStandard.VDE_AR_N_4105:
                     return StringResources.AcGridSettingsNormVDEARN4105;
 
-                case AcGridVoltageStandard.IEEE1547Category1:
+                case AcGridVoltageStandard.IEEE_1547_Category_1:
                     return StringResources.AcGridSettingsNormIEEE1547Category1;
 
-                case AcGridVoltageStandard.IEEE1547Category2:
+                case AcGridVoltageStandard.IEEE_1547_Category_2:
                     return StringResources.AcGridSettingsNormIEEE1547Category2;
 
-                case AcGridVoltageStandard.IEEE1547Category3:
+                case AcGridVoltageStandard.IEEE_1547_Category_3:
                     return StringResources.AcGridSettingsNormIEEE1547Category3;
 
                 case AcGridVoltageStandard.UserDefined:
@@ -73,19 +73,19 @@ namespace Ixmeto.G5.ApplicationLogic.AcGridSettings.Voltage
             switch (tolerance)
             {
                 case "+/-10%":
-                    return AcGridVoltageStandard.Predefined1;
+                    return AcGridVoltageStandard.Predefined_1;
 
                 case "VDE_AR_N_4105":
                     return AcGridVoltageStandard.VDE_AR_N_4105;
 
                 case "IEEE_1547_Category_1":
-                    return AcGridVoltageStandard.IEEE1547Category1;
+                    return AcGridVoltageStandard.IEEE_1547_Category_1;
 
                 case "IEEE_1547_Category_2":
-                    return AcGridVoltageStandard.IEEE1547Category2;
+                    return AcGridVoltageStandard.IEEE_1547_Category_2;
 
                 case "IEEE_1547_Category_3":
-                    return AcGridVoltageStandard.IEEE1547Category3;
+                    return AcGridVoltageStandard.IEEE_1547_Category_3;
 
                 case "User Defined":
                     return AcGridVoltageStandard.UserDefined;

@@ -21,7 +21,7 @@ namespace Ixmeto.G5.ApplicationLogic.AcGridSettings.Voltage
         {
             // Legacy mode offers a single Predefined1 entry whose limits and nominal are all zero.
             return new List<AcGridVoltageToleranceItemDto>{
-                new AcGridVoltageToleranceItemDto(AcGridVoltageStandard.Predefined1,
+                new AcGridVoltageToleranceItemDto(AcGridVoltageStandard.Predefined_1,
                     0,
                     0,
                     0,

@@ -49,22 +49,22 @@ namespace Ixmeto.G5.ApplicationLogic.BatControl.Creator
             switch(eOutputNr)
             {
                 case DigitalOutputNr.Output1:
-                    SetActionArgumentValue(ActionFunctionArgumentID.Digoutput_Port1, set);
+                    SetActionArgumentValue(ActionFunctionArgumentID.DigitalOutput1, set);
                     break;
                 case DigitalOutputNr.Output2:
-                    SetActionArgumentValue(ActionFunctionArgumentID.Digoutput_Port2, set);
+                    SetActionArgumentValue(ActionFunctionArgumentID.DigitalOutput2, set);
                     break;
                 case DigitalOutputNr.Output3:
-                    SetActionArgumentValue(ActionFunctionArgumentID.Digoutput_Port3, set);
+                    SetActionArgumentValue(ActionFunctionArgumentID.DigitalOutput3, set);
                     break;
                 case DigitalOutputNr.Output4:
-                    SetActionArgumentValue(ActionFunctionArgumentID.Digoutput_Port4, set);
+                    SetActionArgumentValue(ActionFunctionArgumentID.DigitalOutput4, set);
                     break;
                 case DigitalOutputNr.Output5:
-                    SetActionArgumentValue(ActionFunctionArgumentID.Digoutput_Port5, set);
+                    SetActionArgumentValue(ActionFunctionArgumentID.DigitalOutput5, set);
                     break;
                 case DigitalOutputNr.Output6:
-                    SetActionArgumentValue(ActionFunctionArgumentID.Digoutput_Port6, set);
+                    SetActionArgumentValue(ActionFunctionArgumentID.DigitalOutput6, set);
                     break;
                 default:
                     // Every DigitalOutputNr value needs its own case; an unhandled value throws

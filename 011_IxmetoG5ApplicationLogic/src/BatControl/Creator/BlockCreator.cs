@@ -54,7 +54,7 @@ namespace Ixmeto.G5.ApplicationLogic.BatControl.Creator
             // amplitude already added.
             if (amplitudeA > 0.0)
             {
-                _block.AddBlockArgumentValue(BlockFunctionArgumentID.Currentrippel_Amplitude, amplitudeA);
+                _block.AddBlockArgumentValue(BlockFunctionArgumentID.RippleAmplitudeA, amplitudeA);
             }
             else
             {
@@ -63,7 +63,7 @@ namespace Ixmeto.G5.ApplicationLogic.BatControl.Creator
 
             if (frequencyHz > 0.0)
             {
-                _block.AddBlockArgumentValue(BlockFunctionArgumentID.Currentrippel_Frequency, frequencyHz);
+                _block.AddBlockArgumentValue(BlockFunctionArgumentID.RippleFrequencyHz, frequencyHz);
             }
             else
             {

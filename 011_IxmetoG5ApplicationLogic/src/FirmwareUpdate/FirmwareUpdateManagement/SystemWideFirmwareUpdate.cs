@@ -101,7 +101,7 @@ namespace Ixmeto.G5.ApplicationLogic.FirmwareUpdate.FirmwareUpdateManagement
                     .Where(updateInformation => !updateInformation.SkipUpdate || (updateInformation.SkipUpdate & isForceUpdateChecked))
                     .ToList();
 
-            firmwareOperationProgress?.Report(new FirmwareOperationProgress(0.0, FirmwareUpdateState.Initiated));
+            firmwareOperationProgress?.Report(new FirmwareOperationProgress(0.0, FirmwareUpdateState.Prepare));
 
             // Declared outside the loop so the cancellation log can name the last entry reached.
             // It is still null if cancellation was requested before the first entry.
@@ -254,7 +254,7 @@ namespace Ixmeto.G5.ApplicationLogic.FirmwareUpdate.FirmwareUpdateManagement
             {
 							// Initiated is reported only when a write follows, so a skipped file
 							// sends no progress at all.
-							firmwareOperationProgress?.Report(new FirmwareOperationProgress(0.0, FirmwareUpdateState.Initiated));
+							firmwareOperationProgress?.Report(new FirmwareOperationProgress(0.0, FirmwareUpdateState.Prepare));
 							return await FirmwareUpdateModuleBroadcastAsync(updateInformation, firmwareOperationProgress, firmwareUpdateArgs).ConfigureAwait(continueOnCapturedContext: false);
             }
             

@@ -24,14 +24,14 @@ namespace Ixmeto.G5.ApplicationLogic.LicenseOptionsManager.LicenseFormatting
         }
 
         /// <summary>
-        /// This is for configurating the visibility of the <see cref="LicensingData"/> for the <see cref="Common.UserLevelType.Administrator"/> with <see cref="Common.UserLevelType.MaintenanceEngineer"/>.
+        /// This is for configurating the visibility of the <see cref="LicensingData"/> for the <see cref="Common.UserLevelType.Administrator"/> with <see cref="Common.UserLevelType.Factory"/>.
         /// </summary>
         public List<LicensingData> ConfigureLicenseVisibility(Common.UserLevelType currentUserLevel, List<LicensingData> allDefinedLicenses)
         {
             List<LicensingData> configuredListOFLicensingData = FormattingHelper.FilterOnceActivatedLicenses(allDefinedLicenses);
-            configuredListOFLicensingData.Remove(configuredListOFLicensingData.SingleOrDefault((l) => l.LicenseOption == Common.LicenseOption.Function_Master));
-            configuredListOFLicensingData.Remove(configuredListOFLicensingData.SingleOrDefault((l) => l.LicenseOption == Common.LicenseOption.Base_License));
-            configuredListOFLicensingData.Remove(configuredListOFLicensingData.SingleOrDefault((l) => l.LicenseOption == Common.LicenseOption.Eval_License));
+            configuredListOFLicensingData.Remove(configuredListOFLicensingData.SingleOrDefault((l) => l.LicenseOption == Common.LicenseOption.MasterMode));
+            configuredListOFLicensingData.Remove(configuredListOFLicensingData.SingleOrDefault((l) => l.LicenseOption == Common.LicenseOption.BaseLicense));
+            configuredListOFLicensingData.Remove(configuredListOFLicensingData.SingleOrDefault((l) => l.LicenseOption == Common.LicenseOption.EvalLicense));
 
             List<LicensingData> validBaseLicense = LicenseFilter.FilterForVisibleBaseLicenses(allDefinedLicenses);
             configuredListOFLicensingData.AddRange(validBaseLicense);
@@ -66,7 +66,7 @@ namespace Ixmeto.G5.ApplicationLogic.LicenseOptionsManager.LicenseFormatting
         {
             List<LicensingData> validMasterLicenses = LicenseFilter.FilterForValidMasterLicenses(licenses);
 
-            if(validMasterLicenses.Any() && (!LicenseFilter.FilterForPermanentLicenses(validMasterLicenses).Any()) && (currentUserLevel == Common.UserLevelType.MaintenanceEngineer)) 
+            if(validMasterLicenses.Any() && (!LicenseFilter.FilterForPermanentLicenses(validMasterLicenses).Any()) && (currentUserLevel == Common.UserLevelType.Factory)) 
             {
                 return validMasterLicenses.First();
             }
@@ -80,7 +80,7 @@ namespace Ixmeto.G5.ApplicationLogic.LicenseOptionsManager.LicenseFormatting
             if (invalidMasterLicenses.Any())
             {
                 LicensingData mostImportantLicense = invalidMasterLicenses.Where((l) => l.DateStatus.Contains(Resources.Resources.StringResources.LicenseExpired)).FirstOrDefault();
-                if(mostImportantLicense != null && (currentUserLevel == Common.UserLevelType.MaintenanceEngineer))
+                if(mostImportantLicense != null && (currentUserLevel == Common.UserLevelType.Factory))
                 {
                     return mostImportantLicense;
                 }

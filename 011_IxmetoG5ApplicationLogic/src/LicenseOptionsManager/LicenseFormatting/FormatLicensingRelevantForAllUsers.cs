@@ -71,7 +71,7 @@ namespace Ixmeto.G5.ApplicationLogic.LicenseOptionsManager.LicenseFormatting
 
             foreach (var license in listOfAllLicenses)
             {
-                if (license.LicenseOption == Common.LicenseOption.Function_Master && !(license.IsLicenseValid))
+                if (license.LicenseOption == Common.LicenseOption.MasterMode && !(license.IsLicenseValid))
                 {
                     license.OptionsNumberAlternativeTypeString = Resources.Resources.StringResources.SlaveOnly;
                     userReleventMasterMode.Add(license);                    

@@ -67,7 +67,7 @@ namespace Ixmeto.G5.ApplicationLogic.LicenseOptionsManager.LicenseFormatting
         {
             if (license != null)
             {
-                if (license.LicenseOption == Common.LicenseOption.Base_License || license.LicenseOption == Common.LicenseOption.Eval_License)
+                if (license.LicenseOption == Common.LicenseOption.BaseLicense || license.LicenseOption == Common.LicenseOption.EvalLicense)
                 {
                     return license.ActivationDuration != 0;
                 }

@@ -8,39 +8,39 @@ namespace Ixmeto.G5.ApplicationLogic.LicenseOptionsManager.LicenseFormatting
     {
         public static List<LicensingData> FilterForRegularLicenses(List<LicensingData> listOfAllLicenses)
         {
-            return listOfAllLicenses.Where((l) => l.LicenseOption != LicenseOption.Base_License && 
-                                                                l.LicenseOption != LicenseOption.Eval_License && 
-                                                                l.LicenseOption != LicenseOption.Function_Master && 
+            return listOfAllLicenses.Where((l) => l.LicenseOption != LicenseOption.BaseLicense && 
+                                                                l.LicenseOption != LicenseOption.EvalLicense && 
+                                                                l.LicenseOption != LicenseOption.MasterMode && 
                                                                 l.IsLicenseValid).ToList();
         }
 
         public static List<LicensingData> FilterForBaseLicenses(List<LicensingData> licenses)
         {
-            return licenses.Where((l) => l.LicenseOption == LicenseOption.Base_License ||
-                                         l.LicenseOption == LicenseOption.Eval_License).ToList();
+            return licenses.Where((l) => l.LicenseOption == LicenseOption.BaseLicense ||
+                                         l.LicenseOption == LicenseOption.EvalLicense).ToList();
         }
         public static List<LicensingData> FilterForValidBaseLicenses(List<LicensingData> licenses)
         {
-            return licenses.Where((l) =>(l.LicenseOption == LicenseOption.Base_License || l.LicenseOption == LicenseOption.Eval_License) &&
+            return licenses.Where((l) =>(l.LicenseOption == LicenseOption.BaseLicense || l.LicenseOption == LicenseOption.EvalLicense) &&
                                          l.IsLicenseValid).ToList();
         }
 
         public static List<LicensingData> FilterForInvalidBaseLicenses(List<LicensingData> licenses)
         {
             return licenses.Where((l) =>
-            (l.LicenseOption == LicenseOption.Base_License ||
-            l.LicenseOption == LicenseOption.Eval_License) &&
+            (l.LicenseOption == LicenseOption.BaseLicense ||
+            l.LicenseOption == LicenseOption.EvalLicense) &&
             !l.IsLicenseValid).ToList();
         }
 
         public static List<LicensingData> FilterForValidMasterLicenses(List<LicensingData> licenses)
         {
-            return licenses.Where((l) => l.LicenseOption == LicenseOption.Function_Master && l.IsLicenseValid).ToList();
+            return licenses.Where((l) => l.LicenseOption == LicenseOption.MasterMode && l.IsLicenseValid).ToList();
         }
 
         public static List<LicensingData> FilterForInvalidMasterLicenses(List<LicensingData> licenses)
         {
-            return licenses.Where((l) => l.LicenseOption == LicenseOption.Function_Master && !l.IsLicenseValid).ToList();
+            return licenses.Where((l) => l.LicenseOption == LicenseOption.MasterMode && !l.IsLicenseValid).ToList();
         }
 
         public static List<LicensingData> FilterForTemporaryLicenses(List<LicensingData> licenses)

@@ -86,7 +86,7 @@ namespace Ixmeto.G5.Control.Models.Scope
                 return channelDataType;
 
             // With no board, or a device type with no ValueType match, the caller gets UInt8T.
-            return ValueType.UInt8T;
+            return ValueType.Unknown;
         }
 
         /// <summary>

@@ -51,7 +51,7 @@ namespace Ixmeto.G5.Control.Models.Scope
          _board = board;
          if (_board != null)
          {
-            DeviceObjectItemChannelDataBlock = DeviceObjectItemRepository.Instance.GetDeviceObjectItem(board.G5DeviceType, EFunctionsGroups.Scope, EFunctionObject.ChannelDataBlock);
+            DeviceObjectItemChannelDataBlock = DeviceObjectItemRepository.Instance.GetDeviceObjectItem(board.G5DeviceType, EFunctionsGroups.ScopeInformation, EFunctionObject.ScopeChannelDataBlock);
          }
       }
 
@@ -125,19 +125,19 @@ namespace Ixmeto.G5.Control.Models.Scope
          {
             default:
                break;
-            case DataType.Int16T:
-            case DataType.UInt16T:
-            case DataType.VisibleStringT:
+            case DataType.Int16:
+            case DataType.UInt16:
+            case DataType.Ascii:
                maximumDataLength *= 2u;
                break;
-            case DataType.Signed32T:
-            case DataType.Unsigned32T:
-            case DataType.IQ24T:
+            case DataType.Int32:
+            case DataType.UInt32:
+            case DataType.IQ24:
                maximumDataLength *= 4u;
                break;
-            case DataType.Float32T:
-            case DataType.Unsigned64T:
-            case DataType.Signed64T:
+            case DataType.Float:
+            case DataType.UInt64:
+            case DataType.Int64:
                maximumDataLength *= 8u;
                break;
          }

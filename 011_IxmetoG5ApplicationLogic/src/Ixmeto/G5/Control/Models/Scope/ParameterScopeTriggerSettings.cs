@@ -64,25 +64,25 @@ namespace Ixmeto.G5.Control.Models.Scope
       public void WriteTriggerModeInBoard(TriggerModeType triggerModeType)
       {
          ScopeTriggerMode scopeTriggerMode;
-         if (triggerModeType == TriggerModeType.Auto)
+         if (triggerModeType == TriggerModeType.None)
          {
-            scopeTriggerMode = ScopeTriggerMode.TRIGGER_DISABLED;
+            scopeTriggerMode = ScopeTriggerMode.None;
          }
-         else if (triggerModeType == TriggerModeType.Risefall)
+         else if (triggerModeType == TriggerModeType.BothEdges)
          {
-            scopeTriggerMode = ScopeTriggerMode.TRIGGER_RISE_FALL;
+            scopeTriggerMode = ScopeTriggerMode.BothEdges;
          }
-         else if (triggerModeType == TriggerModeType.Rising)
+         else if (triggerModeType == TriggerModeType.PositiveEdge)
          {
-            scopeTriggerMode = ScopeTriggerMode.TRIGGER_RISING;
+            scopeTriggerMode = ScopeTriggerMode.PositiveEdge;
          }
-         else if (triggerModeType == TriggerModeType.Falling)
+         else if (triggerModeType == TriggerModeType.NegativeEdge)
          {
-            scopeTriggerMode = ScopeTriggerMode.TRIGGER_FALLING;
+            scopeTriggerMode = ScopeTriggerMode.NegativeEdge;
          }
-         else if (triggerModeType == TriggerModeType.InDiagnosticMode)
+         else if (triggerModeType == TriggerModeType.Immediately)
          {
-            scopeTriggerMode = ScopeTriggerMode.TRIGGER_IN_DIAGNOSTIC_MODE;
+            scopeTriggerMode = ScopeTriggerMode.Immediately;
          }
          else
          {
@@ -101,28 +101,28 @@ namespace Ixmeto.G5.Control.Models.Scope
           if (_board is not null && _board.ScopeTriggerSettings is not null)
           {
               ScopeTriggerMode scopeTriggerMode = _board.ScopeTriggerSettings.GetTriggerMode(0);
-              if (scopeTriggerMode == ScopeTriggerMode.TRIGGER_DISABLED)
+              if (scopeTriggerMode == ScopeTriggerMode.None)
               {
-                  return TriggerModeType.Auto;
+                  return TriggerModeType.None;
               }
-              else if (scopeTriggerMode == ScopeTriggerMode.TRIGGER_RISE_FALL)
+              else if (scopeTriggerMode == ScopeTriggerMode.BothEdges)
               {
-                  return TriggerModeType.Risefall;
+                  return TriggerModeType.BothEdges;
               }
-              else if (scopeTriggerMode == ScopeTriggerMode.TRIGGER_RISING)
+              else if (scopeTriggerMode == ScopeTriggerMode.PositiveEdge)
               {
-                  return TriggerModeType.Rising;
+                  return TriggerModeType.PositiveEdge;
               }
-              else if (scopeTriggerMode == ScopeTriggerMode.TRIGGER_FALLING)
+              else if (scopeTriggerMode == ScopeTriggerMode.NegativeEdge)
               {
-                  return TriggerModeType.Falling;
+                  return TriggerModeType.NegativeEdge;
               }
-              else if (scopeTriggerMode == ScopeTriggerMode.TRIGGER_IN_DIAGNOSTIC_MODE)
+              else if (scopeTriggerMode == ScopeTriggerMode.Immediately)
               {
-                  return TriggerModeType.InDiagnosticMode;
+                  return TriggerModeType.Immediately;
               }
           }
-          return TriggerModeType.Auto;
+          return TriggerModeType.None;
       }
 
       /// <summary>
