@@ -240,7 +240,7 @@ public abstract class DataExchange : IDataExchange
             deviceObjectItem.ObjectIndex,
             (byte)this.DeviceId,
             (byte)this.BoardId);
-        // An unmatched runtime type leaves this at FrameworkInternalError and ends in the
+        // An unmatched runtime type leaves this at EGeneralError and ends in the
         // exception below.
         CommResultT resultT = CommResultT.EGeneralError;
         switch (Type.GetTypeCode(value.GetType()))

@@ -292,7 +292,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base
                 _stateObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.SubUnitState);
                 _hasErrorsObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.HasErrors);
                 _hasWarningsObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.HasWarnings);
-                TimeStampObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.TimeStamp);
+                TimeStampObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.IncidentTimeStamp);
                 _firstIncidentObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.FirstIncident);
                 _nextIncidentObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.NextIncident);
             }

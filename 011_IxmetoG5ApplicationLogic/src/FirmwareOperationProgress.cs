@@ -9,7 +9,7 @@ namespace Ixmeto.G5.ApplicationLogic
         #region Construction/Destruction
 
         /// <inheritdoc />
-        public FirmwareOperationProgress(double progress, FirmwareUpdateState state, bool isReadyAfterFinish)
+        public FirmwareOperationProgress(double progress, FirmwareUpdateState state, bool isReadyAfterFinish = false)
         {
             // Plain immutable carrier of values; the progress range is not checked here.
             Progress = progress;

@@ -99,16 +99,16 @@ namespace Ixmeto.G5.ApplicationLogic
 
             // Result is only read when the task neither faulted nor was cancelled, which the
             // short-circuit order guarantees.
-            if (updateTask.IsCanceled || updateTask.IsFaulted || !updateTask.Result.updateSuccessfull)
+            if (updateTask.IsCanceled || updateTask.IsFaulted || !updateTask.Result.success)
             {
                 // A faulted or cancelled task has no Result to read, so its error text is empty.
-                var errorDescription = updateTask.IsCompletedSuccessfully ? updateTask.Result.errorDescription : string.Empty;
+                var errorDescription = updateTask.IsCompletedSuccessfully ? updateTask.Result.problemDescription : string.Empty;
                 progress.Report((IHmiUpdateProgress)new HmiUpdateProgress(0, true, HmiUpdateState.Error, errorDescription));
                 _logger.LogInfo("DoTheUpdate. Report Error");
             }
             else
             {
-                progress.Report((IHmiUpdateProgress)new HmiUpdateProgress(100, true, HmiUpdateState.Finish, updateTask.Result.errorDescription));
+                progress.Report((IHmiUpdateProgress)new HmiUpdateProgress(100, true, HmiUpdateState.Finish, updateTask.Result.problemDescription));
             }
             return true;
         }

@@ -63,7 +63,7 @@ namespace Ixmeto.G5.WebAPI
             // This must run before the builder is created so the restored file can exist by the
             // time configuration is read.
             EnsureDefaultSettingsFile();
-            string fileCustomSettingPath = SettingsFilePathHelper.GetCustomSettingFilePath();
+            string fileCustomSettingPath = Path.GetFullPath(SettingsFilePathHelper.GetCustomSettingFilePath());
 
             return CreateBuilder(args, fileCustomSettingPath);
         }
@@ -82,6 +82,8 @@ namespace Ixmeto.G5.WebAPI
                     {
                         config.AddJsonFile(customSettingsPath, optional: true, reloadOnChange: true);
                     }
+                    // The command line keeps the last word over the settings file.
+                    config.AddCommandLine(args);
                 }
             );
 
@@ -128,25 +130,10 @@ namespace Ixmeto.G5.WebAPI
             {
                 bool dirChanged = false;
 
-                EnvironmentHelper.RunningEnv env = EnvironmentHelper.GetRunningEnvironment();
                 string sourceResourceSettingsFilenName = @"tc5hmi_settings.json.default";
-                string destinationSettingsFolder;
-                if (env == EnvironmentHelper.RunningEnv.Linux)
-                {
-                    // On Linux the file goes to a fixed system folder instead of the assembly
-                    // directory, so that folder has to be writable for the restore to work.
-                    destinationSettingsFolder = @"//opt//ixmeto//config//";
-                }
-                else if (env == EnvironmentHelper.RunningEnv.Windows)
-                {
-                    destinationSettingsFolder = AssemblyDirectory + "\\";
-                }
-                else
-                {
-                    destinationSettingsFolder = AssemblyDirectory + @"//";
-                }
-
-                string destinationSettingFilePath = destinationSettingsFolder + @"tc5hmi_settings.json";
+                // The file is restored where the configuration reads it (SettingsFilePathHelper).
+                string destinationSettingFilePath = Path.GetFullPath(SettingsFilePathHelper.GetCustomSettingFilePath());
+                string destinationSettingsFolder = Path.GetDirectoryName(destinationSettingFilePath);
 
                 Assembly assembly = Assembly.GetExecutingAssembly();
                 AssemblyName assemblyName = assembly.GetName(true);

@@ -203,7 +203,7 @@ namespace Ixmeto.G5.WebAPI
             // Open API / Swagger
             services.AddOpenApiDocument(settings =>
             {
-                settings.GenerateEnumMappingDescription = true;
+                settings.SchemaSettings.GenerateEnumMappingDescription = true;
             });
         }
 
@@ -215,7 +215,7 @@ namespace Ixmeto.G5.WebAPI
             });
 
             // Enable middleware to serve swagger-ui (HTML, JS, CSS, etc.), specifying the Swagger JSON endpoint.
-            app.UseSwaggerUi3(config =>
+            app.UseSwaggerUi(config =>
             {
                 config.DocumentTitle = "G5 Web API";
                 config.OperationsSorter = "alpha";
@@ -368,6 +368,8 @@ namespace Ixmeto.G5.WebAPI
                     case EnvironmentHelper.RunningEnv.LinuxArm:
                         services.AddSingleton<IHmiModuleNetworkManager, LinuxArmHmiModuleNetworkManager>();
                         break;
+                    case EnvironmentHelper.RunningEnv.Windows:
+                    case EnvironmentHelper.RunningEnv.Linux:
                     case EnvironmentHelper.RunningEnv.WindowsDesktopApplication:
                     case EnvironmentHelper.RunningEnv.Unknown:
                         services.AddSingleton<IHmiModuleNetworkManager, HmiModuleNetworkManagerSim>();
@@ -387,11 +389,13 @@ namespace Ixmeto.G5.WebAPI
                     services.AddSingleton<IHmiHwModuleHelper, LinuxArmHmiHwModuleHelper>();
                     services.AddSingleton<IOperatingSystemInfo, OperatingSystemInfoLinuxArm>();
                     break;
+                case EnvironmentHelper.RunningEnv.Linux:
                 case EnvironmentHelper.RunningEnv.WindowsDesktopApplication:                    
                     services.AddSingleton<IMaintenanceWorker, MaintenanceWorkerDesktopLinux>();
                     services.AddSingleton<IHmiHwModuleHelper, DesktopHmiHwModuleHelper>();
                     services.AddSingleton<IOperatingSystemInfo, OperatingSystemInfoDummy>();
                     break;
+                case EnvironmentHelper.RunningEnv.Windows:
                 case EnvironmentHelper.RunningEnv.Unknown:
                     services.AddSingleton<IMaintenanceWorker, MaintenanceWorkerDesktopWindows>();
                     services.AddSingleton<IHmiHwModuleHelper, DesktopHmiHwModuleHelper>();
@@ -572,7 +576,7 @@ namespace Ixmeto.G5.WebAPI
             {
                 // RCU modules never connect automatically at startup, even when
                 // ConnectToTopConAtStartup is set.
-                if (WebApiSettings.ModuleType != HmiWebApiSettings.HmiModuleType.RCU)
+                if (WebApiSettings.ModuleType != HmiWebApiSettings.HmiModuleType.Rcu)
                 {
                     var connectionManager = serviceProvider.GetService(typeof(ITargetConnectionManager)) as ITargetConnectionManager;
 
@@ -619,9 +623,9 @@ namespace Ixmeto.G5.WebAPI
                 if (dibroker != null)
                 {
                     var ctrFwPair = dibroker.GetTopConCtrFwVersion();
-                    if (ctrFwPair.isOk == true)
+                    if (ctrFwPair.Item1 == true)
                     {
-                        ctrFw = ctrFwPair.fw;
+                        ctrFw = ctrFwPair.Item2;
                     }
                     else
                     {

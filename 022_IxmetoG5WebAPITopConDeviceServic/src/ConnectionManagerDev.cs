@@ -103,18 +103,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices
                     {
                         string ip = string.Empty;
                         int port = 0;
-                        // An IP-control module connects to the target set on the base class. Every
-                        // other module type uses the address from the Web API settings.
-                        if(WebApiSettings.ModuleType == HmiWebApiSettings.HmiModuleType.IpControlHmi)
-                        {
-                            ip = this.TargetIp;
-                            port = this.TargetPort;
-                        }
-                        else
-                        {
-                            ip = WebApiSettings.TopConDeviceIp;
-                            port = WebApiSettings.TopConDevicePort;
-                        }
+                        // Every module type uses the address from the Web API settings.
+                        ip = WebApiSettings.TopConDeviceIp;
+                        port = WebApiSettings.TopConDevicePort;
                         Log.LogInfo($"ConnectionManagerDev - ConnectToTopConDevice: use {WebApiSettings.ModuleType} connection settings {ip}, {port}");
                         // An empty IP or a port of zero or less skips the attempt and counts as a
                         // failure.

@@ -182,7 +182,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices
         }
 
         /// <summary>
-        /// Unknown module types fall back to WebAPIClient with an error log rather than failing.
+        /// Unknown module types fall back to Hmi with an error log rather than failing.
         /// </summary>
         private HmiConfigurationData GenerateHmiConfigurationDataObject()
         {
@@ -190,19 +190,19 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices
             switch (_settings.ModuleType)
             {
                 case HmiWebApiSettings.HmiModuleType.Hmi:
-                    hmiType = HmiType.WebAPIClient;
+                    hmiType = HmiType.Hmi;
                     break;
-                case HmiWebApiSettings.HmiModuleType.HmiRestoreUSB:
-                    hmiType = HmiType.HmiRestore;
+                case HmiWebApiSettings.HmiModuleType.RcuI:
+                    hmiType = HmiType.RcuI;
                     break;
-                case HmiWebApiSettings.HmiModuleType.IpControlHmi:
-                    hmiType = HmiType.IpControlHmi;
+                case HmiWebApiSettings.HmiModuleType.Rcu:
+                    hmiType = HmiType.Rcu;
                     break;
-                case HmiWebApiSettings.HmiModuleType.RTCImporter:
-                    hmiType = HmiType.RTCImporter;
+                case HmiWebApiSettings.HmiModuleType.Headless:
+                    hmiType = HmiType.Headless;
                     break;
                 default:
-                    hmiType = HmiType.WebAPIClient;
+                    hmiType = HmiType.Hmi;
                     Log.LogError($"Settingsannouncer.GenerateHmiConfigurationDataObject: unknown HMI setttingtype {_settings.ModuleType} - use HMI module type");
                     break;
             }
@@ -224,19 +224,19 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices
             try
             {
                 Ixmeto.G5.Common.ApplicationType appType;
-                // The restore and plain HMI modules share one application type. RTCImporter has no
-                // case here and falls to the default, which logs an error.
+                // The HMI and the two RCU modules have their own application types. Other module
+                // types fall to the default, which logs an error.
                 switch (_settings.ModuleType)
                 {
                     case HmiWebApiSettings.HmiModuleType.Hmi:
-                    case HmiWebApiSettings.HmiModuleType.HmiRestoreUSB:
-                        appType = Ixmeto.G5.Common.ApplicationType.WebApiTest;
+                        appType = Ixmeto.G5.Common.ApplicationType.G5HMI;
                         break;
-                    case HmiWebApiSettings.HmiModuleType.IpControlHmi:
-                        appType = ApplicationType.WebApiTestHMI;
+                    case HmiWebApiSettings.HmiModuleType.RcuI:
+                    case HmiWebApiSettings.HmiModuleType.Rcu:
+                        appType = ApplicationType.G5RCU;
                         break;
                     default:
-                        appType = Ixmeto.G5.Common.ApplicationType.WebApiTest;
+                        appType = Ixmeto.G5.Common.ApplicationType.G5HMI;
                         Log.LogError($"Settingsannouncer.SetApplicationType: unknown HMI setttingtype {_settings.ModuleType} - use HMI module type");
                         break;
                 }

@@ -171,27 +171,27 @@ namespace Ixmeto.G5.Api.Internals
             {
                 switch (valueItemException.Result)
                 {
-                    case CommResultT.CommResultT_V_INVALID_ADDRESSE:
-                    case CommResultT.CommResultT_V_OBJECT_NOT_FOUND:
+                    case CommResultT.ETalkResultInvalidAddr:
+                    case CommResultT.ETalkResultParameterNotExist:
                         exception = new G5ApiException("Invalid Object.", ex, G5ApiResult.ObjectNotSupported);
                         break;
-                    case CommResultT.CommResultT_V_VAL_TOO_HIGH:
+                    case CommResultT.ETalkResultValueTooHigh:
                         exception = new G5ApiException("Value too high.", ex, G5ApiResult.ValueOutOfRange);
                         break;
-                    case CommResultT.CommResultT_V_VAL_TOO_LOW:
+                    case CommResultT.ETalkResultValueTooLow:
                         exception = new G5ApiException("Value too low.", ex, G5ApiResult.ValueOutOfRange);
                         break;
-                    case CommResultT.CommResultT_V_NO_PERMISSION:
+                    case CommResultT.ETalkResultAccessDenied:
                         exception = new G5ApiException("Unauthorized access.", ex, G5ApiResult.AccessDenied);
                         break;
-                    case CommResultT.CommResultT_I_LOGICAL_CHANNEL_NOT_ALLOCATED:
-                    case CommResultT.CommResultT_I_NO_CHANNEL_ALLOCATED:
+                    case CommResultT.ERs232TalkErrNotOpen:
+                    case CommResultT.ConnectionLost:
                         exception = new G5ApiException("No device connected.", ex, G5ApiResult.NoConnection);
                         break;
-                    case CommResultT.CommResultT_V_LICENCE_NOT_OK:
+                    case CommResultT.ETalkResultNoLicense:
                         exception = new G5ApiException("No valid license installed.", ex, G5ApiResult.InvalidLicense);
                         break;
-                    case CommResultT.CommResultT_V_NO_ACTIVE_INTERFACE:
+                    case CommResultT.ETalkResultNoActiveInterface:
                         exception = new G5ApiException("No active interface.", ex, G5ApiResult.NoActiveInterface);
                         break;
                     default:

@@ -50,13 +50,13 @@ namespace Ixmeto.G5.Api.System
                 var result = true;
                 switch (command)
                 {
-                    case FunctionGeneratorCommand.Start:
-                        // Start and Stop switch the general sequence enable flag in the shared
+                    case FunctionGeneratorCommand.Enable:
+                        // Enable and Disable switch the general sequence enable flag in the shared
                         // sequence settings instead of sending a command; every other command goes
                         // to the generator.
                         FuncGenSequenceSettings.GeneralEnable = true;
                         break;
-                    case FunctionGeneratorCommand.Stop:
+                    case FunctionGeneratorCommand.Disable:
                         FuncGenSequenceSettings.GeneralEnable = false;
                         break;
                     default:
@@ -64,7 +64,7 @@ namespace Ixmeto.G5.Api.System
                         break;
                 }
 
-                // For Start and Stop the result is always true, because changing the flag has no
+                // For Enable and Disable the result is always true, because changing the flag has no
                 // failure result.
                 return result;
 

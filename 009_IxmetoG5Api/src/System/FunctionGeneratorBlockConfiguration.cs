@@ -1096,11 +1096,11 @@ namespace Ixmeto.G5.Api.System
             switch (controlMode)
             {
                 case FunctionGeneratorControlMode.Current:
-                    return FunctionGeneratorPhysicalQuantity.AmperePerPrimedQuantity;
+                    return FunctionGeneratorPhysicalQuantity.Current;
                 case FunctionGeneratorControlMode.Voltage:
-                    return FunctionGeneratorPhysicalQuantity.VoltPerPrimedQuantity;
+                    return FunctionGeneratorPhysicalQuantity.Voltage;
                 case FunctionGeneratorControlMode.Power:
-                    return FunctionGeneratorPhysicalQuantity.WattPerPrimedQuantity;
+                    return FunctionGeneratorPhysicalQuantity.Power;
                 // Any enum value outside the three handled cases, including an undefined numeric
                 // cast, ends here. The message carries only the parameter name.
                 default:
@@ -1109,18 +1109,18 @@ namespace Ixmeto.G5.Api.System
         }
 
         /// <summary>
-        /// Only the three "per primed quantity" values are mapped. Any other stored physical
+        /// Only current, voltage and power are mapped. Any other stored physical
         /// quantity makes GetControlMode throw instead of returning a default.
         /// </summary>
         private FunctionGeneratorControlMode ConvertPhysicalQuantityToControlMode(FunctionGeneratorPhysicalQuantity physicalQuantity)
         {
             switch (physicalQuantity)
             {
-                case FunctionGeneratorPhysicalQuantity.AmperePerPrimedQuantity:
+                case FunctionGeneratorPhysicalQuantity.Current:
                     return FunctionGeneratorControlMode.Current;
-                case FunctionGeneratorPhysicalQuantity.WattPerPrimedQuantity:
+                case FunctionGeneratorPhysicalQuantity.Power:
                     return FunctionGeneratorControlMode.Power;
-                case FunctionGeneratorPhysicalQuantity.VoltPerPrimedQuantity:
+                case FunctionGeneratorPhysicalQuantity.Voltage:
                     return FunctionGeneratorControlMode.Voltage;
                 default:
                     throw new ArgumentException("physicalQuantity");

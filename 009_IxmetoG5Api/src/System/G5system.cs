@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Ixmeto.G5.Api.Boards;
 using Ixmeto.G5.Api.Devices;
 using Ixmeto.G5.Api.System.Internals;
+using Ixmeto.G5.ApplicationLogic;
 using Ixmeto.G5.Common;
 
 namespace Ixmeto.G5.Api.System

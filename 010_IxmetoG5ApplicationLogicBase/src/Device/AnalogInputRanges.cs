@@ -137,7 +137,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 		private short GetFirstRange(byte callerId)
 		{
 			// -1 is the "no entry" marker: it is kept when the device answers
-			// ObjectDirObjectNotFound, because that exception is swallowed. Other failures still
+			// ETalkResultParameterNotExist, because that exception is swallowed. Other failures still
 			// propagate.
 			short res = -1;
 

@@ -195,7 +195,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 
 		private ushort GetFunctionDetails(byte callerId)
 		{
-			// There is no catch here; ObjectDirObjectNotFound is handled by the caller,
+			// There is no catch here; ETalkResultParameterNotExist is handled by the caller,
 			// GetDeviceSupportInformation.
 			ushort res = 0;
 

@@ -145,7 +145,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 
         private short GetFirstRange(byte callerId)
         {
-            // -1 is the end marker and stays when the read fails with NoDataToRead. Any other
+            // -1 is the end marker and stays when the read fails with ETalkResultParameterNotExist. Any other
             // exception reaches the caller.
             var range = (short)-1;
 
@@ -163,7 +163,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 
         private short GetNextRange(byte callerId)
         {
-            // Same end-marker rule as GetFirstRange: -1 on NoDataToRead, other failures propagate.
+            // Same end-marker rule as GetFirstRange: -1 on ETalkResultParameterNotExist, other failures propagate.
             var range = (short)-1;
 
             try

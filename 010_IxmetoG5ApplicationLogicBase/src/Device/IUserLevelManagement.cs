@@ -14,7 +14,13 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         ActivationCodeAvailable = 0x01,
         Elapsed = 0x02,
         Corrupt = 0x04,
-        AllFlagsActive = 0x7
+        AllFlagsActive = 0x7,
+        /// <summary>The licence date is invalid.</summary>
+        InvalidDate = 0x08,
+        /// <summary>The licence is not available on the device.</summary>
+        NotAvailable = 0x10,
+        /// <summary>The licence has no time limit.</summary>
+        Unlimited = 0x20
     }
 
     /// <summary>

@@ -925,7 +925,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
 
                 bool isFirmwareSupported = _actualControllerBoardDspFirmwareVersion >= firstSqeFirmwareVersion;
 
-                return new AvailabilityInformationDto(visible: visible, enabled: Connected, readOnly: false, isFirmwareSupported: isFirmwareSupported);
+                return new AvailabilityInformationDto(functionalityAvailable: visible, functionalityEnabled: Connected, functionalityReadOnly: false, functionalityIsSupportedByFirmware: isFirmwareSupported);
             }
         }
         public AvailabilityInformationDto SequenceTracerState

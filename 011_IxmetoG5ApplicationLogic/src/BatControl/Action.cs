@@ -21,7 +21,7 @@ public class Action : Interfaces.IAction
     /// Whether to perform the action by passing the actual value to the device 
     /// or using a material position reference value.
     /// </summary>
-    public ActionType ActionType { get; set; } = ActionType.SETPOINT;
+    public ActionType ActionType { get; set; } = ActionType.PreAction;
 
     /// <summary>
     /// The action argument (the value to be applied)

@@ -381,7 +381,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
                 throw new BatControlConfigException(message, argNullEx);
             }
         }
-        catch (Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
+        catch (global::Ixmeto.Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
         {
             var message = $"GetSequenceState() called GetSequenceRunState() caught '{nameof(valueItemEx)}' ObjectDirectoryWriteAccessCount: '{ObjectDirectoryWriteAccessCount}' BlockCreatedCount: '{BlockCreatedCount}' ObjectDirectoryReadAccessCount: '{ObjectDirectoryReadAccessCount}' sequenceState: '{sequenceState}' ValueItemException valueItemEx.Message: '{valueItemEx.Message}'";
             Log(message, valueItemEx, LoggingLevels.Error);
@@ -430,7 +430,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
                 throw new BatControlConfigException(message, argNullEx);
             }
         }
-        catch (Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
+        catch (global::Ixmeto.Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
         {
             var message = $"IsSequenceStateStopped() called GetSequenceRunState() caught '{nameof(valueItemEx)}' ObjectDirectoryWriteAccessCount: '{ObjectDirectoryWriteAccessCount}' BlockCreatedCount: '{BlockCreatedCount}' ObjectDirectoryReadAccessCount: '{ObjectDirectoryReadAccessCount}' sequenceState: '{sequenceState}' ValueItemException valueItemEx.Message: '{valueItemEx.Message}'";
             Log(message, valueItemEx, LoggingLevels.Error);
@@ -496,7 +496,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
                 throw new BatControlConfigException(message, argNullEx);
             }
         }
-        catch (Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
+        catch (global::Ixmeto.Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
         {
             var message = $"IsSequenceStateUnknown() called GetSequenceRunState() caught '{nameof(valueItemEx)}' ObjectDirectoryWriteAccessCount: '{ObjectDirectoryWriteAccessCount}' BlockCreatedCount: '{BlockCreatedCount}' ObjectDirectoryReadAccessCount: '{ObjectDirectoryReadAccessCount}' sequenceState: '{sequenceState}' ValueItemException valueItemEx.Message: '{valueItemEx.Message}'";
             Log(message, valueItemEx, LoggingLevels.Error);
@@ -777,7 +777,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
             Log(message, argNullEx, LoggingLevels.Error);
             throw new BatControlConfigException(message, argNullEx);
         }
-        catch (Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
+        catch (global::Ixmeto.Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
         {
             var message = $"WriteBlockArgumentValuePair() ObjectDirectoryWriteAccessCount: '{ObjectDirectoryWriteAccessCount}' BlockCreatedCount: '{BlockCreatedCount}' called BatControlBlockConfig.SetBlockNewArgumentId() caught '{nameof(valueItemEx)}' blockFunctionArgumentID: '{blockFunctionArgumentID}' ValueItemException valueItemEx.Message: '{valueItemEx.Message}'";
             Log(message, valueItemEx, LoggingLevels.Error);
@@ -814,7 +814,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
             Log(message, argNullEx, LoggingLevels.Error);
             throw new BatControlConfigException(message, argNullEx);
         }
-        catch (Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
+        catch (global::Ixmeto.Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
         {
             var message = $"WriteBlockArgumentValuePair() ObjectDirectoryWriteAccessCount: '{ObjectDirectoryWriteAccessCount}' BlockCreatedCount: '{BlockCreatedCount}' called BatControlBlockConfig.SetBlockArgumentValue() caught '{nameof(valueItemEx)}' value: '{value}' floatValue: '{functionArgumentValueToCheck}' ValueItemException valueItemEx.Message: '{valueItemEx.Message}'";
             Log(message, valueItemEx, LoggingLevels.Error);
@@ -898,7 +898,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
             Log(message, argNullEx, LoggingLevels.Error);
             throw new BatControlConfigException(message, argNullEx);
         }
-        catch (Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
+        catch (global::Ixmeto.Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
         {
             var message = $"WriteBlockEnable()            ObjectDirectoryWriteAccessCount: '{ObjectDirectoryWriteAccessCount}' BlockCreatedCount: '{BlockCreatedCount}' called BatControlBlockConfig.EnableBlock/DisableBlock() caught '{nameof(valueItemEx)}' ValueItemException valueItemEx.Message: '{valueItemEx.Message}'";
             Log(message, valueItemEx, LoggingLevels.Error);
@@ -937,7 +937,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
             Log(message, argNullEx, LoggingLevels.Error);
             throw new BatControlConfigException(message, argNullEx);
         }
-        catch (Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
+        catch (global::Ixmeto.Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
         {
             var message = $"WriteBlockFunction()          ObjectDirectoryWriteAccessCount: '{ObjectDirectoryWriteAccessCount}' BlockCreatedCount: '{BlockCreatedCount}' called BatControlBlockConfig.SetBlockFunction() blockFunction: '{blockFunction}' caught '{nameof(valueItemEx)}' ValueItemException valueItemEx.Message: '{valueItemEx.Message}'";
             Log(message, valueItemEx, LoggingLevels.Error);
@@ -1012,7 +1012,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
             Log(message, argNullEx, LoggingLevels.Error);
             throw new BatControlConfigException(message, argNullEx);
         }
-        catch (Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
+        catch (global::Ixmeto.Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
         {
             var message = $"WriteBlockNew()               ObjectDirectoryWriteAccessCount: '{ObjectDirectoryWriteAccessCount}' BlockCreatedCount: '{BlockCreatedCount}' called BatControlBlockConfig.CreateNewBlockEntry() caught '{nameof(valueItemEx)}' ValueItemException valueItemEx.Message: '{valueItemEx.Message}'";
             Log(message, valueItemEx, LoggingLevels.Error);
@@ -1143,11 +1143,11 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
                     Log(message, argumentNullException, LoggingLevels.Error);
                     throw new BatControlConfigException(message, argumentNullException);
                 }
-                catch (Common.DeviceControl.ValueItems.ValueItemException valueItemException)
+                catch (global::Ixmeto.Common.DeviceControl.ValueItems.ValueItemException valueItemException)
                 {
                     WriteSequenceError = true;
                     string objDirTitle = ObjectDirectoryActiveCommand.PadRight(objectDirectoryActiveCommandMaxLength, LogMessageConstants.Dot);
-                    var message = $"{objDirTitle} ObjectDirectoryWriteAccessCount: '{ObjectDirectoryWriteAccessCount}' BlockCreatedCount: '{BlockCreatedCount}' caught '{nameof(Common.DeviceControl.ValueItems.ValueItemException)}' Message: '{valueItemException.Message}'";
+                    var message = $"{objDirTitle} ObjectDirectoryWriteAccessCount: '{ObjectDirectoryWriteAccessCount}' BlockCreatedCount: '{BlockCreatedCount}' caught '{nameof(global::Ixmeto.Common.DeviceControl.ValueItems.ValueItemException)}' Message: '{valueItemException.Message}'";
                     Log(message, valueItemException, LoggingLevels.Error);
                     throw new BatControlConfigException(message, valueItemException);
                 }
@@ -1236,7 +1236,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
             Log(message, argNullEx, LoggingLevels.Error);
             throw new BatControlConfigException(message, argNullEx);
         }
-        catch (Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
+        catch (global::Ixmeto.Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
         {
             var message = $"WriteSequenceName()           ObjectDirectoryWriteAccessCount: '{ObjectDirectoryWriteAccessCount}' BlockCreatedCount: '{BlockCreatedCount}' called BatControlSequenceConfig.SetSequenceName() caught '{nameof(valueItemEx)}' ValueItemException valueItemEx.Message: '{valueItemEx.Message}'";
             Log(message, valueItemEx, LoggingLevels.Error);
@@ -1290,7 +1290,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
             Log(message, argNullEx, LoggingLevels.Error);
             throw new BatControlConfigException(message, argNullEx);
         }
-        catch (Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
+        catch (global::Ixmeto.Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
         {
             var message = $"WriteSequenceRepetitions()    ObjectDirectoryWriteAccessCount: '{ObjectDirectoryWriteAccessCount}' BlockCreatedCount: '{BlockCreatedCount}' called BatControlSequenceConfig.SetSequenceRepetition() caught '{nameof(valueItemEx)}' ValueItemException valueItemEx.Message: '{valueItemEx.Message}'";
             Log(message, valueItemEx, LoggingLevels.Error);
@@ -1357,7 +1357,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
             Log(message, argNullEx, LoggingLevels.Error);
             throw new BatControlConfigException(message, argNullEx);
         }
-        catch (Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
+        catch (global::Ixmeto.Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
         {
             var message = $"WriteSequenceStartMode()      ObjectDirectoryWriteAccessCount: '{ObjectDirectoryWriteAccessCount}' BlockCreatedCount: '{BlockCreatedCount}' called BatControlSequenceConfig.SetSequenceStartMode() caught '{nameof(valueItemEx)}' ValueItemException valueItemEx.Message: '{valueItemEx.Message}'";
             Log(message, valueItemEx, LoggingLevels.Error);
@@ -1494,7 +1494,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
             Log(message, argNullEx, LoggingLevels.Error);
             throw new BatControlConfigException(message, argNullEx);
         }
-        catch (Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
+        catch (global::Ixmeto.Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
         {
             var message = $"WriteStopCompareCriterion()   ObjectDirectoryWriteAccessCount: '{ObjectDirectoryWriteAccessCount}' BlockCreatedCount: '{BlockCreatedCount}' {nameof(BatControlStopCriterionConfig)}.{nameof(BatControlStopCriterionConfig.SetStopCriterionCompareCriterion)}() caught '{nameof(valueItemEx)}' WriteBlocksInProgress: '{WriteBlocksInProgress}' ValueItemException valueItemEx.Message: '{valueItemEx.Message}'";
             Log(message, valueItemEx, LoggingLevels.Error);
@@ -1529,7 +1529,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
             Log(message, argNullEx, LoggingLevels.Error);
             throw new BatControlConfigException(message, argNullEx);
         }
-        catch (Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
+        catch (global::Ixmeto.Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
         {
             var message = $"WriteStopCompareOperator()    ObjectDirectoryWriteAccessCount: '{ObjectDirectoryWriteAccessCount}' BlockCreatedCount: '{BlockCreatedCount}' called BatControlStopCriterionConfig.SetStopCriterionCompareOperator() compareOperator: '{compareOperator}' caught '{nameof(valueItemEx)}' WriteBlocksInProgress: '{WriteBlocksInProgress}' ValueItemException valueItemEx.Message: '{valueItemEx.Message}'";
             Log(message, valueItemEx, LoggingLevels.Error);
@@ -1568,7 +1568,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
             Log(message, argNullEx, LoggingLevels.Error);
             throw new BatControlConfigException(message, argNullEx);
         }
-        catch (Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
+        catch (global::Ixmeto.Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
         {
             var message = $"WriteStopCompareValue()       ObjectDirectoryWriteAccessCount: '{ObjectDirectoryWriteAccessCount}' BlockCreatedCount: '{BlockCreatedCount}' caught '{nameof(valueItemEx)}' WriteBlocksInProgress: '{WriteBlocksInProgress}' floatValue: '{floatValue}' compareValue: '{compareValue}' ValueItemException valueItemEx.Message: '{valueItemEx.Message}'";
             Log(message, valueItemEx, LoggingLevels.Error);
@@ -1741,7 +1741,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
             Log(message, argNullEx, LoggingLevels.Error);
             throw new BatControlConfigException(message, argNullEx);
         }
-        catch (Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
+        catch (global::Ixmeto.Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
         {
             var message = $"WriteStopCriterionNewAnd() caught '{nameof(valueItemEx)}' ObjectDirectoryWriteAccessCount: '{ObjectDirectoryWriteAccessCount}' BlockCreatedCount: '{BlockCreatedCount}' ValueItemException valueItemEx.Message: '{valueItemEx.Message}'";
             Log(message, valueItemEx, LoggingLevels.Error);
@@ -1777,7 +1777,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
             Log(message, argNullEx, LoggingLevels.Error);
             throw new BatControlConfigException(message, argNullEx);
         }
-        catch (Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
+        catch (global::Ixmeto.Common.DeviceControl.ValueItems.ValueItemException valueItemEx)
         {
             var message = $"WriteStopCriterionNewOr()     ObjectDirectoryWriteAccessCount: '{ObjectDirectoryWriteAccessCount}' BlockCreatedCount: '{BlockCreatedCount}' called BatControlActionConfig.SetNewOrStopCriterion() caught '{nameof(valueItemEx)}' ValueItemException valueItemEx.Message: '{valueItemEx.Message}'";
             Log(message, valueItemEx, LoggingLevels.Error);

@@ -68,7 +68,7 @@ namespace Ixmeto.G5.ApplicationLogic.CrashRecord
                     }
                 }
             }
-            catch (Common.DeviceControl.ValueItems.ValueItemException vie)
+            catch (global::Ixmeto.Common.DeviceControl.ValueItems.ValueItemException vie)
             {
                 _logger.LogError("Parameter not supported.", vie);
             }
@@ -116,7 +116,7 @@ namespace Ixmeto.G5.ApplicationLogic.CrashRecord
                         }
                     }
                 }
-                catch (Common.DeviceControl.ValueItems.ValueItemException vie)
+                catch (global::Ixmeto.Common.DeviceControl.ValueItems.ValueItemException vie)
                 {
                     _logger.LogError("Parameter not supported.", vie);
                 }

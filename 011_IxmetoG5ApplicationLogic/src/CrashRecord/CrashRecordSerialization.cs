@@ -83,7 +83,7 @@ public class CrashRecordSerialization : ICrashRecordSerialization
 
         // The record time is converted to local time, so the same item can yield different names
         // on machines in different time zones.
-        var config = new FileNameFormatConfiguration("CrashRecord", crashRecordItem.TimeStamp.ConvertToTimeStamp().ToLocalTime())
+        var config = new FileNameFormatConfiguration("CrashRecord", global::Ixmeto.Common.TimeStampConverter.ConvertToTimeStamp(crashRecordItem.TimeStamp).ToLocalTime())
         {
             DeviceSerialNumber = device.DeviceTypePlate?.GetSerialNumber(0),
             BoardName = FormatBoardName(crashRecordItem),
@@ -145,7 +145,7 @@ public class CrashRecordSerialization : ICrashRecordSerialization
             _actualScopeConfigurationFile.MainFirmwareVersion = firmwareVersion.ToString();
             _actualScopeConfigurationFile.ErrorCode = crashRecorderItem.ErrorCode;
 
-            var timeStampOfFirstSample = boardScopeInformation.GetSampleTimeStamp(0).ConvertToTimeStamp();
+            var timeStampOfFirstSample = global::Ixmeto.Common.TimeStampConverter.ConvertToTimeStamp(boardScopeInformation.GetSampleTimeStamp(0));
             _actualScopeConfigurationFile.ScopeSettings.TimeStampOfFirstSample = timeStampOfFirstSample.ToString(TimeStampFormat);
             _actualScopeConfigurationFile.ScopeSettings.TriggerVarName = @"Trigger_Signal";
             _actualScopeConfigurationFile.ScopeSettings.SystemTriggerEnable = board.ScopeTriggerSettings.IsSystemTriggerEnabled(0);

@@ -918,7 +918,7 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
                     // Throws on unsorted x-values before anything is changed;
                     // FunctionGeneratorBlockConfiguration is dereferenced here without a null
                     // check, so it must exist when this setter is used.
-                    if (!FunctionGeneratorBlockConfiguration.ValidateDataPoints(dataPoints))
+                    if (!global::Ixmeto.G5.ApplicationLogic.Base.System.FunctionGeneratorBlockConfiguration.ValidateDataPoints(dataPoints))
                     {
                         throw new ArgumentException("The x-values are not sorted in an ascending order.", nameof(DataPoints));
                     }

@@ -73,9 +73,9 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
                 new SystemConstraints(
                     new SystemWrapper(_system),
                     SystemConstraintsConfiguration.GetPseudoOfflineConstraints()),
-                ioItemUpdateFrequency: IoItemUpdateFrequencyT.E0_5Hz,
+                updateFrequency: IoItemUpdateFrequencyT.E0_5Hz,
                 null,
-                setValuesToDevice: false,
+                doLimitValuesToConstraints: false,
                 _logger,
                 _valueItemUpdateDiscriminator);
 
@@ -89,7 +89,7 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
                     new SystemWrapper(_system),
                     SystemConstraintsConfiguration.GetPseudoOfflineConstraints()),
                 functionGeneratorBlockSettings,
-                ioItemUpdateFrequency: IoItemUpdateFrequencyT.E0_5Hz,
+                updateFrequency: IoItemUpdateFrequencyT.E0_5Hz,
                 null,
                 _logger,
                 _valueItemUpdateDiscriminator);

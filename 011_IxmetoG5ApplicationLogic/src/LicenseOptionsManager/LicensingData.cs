@@ -336,8 +336,8 @@ namespace Ixmeto.G5.ApplicationLogic.LicenseOptionsManager
             }
 
             var valid = false;
-            if (this.LicensingFlags.HasFlag(LicensingFlags.Valid) &&
-                !this.LicensingFlags.HasFlag(LicensingFlags.Expired) &&
+            if (this.LicensingFlags.HasFlag(LicensingFlags.ActivationCodeAvailable) &&
+                !this.LicensingFlags.HasFlag(LicensingFlags.Elapsed) &&
                 !this.LicensingFlags.HasFlag(LicensingFlags.Unlimited))
             {
                 if (this.ActivationDuration == 0)

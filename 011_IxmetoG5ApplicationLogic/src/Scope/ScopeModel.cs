@@ -311,7 +311,7 @@ namespace Ixmeto.G5.ApplicationLogic.Scope
         // The total recording time is the number of points times the resolution. Item1 of the
         // result is passed on as a sample count for the trigger delay.
         var triggerDelayTimeInNonZeroSamples = new ScopeHelper()
-          .GetNearestTriggerDelayTimeInMs((double) scopeSettings.TriggerDelay,
+          .GetNearestTriggerDelayTimeInMs((float) scopeSettings.TriggerDelay,
             scopeSettings.NumberOfSamplingPoints * scopeTimeResolution,
             scopeSettings.NumberOfSamplingPoints).Item1;
         var scaleFactor = GetScaleFactor(scopeSettings.TriggerScopeVariableId);

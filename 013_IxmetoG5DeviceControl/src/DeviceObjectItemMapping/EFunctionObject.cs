@@ -2462,7 +2462,7 @@ namespace Ixmeto.G5.DeviceControl.DeviceObjectItemMapping
         SlaveCurrentRawValue = 10927,
         SlopeMax = 10928,
         Software_Build_Version_Software_Build_Version = 10929,
-        SubUnitState = 10930,
+        SubUnitState = State,
         SubarrayNumberOfConv = 10931,
         SubsequentIncident = 10932,
         Supply24Volt = 10933,

@@ -175,7 +175,7 @@ namespace Ixmeto.G5.WebAPI.Controllers
             Log.LogDebug($"ConfigSensingController:GetValueUpdateActive :{_sensingValueBroker.IsTaskActive()}");
             // Reads the stream state directly from the broker without a device round trip, so it
             // gives an answer even when the device is not connected.
-            return ReturnValue<bool>(_sensingValueBroker.IsTaskActive());
+            return ReturnValue(_sensingValueBroker.IsTaskActive());
         }
 
         [OpenApiIgnore]
@@ -203,7 +203,7 @@ namespace Ixmeto.G5.WebAPI.Controllers
             Log.LogDebug($"ConfigSensingController:GetUpdateUpdateIntervalMs :{_sensingValueBroker.UpdateIntervallMs}");
             // Returns the interval held by the broker, which is the value the stream uses, not a
             // value read from the device.
-            return ReturnValue<int>(_sensingValueBroker.UpdateIntervallMs);
+            return ReturnValue(_sensingValueBroker.UpdateIntervallMs);
         }
 
 	    [OpenApiIgnore]

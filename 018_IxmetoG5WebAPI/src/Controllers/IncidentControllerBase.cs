@@ -45,5 +45,10 @@ namespace Ixmeto.G5.WebAPI.Controllers
             // incident interface must cope with a null reference if none was injected.
             IncidentSpecializedInterface = specIF;
         }
+
+        protected override bool PerformPushOnChange()
+        {
+            return false;
+        }
     }
 }

@@ -600,9 +600,9 @@ namespace Ixmeto.G5.WebAPI.Controllers
         {
             bool result = false;
             var role = SystemValueBroker?.GetTopConDeviceRole();
-            if (role != null && role.Value.dataValid)
+            if (role != null && role.Value.Success)
             {
-                result = role.Value.resp == DeviceRole.Slave;
+                result = role.Value.Role == DeviceRole.Slave;
             }
             return result;
         }

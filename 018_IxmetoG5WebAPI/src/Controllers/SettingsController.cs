@@ -503,7 +503,7 @@ namespace Ixmeto.G5.WebAPI.Controllers
             bool result = false; // configure as HMI as default
             if (null != WebApiSettings)
             {
-                result = WebApiSettings.ModuleType == HmiWebApiSettings.HmiModuleType.RCU;
+                result = WebApiSettings.ModuleType == HmiWebApiSettings.HmiModuleType.Rcu;
             }
             return result;
         }

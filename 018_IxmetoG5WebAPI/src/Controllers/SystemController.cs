@@ -640,7 +640,7 @@ namespace Ixmeto.G5.WebAPI.Controllers
                 {
                     // The acts flag decides whether the info is returned or a connection or
                     // operation error is sent.
-                    return this.ReturnValueIfConnected(result.Value.acts, result.Value.info);
+                    return this.ReturnValueIfConnected(result.Value.Success, result.Value.Info);
                 }
 
                 return StatusCode(500);
@@ -670,7 +670,7 @@ namespace Ixmeto.G5.WebAPI.Controllers
                 var result = this._valueBroker?.GetConnectedInterfaces();
                 if (result != null)
                 {
-                    return ReturnValueIfConnected(result.Value.success, result.Value.list);
+                    return ReturnValueIfConnected(result.Value.Success, result.Value.ConnectedInterfaces);
                 }
                 else
                 {
@@ -863,7 +863,7 @@ namespace Ixmeto.G5.WebAPI.Controllers
                 // failed read are treated alike. Exceptions are logged and count as not supported,
                 // so callers go on to their own connection check.
                 var val = this._valueBroker.ActiveInterfaceSupported();
-                if (val.supported == true && val.success == true)
+                if (val.Supported == true && val.Success == true)
                 {
                     return true;
                 }
@@ -961,8 +961,8 @@ namespace Ixmeto.G5.WebAPI.Controllers
                 var result = this._valueBroker.GetModelValues();
                 // The broker gives back an untyped value, and the "as" cast turns a wrong type
                 // into null. ReturnValue(bool, SystemModel) then reports that as 500.
-                var model  = result.values as SystemModel;
-                return ReturnValue(result.success, model);
+                var model  = result.Item2 as SystemModel;
+                return ReturnValue(result.Item1, model);
             }
 
             return BadRequest("Update stream ist not started.");

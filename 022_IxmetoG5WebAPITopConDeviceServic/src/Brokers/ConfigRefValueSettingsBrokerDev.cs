@@ -394,18 +394,18 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             QuadrantMode retMode = default(QuadrantMode);
             bool success = true;
             // Maps by member name, not by numeric value, so the two enums may number their members
-            // differently. Only QM1, QM2 and QM4 map. Any other value, including an out-of-range
+            // differently. Only Q1, Bidirectional and Q4 map. Any other value, including an out-of-range
             // cast, falls to default.
             switch (webMode)
             {
-                case ConfigRefValueSettingsModel.QuadrantMode.QM1:
-                    retMode = QuadrantMode.QM1;
+                case ConfigRefValueSettingsModel.QuadrantMode.Q1Only:
+                    retMode = QuadrantMode.Q1;
                     break;
-                case ConfigRefValueSettingsModel.QuadrantMode.QM2:
-                    retMode = QuadrantMode.QM2;
+                case ConfigRefValueSettingsModel.QuadrantMode.Bidirectional:
+                    retMode = QuadrantMode.Bidirectional;
                     break;
-                case ConfigRefValueSettingsModel.QuadrantMode.QM4:
-                    retMode = QuadrantMode.QM4;
+                case ConfigRefValueSettingsModel.QuadrantMode.Q4Only:
+                    retMode = QuadrantMode.Q4;
                     break;
                 default:
                     success = false;
@@ -430,14 +430,14 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             // added to both switches, or a value read from the device cannot be written back.
             switch (netMode)
             {
-                case QuadrantMode.QM1:
-                    retMode = ConfigRefValueSettingsModel.QuadrantMode.QM1;
+                case QuadrantMode.Q1:
+                    retMode = ConfigRefValueSettingsModel.QuadrantMode.Q1Only;
                     break;
-                case QuadrantMode.QM2:
-                    retMode = ConfigRefValueSettingsModel.QuadrantMode.QM2;
+                case QuadrantMode.Bidirectional:
+                    retMode = ConfigRefValueSettingsModel.QuadrantMode.Bidirectional;
                     break;
-                case QuadrantMode.QM4:
-                    retMode = ConfigRefValueSettingsModel.QuadrantMode.QM4;
+                case QuadrantMode.Q4:
+                    retMode = ConfigRefValueSettingsModel.QuadrantMode.Q4Only;
                     break;
                 default:
                     Log.LogError($"ConfigRefValueSettingsBrokerDev:WebToNetQuadrantModeConverter could not convert NetApi Quadrantmode {netMode} to webAPI mode");

@@ -408,9 +408,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         public override (bool, ReferenceValueOrigin) GetReferenceVoltageSource()
         {
             bool ok = false;
-            // Front is only a placeholder for the failure path. Check ok, because a genuine Front
-            // origin and a failed read both return Front.
-            ReferenceValueOrigin source = ReferenceValueOrigin.Front;
+            // ConstantZero is only a placeholder for the failure path. Check ok, because a genuine
+            // ConstantZero origin and a failed read both return ConstantZero.
+            ReferenceValueOrigin source = ReferenceValueOrigin.ConstantZero;
 
             try
             {
@@ -445,7 +445,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         public override (bool, ReferenceValueOrigin) GetVoltageMinimumSource()
         {
             bool ok = false;
-            ReferenceValueOrigin source = ReferenceValueOrigin.Front;
+            ReferenceValueOrigin source = ReferenceValueOrigin.ConstantZero;
 
             try
             {
@@ -480,7 +480,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         public override (bool, ReferenceValueOrigin) GetVoltageMaximumSource()
         {
             bool ok = false;
-            ReferenceValueOrigin source = ReferenceValueOrigin.Front;
+            ReferenceValueOrigin source = ReferenceValueOrigin.ConstantZero;
 
             try
             {
@@ -691,7 +691,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         public override (bool, ReferenceValueOrigin) GetReferenceCurrentSource()
         {
             bool ok = false;
-            ReferenceValueOrigin source = ReferenceValueOrigin.Front;
+            ReferenceValueOrigin source = ReferenceValueOrigin.ConstantZero;
 
             try
             {
@@ -726,7 +726,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         public override (bool, ReferenceValueOrigin) GetCurrentMinimumSource()
         {
             bool ok = false;
-            ReferenceValueOrigin source = ReferenceValueOrigin.Front;
+            ReferenceValueOrigin source = ReferenceValueOrigin.ConstantZero;
 
             try
             {
@@ -761,7 +761,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         public override (bool, ReferenceValueOrigin) GetCurrentMaximumSource()
         {
             bool ok = false;
-            ReferenceValueOrigin source = ReferenceValueOrigin.Front;
+            ReferenceValueOrigin source = ReferenceValueOrigin.ConstantZero;
 
             try
             {
@@ -991,7 +991,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         public override (bool, ReferenceValueOrigin) GetReferencePowerSource()
         {
             bool ok = false;
-            ReferenceValueOrigin source = ReferenceValueOrigin.Front;
+            ReferenceValueOrigin source = ReferenceValueOrigin.ConstantZero;
 
             try
             {
@@ -1026,7 +1026,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         public override (bool, ReferenceValueOrigin) GetPowerMinimumSource()
         {
             bool ok = false;
-            ReferenceValueOrigin source = ReferenceValueOrigin.Front;
+            ReferenceValueOrigin source = ReferenceValueOrigin.ConstantZero;
 
             try
             {
@@ -1061,7 +1061,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         public override (bool, ReferenceValueOrigin) GetPowerMaximumSource()
         {
             bool ok = false;
-            ReferenceValueOrigin source = ReferenceValueOrigin.Front;
+            ReferenceValueOrigin source = ReferenceValueOrigin.ConstantZero;
 
             try
             {
@@ -1158,11 +1158,8 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                 if (sysChars != null)
                 {
                     var val = sysChars.GetMaximumLoadResistance();
-                    if (val != null)
-                    {
-                        limit = val.Value;
-                        ok = true;
-                    }
+                    limit = val;
+                    ok = true;
                 }
 
             }
@@ -1197,11 +1194,8 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                 if (sysChars != null)
                 {
                     var val = sysChars.GetMinimumLoadResistance();
-                    if (val != null)
-                    {
-                        limit = val.Value;
-                        ok = true;
-                    }
+                    limit = val;
+                    ok = true;
                 }
             }
             catch (Exception e)
@@ -1268,7 +1262,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         public override (bool, ReferenceValueOrigin) GetReferenceLoadResistanceSource()
         {
             bool ok = false;
-            ReferenceValueOrigin source = ReferenceValueOrigin.Front;
+            ReferenceValueOrigin source = ReferenceValueOrigin.ConstantZero;
 
             try
             {
@@ -1377,7 +1371,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         public override (bool, ReferenceValueOrigin) GetInternalResistanceSource()
         {
             bool ok = false;
-            ReferenceValueOrigin source = ReferenceValueOrigin.Front;
+            ReferenceValueOrigin source = ReferenceValueOrigin.ConstantZero;
 
             try
             {
@@ -1466,13 +1460,10 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                 if (sysChars != null)
                 {
                     var val = sysChars.GetMaximumInternalConductance();
-                    if (val != null)
-                    {
-                        // The limits are scaled with the same factor, so they can be compared
-                        // directly with the value from GetInternalConductance.
-                        limit = val.Value * MilliToSiemensFactor;
-                        ok = true;
-                    }
+                    // The limits are scaled with the same factor, so they can be compared
+                    // directly with the value from GetInternalConductance.
+                    limit = val * MilliToSiemensFactor;
+                    ok = true;
                 }
             }
             catch (Exception e)
@@ -1494,11 +1485,8 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                 if (sysChars != null)
                 {
                     var val = sysChars.GetMinimumInternalConductance();
-                    if (val != null)
-                    {
-                        limit = val.Value * MilliToSiemensFactor;
-                        ok = true;
-                    }
+                    limit = val * MilliToSiemensFactor;
+                    ok = true;
                 }
             }
             catch (Exception e)
@@ -1512,7 +1500,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         public override (bool, ReferenceValueOrigin) GetInternalConductanceSource()
         {
             bool ok = false;
-            ReferenceValueOrigin source = ReferenceValueOrigin.Front;
+            ReferenceValueOrigin source = ReferenceValueOrigin.ConstantZero;
 
             try
             {
@@ -1602,7 +1590,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         public override (bool, ReferenceValueOrigin) GetControlModeSource()
         {
             bool ok = false;
-            ReferenceValueOrigin source = ReferenceValueOrigin.Front;
+            ReferenceValueOrigin source = ReferenceValueOrigin.ConstantZero;
 
             try
             {
@@ -1637,9 +1625,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         public override (bool, ControllerStatus) GetActControllerStatus()
         {
             bool ok = false;
-            // OutputOff is only a placeholder for the failure path. Check ok to tell it apart from
-            // a real OutputOff status.
-            ControllerStatus result = ControllerStatus.OutputOff;
+            // Off is only a placeholder for the failure path. Check ok to tell it apart from
+            // a real Off status.
+            ControllerStatus result = ControllerStatus.Off;
 
             try
             {
@@ -1759,7 +1747,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             try
             {
                 // This overload never signals failure, so an unknown service value is sent to the
-                // device as Off.
+                // device as Undefined.
                 Ixmeto.G5.Common.EquipmentUnderTestControlMode topConVal = ConvertLoadResistanceControlMode(newMode);
                 TopConReferenceValues?.SetEquipmentUnderTestControlMode(topConVal);
                 ok = true;
@@ -1775,7 +1763,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         public override (bool, ReferenceValueOrigin) GetEquipmentUnderTestControlModeSource()
         {
             bool ok = false;
-            ReferenceValueOrigin source = ReferenceValueOrigin.Front;
+            ReferenceValueOrigin source = ReferenceValueOrigin.ConstantZero;
 
             try
             {
@@ -1824,17 +1812,17 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
             switch (mode)
             {
-                case Ixmeto.G5.Common.ControllerMode.Voltage:
-                    result = ControlMode.Voltage;
+                case Ixmeto.G5.Common.ControllerMode.VoltageControlled:
+                    result = ControlMode.VoltageControlled;
                     break;
-                case Ixmeto.G5.Common.ControllerMode.Current:
-                    result = ControlMode.Current;
+                case Ixmeto.G5.Common.ControllerMode.CurrentControlled:
+                    result = ControlMode.CurrentControlled;
                     break;
-                case Ixmeto.G5.Common.ControllerMode.Power:
-                    result = ControlMode.Power;
+                case Ixmeto.G5.Common.ControllerMode.PowerControlled:
+                    result = ControlMode.PowerControlled;
                     break;
-                case Ixmeto.G5.Common.ControllerMode.ResistanceControl:
-                    result = ControlMode.InternalResistance;
+                case Ixmeto.G5.Common.ControllerMode.ResistanceControlled:
+                    result = ControlMode.ResistanceControlled;
                     break;
                 default:
                     break;
@@ -1848,27 +1836,27 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// </summary>
         private (bool ok, ControllerMode mode) ConvertControlMode(ControlMode mode)
         {
-            // Power here is only the placeholder returned alongside success == false. It must not
+            // PowerControlled here is only the placeholder returned alongside success == false. It must not
             // be applied to the device.
-            ControllerMode result = Ixmeto.G5.Common.ControllerMode.Power;
+            ControllerMode result = Ixmeto.G5.Common.ControllerMode.PowerControlled;
             bool success = false;
 
             switch (mode)
             {
-                case ControlMode.Voltage:
-                    result = Ixmeto.G5.Common.ControllerMode.Voltage;
+                case ControlMode.VoltageControlled:
+                    result = Ixmeto.G5.Common.ControllerMode.VoltageControlled;
                     success = true;
                     break;
-                case ControlMode.Current:
-                    result = Ixmeto.G5.Common.ControllerMode.Current;
+                case ControlMode.CurrentControlled:
+                    result = Ixmeto.G5.Common.ControllerMode.CurrentControlled;
                     success = true;
                     break;
-                case ControlMode.Power:
-                    result = Ixmeto.G5.Common.ControllerMode.Power;
+                case ControlMode.PowerControlled:
+                    result = Ixmeto.G5.Common.ControllerMode.PowerControlled;
                     success = true;
                     break;
-                case ControlMode.InternalResistance:
-                    result = Ixmeto.G5.Common.ControllerMode.ResistanceControl;
+                case ControlMode.ResistanceControlled:
+                    result = Ixmeto.G5.Common.ControllerMode.ResistanceControlled;
                     success = true;
                     break;
                 default:
@@ -1883,16 +1871,16 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// </summary>
         private EutControlMode ConvertLoadResistanceControlMode(Ixmeto.G5.Common.EquipmentUnderTestControlMode mode)
         {
-            // Any device value other than Off or On yields default(EutControlMode).
+            // Any device value other than VoltageControlled or CurrentControlled yields default(EutControlMode).
             EutControlMode result = default(EutControlMode);
 
             switch (mode)
             {
-                case Ixmeto.G5.Common.EquipmentUnderTestControlMode.Off:
-                    result = EutControlMode.Off;
+                case Ixmeto.G5.Common.EquipmentUnderTestControlMode.VoltageControlled:
+                    result = EutControlMode.VoltageControlled;
                     break;
-                case Ixmeto.G5.Common.EquipmentUnderTestControlMode.On:
-                    result = EutControlMode.On;
+                case Ixmeto.G5.Common.EquipmentUnderTestControlMode.CurrentControlled:
+                    result = EutControlMode.CurrentControlled;
                     break;
                 default:
                     break;
@@ -1906,17 +1894,17 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// </summary>
         private Ixmeto.G5.Common.EquipmentUnderTestControlMode ConvertLoadResistanceControlMode(EutControlMode mode)
         {
-            // Off is the fallback, so any unlisted service value switches the EUT control mode
-            // off.
-            Ixmeto.G5.Common.EquipmentUnderTestControlMode result = Ixmeto.G5.Common.EquipmentUnderTestControlMode.Off;
+            // Undefined is the fallback, so any unlisted service value sets the EUT control mode
+            // to Undefined.
+            Ixmeto.G5.Common.EquipmentUnderTestControlMode result = Ixmeto.G5.Common.EquipmentUnderTestControlMode.Undefined;
 
             switch (mode)
             {
-                case EutControlMode.Off:
-                    result = Ixmeto.G5.Common.EquipmentUnderTestControlMode.Off;
+                case EutControlMode.VoltageControlled:
+                    result = Ixmeto.G5.Common.EquipmentUnderTestControlMode.VoltageControlled;
                     break;
-                case EutControlMode.On:
-                    result = Ixmeto.G5.Common.EquipmentUnderTestControlMode.On;
+                case EutControlMode.CurrentControlled:
+                    result = Ixmeto.G5.Common.EquipmentUnderTestControlMode.CurrentControlled;
                     break;
                 default:
                     break;
@@ -1927,7 +1915,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
         private (bool ok, ReferenceValueOrigin origin) ConvertReferenceValueOrigin(Ixmeto.G5.Common.ReferenceValueOrigin topConOrigin)
         {
-            ReferenceValueOrigin convertedValue = ReferenceValueOrigin.Front;
+            ReferenceValueOrigin convertedValue = ReferenceValueOrigin.ConstantZero;
 
             // The default branch is the only path that clears success. Every listed origin maps
             // one-to-one onto a service origin.
@@ -1935,25 +1923,22 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
             switch (topConOrigin)
             {
-                case Ixmeto.G5.Common.ReferenceValueOrigin.DeviceKeyboard:
-                    // DeviceKeyboard is equal to the local panel which is equal to Front.
-                    convertedValue = ReferenceValueOrigin.Front;
+                case Ixmeto.G5.Common.ReferenceValueOrigin.ConstantZero:
+                    convertedValue = ReferenceValueOrigin.ConstantZero;
                     break;
-                case Ixmeto.G5.Common.ReferenceValueOrigin.Remote:
-                    // Remote is equal to the remote panel which is equal to Remote.
-                    convertedValue = ReferenceValueOrigin.Remote;
+                case Ixmeto.G5.Common.ReferenceValueOrigin.AnalogDigitalInterface:
+                    // The analog or digital interface of the device.
+                    convertedValue = ReferenceValueOrigin.AnalogDigitalInterface;
                     break;
-                case Ixmeto.G5.Common.ReferenceValueOrigin.System:
-                    // System is equal to the host software, for ex. Harmony, which is equal to Host.
-                    convertedValue = ReferenceValueOrigin.Host;
+                case Ixmeto.G5.Common.ReferenceValueOrigin.TalkInterface:
+                    // The Talk interface: the host software, the HMI or this Web API.
+                    convertedValue = ReferenceValueOrigin.TalkInterface;
                     break;
-                case Ixmeto.G5.Common.ReferenceValueOrigin.Modulation:
-                    // Modulation is equal to modulation which is equal to Modulation.
-                    convertedValue = ReferenceValueOrigin.Modulation;
+                case Ixmeto.G5.Common.ReferenceValueOrigin.FunctionGenerator:
+                    convertedValue = ReferenceValueOrigin.FunctionGenerator;
                     break;
-                case Ixmeto.G5.Common.ReferenceValueOrigin.Limit:
-                    // Limit is equal to limit which is equal to Limit.
-                    convertedValue = ReferenceValueOrigin.Limit;
+                case Ixmeto.G5.Common.ReferenceValueOrigin.Hil:
+                    convertedValue = ReferenceValueOrigin.Hil;
                     break;
                 default:
                     success = false;
@@ -1967,45 +1952,45 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
         private (bool ok, ControllerStatus status) ConvertControllerStatus(Ixmeto.G5.Common.ControllerStatus topConControllerStatus)
         {
-            // OutputOff is the fallback for unknown statuses and is reported together with success
+            // Off is the fallback for unknown statuses and is reported together with success
             // == false. Every listed status maps one-to-one.
-            ControllerStatus convertedStatus = ControllerStatus.OutputOff;
+            ControllerStatus convertedStatus = ControllerStatus.Off;
             var success = true;
 
             switch (topConControllerStatus)
             {
-                case Ixmeto.G5.Common.ControllerStatus.OutputOff:
-                    convertedStatus = ControllerStatus.OutputOff;
+                case Ixmeto.G5.Common.ControllerStatus.Off:
+                    convertedStatus = ControllerStatus.Off;
                     break;
-                case Ixmeto.G5.Common.ControllerStatus.VoltageControl:
-                    convertedStatus = ControllerStatus.VoltageControl;
+                case Ixmeto.G5.Common.ControllerStatus.VoltageControlMinimum:
+                    convertedStatus = ControllerStatus.VoltageControlMinimum;
                     break;
-                case Ixmeto.G5.Common.ControllerStatus.CurrentControl:
-                    convertedStatus = ControllerStatus.CurrentControl;
+                case Ixmeto.G5.Common.ControllerStatus.VoltageControlSet:
+                    convertedStatus = ControllerStatus.VoltageControlSet;
                     break;
-                case Ixmeto.G5.Common.ControllerStatus.PowerControl:
-                    convertedStatus = ControllerStatus.PowerControl;
+                case Ixmeto.G5.Common.ControllerStatus.VoltageControlMaximum:
+                    convertedStatus = ControllerStatus.VoltageControlMaximum;
                     break;
-                case Ixmeto.G5.Common.ControllerStatus.VoltageLimitControl:
-                    convertedStatus = ControllerStatus.VoltageLimitControl;
+                case Ixmeto.G5.Common.ControllerStatus.CurrentControlMinimum:
+                    convertedStatus = ControllerStatus.CurrentControlMinimum;
                     break;
-                case Ixmeto.G5.Common.ControllerStatus.CurrentLimitControl:
-                    convertedStatus = ControllerStatus.CurrentLimitControl;
+                case Ixmeto.G5.Common.ControllerStatus.CurrentControlSet:
+                    convertedStatus = ControllerStatus.CurrentControlSet;
                     break;
-                case Ixmeto.G5.Common.ControllerStatus.PowerLimitControl:
-                    convertedStatus = ControllerStatus.PowerLimitControl;
+                case Ixmeto.G5.Common.ControllerStatus.CurrentControlMaximum:
+                    convertedStatus = ControllerStatus.CurrentControlMaximum;
                     break;
-                case Ixmeto.G5.Common.ControllerStatus.Protected:
-                    convertedStatus = ControllerStatus.Protected;
+                case Ixmeto.G5.Common.ControllerStatus.PowerControlMinimum:
+                    convertedStatus = ControllerStatus.PowerControlMinimum;
                     break;
-                case Ixmeto.G5.Common.ControllerStatus.Transition:
-                    convertedStatus = ControllerStatus.Transition;
+                case Ixmeto.G5.Common.ControllerStatus.PowerControlSet:
+                    convertedStatus = ControllerStatus.PowerControlSet;
                     break;
-                case Ixmeto.G5.Common.ControllerStatus.Error:
-                    convertedStatus = ControllerStatus.Error;
+                case Ixmeto.G5.Common.ControllerStatus.PowerControlMaximum:
+                    convertedStatus = ControllerStatus.PowerControlMaximum;
                     break;
-                case Ixmeto.G5.Common.ControllerStatus.ResistanceControl:
-                    convertedStatus = ControllerStatus.ResistanceControl;
+                case Ixmeto.G5.Common.ControllerStatus.ResistanceControlSet:
+                    convertedStatus = ControllerStatus.ResistanceControlSet;
                     break;
                 default:
                     success = false;

@@ -57,23 +57,15 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             AppType = default;
 
             // determine topcon specific info
-            if ((settings.ModuleType == HmiWebApiSettings.HmiModuleType.Hmi) || (settings.ModuleType == HmiWebApiSettings.HmiModuleType.HmiWithSim))
+            if (settings.ModuleType == HmiWebApiSettings.HmiModuleType.Hmi)
             {
-                AppType = ApplicationType.TopLevel;
-            }
-            else if (settings.ModuleType == HmiWebApiSettings.HmiModuleType.Ictm)
-            {
-                AppType = ApplicationType.Ictm;
-            }
-            else if (settings.ModuleType == HmiWebApiSettings.HmiModuleType.FindMe)
-            {
-                AppType = ApplicationType.FindMe;
+                AppType = ApplicationType.G5HMI;
             }
             else
             {
-                // Unknown module types fall back to top level, logged as fatal but without
-                // stopping construction.
-                AppType = ApplicationType.TopLevel;
+                // Unknown module types fall back to the HMI application, logged as fatal but
+                // without stopping construction.
+                AppType = ApplicationType.G5HMI;
                 Log.LogFatal(
                                 $"{nameof(DeviceInfoValueBrokerDev)}.ctor: " +
                                 $"{nameof(settings)} contain invalid module type {settings.ModuleType}. " +

@@ -484,12 +484,12 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         }
 
         /// <summary>
-        /// Failure returns AccessMode_NotSet, which is also a valid mode, so callers must check
+        /// Failure returns Single, which is also a valid mode, so callers must check
         /// success before using the mode.
         /// </summary>
         public override (bool, SystemModel.ActiveInterfaceAccessMode) GetActiveInterfaceAccessMode()
         {
-            SystemModel.ActiveInterfaceAccessMode mode = SystemModel.ActiveInterfaceAccessMode.AccessMode_NotSet;
+            SystemModel.ActiveInterfaceAccessMode mode = SystemModel.ActiveInterfaceAccessMode.Single;
             bool success = false;
 
             if (ConnectionManager.IsConnectedToTopConDevice() && G5ActiveInterface is not null)
@@ -525,7 +525,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                     ActiveInterfaceInformationDetails netApyInfo = G5ActiveInterface.GetActiveInterfaceInformation();
                     if (netApyInfo is not null)
                     {
-                        info = new ActiveInterfaceInfo(netApyInfo.InterfaceId, netApyInfo.Name, netApyInfo.IsConnected);
+                        info = new ActiveInterfaceInfo((SystemModel.ActiveInterfaceId)netApyInfo.InterfaceId, netApyInfo.Name, netApyInfo.IsConnected);
                         success = true;
                     }
                     else
@@ -560,7 +560,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                         list = new(netApyInfoList.Count);
                         foreach (var netApiInfo in netApyInfoList)
                         {
-                            list.Add(new ActiveInterfaceInfo(netApiInfo.InterfaceId, netApiInfo.Name, netApiInfo.IsConnected));
+                            list.Add(new ActiveInterfaceInfo((SystemModel.ActiveInterfaceId)netApiInfo.InterfaceId, netApiInfo.Name, netApiInfo.IsConnected));
                         }
                         success = true;
                     }
@@ -634,11 +634,11 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                         }
                         else if (inc.Type == Ixmeto.Common.IncidentType.Warning)
                         {
-                            webApiinc.Type = Incident.IncidentType.warning;
+                            webApiinc.Type = Incident.IncidentType.Warning;
                         }
                         else if (inc.Type == Ixmeto.Common.IncidentType.Error)
                         {
-                            webApiinc.Type = Incident.IncidentType.error;
+                            webApiinc.Type = Incident.IncidentType.Error;
                         }
 
                         // The group goes out as its numeric enum value, and the code as
@@ -783,7 +783,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         }
 
         /// <summary>
-        /// AppContinue is the fallback state on every failure path, and ConvertSystemState returns
+        /// Undefined is the fallback state on every failure path, and ConvertSystemState returns
         /// it for unknown states, so success must be checked first.
         /// </summary>
         public override (bool, SystemModel.G5SystemState) GetTopConSystemState()
@@ -799,10 +799,10 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                 catch (Exception e)
                 {
                     Log.LogError($"SystemValueBrokerDev.GetTopConSystemState caught error {e.Message}");
-                    return (false, SystemModel.G5SystemState.G5SystemStateAppContinue);
+                    return (false, SystemModel.G5SystemState.Undefined);
                 }
             }
-            return (false, SystemModel.G5SystemState.G5SystemStateAppContinue);
+            return (false, SystemModel.G5SystemState.Undefined);
         }
 
         /// <summary>
@@ -822,10 +822,10 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                 catch (Exception e)
                 {
                     Log.LogError($"SystemValueBrokerDev.GetResidualVoltageState caught error {e.Message}");
-                    return (false, SystemModel.ResidualVoltageState.ResidualVoltageState_Unknown);
+                    return (false, SystemModel.ResidualVoltageState.Unknown);
                 }
             }
-            return (false, SystemModel.ResidualVoltageState.ResidualVoltageState_Unknown);
+            return (false, SystemModel.ResidualVoltageState.Unknown);
         }
 
         /// <summary>
@@ -1014,12 +1014,12 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         }
 
         /// <summary>
-        /// Primary is returned with success false on every failure, so it is not a real reading
+        /// Master is returned with success false on every failure, so it is not a real reading
         /// unless success is true.
         /// </summary>
         public override (bool, SystemModel.DeviceRole) GetTopConDeviceRole()
         {
-            SystemModel.DeviceRole hmiRole = SystemModel.DeviceRole.Primary;
+            SystemModel.DeviceRole hmiRole = SystemModel.DeviceRole.Master;
             bool success = false;
             if (TopConSystemState is not null)
             {
@@ -1152,13 +1152,13 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         }
 
         /// <summary>
-        /// Vsys is the default when the query fails, so the type is meaningful only when success is
+        /// Performance is the default when the query fails, so the type is meaningful only when success is
         /// true.
         /// </summary>
         public override (bool, G5ProductTypeEnum) GetTopConProductType()
         {
             bool success = false;
-            G5ProductTypeEnum prodType = G5ProductTypeEnum.Vsys;
+            G5ProductTypeEnum prodType = G5ProductTypeEnum.Performance;
 
             if (ConnectionManager.IsConnectedToTopConDevice())
             {
@@ -1172,7 +1172,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                         {
                             DeviceInformation info  = device.GetInformation();
                             // Success follows the conversion, so an unknown product type gives
-                            // false while still reporting Vsys.
+                            // false while still reporting Performance.
                             var (valid, type) = ConvertTopConProductType(info.GetProductType());
                             prodType = type;
                             success = valid;
@@ -1369,23 +1369,23 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
         #region private helpers
         /// <summary>
-        /// Maps the device access mode to the web model. Unknown values return NotSet with valid
-        /// false.
+        /// Maps the device access mode to the web model. Unknown values (NotDefined too) return
+        /// Single with valid false.
         /// </summary>
         private (bool, SystemModel.ActiveInterfaceAccessMode mode) ConvertAccessMode(G5.Common.ActiveInterfaceAccessMode netAccessMode)
         {
-            SystemModel.ActiveInterfaceAccessMode activeInterfaceAccessMode = SystemModel.ActiveInterfaceAccessMode.AccessMode_NotSet;
+            SystemModel.ActiveInterfaceAccessMode activeInterfaceAccessMode = SystemModel.ActiveInterfaceAccessMode.Single;
             bool valid = true;
             switch (netAccessMode)
             { 
-                case G5.Common.ActiveInterfaceAccessMode.ActiveInterfaceAccessMode_RemoteExclusiveControl:
-                    activeInterfaceAccessMode = SystemModel.ActiveInterfaceAccessMode.AccessMode_RemoteExclusiveControl;
+                case G5.Common.ActiveInterfaceAccessMode.Single:
+                    activeInterfaceAccessMode = SystemModel.ActiveInterfaceAccessMode.Single;
                     break;
-                case G5.Common.ActiveInterfaceAccessMode.ActiveInterfaceAccessMode_RemoteSupervision:
-                    activeInterfaceAccessMode = SystemModel.ActiveInterfaceAccessMode.AccessMode_RemoteSupervision;
+                case G5.Common.ActiveInterfaceAccessMode.Locked:
+                    activeInterfaceAccessMode = SystemModel.ActiveInterfaceAccessMode.Locked;
                     break;
-                case G5.Common.ActiveInterfaceAccessMode.ActiveInterfaceAccessMode_NotSet:
-                    activeInterfaceAccessMode = SystemModel.ActiveInterfaceAccessMode.AccessMode_NotSet;
+                case G5.Common.ActiveInterfaceAccessMode.Multi:
+                    activeInterfaceAccessMode = SystemModel.ActiveInterfaceAccessMode.Multi;
                     break;
                 default:
                     valid = false;
@@ -1399,18 +1399,18 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// </summary>
         private (bool, G5.Common.ActiveInterfaceAccessMode) ConvertAccessMode(SystemModel.ActiveInterfaceAccessMode hmiAccessMode)
         {
-            G5.Common.ActiveInterfaceAccessMode activeInterfaceAccessMode = G5.Common.ActiveInterfaceAccessMode.ActiveInterfaceAccessMode_NotSet;
+            G5.Common.ActiveInterfaceAccessMode activeInterfaceAccessMode = G5.Common.ActiveInterfaceAccessMode.NotDefined;
             bool valid = true;
             switch(hmiAccessMode)
             { 
-                case SystemModel.ActiveInterfaceAccessMode.AccessMode_RemoteExclusiveControl:
-                    activeInterfaceAccessMode = G5.Common.ActiveInterfaceAccessMode.ActiveInterfaceAccessMode_RemoteExclusiveControl;
+                case SystemModel.ActiveInterfaceAccessMode.Single:
+                    activeInterfaceAccessMode = G5.Common.ActiveInterfaceAccessMode.Single;
                     break;
-                case SystemModel.ActiveInterfaceAccessMode.AccessMode_RemoteSupervision:
-                    activeInterfaceAccessMode = G5.Common.ActiveInterfaceAccessMode.ActiveInterfaceAccessMode_RemoteSupervision;
+                case SystemModel.ActiveInterfaceAccessMode.Locked:
+                    activeInterfaceAccessMode = G5.Common.ActiveInterfaceAccessMode.Locked;
                     break;
-                case SystemModel.ActiveInterfaceAccessMode.AccessMode_NotSet:
-                    activeInterfaceAccessMode = G5.Common.ActiveInterfaceAccessMode.ActiveInterfaceAccessMode_NotSet;
+                case SystemModel.ActiveInterfaceAccessMode.Multi:
+                    activeInterfaceAccessMode = G5.Common.ActiveInterfaceAccessMode.Multi;
                     break;
                 default:
                     valid = false;
@@ -1420,30 +1420,30 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         }
 
         /// <summary>
-        /// Only Primary and Secondary are valid. Any other value returns Primary as a placeholder
+        /// Only Master and Slave are valid. Any other value returns Master as a placeholder
         /// with valid false.
         /// </summary>
         private (bool, SystemModel.DeviceRole) ConvertDeviceRole(Ixmeto.Common.DeviceControl.Role netApiRole)
         {
-            SystemModel.DeviceRole role = SystemModel.DeviceRole.Primary;
+            SystemModel.DeviceRole role = SystemModel.DeviceRole.Master;
             bool valid = false;
 
             switch(netApiRole)
             {
-                case Ixmeto.Common.DeviceControl.Role.Primary:
+                case Ixmeto.Common.DeviceControl.Role.Master:
                     valid = true;
-                    role = SystemModel.DeviceRole.Primary;
+                    role = SystemModel.DeviceRole.Master;
                     break;
-                case Ixmeto.Common.DeviceControl.Role.Secondary:
+                case Ixmeto.Common.DeviceControl.Role.Slave:
                     valid = true;
-                    role = SystemModel.DeviceRole.Secondary;
+                    role = SystemModel.DeviceRole.Slave;
                     break;
             }
             return (valid, role);
         }
 
         /// <summary>
-        /// Every device state maps one to one. Unknown states return AppContinue with valid false,
+        /// Every device state maps one to one. Unknown states return Undefined with valid false,
         /// the same value the callers use for failure.
         /// </summary>
         private (bool valid, SystemModel.G5SystemState state) ConvertSystemState(G5State netApiState)
@@ -1453,32 +1453,35 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
             switch(netApiState)
             {
-                case G5State.G5StateIsSafe:
-                    hmiState = SystemModel.G5SystemState.G5SystemStateIsSafe;
+                case G5State.Undefined:
+                    hmiState = SystemModel.G5SystemState.Undefined;
                     break;
-                case G5State.G5StateIsReady:
-                    hmiState = SystemModel.G5SystemState.G5SystemStateIsReady;
+                case G5State.PowerUp:
+                    hmiState = SystemModel.G5SystemState.PowerUp;
                     break;
-                case G5State.G5StateIsOutput:
-                    hmiState = SystemModel.G5SystemState.G5SystemStateIsOutput;
+                case G5State.NotReady:
+                    hmiState = SystemModel.G5SystemState.NotReady;
                     break;
-                case G5State.G5StateIsWarning:
-                    hmiState = SystemModel.G5SystemState.G5SystemStateIsWarning;
+                case G5State.Ready:
+                    hmiState = SystemModel.G5SystemState.Ready;
                     break;
-                case G5State.G5StateIsWarningAndReady:
-                    hmiState = SystemModel.G5SystemState.G5SystemStateIsWarningAndReady;
+                case G5State.VoltageOnPrepare:
+                    hmiState = SystemModel.G5SystemState.VoltageOnPrepare;
                     break;
-                case G5State.G5StateIsWarningAndOutput:
-                    hmiState = SystemModel.G5SystemState.G5SystemStateIsWarningAndOutput;
+                case G5State.VoltageOn:
+                    hmiState = SystemModel.G5SystemState.VoltageOn;
                     break;
-                case G5State.G5StateIsError:
-                    hmiState = SystemModel.G5SystemState.G5SystemStateIsError;
+                case G5State.VoltageOnLeave:
+                    hmiState = SystemModel.G5SystemState.VoltageOnLeave;
                     break;
-                case G5State.G5StateIsAlarm:
-                    hmiState = SystemModel.G5SystemState.G5SystemStateIsAlarm;
+                case G5State.Test:
+                    hmiState = SystemModel.G5SystemState.Test;
+                    break;
+                case G5State.FirmwareUpdate:
+                    hmiState = SystemModel.G5SystemState.FirmwareUpdate;
                     break;
                 default:
-                    hmiState = SystemModel.G5SystemState.G5SystemStateAppContinue;
+                    hmiState = SystemModel.G5SystemState.Undefined;
                     valid = false;
                     break;
             }           
@@ -1492,22 +1495,22 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// </summary>
         private (bool valid, SystemModel.ResidualVoltageState rvState) ConvertResidualVoltageState(G5.ApplicationLogic.Base.System.ResidualVoltageState netApiRvState)
         {
-            SystemModel.ResidualVoltageState hmiState = SystemModel.ResidualVoltageState.ResidualVoltageState_Unknown;
+            SystemModel.ResidualVoltageState hmiState = SystemModel.ResidualVoltageState.Unknown;
             bool valid = true;
 
             switch(netApiRvState)
             {
-                case G5.ApplicationLogic.Base.System.ResidualVoltageState.ResidualVoltageState_Unknown:
-                    hmiState = SystemModel.ResidualVoltageState.ResidualVoltageState_Unknown;
+                case G5.ApplicationLogic.Base.System.ResidualVoltageState.Unknown:
+                    hmiState = SystemModel.ResidualVoltageState.Unknown;
                     break;
-                case G5.ApplicationLogic.Base.System.ResidualVoltageState.ResidualVoltageState_Ok:
-                    hmiState = SystemModel.ResidualVoltageState.ResidualVoltageState_Ok;
+                case G5.ApplicationLogic.Base.System.ResidualVoltageState.LevelNotExceeded:
+                    hmiState = SystemModel.ResidualVoltageState.LevelNotExceeded;
                     break;
-                case G5.ApplicationLogic.Base.System.ResidualVoltageState.ResidualVoltageState_Nok:
-                    hmiState = SystemModel.ResidualVoltageState.ResidualVoltageState_Nok;
+                case G5.ApplicationLogic.Base.System.ResidualVoltageState.LevelExceeded:
+                    hmiState = SystemModel.ResidualVoltageState.LevelExceeded;
                     break;
                 default:
-                    hmiState = SystemModel.ResidualVoltageState.ResidualVoltageState_Unknown;
+                    hmiState = SystemModel.ResidualVoltageState.Unknown;
                     valid = false;
                     break;
             }
@@ -1515,20 +1518,20 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         }
 
         /// <summary>
-        /// Unknown product types return Vsys with valid false and are logged here, so callers need
+        /// Unknown product types return Performance with valid false and are logged here, so callers need
         /// not log them again.
         /// </summary>
         private (bool success, G5ProductTypeEnum type) ConvertTopConProductType(G5.Common.ProductType netType)
         {
-            G5ProductTypeEnum productType = G5ProductTypeEnum.Vsys;
+            G5ProductTypeEnum productType = G5ProductTypeEnum.Performance;
             bool valid = true;
             switch(netType)
             {
-                case G5.Common.ProductType.TopCon:
-                    productType = G5ProductTypeEnum.Topcon;
+                case G5.Common.ProductType.IND:
+                    productType = G5ProductTypeEnum.IND;
                     break;
-                case G5.Common.ProductType.VariSys:
-                    productType = G5ProductTypeEnum.Vsys;
+                case G5.Common.ProductType.Performance:
+                    productType = G5ProductTypeEnum.Performance;
                     break;
                 default:
                     {

@@ -19,7 +19,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Extensions
             // callers must handle an empty name.
             switch (type)
             {
-                case ProductType.Industrial: returnValue = "G5.IND"; break;
+                case ProductType.IND: returnValue = "G5.IND"; break;
                 case ProductType.Performance: returnValue = "G5 Performance"; break;
                 default:
                     Log.LogError($"ProductTypeExtensions: Unknown ProductType :{type}");

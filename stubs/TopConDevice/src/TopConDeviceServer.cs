@@ -127,7 +127,7 @@ namespace TopConDevice
                     var body = new byte[size];
                     stream.ReadExactly(body);
                     var answer = (body.Sum(b => b) & 0xFF) == checksum
-                        ? Answer(body[head - 1], body[head..], withTarget)
+                        ? Answer(body[head - 1], body[head..])
                         : new[] { ResultChecksum };
 
                     var replyBody = body[..head].Concat(answer).ToArray();
@@ -161,7 +161,7 @@ namespace TopConDevice
         }
 
         /// <summary>Result code and data of the reply to one request (talk id and data d).</summary>
-        private byte[] Answer(byte talkId, byte[] d, bool withTarget)
+        private byte[] Answer(byte talkId, byte[] d)
         {
             if (talkId == 0x01)
             {
@@ -172,12 +172,14 @@ namespace TopConDevice
             byte[] data = null;
             switch (talkId)
             {
-                case 0x14 or 0x42 or 0x38 or 0x36 when d.Length >= (talkId is 0x38 or 0x36 ? (withTarget ? 5 : 4) : 3):
+                case 0x14 or 0x42 or 0x38 or 0x36 when d.Length >= (talkId is 0x38 or 0x36 ? 4 : 3):
+                    // block and string requests give the length in one byte (index/subindex calls)
+                    // or two bytes LE (IRequestData calls), whatever the frame layout
                     int length = talkId switch
                     {
                         0x14 => DataSize,
                         0x42 => 2 * DataSize,
-                        _ => withTarget ? d[3] | (d[4] << 8) : d[3],
+                        _ => d.Length == 4 ? d[3] : d[3] | (d[4] << 8),
                     };
                     // a string answers its stored characters, at most the number asked for
                     result = Store.Read(Index(d), d[2], talkId == 0x36 ? -1 : length, out data);

@@ -20,7 +20,7 @@ namespace Ixmeto.G5.Api.System.Internals
         {
             var request = new RequestData((ushort)_systemMediator.GetDeviceType(deviceId, boardId), (ushort)index, (byte)subIndex, (byte)deviceId, (byte)boardId);
             var valueItemHelper = _systemMediator.LogicSystem.ValueItemHelper;
-            CommResultT commResult = CommResultT.NoCommunication;
+            CommResultT commResult = CommResultT.Undefined;
             T value = default(T);
 
             switch (Type.GetTypeCode(typeof(T)))
@@ -84,7 +84,7 @@ namespace Ixmeto.G5.Api.System.Internals
                     break;
             }
 
-            if (commResult != CommResultT.CommunicationDone)
+            if (commResult != CommResultT.ESuccess)
             {
                 throw new ValueItemException(
                     $"Cannot read object from Device. DeviceId: 0x{deviceId:x} | BoardId: 0x{boardId:x} | Index: 0x{index:x} | {subIndex:x}.", commResult);
@@ -101,7 +101,7 @@ namespace Ixmeto.G5.Api.System.Internals
 
             commResult = _systemMediator.LogicSystem.ValueItemHelper.GetDataBlockValueFromDevice(callerId, request, out data, dataSize, _systemMediator.LogicSystem.TopConIo.TransferUnitSize);
 
-            if (commResult != CommResultT.CommunicationDone)
+            if (commResult != CommResultT.ESuccess)
             {
                 throw new ValueItemException(
                     $"Cannot read object from Device. DeviceId: 0x{deviceId:x} | BoardId: 0x{boardId:x} | Index: 0x{index:x} | {subIndex:x}.", commResult);

@@ -19,7 +19,7 @@ namespace Ixmeto.G5.Api.System.Internals
         {
             var request = new RequestData((ushort)_systemMediator.GetDeviceType(deviceId, boardId), (ushort)index, (byte)subIndex, (byte)deviceId, (byte)boardId);
             var valueItemHelper = _systemMediator.LogicSystem.ValueItemHelper;
-            CommResultT commResult = CommResultT.NoCommunication;
+            CommResultT commResult = CommResultT.Undefined;
 
             switch (Type.GetTypeCode(typeof(T)))
             {
@@ -60,7 +60,7 @@ namespace Ixmeto.G5.Api.System.Internals
                     break;
             }
 
-            if (commResult != CommResultT.CommunicationDone)
+            if (commResult != CommResultT.ESuccess)
             {
                 throw new ValueItemException(
                     $"Cannot write object to Device. DeviceId: 0x{deviceId:x} | BoardId: 0x{boardId:x} | Index: 0x{index:x} | {subIndex:x}.", commResult);
@@ -72,7 +72,7 @@ namespace Ixmeto.G5.Api.System.Internals
             var request = new RequestData((ushort)_systemMediator.GetDeviceType(deviceId, boardId), (ushort)index, (byte)subIndex, (byte)deviceId, (byte)boardId);
             CommResultT commResult = _systemMediator.LogicSystem.ValueItemHelper.SetDataBlockValueInDevice(callerId, request, data, _systemMediator.LogicSystem.TopConIo.TransferUnitSize);
 
-            if (commResult != CommResultT.CommunicationDone)
+            if (commResult != CommResultT.ESuccess)
             {
                 throw new ValueItemException(
                     $"Cannot write object to Device. DeviceId: 0x{deviceId:x} | BoardId: 0x{boardId:x} | Index: 0x{index:x} | {subIndex:x}.", commResult);

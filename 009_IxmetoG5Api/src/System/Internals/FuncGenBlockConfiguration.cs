@@ -52,26 +52,17 @@ namespace Ixmeto.G5.Api.System.Internals
             BlockSettings.UpdateValueOfProperty("BaseFunctionType");
             switch (BlockSettings.BaseFunctionType)
             {
-                case FunctionGeneratorWaveformInternal.BasicFunctionSine:
+                case FunctionGeneratorWaveformInternal.Sine:
                     return FunctionGeneratorFunctionType.Sine;
 
-                case FunctionGeneratorWaveformInternal.BasicFunctionQuasiSquare:
-                    return FunctionGeneratorFunctionType.QuasiSquare;
+                case FunctionGeneratorWaveformInternal.Rectangle:
+                    return FunctionGeneratorFunctionType.Rectangle;
 
-                case FunctionGeneratorWaveformInternal.BasicFunctionSaw:
-                    return FunctionGeneratorFunctionType.Saw;
-
-                case FunctionGeneratorWaveformInternal.BasicFunctionTriangle:
+                case FunctionGeneratorWaveformInternal.Triangle:
                     return FunctionGeneratorFunctionType.Triangle;
 
-                case FunctionGeneratorWaveformInternal.BasicFunctionPeakAligned:
-                    return FunctionGeneratorFunctionType.PeakAligned;
-
-                case FunctionGeneratorWaveformInternal.BasicFunctionConstant:
-                    return FunctionGeneratorFunctionType.Constant;
-
-                case FunctionGeneratorWaveformInternal.BasicFunctionEquation:
-                    return FunctionGeneratorFunctionType.Equation;
+                case FunctionGeneratorWaveformInternal.UserDefined:
+                    return FunctionGeneratorFunctionType.UserDefined;
 
                 // Any internal waveform without a public counterpart, such as a value added later,
                 // ends up here instead of being silently mapped to a wrong type.
@@ -92,31 +83,19 @@ namespace Ixmeto.G5.Api.System.Internals
             switch (functionType)
             {
                 case FunctionGeneratorFunctionType.Sine:
-                    waveformType = FunctionGeneratorWaveformInternal.BasicFunctionSine;
+                    waveformType = FunctionGeneratorWaveformInternal.Sine;
                     break;
 
-                case FunctionGeneratorFunctionType.QuasiSquare:
-                    waveformType = FunctionGeneratorWaveformInternal.BasicFunctionQuasiSquare;
-                    break;
-
-                case FunctionGeneratorFunctionType.Saw:
-                    waveformType = FunctionGeneratorWaveformInternal.BasicFunctionSaw;
+                case FunctionGeneratorFunctionType.Rectangle:
+                    waveformType = FunctionGeneratorWaveformInternal.Rectangle;
                     break;
 
                 case FunctionGeneratorFunctionType.Triangle:
-                    waveformType = FunctionGeneratorWaveformInternal.BasicFunctionTriangle;
+                    waveformType = FunctionGeneratorWaveformInternal.Triangle;
                     break;
 
-                case FunctionGeneratorFunctionType.PeakAligned:
-                    waveformType = FunctionGeneratorWaveformInternal.BasicFunctionPeakAligned;
-                    break;
-
-                case FunctionGeneratorFunctionType.Constant:
-                    waveformType = FunctionGeneratorWaveformInternal.BasicFunctionConstant;
-                    break;
-
-                case FunctionGeneratorFunctionType.Equation:
-                    waveformType = FunctionGeneratorWaveformInternal.BasicFunctionEquation;
+                case FunctionGeneratorFunctionType.UserDefined:
+                    waveformType = FunctionGeneratorWaveformInternal.UserDefined;
                     break;
 
                 default:
@@ -383,7 +362,7 @@ namespace Ixmeto.G5.Api.System.Internals
                     frequencySweepParameters.SweepTime,
                     frequencySweepParameters.BlockTime,
                     1,
-                    FunctionGeneratorSweepDwellMode.TimeBased,
+                    FunctionGeneratorSweepDwellMode.TimePerPoint,
                     1);
             }
             catch (ArgumentOutOfRangeException exception)
@@ -517,7 +496,7 @@ namespace Ixmeto.G5.Api.System.Internals
                 steadyFrequencySweepConfiguration.SweepTime,
                 steadyFrequencySweepConfiguration.BlockTime,
                 1,
-                FunctionGeneratorSweepDwellMode.TimeBased,
+                FunctionGeneratorSweepDwellMode.TimePerPoint,
                 1);
         }
 
@@ -528,7 +507,7 @@ namespace Ixmeto.G5.Api.System.Internals
         /// </summary>
         private void SetTimeStepFrequencySweepConfiguration(FunctionGeneratorSweepMode sweepMode, TimeStepFrequencySweepConfiguration timeStepFrequencySweepConfiguration)
         {
-            var dwellMode = FunctionGeneratorSweepDwellMode.TimeBased;
+            var dwellMode = FunctionGeneratorSweepDwellMode.TimePerPoint;
             var dwellPeriodsPerPoint = BlockSettings.FrequencySweepSettings.DwellPeriodsPerPoint;
 
             // The sweep time must be computed before saving, because SaveSweepSettings takes it as
@@ -559,7 +538,7 @@ namespace Ixmeto.G5.Api.System.Internals
         /// </summary>
         private void SetPeriodsStepFrequencySweepConfiguration(FunctionGeneratorSweepMode sweepMode, PeriodsStepFrequencySweepConfiguration periodsStepFrequencySweepConfiguration)
         {
-            var dwellMode = FunctionGeneratorSweepDwellMode.PeriodBased;
+            var dwellMode = FunctionGeneratorSweepDwellMode.PeriodsPerPoint;
             var dwellTimePerPoint = BlockSettings.FrequencySweepSettings.DwellTimePerPoint;
 
             var sweepTime = BlockSettings.FrequencySweepSettings.CalculateSweepTime(dwellMode, sweepMode,
@@ -651,7 +630,7 @@ namespace Ixmeto.G5.Api.System.Internals
                     peakSweepParameters.SweepTime,
                     peakSweepParameters.BlockTime,
                     1,
-                    FunctionGeneratorSweepDwellMode.TimeBased,
+                    FunctionGeneratorSweepDwellMode.TimePerPoint,
                     1);
             }
             catch (ArgumentOutOfRangeException exception)
@@ -756,7 +735,7 @@ namespace Ixmeto.G5.Api.System.Internals
                 steadyPeakSweepConfiguration.SweepTime,
                 steadyPeakSweepConfiguration.BlockTime,
                 1,
-                FunctionGeneratorSweepDwellMode.TimeBased,
+                FunctionGeneratorSweepDwellMode.TimePerPoint,
                 1);
         }
 
@@ -767,7 +746,7 @@ namespace Ixmeto.G5.Api.System.Internals
         /// </summary>
         private void SetTimeStepPeakSweepConfiguration(FunctionGeneratorSweepMode sweepMode, TimeStepPeakSweepConfiguration timeStepPeakSweepConfiguration)
         {
-            var dwellMode = FunctionGeneratorSweepDwellMode.TimeBased;
+            var dwellMode = FunctionGeneratorSweepDwellMode.TimePerPoint;
 
             var sweepTime = BlockSettings.PeakSweepSettings.CalculateSweepTime(dwellMode, sweepMode,
                 timeStepPeakSweepConfiguration.StartValue, timeStepPeakSweepConfiguration.EndValue, timeStepPeakSweepConfiguration.DwellTimePerPoint,
@@ -784,7 +763,7 @@ namespace Ixmeto.G5.Api.System.Internals
                 sweepTime,
                 timeStepPeakSweepConfiguration.BlockTime,
                 1,
-                FunctionGeneratorSweepDwellMode.TimeBased,
+                FunctionGeneratorSweepDwellMode.TimePerPoint,
                 1);
         }
 

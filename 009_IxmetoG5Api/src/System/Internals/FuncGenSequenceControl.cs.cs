@@ -63,13 +63,13 @@ namespace Ixmeto.G5.Api.System.Internals
             // than a cached one.
             SequenceSettings.UpdateValueOfProperty("FuncGenTriggerMode");
 
-            // Only Disabled, EdgeSW and EdgeHW are mapped, and any other value throws
+            // Only VoltageOn, Manual and the external input are mapped, and any other value throws
             // NotImplementedException. A new mode has to be added here and in SetTriggerMode.
             switch (SequenceSettings.FuncGenTriggerMode)
             {
-                case FuncGenTriggerMode.Disabled:   return Common.FunctionGeneratorTriggerMode.Disabled;
-                case FuncGenTriggerMode.EdgeSW:     return Common.FunctionGeneratorTriggerMode.EdgeSW;
-                case FuncGenTriggerMode.EdgeHW:     return Common.FunctionGeneratorTriggerMode.EdgeHW;
+                case FuncGenTriggerMode.VoltageOn:   return Common.FunctionGeneratorTriggerMode.VoltageOn;
+                case FuncGenTriggerMode.Manual:     return Common.FunctionGeneratorTriggerMode.Manual;
+                case FuncGenTriggerMode.HighLevelExtern:     return Common.FunctionGeneratorTriggerMode.ExternalInput;
                 default: throw new NotImplementedException();
             }
         }
@@ -79,9 +79,9 @@ namespace Ixmeto.G5.Api.System.Internals
             FuncGenTriggerMode convertedTriggerMode;
             switch (triggerMode)
             {
-                case Common.FunctionGeneratorTriggerMode.Disabled:  convertedTriggerMode = FuncGenTriggerMode.Disabled;break;
-                case Common.FunctionGeneratorTriggerMode.EdgeSW:    convertedTriggerMode = FuncGenTriggerMode.EdgeSW;break;
-                case Common.FunctionGeneratorTriggerMode.EdgeHW:    convertedTriggerMode = FuncGenTriggerMode.EdgeHW;break;
+                case Common.FunctionGeneratorTriggerMode.VoltageOn:  convertedTriggerMode = FuncGenTriggerMode.VoltageOn;break;
+                case Common.FunctionGeneratorTriggerMode.Manual:    convertedTriggerMode = FuncGenTriggerMode.Manual;break;
+                case Common.FunctionGeneratorTriggerMode.ExternalInput:    convertedTriggerMode = FuncGenTriggerMode.HighLevelExtern;break;
                 default:            throw new NotImplementedException();
             }
 

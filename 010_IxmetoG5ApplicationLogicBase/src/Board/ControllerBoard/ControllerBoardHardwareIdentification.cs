@@ -35,7 +35,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
         }
 
         /// <summary>
-        /// Tries the base read first. If the connection is refused with L4ConnectionNotAllowed, the
+        /// Tries the base read first. If the connection is refused with ETalkResultRoutingProhibited, the
         /// adjustment object BoardIdAdjustment is read instead. Other ValueItemException results
         /// are not caught.
         /// </summary>

@@ -38,6 +38,15 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System.AcGridSettings
         /// <summary>
         /// Predefined_2
         /// </summary>
-        Predefined_2 = 6
+        Predefined_2 = 6,
+
+        /// <summary>
+        /// Grid code families of the extended AC grid mode (presets grouped as "others")
+        /// </summary>
+        Fundamental = 7,
+        Family1 = 8,
+        Family2 = 9,
+        Family3a = 10,
+        Family3b = 11
     }
 }

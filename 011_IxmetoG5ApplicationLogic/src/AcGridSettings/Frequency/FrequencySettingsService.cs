@@ -151,24 +151,24 @@ namespace Ixmeto.G5.ApplicationLogic.AcGridSettings.Frequency
 
          /// <summary>
          /// Built-in presets: two per nominal frequency, each limit given as a single fixed value.
-         /// For example, 50_1 spans 49.5 to 50.5 and 50_2 spans 49 to 51.
+         /// For example, Predefined_1 at 50 Hz spans 49.5 to 50.5 and Predefined_2 spans 49 to 51.
          /// </summary>
          private IList<IAcGridTolerance<AcGridFrequencyStandard>> GetLegacyPresets()
         {
             return new List<IAcGridTolerance<AcGridFrequencyStandard>>
             {
-                new AcGridTolerance<AcGridFrequencyStandard>(50f, AcGridFrequencyStandard.FrequencyStandard50_1, 
-                    new AcGridToleranceLimits(new AcGridLimit(new Limit(new Range<float>(49.5f, 49.5f), 49.5f), new Limit(new Range<float>(0.2f, 0.2f), 0.2f)),
-                        new AcGridLimit(new Limit(new Range<float>(50.5f, 50.5f), 50.5f), new Limit(new Range<float>(0.2f, 0.2f), 0.2f)))),
-                new AcGridTolerance<AcGridFrequencyStandard>(50f, AcGridFrequencyStandard.FrequencyStandard50_2, 
-                    new AcGridToleranceLimits(new AcGridLimit(new Limit(new Range<float>(49f, 49f), 49f), new Limit(new Range<float>(0.2f, 0.2f), 0.2f)),
-                        new AcGridLimit(new Limit(new Range<float>(51f, 51f), 51f), new Limit(new Range<float>(0.2f, 0.2f), 0.2f)))),
-                new AcGridTolerance<AcGridFrequencyStandard>(60f, AcGridFrequencyStandard.FrequencyStandard60_1, 
-                    new AcGridToleranceLimits(new AcGridLimit(new Limit(new Range<float>(59.5f, 59.5f), 59.5f), new Limit(new Range<float>(0.16f, 0.16f), 0.16f)),
-                        new AcGridLimit(new Limit(new Range<float>(60.5f, 60.5f), 60.5f), new Limit(new Range<float>(0.16f, 0.16f), 0.16f)))),
-                new AcGridTolerance<AcGridFrequencyStandard>(60f, AcGridFrequencyStandard.FrequencyStandard60_2, 
-                    new AcGridToleranceLimits(new AcGridLimit(new Limit(new Range<float>(59f, 59f), 59f), new Limit(new Range<float>(0.16f, 0.16f), 0.16f)),
-                        new AcGridLimit(new Limit(new Range<float>(61f, 61f), 61f), new Limit(new Range<float>(0.16f, 0.16f), 0.16f)))),
+                new AcGridTolerance<AcGridFrequencyStandard>(50f, AcGridFrequencyStandard.Predefined_1, 
+                    new AcGridToleranceLimits(new AcGridLimit(new Limit(new Range<float>(49.5f, 49.5f), 49.5f), new Limit(new Range<float>(0.2f, 0.2f), 0.2f), LimitNotificationOption.Error),
+                        new AcGridLimit(new Limit(new Range<float>(50.5f, 50.5f), 50.5f), new Limit(new Range<float>(0.2f, 0.2f), 0.2f), LimitNotificationOption.Error)), null),
+                new AcGridTolerance<AcGridFrequencyStandard>(50f, AcGridFrequencyStandard.Predefined_2, 
+                    new AcGridToleranceLimits(new AcGridLimit(new Limit(new Range<float>(49f, 49f), 49f), new Limit(new Range<float>(0.2f, 0.2f), 0.2f), LimitNotificationOption.Error),
+                        new AcGridLimit(new Limit(new Range<float>(51f, 51f), 51f), new Limit(new Range<float>(0.2f, 0.2f), 0.2f), LimitNotificationOption.Error)), null),
+                new AcGridTolerance<AcGridFrequencyStandard>(60f, AcGridFrequencyStandard.Predefined_1, 
+                    new AcGridToleranceLimits(new AcGridLimit(new Limit(new Range<float>(59.5f, 59.5f), 59.5f), new Limit(new Range<float>(0.16f, 0.16f), 0.16f), LimitNotificationOption.Error),
+                        new AcGridLimit(new Limit(new Range<float>(60.5f, 60.5f), 60.5f), new Limit(new Range<float>(0.16f, 0.16f), 0.16f), LimitNotificationOption.Error)), null),
+                new AcGridTolerance<AcGridFrequencyStandard>(60f, AcGridFrequencyStandard.Predefined_2, 
+                    new AcGridToleranceLimits(new AcGridLimit(new Limit(new Range<float>(59f, 59f), 59f), new Limit(new Range<float>(0.16f, 0.16f), 0.16f), LimitNotificationOption.Error),
+                        new AcGridLimit(new Limit(new Range<float>(61f, 61f), 61f), new Limit(new Range<float>(0.16f, 0.16f), 0.16f), LimitNotificationOption.Error)), null),
                                 
             };
         }

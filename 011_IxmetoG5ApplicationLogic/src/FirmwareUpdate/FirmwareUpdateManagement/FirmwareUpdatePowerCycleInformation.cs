@@ -1,4 +1,5 @@
 using Ixmeto.G5.Common;
+using Ixmeto.G5.DeviceControl;
 using System.Collections.Generic;
 
 namespace Ixmeto.G5.ApplicationLogic.FirmwareUpdate.FirmwareUpdateManagement

@@ -49,18 +49,18 @@ namespace Ixmeto.G5.ApplicationLogic.LicenseOptionsManager.LicenseFormatting
 
         private Func<LicensingData, bool> OnceActiveLicenseHasNowExpired => (LicensingData data) =>
         {
-            return !data.IsLicenseValid && data.LicensingFlags.HasFlag(Device.LicensingFlags.ONCE_ACTIVE);
+            return !data.IsLicenseValid && data.LicensingFlags.HasFlag(Base.Device.LicensingFlags.Elapsed);
         };
 
         private Func<LicensingData, bool> LicenseIsCorrupted => (LicensingData data) =>
         {
-            return data.LicensingFlags.HasFlag(Device.LicensingFlags.CORRUPTED);
+            return data.LicensingFlags.HasFlag(Base.Device.LicensingFlags.Corrupt);
         };
 
         private Func<LicensingData, bool> ActiveLicenseWithFlagInformation => (LicensingData data) =>
         {
-            return data.IsLicenseValid && (data.LicensingFlags.HasFlag(Device.LicensingFlags.INVALID_DATE) ||
-                                           data.LicensingFlags.HasFlag(Device.LicensingFlags.NOT_AVAILABLE) && !data.LicensingFlags.HasFlag(Device.LicensingFlags.CORRUPTED) && !data.LicensingFlags.HasFlag(Device.LicensingFlags.ONCE_ACTIVE));
+            return data.IsLicenseValid && (data.LicensingFlags.HasFlag(Base.Device.LicensingFlags.InvalidDate) ||
+                                           data.LicensingFlags.HasFlag(Base.Device.LicensingFlags.NotAvailable) && !data.LicensingFlags.HasFlag(Base.Device.LicensingFlags.Corrupt) && !data.LicensingFlags.HasFlag(Base.Device.LicensingFlags.Elapsed));
         };
         
         public Func<LicensingData, bool> FilterLimitedBaseLicense => (LicensingData license) =>

@@ -222,7 +222,7 @@ namespace Ixmeto.G5.ApplicationLogic.ParameterSet.ParameterSetManager
                 LoadUserLevel = parameter.LoadUserLevel,
                 StoreUserLevel = parameter.StoreUserLevel,
                 TimeStamp = parameter.TimeStamp,
-                LastEditedParameterSetDate = parameter.TimeStamp.ConvertToTimeStamp(),
+                LastEditedParameterSetDate = global::Ixmeto.Common.TimeStampConverter.ConvertToTimeStamp(parameter.TimeStamp),
             };
             // Both flags are computed here because the device information does not carry them; an
             // id of 0 matches no set.
