@@ -389,13 +389,13 @@ namespace Ixmeto.G5.WebAPI
                     services.AddSingleton<IHmiHwModuleHelper, LinuxArmHmiHwModuleHelper>();
                     services.AddSingleton<IOperatingSystemInfo, OperatingSystemInfoLinuxArm>();
                     break;
-                case EnvironmentHelper.RunningEnv.Linux:
+                case EnvironmentHelper.RunningEnv.Windows:
                 case EnvironmentHelper.RunningEnv.WindowsDesktopApplication:                    
                     services.AddSingleton<IMaintenanceWorker, MaintenanceWorkerDesktopLinux>();
                     services.AddSingleton<IHmiHwModuleHelper, DesktopHmiHwModuleHelper>();
                     services.AddSingleton<IOperatingSystemInfo, OperatingSystemInfoDummy>();
                     break;
-                case EnvironmentHelper.RunningEnv.Windows:
+                case EnvironmentHelper.RunningEnv.Linux:
                 case EnvironmentHelper.RunningEnv.Unknown:
                     services.AddSingleton<IMaintenanceWorker, MaintenanceWorkerDesktopWindows>();
                     services.AddSingleton<IHmiHwModuleHelper, DesktopHmiHwModuleHelper>();

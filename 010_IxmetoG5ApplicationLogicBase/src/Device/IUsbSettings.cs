@@ -1,4 +1,5 @@
 using System;
+using Ixmeto.Common.DeviceAccess.DeviceSearcher;
 
 namespace Ixmeto.G5.ApplicationLogic.Base.Device
 {

@@ -6,6 +6,7 @@ using Ixmeto.G5.DeviceControl;
 using Ixmeto.G5.DeviceControl.DeviceObjectItemMapping;
 using Ixmeto.G5.DeviceControl.ValueItems;
 using System;
+using Ixmeto.Common.DeviceAccess.DeviceSearcher;
 
 namespace Ixmeto.G5.ApplicationLogic.Base.Device;
 

@@ -62,10 +62,10 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 		{
 			Model = new Core.Models.FuncGen.FuncGenModel
 			{
-				ActualFuncGenState = Core.Models.FuncGen.FuncGenModel.FuncGenState.Stop,
-				SequenceFinishedBehaviour = Core.Models.FuncGen.FuncGenModel.FuncGenBehaviour.Stop,
+				ActualFuncGenState = Core.Models.FuncGen.FuncGenModel.FuncGenState.Disabled,
+				SequenceFinishedBehaviour = Core.Models.FuncGen.FuncGenModel.FuncGenBehaviour.VoltageOff,
 				BaseFunction = Core.Models.FuncGen.FuncGenModel.BaseFunctionType.Sine,
-				TriggerMode = Core.Models.FuncGen.FuncGenModel.FuncGenTrigger.Software,
+				TriggerMode = Core.Models.FuncGen.FuncGenModel.FuncGenTrigger.Manual,
 				PeakValue = 200.0f,
 				Frequency = 50.0f,
 				Offset = 0.0f,
@@ -90,7 +90,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 		public override (bool, Core.Models.FuncGen.FuncGenModel.FuncGenControlModeType) GetFuncGenControlMode()
 		{
 			var valueRead = false;
-			var controlMode = Core.Models.FuncGen.FuncGenModel.FuncGenControlModeType.None;
+			var controlMode = Core.Models.FuncGen.FuncGenModel.FuncGenControlModeType.Unknown;
 
 			if (ConnectionManager.IsConnectedToTopConDevice())
 			{
@@ -147,7 +147,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 		public override (bool, Core.Models.FuncGen.FuncGenModel.FuncGenState) GetFuncGenState()
 		{
 			var valueRead = false;
-			var state = Core.Models.FuncGen.FuncGenModel.FuncGenState.None;
+			var state = Core.Models.FuncGen.FuncGenModel.FuncGenState.Unknown;
 
 			if (ConnectionManager.IsConnectedToTopConDevice())
 			{
@@ -214,7 +214,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 		public override (bool, Core.Models.FuncGen.FuncGenModel.BaseFunctionType) GetBaseFunction()
 		{
 			var valueRead = false;
-			var baseFunction = Core.Models.FuncGen.FuncGenModel.BaseFunctionType.None;
+			var baseFunction = Core.Models.FuncGen.FuncGenModel.BaseFunctionType.Unknown;
 
 			if (ConnectionManager.IsConnectedToTopConDevice())
 			{
@@ -1188,7 +1188,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 		public override (bool, Core.Models.FuncGen.FuncGenModel.FuncGenTrigger) GetTriggerMode()
 		{
 			var valueRead = false;
-			var triggerMode = Core.Models.FuncGen.FuncGenModel.FuncGenTrigger.None;
+			var triggerMode = Core.Models.FuncGen.FuncGenModel.FuncGenTrigger.Unknown;
 
 			if (ConnectionManager.IsConnectedToTopConDevice())
 			{
@@ -1236,7 +1236,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 		public override (bool, Core.Models.FuncGen.FuncGenModel.FuncGenBehaviour) GetSequenceFinishedBehaviour()
 		{
 			var valueRead = false;
-			var behavior = Core.Models.FuncGen.FuncGenModel.FuncGenBehaviour.None;
+			var behavior = Core.Models.FuncGen.FuncGenModel.FuncGenBehaviour.Unknown;
 
 			if (ConnectionManager.IsConnectedToTopConDevice())
 			{
@@ -1429,7 +1429,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 		public override (bool, Core.Models.FuncGen.FuncGenModel.AapPhysicalQuantityInputType) GetAapPhysicalQuantityInput()
 		{
 			var valueRead = false;
-			var physicalQuantityInput = Core.Models.FuncGen.FuncGenModel.AapPhysicalQuantityInputType.None;
+			var physicalQuantityInput = Core.Models.FuncGen.FuncGenModel.AapPhysicalQuantityInputType.Unknown;
 
 			if (ConnectionManager.IsConnectedToTopConDevice())
 			{
@@ -1633,9 +1633,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 			{
 				FunctionPointList? funcPoints = null;
 				ReadValues();
-				// Function points are read only for the Function waveform. For every other
+				// Function points are read only for the UserDefined waveform. For every other
 				// waveform the helper gets null.
-				if (Model.BaseFunction == Core.Models.FuncGen.FuncGenModel.BaseFunctionType.Function)
+				if (Model.BaseFunction == Core.Models.FuncGen.FuncGenModel.BaseFunctionType.UserDefined)
 					funcPoints = ReadFunctionPointList();
 				var pointsPerPeriod = new FuncGenPreviewHelper(Model.PeriodTime, Model.BaseFunctionRepetition, Model.BlockRepetitions, Model.BaseFunction,
 					Model.Symmetry, Model.DelayBetweenBlockRepetitions, Model.ExponentialEnvelopeEnabled, funcPoints).CalcMinPointsPerPeriod();
@@ -1789,28 +1789,28 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 		// methods to convert transport object to dev types ----------------------------------
 		private (bool, FunctionGeneratorCommand) ConvertFuncGenCommand(Core.Models.FuncGen.FuncGenModel.FuncGenCommand apiCommand)
 		{
-			var command = FunctionGeneratorCommand.Start;
+			var command = FunctionGeneratorCommand.ManualStart;
 			var converted = true;
 
 			switch (apiCommand)
 			{
-				case Core.Models.FuncGen.FuncGenModel.FuncGenCommand.Start:
-					command = FunctionGeneratorCommand.Start;
+				case Core.Models.FuncGen.FuncGenModel.FuncGenCommand.ManualStart:
+					command = FunctionGeneratorCommand.ManualStart;
 					break;
-				case Core.Models.FuncGen.FuncGenModel.FuncGenCommand.Stop:
-					command = FunctionGeneratorCommand.Stop;
+				case Core.Models.FuncGen.FuncGenModel.FuncGenCommand.ManualStop:
+					command = FunctionGeneratorCommand.ManualStop;
 					break;
 				case Core.Models.FuncGen.FuncGenModel.FuncGenCommand.Pause:
 					command = FunctionGeneratorCommand.Pause;
 					break;
-				case Core.Models.FuncGen.FuncGenModel.FuncGenCommand.SoftwareTrigger:
-					command = FunctionGeneratorCommand.TriggerEvent;
+				case Core.Models.FuncGen.FuncGenModel.FuncGenCommand.Resume:
+					command = FunctionGeneratorCommand.Resume;
 					break;
-				case Core.Models.FuncGen.FuncGenModel.FuncGenCommand.Skip:
-					command = FunctionGeneratorCommand.Skip;
+				case Core.Models.FuncGen.FuncGenModel.FuncGenCommand.Enable:
+					command = FunctionGeneratorCommand.Enable;
 					break;
-				case Core.Models.FuncGen.FuncGenModel.FuncGenCommand.Restart:
-					command = FunctionGeneratorCommand.Restart;
+				case Core.Models.FuncGen.FuncGenModel.FuncGenCommand.Disable:
+					command = FunctionGeneratorCommand.Disable;
 					break;
 				default:
 					Log.LogError($"FuncGenValueBrokerDev.ConvertFuncGenCommand invalid api command: {apiCommand}");
@@ -1822,26 +1822,26 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 		}
 
 		/// <summary>
-		/// Device states without a case map to None, while GetFuncGenState still reports that the
+		/// Device states without a case map to Unknown, while GetFuncGenState still reports that the
 		/// read worked.
 		/// </summary>
 		private Core.Models.FuncGen.FuncGenModel.FuncGenState ConvertFuncGenState(FunctionGeneratorState devState)
 		{
-			var state = Core.Models.FuncGen.FuncGenModel.FuncGenState.None;
+			var state = Core.Models.FuncGen.FuncGenModel.FuncGenState.Unknown;
 
 			switch (devState)
 			{
-				case FunctionGeneratorState.Stopped:
-					state = Core.Models.FuncGen.FuncGenModel.FuncGenState.Stop;
+				case FunctionGeneratorState.Disabled:
+					state = Core.Models.FuncGen.FuncGenModel.FuncGenState.Disabled;
 					break;
 				case FunctionGeneratorState.Running:
-					state = Core.Models.FuncGen.FuncGenModel.FuncGenState.Run;
+					state = Core.Models.FuncGen.FuncGenModel.FuncGenState.Running;
 					break;
 				case FunctionGeneratorState.Paused:
-					state = Core.Models.FuncGen.FuncGenModel.FuncGenState.Pause;
+					state = Core.Models.FuncGen.FuncGenModel.FuncGenState.Paused;
 					break;
-				case FunctionGeneratorState.TriggerWait:
-					state = Core.Models.FuncGen.FuncGenModel.FuncGenState.TriggerWait;
+				case FunctionGeneratorState.WaitingForTrigger:
+					state = Core.Models.FuncGen.FuncGenModel.FuncGenState.WaitingForTrigger;
 					break;
 			}
 
@@ -1850,18 +1850,18 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
 		private Core.Models.FuncGen.FuncGenModel.FuncGenTrigger ConvertTriggerMode(FunctionGeneratorTriggerMode devInputType)
 		{
-			var trigger = Core.Models.FuncGen.FuncGenModel.FuncGenTrigger.None;
+			var trigger = Core.Models.FuncGen.FuncGenModel.FuncGenTrigger.Unknown;
 
 			switch (devInputType)
 			{
-				case FunctionGeneratorTriggerMode.Trigger_IO:
-					trigger = Core.Models.FuncGen.FuncGenModel.FuncGenTrigger.IO;
+				case FunctionGeneratorTriggerMode.ExternalInput:
+					trigger = Core.Models.FuncGen.FuncGenModel.FuncGenTrigger.ExternalInput;
 					break;
-				case FunctionGeneratorTriggerMode.Trigger_Software:
-					trigger = Core.Models.FuncGen.FuncGenModel.FuncGenTrigger.Software;
+				case FunctionGeneratorTriggerMode.Manual:
+					trigger = Core.Models.FuncGen.FuncGenModel.FuncGenTrigger.Manual;
 					break;
-				case FunctionGeneratorTriggerMode.Trigger_Off:
-					trigger = Core.Models.FuncGen.FuncGenModel.FuncGenTrigger.Off;
+				case FunctionGeneratorTriggerMode.VoltageOn:
+					trigger = Core.Models.FuncGen.FuncGenModel.FuncGenTrigger.VoltageOn;
 					break;
 			}
 
@@ -1869,23 +1869,23 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 		}
 
 		/// <summary>
-		/// An unmatched value such as None falls back to software trigger and is not reported as an
+		/// An unmatched value such as Unknown falls back to manual trigger and is not reported as an
 		/// error.
 		/// </summary>
 		private FunctionGeneratorTriggerMode ConvertTriggerMode(Core.Models.FuncGen.FuncGenModel.FuncGenTrigger apiMode)
 		{
-			var trigger = FunctionGeneratorTriggerMode.Trigger_Software;
+			var trigger = FunctionGeneratorTriggerMode.Manual;
 
 			switch (apiMode)
 			{
-				case Core.Models.FuncGen.FuncGenModel.FuncGenTrigger.IO:
-					trigger = FunctionGeneratorTriggerMode.Trigger_IO;
+				case Core.Models.FuncGen.FuncGenModel.FuncGenTrigger.ExternalInput:
+					trigger = FunctionGeneratorTriggerMode.ExternalInput;
 					break;
-				case Core.Models.FuncGen.FuncGenModel.FuncGenTrigger.Software:
-					trigger = FunctionGeneratorTriggerMode.Trigger_Software;
+				case Core.Models.FuncGen.FuncGenModel.FuncGenTrigger.Manual:
+					trigger = FunctionGeneratorTriggerMode.Manual;
 					break;
-				case Core.Models.FuncGen.FuncGenModel.FuncGenTrigger.Off:
-					trigger = FunctionGeneratorTriggerMode.Trigger_Off;
+				case Core.Models.FuncGen.FuncGenModel.FuncGenTrigger.VoltageOn:
+					trigger = FunctionGeneratorTriggerMode.VoltageOn;
 					break;
 			}
 
@@ -1894,18 +1894,18 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
 		private Core.Models.FuncGen.FuncGenModel.FuncGenBehaviour ConvertBehaviourMode(FunctionGeneratorSequenceFinishBehaviour devMode)
 		{
-			var behaviour = Core.Models.FuncGen.FuncGenModel.FuncGenBehaviour.None;
+			var behaviour = Core.Models.FuncGen.FuncGenModel.FuncGenBehaviour.Unknown;
 
 			switch (devMode)
 			{
-				case FunctionGeneratorSequenceFinishBehaviour.AfterSweepRestart:
-					behaviour = Core.Models.FuncGen.FuncGenModel.FuncGenBehaviour.Restart;
+				case FunctionGeneratorSequenceFinishBehaviour.StandardInput:
+					behaviour = Core.Models.FuncGen.FuncGenModel.FuncGenBehaviour.StdInput;
 					break;
-				case FunctionGeneratorSequenceFinishBehaviour.AfterSweepLastValue:
-					behaviour = Core.Models.FuncGen.FuncGenModel.FuncGenBehaviour.LastValue;
+				case FunctionGeneratorSequenceFinishBehaviour.HoldLevel:
+					behaviour = Core.Models.FuncGen.FuncGenModel.FuncGenBehaviour.HoldLevel;
 					break;
-				case FunctionGeneratorSequenceFinishBehaviour.AfterSweepStop:
-					behaviour = Core.Models.FuncGen.FuncGenModel.FuncGenBehaviour.Stop;
+				case FunctionGeneratorSequenceFinishBehaviour.VoltageOff:
+					behaviour = Core.Models.FuncGen.FuncGenModel.FuncGenBehaviour.VoltageOff;
 					break;
 			}
 
@@ -1913,23 +1913,23 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 		}
 
 		/// <summary>
-		/// An unmatched value such as None falls back to LastValue, which differs from the Stop
-		/// default set in the constructor's model.
+		/// An unmatched value such as Unknown falls back to HoldLevel, which differs from the
+		/// VoltageOff default set in the constructor's model.
 		/// </summary>
 		private FunctionGeneratorSequenceFinishBehaviour ConvertBehaviourMode(Core.Models.FuncGen.FuncGenModel.FuncGenBehaviour apiMode)
 		{
-			var behaviour = FunctionGeneratorSequenceFinishBehaviour.AfterSweepLastValue;
+			var behaviour = FunctionGeneratorSequenceFinishBehaviour.HoldLevel;
 
 			switch (apiMode)
 			{
-				case Core.Models.FuncGen.FuncGenModel.FuncGenBehaviour.Restart:
-					behaviour = FunctionGeneratorSequenceFinishBehaviour.AfterSweepRestart;
+				case Core.Models.FuncGen.FuncGenModel.FuncGenBehaviour.StdInput:
+					behaviour = FunctionGeneratorSequenceFinishBehaviour.StandardInput;
 					break;
-				case Core.Models.FuncGen.FuncGenModel.FuncGenBehaviour.LastValue:
-					behaviour = FunctionGeneratorSequenceFinishBehaviour.AfterSweepLastValue;
+				case Core.Models.FuncGen.FuncGenModel.FuncGenBehaviour.HoldLevel:
+					behaviour = FunctionGeneratorSequenceFinishBehaviour.HoldLevel;
 					break;
-				case Core.Models.FuncGen.FuncGenModel.FuncGenBehaviour.Stop:
-					behaviour = FunctionGeneratorSequenceFinishBehaviour.AfterSweepStop;
+				case Core.Models.FuncGen.FuncGenModel.FuncGenBehaviour.VoltageOff:
+					behaviour = FunctionGeneratorSequenceFinishBehaviour.VoltageOff;
 					break;
 			}
 
@@ -1938,22 +1938,22 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
 		private (bool, Core.Models.FuncGen.FuncGenModel.FuncGenControlModeType) ConvertControlMode(FunctionGeneratorControlMode devMode)
 		{
-			var apiMode = Core.Models.FuncGen.FuncGenModel.FuncGenControlModeType.None;
+			var apiMode = Core.Models.FuncGen.FuncGenModel.FuncGenControlModeType.Unknown;
 
 			switch (devMode)
 			{
-				case FunctionGeneratorControlMode.PeakValueOnly:
-					apiMode = Core.Models.FuncGen.FuncGenModel.FuncGenControlModeType.PeakOnly;
+				case FunctionGeneratorControlMode.Voltage:
+					apiMode = Core.Models.FuncGen.FuncGenModel.FuncGenControlModeType.Voltage;
 					break;
-				case FunctionGeneratorControlMode.FrequencyAndPeakValue:
-					apiMode = Core.Models.FuncGen.FuncGenModel.FuncGenControlModeType.FrequencyAndPeak;
+				case FunctionGeneratorControlMode.Current:
+					apiMode = Core.Models.FuncGen.FuncGenModel.FuncGenControlModeType.Current;
 					break;
-				case FunctionGeneratorControlMode.AllParameters:
-					apiMode = Core.Models.FuncGen.FuncGenModel.FuncGenControlModeType.AllParameters;
+				case FunctionGeneratorControlMode.Power:
+					apiMode = Core.Models.FuncGen.FuncGenModel.FuncGenControlModeType.Power;
 					break;
 			}
 			// Always reports success, even for a device mode with no case here, which then maps to
-			// None.
+			// Unknown.
 			return (true, apiMode);
 		}
 
@@ -1963,19 +1963,19 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 		/// </summary>
 		private (bool, FunctionGeneratorControlMode) ConvertControlMode(Core.Models.FuncGen.FuncGenModel.FuncGenControlModeType apiMode)
 		{
-			var mode = FunctionGeneratorControlMode.PeakValueOnly;
+			var mode = FunctionGeneratorControlMode.Voltage;
 			var converted = true;
 
 			switch (apiMode)
 			{
-				case Core.Models.FuncGen.FuncGenModel.FuncGenControlModeType.FrequencyAndPeak:
-					mode = FunctionGeneratorControlMode.FrequencyAndPeakValue;
+				case Core.Models.FuncGen.FuncGenModel.FuncGenControlModeType.Current:
+					mode = FunctionGeneratorControlMode.Current;
 					break;
-				case Core.Models.FuncGen.FuncGenModel.FuncGenControlModeType.AllParameters:
-					mode = FunctionGeneratorControlMode.AllParameters;
+				case Core.Models.FuncGen.FuncGenModel.FuncGenControlModeType.Power:
+					mode = FunctionGeneratorControlMode.Power;
 					break;
-				case Core.Models.FuncGen.FuncGenModel.FuncGenControlModeType.PeakOnly:
-					mode = FunctionGeneratorControlMode.PeakValueOnly;
+				case Core.Models.FuncGen.FuncGenModel.FuncGenControlModeType.Voltage:
+					mode = FunctionGeneratorControlMode.Voltage;
 					break;
 				default:
 					converted = false;
@@ -1987,35 +1987,35 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 		}
 
 		/// <summary>
-		/// Rectangle is mapped only in this direction. Reading it back works, but ConvertWaveForm
-		/// from the web type rejects Rectangle.
+		/// Device types without a web counterpart (Sawtooth, PeakAligned, Constant, QuasiSquare)
+		/// are not converted.
 		/// </summary>
 		private (bool, Core.Models.FuncGen.FuncGenModel.BaseFunctionType) ConvertWaveForm(FunctionGeneratorFunctionType devWaveForm)
 		{
-			var waveForm = Core.Models.FuncGen.FuncGenModel.BaseFunctionType.None;
+			var waveForm = Core.Models.FuncGen.FuncGenModel.BaseFunctionType.Unknown;
 			var converted = true;
 			switch (devWaveForm)
 			{
-				case FunctionGeneratorFunctionType.ConstantValue:
-					waveForm = Core.Models.FuncGen.FuncGenModel.BaseFunctionType.Constant;
-					break;
 				case FunctionGeneratorFunctionType.Sine:
 					waveForm = Core.Models.FuncGen.FuncGenModel.BaseFunctionType.Sine;
+					break;
+				case FunctionGeneratorFunctionType.RectifiedSine:
+					waveForm = Core.Models.FuncGen.FuncGenModel.BaseFunctionType.RectifiedSine;
+					break;
+				case FunctionGeneratorFunctionType.Rectangle:
+					waveForm = Core.Models.FuncGen.FuncGenModel.BaseFunctionType.Square;
 					break;
 				case FunctionGeneratorFunctionType.Triangle:
 					waveForm = Core.Models.FuncGen.FuncGenModel.BaseFunctionType.Triangle;
 					break;
-				case FunctionGeneratorFunctionType.Square:
-					waveForm = Core.Models.FuncGen.FuncGenModel.BaseFunctionType.Square;
+				case FunctionGeneratorFunctionType.UserDefined:
+					waveForm = Core.Models.FuncGen.FuncGenModel.BaseFunctionType.UserDefined;
 					break;
-				case FunctionGeneratorFunctionType.Function:
-					waveForm = Core.Models.FuncGen.FuncGenModel.BaseFunctionType.Function;
+				case FunctionGeneratorFunctionType.Aap:
+					waveForm = Core.Models.FuncGen.FuncGenModel.BaseFunctionType.Aap;
 					break;
-				case FunctionGeneratorFunctionType.Sawtooth:
-					waveForm = Core.Models.FuncGen.FuncGenModel.BaseFunctionType.Sawtooth;
-					break;
-				case FunctionGeneratorFunctionType.Rectangle:
-					waveForm = Core.Models.FuncGen.FuncGenModel.BaseFunctionType.Rectangle;
+				case FunctionGeneratorFunctionType.SolarArraySimulation:
+					waveForm = Core.Models.FuncGen.FuncGenModel.BaseFunctionType.Sas;
 					break;
 				default:
 					converted = false;
@@ -2025,32 +2025,35 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 		}
 
 		/// <summary>
-		/// Types without a case, including None, are refused, so SetBaseFunction writes nothing for
+		/// Types without a case, including Unknown, are refused, so SetBaseFunction writes nothing for
 		/// them.
 		/// </summary>
 		private (bool, FunctionGeneratorFunctionType) ConvertWaveForm(Core.Models.FuncGen.FuncGenModel.BaseFunctionType apiWaveForm)
 		{
-			var waveForm = FunctionGeneratorFunctionType.ConstantValue;
+			var waveForm = FunctionGeneratorFunctionType.Sine;
 			var converted = true;
 			switch (apiWaveForm)
 			{
-				case Core.Models.FuncGen.FuncGenModel.BaseFunctionType.Constant:
-					waveForm = FunctionGeneratorFunctionType.ConstantValue;
-					break;
 				case Core.Models.FuncGen.FuncGenModel.BaseFunctionType.Sine:
 					waveForm = FunctionGeneratorFunctionType.Sine;
+					break;
+				case Core.Models.FuncGen.FuncGenModel.BaseFunctionType.RectifiedSine:
+					waveForm = FunctionGeneratorFunctionType.RectifiedSine;
+					break;
+				case Core.Models.FuncGen.FuncGenModel.BaseFunctionType.Square:
+					waveForm = FunctionGeneratorFunctionType.Rectangle;
 					break;
 				case Core.Models.FuncGen.FuncGenModel.BaseFunctionType.Triangle:
 					waveForm = FunctionGeneratorFunctionType.Triangle;
 					break;
-				case Core.Models.FuncGen.FuncGenModel.BaseFunctionType.Square:
-					waveForm = FunctionGeneratorFunctionType.Square;
+				case Core.Models.FuncGen.FuncGenModel.BaseFunctionType.UserDefined:
+					waveForm = FunctionGeneratorFunctionType.UserDefined;
 					break;
-				case Core.Models.FuncGen.FuncGenModel.BaseFunctionType.Sawtooth:
-					waveForm = FunctionGeneratorFunctionType.Sawtooth;
+				case Core.Models.FuncGen.FuncGenModel.BaseFunctionType.Aap:
+					waveForm = FunctionGeneratorFunctionType.Aap;
 					break;
-				case Core.Models.FuncGen.FuncGenModel.BaseFunctionType.Function:
-					waveForm = FunctionGeneratorFunctionType.Function;
+				case Core.Models.FuncGen.FuncGenModel.BaseFunctionType.Sas:
+					waveForm = FunctionGeneratorFunctionType.SolarArraySimulation;
 					break;
 				default:
 					Log.LogError($"ConvertWaveForm: unsupported api waveform type {apiWaveForm} passed.");
@@ -2184,17 +2187,17 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 		}
 
 		/// <summary>
-		/// An unknown device quantity is logged and becomes None, while the getter still reports
+		/// An unknown device quantity is logged and becomes Unknown, while the getter still reports
 		/// success.
 		/// </summary>
 		private Core.Models.FuncGen.FuncGenModel.AapPhysicalQuantityInputType ConvertAapInputType(FunctionGeneratorPhysicalQuantity devInputType)
 		{
-			var apiInputType = Core.Models.FuncGen.FuncGenModel.AapPhysicalQuantityInputType.None;
+			var apiInputType = Core.Models.FuncGen.FuncGenModel.AapPhysicalQuantityInputType.Unknown;
 
 			switch (devInputType)
 			{
-				case FunctionGeneratorPhysicalQuantity.Torque:
-					apiInputType = Core.Models.FuncGen.FuncGenModel.AapPhysicalQuantityInputType.Torque;
+				case FunctionGeneratorPhysicalQuantity.Power:
+					apiInputType = Core.Models.FuncGen.FuncGenModel.AapPhysicalQuantityInputType.Power;
 					break;
 				case FunctionGeneratorPhysicalQuantity.Voltage:
 					apiInputType = Core.Models.FuncGen.FuncGenModel.AapPhysicalQuantityInputType.Voltage;
@@ -2210,7 +2213,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 		}
 
 		/// <summary>
-		/// An unknown web quantity, including None, is logged and sent as Voltage.
+		/// An unknown web quantity, including Unknown, is logged and sent as Voltage.
 		/// </summary>
 		private FunctionGeneratorPhysicalQuantity ConvertAapInputType(Core.Models.FuncGen.FuncGenModel.AapPhysicalQuantityInputType apiPhysicalQuantityInputType)
 		{
@@ -2218,8 +2221,8 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
 			switch (apiPhysicalQuantityInputType)
 			{
-				case Core.Models.FuncGen.FuncGenModel.AapPhysicalQuantityInputType.Torque:
-					apiInputType = FunctionGeneratorPhysicalQuantity.Torque;
+				case Core.Models.FuncGen.FuncGenModel.AapPhysicalQuantityInputType.Power:
+					apiInputType = FunctionGeneratorPhysicalQuantity.Power;
 					break;
 				case Core.Models.FuncGen.FuncGenModel.AapPhysicalQuantityInputType.Voltage:
 					apiInputType = FunctionGeneratorPhysicalQuantity.Voltage;
@@ -2240,10 +2243,10 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 		/// </summary>
 		protected Api.System.FrequencySweepParameters ConvertSweepParametersToNet(Core.Models.FuncGen.FrequencySweepParameters webParams)
 		{
-			var netParams = new Api.System.FrequencySweepParameters(webParams.StartValue, webParams.EndValue, webParams.SweepMode,
+			var netParams = new Api.System.FrequencySweepParameters(webParams.StartValue, webParams.EndValue, (FunctionGeneratorSweepMode)webParams.SweepMode,
 				webParams.SweepTime, webParams.DwellTimePerPoint,
 				webParams.BlockTime,
-				webParams.SweepEndBehaviour);
+				(FrequencySweepEndBehavior)webParams.SweepEndBehaviour);
 			return netParams;
 		}
 
@@ -2253,7 +2256,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 		protected Core.Models.FuncGen.FrequencySweepParameters ConvertSweepParametersToWeb(Api.System.FrequencySweepParameters netParams)
 		{
 			var webParams = new Core.Models.FuncGen.FrequencySweepParameters(netParams.StartValue, netParams.EndValue,
-				netParams.SweepEndBehavior, netParams.SweepMode, netParams.SweepTime, netParams.DwellTimePerPoint, netParams.BlockTime);
+				(Core.Enums.FrequencySweepEndBehaviorEnum)netParams.SweepEndBehavior, (Core.Enums.FunctionGeneratorSweepModeEnum)netParams.SweepMode, netParams.SweepTime, netParams.DwellTimePerPoint, netParams.BlockTime);
 			return webParams;
 		}
 
@@ -2263,10 +2266,10 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 		/// </summary>
 		protected Api.System.PeakSweepParameters ConvertSweepParametersToNet(Core.Models.FuncGen.PeakSweepParameters webParams)
 		{
-			var netParams = new Api.System.PeakSweepParameters(webParams.StartValue, webParams.EndValue, webParams.SweepMode,
+			var netParams = new Api.System.PeakSweepParameters(webParams.StartValue, webParams.EndValue, (FunctionGeneratorSweepMode)webParams.SweepMode,
 				webParams.SweepTime, webParams.DwellTimePerPoint,
 				webParams.BlockTime,
-				webParams.SweepEndBehaviour);
+				(PeakSweepEndBehavior)webParams.SweepEndBehaviour);
 			return netParams;
 		}
 
@@ -2277,7 +2280,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 		protected Core.Models.FuncGen.PeakSweepParameters ConvertSweepParametersToWeb(Api.System.PeakSweepParameters netParams)
 		{
 			var webParams = new Core.Models.FuncGen.PeakSweepParameters(netParams.StartValue, netParams.EndValue,
-				netParams.SweepEndBehavior, netParams.SweepMode, netParams.SweepTime, netParams.DwellTimePerPoint, netParams.BlockTime);
+				(Core.Enums.PeakSweepEndBehaviorEnum)netParams.SweepEndBehavior, (Core.Enums.FunctionGeneratorSweepModeEnum)netParams.SweepMode, netParams.SweepTime, netParams.DwellTimePerPoint, netParams.BlockTime);
 			return webParams;
 		}
 	}

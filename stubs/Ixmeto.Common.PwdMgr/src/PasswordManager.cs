@@ -18,36 +18,35 @@ namespace Ixmeto.Common.PwdMgr
         PwdItem Decrypt(string key);
     }
 
-    /// <summary>A decoded key: its flags, its limit and its validity.</summary>
+    /// <summary>
+    /// A decoded key: its flags, its limit and its validity. The stand-in decodes no key, so no item is ever made.
+    /// </summary>
     public sealed class PwdItem
     {
-        private readonly PwdFlags _flags;
-        private readonly string _refusal;
-
-        internal PwdItem(PwdFlags flags, long limit, string refusal)
+        private PwdItem()
         {
-            _flags = flags;
-            Limit = limit;
-            _refusal = refusal;
         }
+
+        public PwdFlags Flags { get; }
 
         public long Limit { get; }
 
-        public bool ContainFlag(PwdFlags flag) => flag != PwdFlags.None && (_flags & flag) == flag;
+        public bool ContainFlag(PwdFlags flag) => flag != PwdFlags.None && (Flags & flag) == flag;
 
         public bool Validate(out string errorMessage)
         {
-            errorMessage = _refusal ?? string.Empty;
-            return _refusal == null;
+            errorMessage = "The key is not valid.";
+            return false;
         }
     }
 
-    /// <summary>The password manager of the G5 products. The stand-in refuses every key.</summary>
+    /// <summary>The password manager of the G5 products. The stand-in decodes no key: every key is refused.</summary>
     public class G5PasswordManager : IPasswordManager
     {
+        /// <returns>The decoded key, or null when the key cannot be decoded (with this stand-in: always).</returns>
         public PwdItem Decrypt(string key)
         {
-            return new PwdItem(PwdFlags.None, 0, string.IsNullOrEmpty(key) ? "No key given." : "The key is not valid.");
+            return null;
         }
     }
 }

@@ -4,7 +4,7 @@ namespace Ixmeto.G5.ApplicationLogic.FirmwareUpdate.FirmwareUpdateManagement.Boa
 /// The interface <see cref="ISingleBoardFirmwareUpdate"/> is just implemented for single board firmware updates.
 /// <see cref="IFirmwareUpdateEventGeneration"/> implements interfaces <see cref="IDisposable"/>
 /// </summary>
-public interface ISingleBoardFirmwareUpdate : IFirmwareUpdateEventGeneration
+public interface ISingleBoardFirmwareUpdate : IFirmwareUpdateEventGeneration, global::System.IDisposable
 {
     /// <summary>
     /// Gets the information instance <see cref="ISingleConverterBoardFirmwareUpdate"/>

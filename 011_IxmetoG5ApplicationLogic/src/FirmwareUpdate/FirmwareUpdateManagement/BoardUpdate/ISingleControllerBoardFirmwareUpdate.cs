@@ -39,4 +39,9 @@ public interface ISingleControllerBoardFirmwareUpdate : IDisposable
     /// <param name="firmwareOperationProgress">The progress of the whole update, which is required to update the progress bar and the current board number.</param>
     /// <returns><see cref="bool"/>successful update or fail</returns>
     Task<bool> UpdateFirmwareFromPackageAsync(IControllerBoard controllerBoard, string g5FirmwarePackageFilePath, bool isForceUpdateChecked, IProgress<IFirmwareOperationProgress> firmwareOperationProgress);
+    /// <summary>
+    /// Writes one firmware file to a single controller board <see cref="IControllerBoard"/> without the start and result log lines;
+    /// used by the updates that log for a whole list.
+    /// </summary>
+    Task<bool> SingleSelectionControllerBoardUpdateNoLogAsync(IControllerBoard controllerBoard, ControllerBoardFirmwareType controllerBoardFirmwareType, string firmwareFilePath, IProgress<IFirmwareOperationProgress> firmwareOperationProgress = null);
 }
