@@ -28,8 +28,14 @@ namespace Ixmeto.Common.Utilities
         private static readonly string[] AzureAppServiceVariables = { "WEBSITE_SITE_NAME", "WEBSITE_INSTANCE_ID" };
 
         /// <summary>
-        /// azure when an App Service variable is set; otherwise Windows, LinuxArm (Linux on an Arm
-        /// processor), Linux, or Unknown for any other operating system.
+        /// The update tool of the HMI module's Linux; an Arm Linux without it is a plain Linux host,
+        /// on which nothing may reboot the machine or change its network or clock.
+        /// </summary>
+        public const string HmiModuleUpdateTool = "/usr/bin/rauc";
+
+        /// <summary>
+        /// azure when an App Service variable is set; otherwise Windows, LinuxArm (the HMI module: Linux
+        /// on an Arm processor with its update tool), Linux, or Unknown for any other operating system.
         /// </summary>
         public static RunningEnv GetRunningEnvironment()
         {
@@ -53,7 +59,7 @@ namespace Ixmeto.Common.Utilities
                     case Architecture.Arm:
                     case Architecture.Arm64:
                     case Architecture.Armv6:
-                        return RunningEnv.LinuxArm;
+                        return System.IO.File.Exists(HmiModuleUpdateTool) ? RunningEnv.LinuxArm : RunningEnv.Linux;
                     default:
                         return RunningEnv.Linux;
                 }

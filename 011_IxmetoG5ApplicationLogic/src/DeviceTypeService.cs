@@ -41,8 +41,8 @@ namespace Ixmeto.G5.ApplicationLogic
             switch (ProductTypeService.GetProductTypeFromSpecificDevice(device))
             {
                 case ProductTypeInternal.Industrial:
-                    // Configurator is joined with a dot and Performance with a space, giving for
-                    // instance the short control name followed by ".Configurator".
+                    // Industrial is joined with a dot and Performance with a space, giving for
+                    // instance the short control name followed by ".IND".
                     deviceNameExtension = $".{ProductType.IND.ToString()}";
                     break;
                 case ProductTypeInternal.Performance:

@@ -32,7 +32,7 @@ namespace Ixmeto.G5.Tests
         {
             var expected = RuntimeInformation.IsOSPlatform(OSPlatform.Windows) ? EnvironmentHelper.RunningEnv.Windows
                 : !RuntimeInformation.IsOSPlatform(OSPlatform.Linux) ? EnvironmentHelper.RunningEnv.Unknown
-                : RuntimeInformation.ProcessArchitecture is Architecture.Arm or Architecture.Arm64 ? EnvironmentHelper.RunningEnv.LinuxArm
+                : RuntimeInformation.ProcessArchitecture is Architecture.Arm or Architecture.Arm64 && File.Exists(EnvironmentHelper.HmiModuleUpdateTool) ? EnvironmentHelper.RunningEnv.LinuxArm
                 : EnvironmentHelper.RunningEnv.Linux;
             if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("WEBSITE_SITE_NAME")))
             {

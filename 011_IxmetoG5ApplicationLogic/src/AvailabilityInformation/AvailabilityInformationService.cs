@@ -148,7 +148,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                             // The int cast makes this a threshold on the numeric order of
                             // UserLevelType, so reordering that enum changes every visibility rule
                             // in this class.
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
@@ -158,7 +158,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     default:
@@ -183,17 +183,17 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     default:
@@ -215,17 +215,17 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     default:
@@ -358,17 +358,17 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     default:
@@ -433,17 +433,17 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     default:
@@ -472,7 +472,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                         }
                     case G5DeviceType.G5_Industrial:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power && Connected && ActiveInterfaceWriteAccess);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory && Connected && ActiveInterfaceWriteAccess);
                             break;
                         }
                     case G5DeviceType.Unknown:
@@ -502,7 +502,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
@@ -512,7 +512,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     default:
@@ -637,7 +637,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
@@ -647,7 +647,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     default:
@@ -669,7 +669,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
@@ -679,7 +679,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     default:
@@ -701,7 +701,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
@@ -711,7 +711,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible =((int)UserLevel >= (int)UserLevelType.Power);
+                            visible =((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     default:
@@ -733,7 +733,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
@@ -743,7 +743,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     default:
@@ -765,7 +765,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
@@ -775,7 +775,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     default:
@@ -827,17 +827,17 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     default:
@@ -891,17 +891,17 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     default:
@@ -932,7 +932,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
         {
             get
             {
-                bool visible = ((int)UserLevel >= (int)UserLevelType.Factory);
+                bool visible = ((int)UserLevel >= (int)UserLevelType.Power);
                 bool enabled;
                 // Always reported read-only.
                 bool readOnly = true;
@@ -953,7 +953,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
@@ -963,7 +963,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
                             break;
                         }
                     default:
@@ -1033,17 +1033,17 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 {
                     case G5DeviceType.G5_Performance:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     case G5DeviceType.G5_Industrial:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     case G5DeviceType.Unknown:
                         {
-                            visible = ((int)UserLevel >= (int)UserLevelType.Power);
+                            visible = ((int)UserLevel >= (int)UserLevelType.Factory);
                             break;
                         }
                     default:

@@ -226,9 +226,9 @@ namespace Ixmeto.G5.ApplicationLogic.SolarArraySimulation
             // disconnected, and the call then returns false without throwing.
             if (SystemInterfacesInitialized && System.IsConnected)
             {
-                // The irradiance reference is passed once truncated to uint and once as float.
-                // Both come from the same 1000 W/m² constant, at a reference temperature of 25 °C.
-                SASCurveCalculationParameters sasCurveCalculationParameters = new SASCurveCalculationParameters(cellTechnologyParameters, (uint)DefaultIrradianceReference, SolarArraySimulationModelType.FprEn50530, cellTechnology,
+                // The curve gets at most as many points as the function generator takes; the
+                // reference is 1000 W/m² at 25 °C.
+                SASCurveCalculationParameters sasCurveCalculationParameters = new SASCurveCalculationParameters(cellTechnologyParameters, FunctionGeneratorBlockConfiguration.GetMaximumNumberOfPoints(CallerId), SolarArraySimulationModelType.FprEn50530, cellTechnology,
                                                                                                                 System.SystemTypePlate.GetMaximumNominalVoltage(CallerId),
                                                                                                                 System.SystemTypePlate.GetMaximumCurrent(Quadrant.Q1, CallerId),
                                                                                                                 System.SystemTypePlate.GetNominalPower(Quadrant.Q1, CallerId),

@@ -138,6 +138,8 @@ namespace Ixmeto.G5.DeviceControl.BootStrapping
 			// addresses stay where they are.
 			temp		= new DeviceObjectItemMapper(EFunctionsGroups.CanMp, EFunctionObject.SetSyncSignal,								0x2034, 55);
 				TemplateList.Add(temp);
+			temp		= new DeviceObjectItemMapper(EFunctionsGroups.CanMp, EFunctionObject.State,										0x2034, 1);
+				TemplateList.Add(temp);
 		}
 		void BuildCanMpConfigurationManagement()
 		{

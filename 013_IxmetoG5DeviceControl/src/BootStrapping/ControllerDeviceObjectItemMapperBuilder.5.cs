@@ -72,6 +72,22 @@ namespace Ixmeto.G5.DeviceControl.BootStrapping
 
             var templateWriteBufferSize = new DeviceObjectItemMapper(EFunctionsGroups.ControllerBoardFlashAccess, EFunctionObject.WriteBufferSize, (ushort)EnumObjCanList.EObj2210, (byte)EnumObj2210.SubIndex20);
             TemplateList.Add(templateWriteBufferSize);
+
+            // The names the application logic (010) asks for in this group. The flash command interface has objects of its own.
+            var templateFlashInterfaceVersion = new DeviceObjectItemMapper(EFunctionsGroups.ControllerBoardFlashAccess, EFunctionObject.FlashInterfaceVersion, (ushort)EnumObjCanList.EObj2210, 21);
+            TemplateList.Add(templateFlashInterfaceVersion);
+
+            var templateFlashCommand = new DeviceObjectItemMapper(EFunctionsGroups.ControllerBoardFlashAccess, EFunctionObject.FlashCommand, (ushort)EnumObjCanList.EObj2210, 22);
+            TemplateList.Add(templateFlashCommand);
+
+            var templateFlashState = new DeviceObjectItemMapper(EFunctionsGroups.ControllerBoardFlashAccess, EFunctionObject.FlashState, (ushort)EnumObjCanList.EObj2210, 23);
+            TemplateList.Add(templateFlashState);
+
+            var templateFlashReadDataSize = new DeviceObjectItemMapper(EFunctionsGroups.ControllerBoardFlashAccess, EFunctionObject.FlashReadDataSize, (ushort)EnumObjCanList.EObj2210, 24);
+            TemplateList.Add(templateFlashReadDataSize);
+
+            var templateFlashReturnCode = new DeviceObjectItemMapper(EFunctionsGroups.ControllerBoardFlashAccess, EFunctionObject.FlashReturnCode, (ushort)EnumObjCanList.EObj2210, 25);
+            TemplateList.Add(templateFlashReturnCode);
         }
 
         /// <summary>
@@ -252,6 +268,11 @@ namespace Ixmeto.G5.DeviceControl.BootStrapping
             var templateAnalogOutputActualVoltage = new DeviceObjectItemMapper(functionGroup, EFunctionObject.AnalogOutputActualVoltage,
                 objectGroupIndex, (byte)EnumObj2101.SubIndex7);
             TemplateList.Add(templateAnalogOutputActualVoltage);
+
+            // The names the application logic (010) asks for in this group. Its user level is this channel's AnalogOutputUserLevel.
+            var templateUserLevel = new DeviceObjectItemMapper(functionGroup, EFunctionObject.UserLevel,
+                objectGroupIndex, (byte)EnumObj2101.SubIndex6);
+            TemplateList.Add(templateUserLevel);
         }
 
         /// <summary>
@@ -451,6 +472,11 @@ namespace Ixmeto.G5.DeviceControl.BootStrapping
             var templateRelayOutputNormallyOpenContactState = new DeviceObjectItemMapper(functionGroup, EFunctionObject.RelayOutputNormallyOpenContactState,
                 objectGroupIndex, (byte)EnumObj2201.SubIndex8);
             TemplateList.Add(templateRelayOutputNormallyOpenContactState);
+
+            // The names the application logic (010) asks for in this group. The user-defined state enable is an object of its own.
+            var templateRelayUserDefinedStateEnable = new DeviceObjectItemMapper(functionGroup, EFunctionObject.RelayUserDefinedStateEnable,
+                objectGroupIndex, 9);
+            TemplateList.Add(templateRelayUserDefinedStateEnable);
         }
 
 

@@ -72,6 +72,38 @@ namespace Ixmeto.G5.DeviceControl.BootStrapping
             mapper = new DeviceObjectItemMapper(EFunctionsGroups.FunctionGeneratorControl, EFunctionObject.FunctionGeneratorMaximumFrequency, 8290, 18);
             TemplateList.Add(mapper);
 
+            // The application logic (010) asks for these objects under the FunctionGenerator group.
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.FunctionGenerator, EFunctionObject.FunctionGeneratorEnable, 8290, 1);
+            TemplateList.Add(mapper);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.FunctionGenerator, EFunctionObject.SweepDelay, 8290, 5);
+            TemplateList.Add(mapper);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.FunctionGenerator, EFunctionObject.SweepFunctionRepeatCount, 8290, 6);
+            TemplateList.Add(mapper);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.FunctionGenerator, EFunctionObject.TriggerMode, 8290, 7);
+            TemplateList.Add(mapper);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.FunctionGenerator, EFunctionObject.ManualTrigger, 8290, 8);
+            TemplateList.Add(mapper);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.FunctionGenerator, EFunctionObject.Pause, 8290, 9);
+            TemplateList.Add(mapper);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.FunctionGenerator, EFunctionObject.SequenceTerminationBehavior, 8290, 10);
+            TemplateList.Add(mapper);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.FunctionGenerator, EFunctionObject.Stop, 8290, 11);
+            TemplateList.Add(mapper);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.FunctionGenerator, EFunctionObject.LegacyState, 8290, 12);
+            TemplateList.Add(mapper);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.FunctionGenerator, EFunctionObject.CycleTime, 8290, 13);
+            TemplateList.Add(mapper);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.FunctionGenerator, EFunctionObject.FunctionEnable, 8290, 14);
+            TemplateList.Add(mapper);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.FunctionGenerator, EFunctionObject.State, 8290, 15);
+            TemplateList.Add(mapper);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.FunctionGenerator, EFunctionObject.Command, 8290, 16);
+            TemplateList.Add(mapper);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.FunctionGenerator, EFunctionObject.MinimumFrequency, 8290, 17);
+            TemplateList.Add(mapper);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.FunctionGenerator, EFunctionObject.MaximumFrequency, 8290, 18);
+            TemplateList.Add(mapper);
+
             #endregion
         }
 

@@ -185,6 +185,8 @@ namespace Ixmeto.G5.DeviceControl.BootStrapping {
             TemplateList.Add(item);
             item = new(EFunctionsGroups.ConverterBoardModuleConfigurationQuery, EFunctionObject.NumberOfSerialModules, 8204, 4);
             TemplateList.Add(item);
+            item = new(EFunctionsGroups.ConverterBoardModuleConfigurationQuery, EFunctionObject.MatrixMidpointConnection, 8204, 2);
+            TemplateList.Add(item);
         }
         /// <summary>
         /// Settable form of the converter board module layout at 8202. It uses the same function
@@ -197,6 +199,8 @@ namespace Ixmeto.G5.DeviceControl.BootStrapping {
             item = new(EFunctionsGroups.ConverterBoardModuleConfiguration, EFunctionObject.NumberOfParallelModules, 8202, 3);
             TemplateList.Add(item);
             item = new(EFunctionsGroups.ConverterBoardModuleConfiguration, EFunctionObject.NumberOfSerialModules, 8202, 4);
+            TemplateList.Add(item);
+            item = new(EFunctionsGroups.ConverterBoardModuleConfiguration, EFunctionObject.MatrixMidpointConnection, 8202, 2);
             TemplateList.Add(item);
         }
         /// <summary>

@@ -279,6 +279,8 @@ public partial class ControllerDeviceObjectItemMapperBuilder
 
         deviceObjectItemMapper = new(EFunctionsGroups.ScopeVariables, EFunctionObject.ScopeVariableDescription, 0x2450, 11);
         TemplateList.Add(deviceObjectItemMapper);
+        deviceObjectItemMapper = new(EFunctionsGroups.ScopeVariables, EFunctionObject.UserLevel, 0x2450, 6);
+        TemplateList.Add(deviceObjectItemMapper);
     }
 
     private void BuildDataCollector()

@@ -386,6 +386,20 @@ namespace Ixmeto.G5.DeviceControl.BootStrapping
             // DeviceCompactedSerialNumber
             template = new DeviceObjectItemMapper(EFunctionsGroups.DeviceTypePlate, EFunctionObject.DeviceCompactedSerialNumber, 8197, 28);
             TemplateList.Add(template);
+
+            // The names the application logic (010) asks for in this group.
+            template = new DeviceObjectItemMapper(EFunctionsGroups.DeviceTypePlate, EFunctionObject.InternalResistanceMax, 8197, 20);
+            TemplateList.Add(template);
+            template = new DeviceObjectItemMapper(EFunctionsGroups.DeviceTypePlate, EFunctionObject.InternalResistanceMin, 8197, 21);
+            TemplateList.Add(template);
+            template = new DeviceObjectItemMapper(EFunctionsGroups.DeviceTypePlate, EFunctionObject.InternalConductanceMax, 8197, 24);
+            TemplateList.Add(template);
+            template = new DeviceObjectItemMapper(EFunctionsGroups.DeviceTypePlate, EFunctionObject.InternalConductanceMin, 8197, 25);
+            TemplateList.Add(template);
+            template = new DeviceObjectItemMapper(EFunctionsGroups.DeviceTypePlate, EFunctionObject.LoadResistanceMax, 8197, 26);
+            TemplateList.Add(template);
+            template = new DeviceObjectItemMapper(EFunctionsGroups.DeviceTypePlate, EFunctionObject.LoadResistanceMin, 8197, 27);
+            TemplateList.Add(template);
         }
 
         #endregion Device Type Plate
@@ -516,6 +530,10 @@ namespace Ixmeto.G5.DeviceControl.BootStrapping
 
             // HasWarnings
             template = new DeviceObjectItemMapper(EFunctionsGroups.BoardState, EFunctionObject.HasWarnings, 8208, 5);
+            TemplateList.Add(template);
+
+            // State: the board's own state, which the application logic (010) reads
+            template = new DeviceObjectItemMapper(EFunctionsGroups.BoardState, EFunctionObject.State, 8208, 6);
             TemplateList.Add(template);
         }
 

@@ -716,6 +716,14 @@ namespace Ixmeto.G5.DeviceControl.BootStrapping
                 0xA);
             TemplateList.Add(dev);
 
+            // The names the application logic (010) asks for in this group.
+            dev = new DeviceObjectItemMapper(
+                deviceObjectGroup: (EFunctionsGroups)objectGroup,
+                deviceObjectGroupName: EFunctionObject.State,
+                deviceObjectIndex: objectGroupIndex,
+                deviceObjectSubIndex: 0xA);
+            TemplateList.Add(dev);
+
             // The phase voltage simulations come after PfcState, at 0xB to 0xD, rather than next
             // to the phase current simulations at 0x6 to 0x8.
             dev = new DeviceObjectItemMapper(
@@ -1567,6 +1575,42 @@ namespace Ixmeto.G5.DeviceControl.BootStrapping
                 deviceObjectIndex: 0x2210,
                 deviceObjectSubIndex: 0x1A);
             TemplateList.Add(dev);
+
+            // The flash command interface has objects of its own.
+            dev = new DeviceObjectItemMapper(
+                deviceObjectGroup: EFunctionsGroups.ConverterBoardDspFlashAccess,
+                deviceObjectGroupName: EFunctionObject.FlashInterfaceVersion,
+                deviceObjectIndex: 0x2210,
+                deviceObjectSubIndex: 0x1B);
+            TemplateList.Add(dev);
+
+            dev = new DeviceObjectItemMapper(
+                deviceObjectGroup: EFunctionsGroups.ConverterBoardDspFlashAccess,
+                deviceObjectGroupName: EFunctionObject.FlashCommand,
+                deviceObjectIndex: 0x2210,
+                deviceObjectSubIndex: 0x1C);
+            TemplateList.Add(dev);
+
+            dev = new DeviceObjectItemMapper(
+                deviceObjectGroup: EFunctionsGroups.ConverterBoardDspFlashAccess,
+                deviceObjectGroupName: EFunctionObject.FlashState,
+                deviceObjectIndex: 0x2210,
+                deviceObjectSubIndex: 0x1D);
+            TemplateList.Add(dev);
+
+            dev = new DeviceObjectItemMapper(
+                deviceObjectGroup: EFunctionsGroups.ConverterBoardDspFlashAccess,
+                deviceObjectGroupName: EFunctionObject.FlashReadDataSize,
+                deviceObjectIndex: 0x2210,
+                deviceObjectSubIndex: 0x1E);
+            TemplateList.Add(dev);
+
+            dev = new DeviceObjectItemMapper(
+                deviceObjectGroup: EFunctionsGroups.ConverterBoardDspFlashAccess,
+                deviceObjectGroupName: EFunctionObject.FlashReturnCode,
+                deviceObjectIndex: 0x2210,
+                deviceObjectSubIndex: 0x1F);
+            TemplateList.Add(dev);
         }
 
         /// <summary>
@@ -2181,6 +2225,14 @@ namespace Ixmeto.G5.DeviceControl.BootStrapping
             dev = new DeviceObjectItemMapper(
                 deviceObjectGroup: EFunctionsGroups.BuckAdjustment,
                 deviceObjectGroupName: EFunctionObject.BuckAdjustmentFilterBandWidth,
+                deviceObjectIndex: 0x2142,
+                deviceObjectSubIndex: 0x10);
+            TemplateList.Add(dev);
+
+            // The names the application logic (010) asks for in this group.
+            dev = new DeviceObjectItemMapper(
+                deviceObjectGroup: EFunctionsGroups.BuckAdjustment,
+                deviceObjectGroupName: EFunctionObject.FilterBandWidth,
                 deviceObjectIndex: 0x2142,
                 deviceObjectSubIndex: 0x10);
             TemplateList.Add(dev);

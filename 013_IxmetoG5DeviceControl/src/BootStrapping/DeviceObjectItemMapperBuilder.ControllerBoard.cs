@@ -76,6 +76,40 @@ namespace Ixmeto.G5.DeviceControl.BootStrapping
 
             item = new DeviceObjectItemMapper(EFunctionsGroups.DeviceFanControl, EFunctionObject.FanControlOutputShuntTemperatureOffset, 8217, 18);
             TemplateList.Add(item);
+
+            // The application logic (010) asks for these objects under the FanControl group.
+            item = new DeviceObjectItemMapper(EFunctionsGroups.FanControl, EFunctionObject.FanSpeedMinimumFanStatic, 8217, 2);
+            TemplateList.Add(item);
+            item = new DeviceObjectItemMapper(EFunctionsGroups.FanControl, EFunctionObject.FanSpeedMaximumFanStatic, 8217, 3);
+            TemplateList.Add(item);
+            item = new DeviceObjectItemMapper(EFunctionsGroups.FanControl, EFunctionObject.FanTemperatureMinimumFanStatic, 8217, 4);
+            TemplateList.Add(item);
+            item = new DeviceObjectItemMapper(EFunctionsGroups.FanControl, EFunctionObject.FanTemperatureMaximumFanStatic, 8217, 5);
+            TemplateList.Add(item);
+            item = new DeviceObjectItemMapper(EFunctionsGroups.FanControl, EFunctionObject.FanSpeedMinimumFanOptional, 8217, 6);
+            TemplateList.Add(item);
+            item = new DeviceObjectItemMapper(EFunctionsGroups.FanControl, EFunctionObject.FanSpeedMaximumFanOptional, 8217, 7);
+            TemplateList.Add(item);
+            item = new DeviceObjectItemMapper(EFunctionsGroups.FanControl, EFunctionObject.FanTemperatureMinimumFanOptional, 8217, 8);
+            TemplateList.Add(item);
+            item = new DeviceObjectItemMapper(EFunctionsGroups.FanControl, EFunctionObject.FanTemperatureMaximumFanOptional, 8217, 9);
+            TemplateList.Add(item);
+            item = new DeviceObjectItemMapper(EFunctionsGroups.FanControl, EFunctionObject.TemperatureOffsetSensor1, 8217, 10);
+            TemplateList.Add(item);
+            item = new DeviceObjectItemMapper(EFunctionsGroups.FanControl, EFunctionObject.TemperatureOffsetSensor2, 8217, 11);
+            TemplateList.Add(item);
+            item = new DeviceObjectItemMapper(EFunctionsGroups.FanControl, EFunctionObject.FanSpeedActualSpeedFanStatic, 8217, 13);
+            TemplateList.Add(item);
+            item = new DeviceObjectItemMapper(EFunctionsGroups.FanControl, EFunctionObject.FanSpeedActualSpeedFanOptional, 8217, 14);
+            TemplateList.Add(item);
+            item = new DeviceObjectItemMapper(EFunctionsGroups.FanControl, EFunctionObject.TemperatureInputAllFans, 8217, 15);
+            TemplateList.Add(item);
+            item = new DeviceObjectItemMapper(EFunctionsGroups.FanControl, EFunctionObject.TemperatureOffsetHMI, 8217, 16);
+            TemplateList.Add(item);
+            item = new DeviceObjectItemMapper(EFunctionsGroups.FanControl, EFunctionObject.FanFrequencyExternalFan, 8217, 17);
+            TemplateList.Add(item);
+            item = new DeviceObjectItemMapper(EFunctionsGroups.FanControl, EFunctionObject.TemperatureOffsetSensor4, 8217, 18);
+            TemplateList.Add(item);
         }
 
         /// <summary>
@@ -268,6 +302,10 @@ namespace Ixmeto.G5.DeviceControl.BootStrapping
             TemplateList.Add(item);
 
             item = new DeviceObjectItemMapper(functionsGroup, EFunctionObject.AdjustmentGainRangeUnipolar5V12, objectGroupIndex, 17);
+            TemplateList.Add(item);
+
+            // The names the application logic (010) asks for in this group.
+            item = new DeviceObjectItemMapper(functionsGroup, EFunctionObject.FilterBandWidth, objectGroupIndex, 3);
             TemplateList.Add(item);
         }
 

@@ -1836,8 +1836,8 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// </summary>
         private (bool ok, ControllerMode mode) ConvertControlMode(ControlMode mode)
         {
-            // PowerControlled here is only the placeholder returned alongside success == false. It must not
-            // be applied to the device.
+            // PowerControlled here is only the placeholder returned alongside success == false. It
+            // must not be applied to the device.
             ControllerMode result = Ixmeto.G5.Common.ControllerMode.PowerControlled;
             bool success = false;
 
@@ -1871,7 +1871,8 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// </summary>
         private EutControlMode ConvertLoadResistanceControlMode(Ixmeto.G5.Common.EquipmentUnderTestControlMode mode)
         {
-            // Any device value other than VoltageControlled or CurrentControlled yields default(EutControlMode).
+            // Any device value other than VoltageControlled or CurrentControlled yields
+            // default(EutControlMode).
             EutControlMode result = default(EutControlMode);
 
             switch (mode)

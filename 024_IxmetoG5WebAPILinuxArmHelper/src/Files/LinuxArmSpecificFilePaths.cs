@@ -1,4 +1,4 @@
-using System.Runtime.InteropServices;
+using Ixmeto.Common.Utilities;
 
 namespace Ixmeto.G5.WebAPI.LinuxArmHelper.Files
 {
@@ -9,9 +9,7 @@ namespace Ixmeto.G5.WebAPI.LinuxArmHelper.Files
     {
         public const string IxmetoDir = "/opt/ixmeto/";
 
-        public static bool IsLinuxArmOs =>
-            RuntimeInformation.IsOSPlatform(OSPlatform.Linux) &&
-            (RuntimeInformation.ProcessArchitecture == Architecture.Arm || RuntimeInformation.ProcessArchitecture == Architecture.Arm64);
+        public static bool IsLinuxArmOs => EnvironmentHelper.GetRunningEnvironment() == EnvironmentHelper.RunningEnv.LinuxArm;
 
         public static string LogSubFolder => IxmetoDir + "logs";
 

@@ -68,6 +68,9 @@ namespace TopConDevice
             return store;
         }
 
+        /// <summary>Raised on a read of an object never given nor written (index, subindex).</summary>
+        public event Action<ushort, byte> UnknownObjectRead;
+
         public byte Read(ushort index, byte subIndex, int length, out byte[] data)
         {
             data = null;
@@ -81,6 +84,7 @@ namespace TopConDevice
             {
                 if (!_objects.TryGetValue((index, subIndex), out var stored))
                 {
+                    UnknownObjectRead?.Invoke(index, subIndex);
                     return ResultParameterNotExist;
                 }
 

@@ -15,6 +15,14 @@ namespace TopConDevice
             }
 
             using var server = new TopConDeviceServer();
+            var unknown = new HashSet<(ushort, byte)>();
+            server.Store.UnknownObjectRead += (index, subIndex) =>
+            {
+                if (unknown.Add((index, subIndex)))
+                {
+                    Console.WriteLine($"read of an object not held: 0x{index:X4}/{subIndex}");
+                }
+            };
             server.Start(port);
             Console.WriteLine($"TopCon device stand-in listening on 127.0.0.1:{server.Port} (Ctrl+C stops it)");
 

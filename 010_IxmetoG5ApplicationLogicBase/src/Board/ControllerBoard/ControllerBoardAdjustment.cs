@@ -45,7 +45,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
         public ValueItem GetDcLoadVoltageOffsetValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)CallerId.PUBLIC)
         {
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_VoltageFactors) ||
-                !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_VoltageFactors].ContainsKey(EFunctionObject.Offset))
+                !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_VoltageFactors].ContainsKey(EFunctionObject.AdjustmentOffset))
             {
                 // A missing group or item is reported as ValueItemException with
                 // ERROR_NOT_SUPPORTED. The dictionary's own KeyNotFoundException never reaches the
@@ -56,7 +56,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             // The key check above covers both indexers here, so neither lookup can throw. The
             // update frequency and caller id are passed through unchanged. The caller id defaults
             // to the public caller.
-            return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_VoltageFactors][EFunctionObject.Offset], updateFrequency, callerId);
+            return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_VoltageFactors][EFunctionObject.AdjustmentOffset], updateFrequency, callerId);
         }
         /// <summary>
         /// Gain of the DC load voltage group. It has the same checks and the same not supported
@@ -137,12 +137,12 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
         public ValueItem GetDcLoadCurrentOffsetValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)CallerId.PUBLIC)
         {
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_CurrentFactors) ||
-                !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentFactors].ContainsKey(EFunctionObject.Offset))
+                !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentFactors].ContainsKey(EFunctionObject.AdjustmentOffset))
             {
                 throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
-            return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentFactors][EFunctionObject.Offset], updateFrequency, callerId);
+            return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentFactors][EFunctionObject.AdjustmentOffset], updateFrequency, callerId);
         }
         /// <summary>
         /// Gain of the DC load current group.
@@ -220,12 +220,12 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
         public ValueItem GetDcLoadHighGainCurrentOffsetValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)CallerId.PUBLIC)
         {
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_CurrentHighGainFactors) ||
-                !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentHighGainFactors].ContainsKey(EFunctionObject.Offset))
+                !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentHighGainFactors].ContainsKey(EFunctionObject.AdjustmentOffset))
             {
                 throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
-            return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentHighGainFactors][EFunctionObject.Offset], updateFrequency, callerId);
+            return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_CurrentHighGainFactors][EFunctionObject.AdjustmentOffset], updateFrequency, callerId);
         }
         /// <summary>
         /// Gain of the high gain current group.
@@ -300,12 +300,12 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
         public ValueItem GetSenseVoltageOffsetValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)CallerId.PUBLIC)
         {
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_Sense_VoltageFactors) ||
-                !AdjustmentObjectItems[EFunctionsGroups.AG_Sense_VoltageFactors].ContainsKey(EFunctionObject.Offset))
+                !AdjustmentObjectItems[EFunctionsGroups.AG_Sense_VoltageFactors].ContainsKey(EFunctionObject.AdjustmentOffset))
             {
                 throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
-            return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_Sense_VoltageFactors][EFunctionObject.Offset], updateFrequency, callerId);
+            return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_Sense_VoltageFactors][EFunctionObject.AdjustmentOffset], updateFrequency, callerId);
         }
         /// <summary>
         /// Gain of the sense voltage group.
@@ -382,12 +382,12 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
         public ValueItem GetHighCapVoltageOffsetValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)CallerId.PUBLIC)
         {
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_AccuCap_VoltageFactors) ||
-                !AdjustmentObjectItems[EFunctionsGroups.AG_AccuCap_VoltageFactors].ContainsKey(EFunctionObject.Offset))
+                !AdjustmentObjectItems[EFunctionsGroups.AG_AccuCap_VoltageFactors].ContainsKey(EFunctionObject.AdjustmentOffset))
             {
                 throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
-            return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_AccuCap_VoltageFactors][EFunctionObject.Offset], updateFrequency, callerId);
+            return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_AccuCap_VoltageFactors][EFunctionObject.AdjustmentOffset], updateFrequency, callerId);
         }
         /// <summary>
         /// Gain of the AG_AccuCap_VoltageFactors group.
@@ -462,12 +462,12 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
         public ValueItem GetDcLoadPlusVoltageOffsetValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)CallerId.PUBLIC)
         {
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_PlusVoltageFactors) ||
-                !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_PlusVoltageFactors].ContainsKey(EFunctionObject.Offset))
+                !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_PlusVoltageFactors].ContainsKey(EFunctionObject.AdjustmentOffset))
             {
                 throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
-            return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_PlusVoltageFactors][EFunctionObject.Offset], updateFrequency, callerId);
+            return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_PlusVoltageFactors][EFunctionObject.AdjustmentOffset], updateFrequency, callerId);
         }
         /// <summary>
         /// Gain of the DC load plus voltage group.
@@ -542,12 +542,12 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
         public ValueItem GetDcLoadMinusVoltageOffsetValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)CallerId.PUBLIC)
         {
             if (!AdjustmentObjectItems.ContainsKey(EFunctionsGroups.AG_DCLoad_MinusVoltageFactors) ||
-                !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_MinusVoltageFactors].ContainsKey(EFunctionObject.Offset))
+                !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_MinusVoltageFactors].ContainsKey(EFunctionObject.AdjustmentOffset))
             {
                 throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
-            return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_MinusVoltageFactors][EFunctionObject.Offset], updateFrequency, callerId);
+            return GetValueItem(AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_MinusVoltageFactors][EFunctionObject.AdjustmentOffset], updateFrequency, callerId);
         }
         /// <summary>
         /// Gain of the DC load minus voltage group.
