@@ -85,7 +85,8 @@ namespace Ixmeto.G5.DeviceControl.DeviceObjectItemMapping
                 if (this.DeviceFunctionsDict.ContainsKey(deviceType))
                 {
                     IDeviceObjectItemsConfiguration deviceObjectItems = this.DeviceFunctionsDict[deviceType];
-                    foreach (EFunctionsGroups functionsGroup in System.Enum.GetValues(typeof(EFunctionsGroups)).Cast<EFunctionsGroups>())
+                    // A group known under several names is scanned once (Distinct), here and below.
+                    foreach (EFunctionsGroups functionsGroup in System.Enum.GetValues(typeof(EFunctionsGroups)).Cast<EFunctionsGroups>().Distinct())
                     {
                         foreach (IDeviceObjectItem deviceObjectItem in deviceObjectItems.GetDeviceObjectItemList(functionsGroup))
                         {
@@ -117,7 +118,7 @@ namespace Ixmeto.G5.DeviceControl.DeviceObjectItemMapping
                 if (this.DeviceFunctionsDict.ContainsKey(deviceType))
                 {
                     IDeviceObjectItemsConfiguration deviceObjectItems = this.DeviceFunctionsDict[deviceType];
-                    foreach (EFunctionsGroups functionsGroup in System.Enum.GetValues(typeof(EFunctionsGroups)).Cast<EFunctionsGroups>())
+                    foreach (EFunctionsGroups functionsGroup in System.Enum.GetValues(typeof(EFunctionsGroups)).Cast<EFunctionsGroups>().Distinct())
                     {
                         foreach (IDeviceObjectItem deviceObjectItem in deviceObjectItems.GetDeviceObjectItemList(functionsGroup))
                         {
@@ -157,7 +158,7 @@ namespace Ixmeto.G5.DeviceControl.DeviceObjectItemMapping
                 if (this.DeviceFunctionsDict.ContainsKey(deviceType))
                 {
                     IDeviceObjectItemsConfiguration deviceObjectItems = this.DeviceFunctionsDict[deviceType];
-                    foreach (EFunctionsGroups functionsGroup in System.Enum.GetValues(typeof(EFunctionsGroups)).Cast<EFunctionsGroups>())
+                    foreach (EFunctionsGroups functionsGroup in System.Enum.GetValues(typeof(EFunctionsGroups)).Cast<EFunctionsGroups>().Distinct())
                     {
                         foreach (IDeviceObjectItem deviceObjectItem in deviceObjectItems.GetDeviceObjectItemList(functionsGroup))
                         {
@@ -217,7 +218,7 @@ namespace Ixmeto.G5.DeviceControl.DeviceObjectItemMapping
                 if (this.DeviceFunctionsDict.ContainsKey(deviceType))
                 {
                     IDeviceObjectItemsConfiguration foundDeviceObjectItems = this.DeviceFunctionsDict[deviceType];
-                    foreach (EFunctionsGroups functionsGroups in System.Enum.GetValues(typeof(EFunctionsGroups)).Cast<EFunctionsGroups>())
+                    foreach (EFunctionsGroups functionsGroups in System.Enum.GetValues(typeof(EFunctionsGroups)).Cast<EFunctionsGroups>().Distinct())
                     {
                         foreach (IDeviceObjectItem deviceObjectItem in foundDeviceObjectItems.GetDeviceObjectItemList(functionsGroups))
                         {
