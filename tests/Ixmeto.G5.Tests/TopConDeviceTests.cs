@@ -34,7 +34,7 @@ public class TopConDeviceTests
         Assert.Equal(CommResultT.ESuccess, comm.MonGetParam16Bit(new RequestData(200, 0x2000, 2, 0, 0), out var systemState));
         Assert.Equal(3, systemState.UnsignedInt); // G5State.Ready, from the data file
 
-        var item = new RequestData(200, 0x2016, 2, 0, 0);
+        var item = new RequestData(200, 0x7F00, 1, 0, 0); // given nowhere in the data file
         Assert.Equal(CommResultT.ETalkResultParameterNotExist, comm.MonGetParam32Bit(item, out _));
         Assert.Equal(CommResultT.ESuccess, comm.MonSetParam32Bit(item, new Value32Bit { Float = 48.5f }));
         Assert.Equal(CommResultT.ESuccess, comm.MonGetParam32Bit(item, out var value));
