@@ -22,7 +22,7 @@ public class G5ApiTests
     }
 
     [Fact]
-    public void Connect_SucceedsForAController_AndVoltageOnIsRefusedWithoutValidLicence()
+    public void Connect_SucceedsForAController_AndLicensedCallsAreRefusedWithoutValidLicence()
     {
         using var device = new TalkDouble(deviceType: 200);
         var system = G5FactorySystem.CreateSystem();
@@ -33,6 +33,9 @@ public class G5ApiTests
 
             // The device reports no licence valid (0x2211/9 reads 0), so the base licence check refuses.
             var exception = Assert.Throws<G5ApiException>(() => system.GetCommands().SetVoltageOn());
+            Assert.Equal(G5ApiResult.InvalidLicense, exception.Reason);
+            // Quadrant 4 needs its own licence: refused before anything is written.
+            exception = Assert.Throws<G5ApiException>(() => system.GetReferenceValues().SetQuadrantMode(Ixmeto.G5.Common.QuadrantMode.Q4));
             Assert.Equal(G5ApiResult.InvalidLicense, exception.Reason);
         }
         finally
