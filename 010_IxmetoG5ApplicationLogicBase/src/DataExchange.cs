@@ -204,7 +204,7 @@ public abstract class DataExchange : IDataExchange
         if (deviceObjectItem == null)
             throw new ValueItemException("ObjectItem not supported: deviceObjectItem.", CommResultT.EAcsObjectNotExist);
 
-        // Only WriteAndRead items are read back after writing; any other access type writes
+        // Only ReadWrite items are read back after writing; any other access type writes
         // without verification.
         bool verifyWrite = deviceObjectItem.AccessType == AccessType.ReadWrite;
 

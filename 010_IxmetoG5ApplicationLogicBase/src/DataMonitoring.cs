@@ -69,7 +69,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base
             if (deviceObjectItem == null)
                 throw new ValueItemException("ObjectItem not supported: deviceObjectItem.", CommResultT.EAcsObjectNotExist);
 
-            // Same rule as WriteValue: only WriteAndRead items get write verification.
+            // Same rule as WriteValue: only ReadWrite items get write verification.
             bool verifyWrite = deviceObjectItem.AccessType == AccessType.ReadWrite;
 
             RequestData requestData = new RequestData(
@@ -146,7 +146,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base
                         : this._valueItemFactory.GetValueItem<double>(callerId, requestData, verifyWrite, readWriteStrategy);
                     break;
 
-                // These types become string value items and have no array form; BOOLEAN is handled
+                // These types become string value items and have no array form; Boolean is handled
                 // as a string too.
                 case DataType.Boolean:
                 case DataType.Ascii:

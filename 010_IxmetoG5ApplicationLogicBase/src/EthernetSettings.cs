@@ -168,7 +168,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base
                     throw new ArgumentOutOfRangeException($"Physical port number {physicalPortNumber} is to high.");
             }
 
-            // NoCarrier is passed as the fallback for a 2-bit value that is not a defined
+            // LinkDown is passed as the fallback for a 2-bit value that is not a defined
             // MediaState.
             return EnumParser.ParseEnum(valueForPortLevel, MediaState.LinkDown);
         }

@@ -18,7 +18,7 @@ namespace Ixmeto.G5.ApplicationLogic
 		}
 
 		/// <summary>
-		/// Only a TopCon5System device can be Laboratory, and only with a valid essential software
+		/// Only a TopCon5System device can be Performance, and only with a valid base
 		/// license; a null device, any other type or missing license data all yield Industrial.
 		/// </summary>
 		public ProductTypeInternal GetProductTypeFromSpecificDevice(IDevice device)

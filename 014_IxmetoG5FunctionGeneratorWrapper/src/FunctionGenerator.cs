@@ -1193,7 +1193,7 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
                 SetPeakSweepSweepTime(functionGenerator, blockConfiguration.PhysicalValuePreset, blockConfiguration.PeakSweepTime);
                 SetSweepBlockTime(functionGenerator, blockConfiguration.PhysicalValuePreset, blockConfiguration.BlockTime);
             }
-            // The function, the general enable and the internal trigger are set last, after all
+            // The function, the general enable and the manual trigger are set last, after all
             // the parameters are in place, so the caller can call TriggerStart and Run straight
             // away.
             EnableFunction(functionGenerator, blockConfiguration.PhysicalValuePreset, true);

@@ -126,7 +126,7 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
                         controllerModeEqualsPhysicalQuantity = functionGeneratorPhysicalQuantity == FunctionGeneratorPhysicalQuantity.Power;
                         break;
                     default:
-                        // Controller modes beyond the four listed are rejected rather than treated
+                        // Controller modes beyond the three listed are rejected rather than treated
                         // as a mismatch.
                         throw new NotImplementedException();
                 }

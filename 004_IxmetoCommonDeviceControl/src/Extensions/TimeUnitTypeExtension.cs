@@ -7,7 +7,7 @@ namespace Ixmeto.Common.DeviceControl.Extensions
     public static class TimeUnitTypeExtension
     {
         /// <summary>
-        /// The short unit text of the Translator resources ("min", "s", "ms").
+        /// The short unit text of the Translator resources ("min", "s", "ms", "µs").
         /// </summary>
         public static string ToShortString(this TimeUnitType timeUnitType)
         {
@@ -19,6 +19,8 @@ namespace Ixmeto.Common.DeviceControl.Extensions
                 return Translator.ShortSecondUnit;
             case TimeUnitType.Millisecond:
                 return Translator.ShortMillisecondUnit;
+            case TimeUnitType.Microsecond:
+                return Translator.ShortMicrosecondUnit;
             default:
                 throw new ArgumentOutOfRangeException(nameof(timeUnitType));
             }

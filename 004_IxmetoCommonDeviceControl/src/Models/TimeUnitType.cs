@@ -9,6 +9,7 @@ namespace Ixmeto.Common.DeviceControl.Models
 	{
 		Minute,
 		Second,
-		Millisecond
+		Millisecond,
+		Microsecond
 	}
 }

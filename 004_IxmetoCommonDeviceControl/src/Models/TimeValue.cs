@@ -65,6 +65,10 @@ namespace Ixmeto.Common.DeviceControl.Models
                     output = source;
                     break;
 
+                case TimeUnitType.Microsecond:
+                    output = source / 1000;
+                    break;
+
                 default:
                     throw new ArgumentOutOfRangeException();
             }
@@ -88,6 +92,10 @@ namespace Ixmeto.Common.DeviceControl.Models
 
                 case TimeUnitType.Millisecond:
                     output = milliseconds;
+                    break;
+
+                case TimeUnitType.Microsecond:
+                    output = milliseconds * 1000;
                     break;
 
                 default:

@@ -147,6 +147,15 @@ namespace Ixmeto.Common.DeviceControl.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to µs.
+        /// </summary>
+        public static string ShortMicrosecondUnit {
+            get {
+                return ResourceManager.GetString("ShortMicrosecondUnit", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to ms.
         /// </summary>
         public static string ShortMillisecondUnit {

@@ -338,7 +338,7 @@ namespace Ixmeto.G5.Api.Boards
 
             timeUnits[TimeUnitType.Second] = TimeValue.ConvertFromMilliseconds(scopeDefaultTimeResolution, TimeUnitType.Second);
             timeUnits[TimeUnitType.Millisecond] = TimeValue.ConvertFromMilliseconds(scopeDefaultTimeResolution, TimeUnitType.Millisecond);
-            timeUnits[TimeUnitType.Minute] = TimeValue.ConvertFromMilliseconds(scopeDefaultTimeResolution, TimeUnitType.Minute);
+            timeUnits[TimeUnitType.Microsecond] = TimeValue.ConvertFromMilliseconds(scopeDefaultTimeResolution, TimeUnitType.Microsecond);
 
             // The loaded setup is replaced before the device is configured. If ConfigureScope then
             // fails, the new file stays loaded even though the exception is thrown.

@@ -155,7 +155,7 @@ namespace Ixmeto.G5.Api.System
             _functionGeneratorBlockConfiguration = new FunctionGeneratorBlockConfiguration(_preview, logger, apiLockObject, apiPreviewLockObject, CallerId);
             _functionGeneratorSequenceConfiguration = new FunctionGeneratorSequenceConfiguration(this, _preview, logger, apiLockObject, apiPreviewLockObject, CallerId);
             _functionGeneratorSequenceManagement = new FunctionGeneratorSequenceManagement(system, this, _preview, logger, apiLockObject, apiPreviewLockObject, CallerId);
-            // Taken from the preview instance, so the Start and Stop flags write into the same
+            // Taken from the preview instance, so the Enable and Disable commands write into the same
             // sequence settings that the sequence objects use.
             FuncGenSequenceSettings = _preview.SequenceSettings;
             SetConnection(true, callerId);

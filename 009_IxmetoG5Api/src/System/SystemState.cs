@@ -194,8 +194,8 @@ namespace Ixmeto.G5.Api.System
         /// <summary>
         /// Check if the device output is on.
         /// </summary>
-        /// <example> returns <c>true</c> when the State is 'VoltageOn' or 'OutputActive'</example>
-        /// <example> returns <c>false</c> when the State is 'Initializing', 'StopVoltageOn' or 'Off'</example>
+        /// <example> returns <c>true</c> when the State is 'VoltageOn'</example>
+        /// <example> returns <c>false</c> when the State is 'PowerUp', 'VoltageOnLeave' or 'Ready'</example>
         /// <returns>The voltage state.</returns>
         public bool IsVoltageOn()
         {
@@ -214,7 +214,7 @@ namespace Ixmeto.G5.Api.System
                     case G5State.VoltageOnLeave:
                     case G5State.Ready:
                         return false;
-                    // Any other state, such as Initializing, counts as off, which matches the
+                    // Any other state, such as PowerUp, counts as off, which matches the
                     // explicit cases above.
                     default:
                         return false;

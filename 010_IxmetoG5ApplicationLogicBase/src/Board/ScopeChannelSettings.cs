@@ -46,7 +46,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
         {
             // Every channel accessor checks both the channel key and the function key first, so an
             // unknown channel or a group left empty by a failed init raises ValueItemException
-            // with Invalid_Parameter instead of KeyNotFoundException.
+            // with EAcsObjectNotExist instead of KeyNotFoundException.
             if ((!ObjectItems.ContainsKey(channel)) || (!ObjectItems[channel].ContainsKey((EFunctionObject.ScopeChannelEnable))))
             {
                 throw new ValueItemException( "ObjectItem not supported.", CommResultT.EAcsObjectNotExist );

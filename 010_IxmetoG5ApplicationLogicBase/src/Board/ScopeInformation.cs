@@ -174,7 +174,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
             ReadValue(_stateObjectItem, ref scopeState, callerId);
 
             // A raw value with no matching ScopeState member maps to ScopeState.Idle instead of
-            // throwing. Callers therefore cannot tell an unknown state apart from a real Empty
+            // throwing. Callers therefore cannot tell an unknown state apart from a real Idle
             // state.
             return EnumParser.ParseEnum<ScopeState>(scopeState, ScopeState.Idle);
         }

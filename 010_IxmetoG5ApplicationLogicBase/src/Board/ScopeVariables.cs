@@ -240,7 +240,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
 
       private UserLevelType GetUserLevel(byte callerId)
       {
-         // The status starts at SystemDevelop, and the parse falls back to it for values outside
+         // The status starts at Factory, and the parse falls back to it for values outside
          // the enum, so unknown levels map to the most restricted known level.
          ushort deviceStatus = (int)UserLevelType.Factory;
          ReadValue(_userLevelObjectItem, ref deviceStatus, callerId);
@@ -251,7 +251,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
       {
          ushort deviceStatus = 0;
          ReadValue(_dataTypeObjectItem, ref deviceStatus, callerId);
-         // Unknown data type codes fall back to ForceSigned8Bit.
+         // Unknown data type codes fall back to SInt8.
          return EnumParser.ParseEnum<ScopeVariableDataType>(deviceStatus, ScopeVariableDataType.SInt8);
       }
 

@@ -53,7 +53,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 		public AnalogInputRange GetRange(AnalogInput analogInput, byte callerId)
 		{
 			// Missing keys cover both an unknown input and a group that failed to initialize; both
-			// raise ObjectDirNotSupported instead of KeyNotFoundException.
+			// raise EAcsObjectNotExist instead of KeyNotFoundException.
 			if (!_objectItems.ContainsKey(analogInput) || !_objectItems[analogInput].ContainsKey(DeviceObjectItemMapping.EFunctionObject.AnalogInputValueRange))
 			{
 				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
@@ -219,7 +219,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			// AnalogInput1
 			DeviceObjectItemMapping.EFunctionsGroups functionsGroup = DeviceObjectItemMapping.EFunctionsGroups.AnalogInput1;
 			// One missing object in a group empties that input's whole map, so every accessor for
-			// that input then throws ObjectDirNotSupported.
+			// that input then throws EAcsObjectNotExist.
 			Dictionary<DeviceObjectItemMapping.EFunctionObject, IDeviceObjectItem> objectItems = InitObjectItemGroup(functionsGroup);
 			_objectItems.Add(AnalogInput.AnalogInput1, objectItems);
 

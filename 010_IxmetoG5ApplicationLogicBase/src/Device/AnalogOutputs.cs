@@ -20,7 +20,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
     {
         /// <summary>
         /// Maps each analog output to its object items keyed by function object. An output whose
-        /// group lookup failed maps to an empty dictionary, so every member reports NotSupported
+        /// group lookup failed maps to an empty dictionary, so every member reports EAcsObjectNotExist
         /// for it.
         /// </summary>
         private readonly Dictionary<AnalogOutput, Dictionary<EFunctionObject, IDeviceObjectItem>> _objectItems;
@@ -54,7 +54,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         public AnalogOutputRange GetRange(AnalogOutput analogOutput, byte callerId)
         {
             // Both the output and the specific function object must be present. Otherwise
-            // NotSupported is thrown instead of a KeyNotFoundException from the indexer.
+            // EAcsObjectNotExist is thrown instead of a KeyNotFoundException from the indexer.
             if (!_objectItems.ContainsKey(analogOutput) ||
                 !_objectItems[analogOutput].ContainsKey(EFunctionObject.Range))
             {
@@ -165,7 +165,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             }
 
             // The value 3 is kept only if ReadValue leaves the variable untouched. A device value
-            // with no matching member maps to User.
+            // with no matching member maps to Standard.
             ushort userLevelU = 3; //USER is minimum authorization
             ReadValue(_objectItems[analogOutput][EFunctionObject.UserLevel], ref userLevelU, callerId);
             return EnumParser.ParseEnum((int)userLevelU, UserLevelType.Standard);
@@ -314,7 +314,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             _objectItems.Add(AnalogOutput.AnalogOutput4, objectItems);
 
             // Returns true even when some groups came back empty, because unsupported items are
-            // reported per member as NotSupported.
+            // reported per member as EAcsObjectNotExist.
             return true;
         }
 

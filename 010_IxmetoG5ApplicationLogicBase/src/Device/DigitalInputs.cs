@@ -24,7 +24,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 		/// <summary>
 		/// This is keyed by input, then by function object. An input whose lookup failed still has
 		/// an entry, but its inner dictionary is empty, so every accessor for that input throws
-		/// NotSupported.
+		/// EAcsObjectNotExist.
 		/// </summary>
 		private readonly Dictionary<DigitalInput, Dictionary<EFunctionObject, IDeviceObjectItem>> _objectItems;
 		private readonly IDevice _device;
@@ -79,10 +79,10 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 		/// 
 		/// If the toggle switch is triggered the connection is closed and a current flows. The DigitalInput polarity can be
 		/// either set to <see cref="DigitalInputOutputPolarity.ActiveHigh"/>  (<see cref="DigitalInputOutputState.Inactive"/> is the
-		/// initial state) or to <see cref="DigitalInputOutputPolarity.NormallyClosed"/>  (<see cref="DigitalInputOutputState.Activated"/> is the initial state).</para><para>
+		/// initial state) or to <see cref="DigitalInputOutputPolarity.ActiveLow"/>  (<see cref="DigitalInputOutputState.Active"/> is the initial state).</para><para>
 		/// 
 		/// In case of normally open, the initial state of the input after power-up or reset is <see cref="DigitalInputOutputState.Inactive"/>.
-		/// In a cause of a normally closed connection the initial state of the input device is <see cref="DigitalInputOutputState.Activated"/>.</para>
+		/// In a cause of a normally closed connection the initial state of the input device is <see cref="DigitalInputOutputState.Active"/>.</para>
 		/// </summary>
 		/// <param name="digitalInput">DigitalInput index</param>
 		/// <param name="callerId">Caller id</param>
@@ -95,13 +95,13 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			var rawState = GetStateObjectItem(digitalInput);
 			if (rawState == null)
 			{
-				// The caller gets the same NotSupported error whether the input is unknown or its
+				// The caller gets the same EAcsObjectNotExist error whether the input is unknown or its
 				// object items could not be resolved.
 				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
 			ushort diState = 0;
 			ReadValue(rawState, ref diState, callerId);
-			// Open is the fallback value handed to the parser for a read value that does not map
+			// Inactive is the fallback value handed to the parser for a read value that does not map
 			// to a state.
 			return EnumParser.ParseEnum(diState, DigitalInputOutputState.Inactive);
 		}
@@ -145,7 +145,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			// The enum is written as its underlying number cast to ushort, so the enum values must
 			// match the device encoding.
 			WriteValue(_objectItems[digitalInput][EFunctionObject.DigitalInputFunction], (ushort)function, callerId);
-			// This method always returns true. The only other outcome is the NotSupported
+			// This method always returns true. The only other outcome is the EAcsObjectNotExist
 			// exception thrown above, or whatever WriteValue raises.
 			return true;
 		}
@@ -222,7 +222,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			{
 				throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 			}
-			// This starts at 3 rather than 0, unlike the other reads. AnyPossible below is the
+			// This starts at 3 rather than 0, unlike the other reads. Undefined below is the
 			// fallback value given to the parser.
 			ushort userlevel = 3;
 			ReadValue(_objectItems[digitalInput][DigitalInputUserLevel], ref userlevel, callerId);
@@ -392,7 +392,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			EFunctionsGroups digitalInput = EFunctionsGroups.DigitalInput1;
 			var objectItemGroup = InitObjectItemGroup(digitalInput);
 			// The group is added even when it is empty, so an input whose items could not be
-			// resolved is still known. Accessors report that case as NotSupported.
+			// resolved is still known. Accessors report that case as EAcsObjectNotExist.
 			_objectItems.Add(DigitalInput.DigitalInput1, objectItemGroup);
 
 			// DigitalInput2
@@ -525,7 +525,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			}
 			IDeviceObjectItem resultObjectItem = null;
 			// This returns null instead of throwing, so callers can map both an unknown input and
-			// an unresolved group to one NotSupported error.
+			// an unresolved group to one EAcsObjectNotExist error.
 			if (_objectItems.ContainsKey(digitalInput) && _objectItems[digitalInput].ContainsKey(stateObject))
 			{
 				resultObjectItem = _objectItems[digitalInput][stateObject];

@@ -69,7 +69,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             ushort value = 0;
             ReadValue(_objectItems[digitalOutput][EFunctionObject.DIGITAL_INPUT_OUTPUT_STATE], ref value, callerId);
 
-            // A raw value that does not map to a state returns UNKNOWN instead of throwing.
+            // A raw value that does not map to a state returns Unknown instead of throwing.
             return EnumParser.ParseEnum<Common.DigitalInputOutputState>(value, Common.DigitalInputOutputState.Unknown);
         }
 
@@ -86,7 +86,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             ushort value = 0;
             ReadValue(_objectItems[digitalOutput][EFunctionObject.DIGITAL_INPUT_OUTPUT_DIRECTION], ref value, callerId);
 
-            // A raw value that does not map to a direction returns UNKNOWN.
+            // A raw value that does not map to a direction returns Unknown.
             return EnumParser.ParseEnum<Common.DigitalInputOutputDirection>(value, Common.DigitalInputOutputDirection.Unknown);
         }
 
@@ -157,7 +157,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             ushort value = 0;
             ReadValue(_objectItems[digitalOutput][EFunctionObject.DIGITAL_INPUT_OUTPUT_POLARITY], ref value, callerId);
 
-            // The fallback here is ACTIVE_HIGH, not an unknown value, so a device value that does
+            // The fallback here is ActiveHigh, not an unknown value, so a device value that does
             // not map reads as active high.
             return EnumParser.ParseEnum<Common.DigitalInputOutputPolarity>(value, Common.DigitalInputOutputPolarity.ActiveHigh);
         }
@@ -226,7 +226,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             ushort value = 0;
             ReadValue(_objectItems[digitalOutput][EFunctionObject.DIGITAL_INPUT_OUTPUT_USER_DEFINED_STATE], ref value, callerId);
 
-            // A raw value that does not map to a state returns UNKNOWN.
+            // A raw value that does not map to a state returns Unknown.
             return EnumParser.ParseEnum<Common.DigitalInputOutputState>(value, Common.DigitalInputOutputState.Unknown);
         }
 
@@ -257,12 +257,12 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                 throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
-            // Starts at ADVANCED_USER_LEVEL rather than 0, so if the read leaves the value
+            // Starts at Advanced rather than 0, so if the read leaves the value
             // unchanged, the result is the same as the parse fallback.
             ushort value = (ushort)Common.UserLevelType.Advanced;
             ReadValue(_objectItems[digitalOutput][EFunctionObject.DIGITAL_INPUT_OUTPUT_USER_LEVEL], ref value, callerId);
 
-            // A raw value that does not map to a user level also returns ADVANCED_USER_LEVEL.
+            // A raw value that does not map to a user level also returns Advanced.
             return EnumParser.ParseEnum<Common.UserLevelType>(value, Common.UserLevelType.Advanced);
         }
 
@@ -294,7 +294,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             ushort value = 0;
             ReadValue(_objectItems[digitalOutput][EFunctionObject.DIGITAL_INPUT_OUTPUT_PIN_LEVEL], ref value, callerId);
 
-            // A raw value that does not map to a pin level returns UNKNOWN.
+            // A raw value that does not map to a pin level returns Unknown.
             return EnumParser.ParseEnum<Common.DigitalInputOutputPinLevel>(value, Common.DigitalInputOutputPinLevel.Unknown);
         }
 

@@ -66,7 +66,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             // of 0.
             ushort rawCardtype = 0xFF;
             ReadValue(_optionCardTypeObjectItem, ref rawCardtype, callerId);
-            // Raw values outside OptionCardType map to NotAvailable.
+            // Raw values outside OptionCardType map to Undefined.
             return EnumParser.ParseEnum(rawCardtype, OptionCardType.Undefined);
         }
 

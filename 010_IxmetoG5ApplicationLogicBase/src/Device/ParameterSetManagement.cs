@@ -109,7 +109,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                 // go and read the command status variable to get detailed information
             }
 
-            // Only a write that fails with InternalError reaches this point; any other
+            // Only a write that fails with ETalkResultGeneralIntProblem reaches this point; any other
             // ValueItemException from the verify write propagates to the caller unchanged.
             var result = GetCommandStatus(callerId);
             switch (result)
@@ -137,7 +137,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         /// </returns>
         public bool LoadParameterSet(ushort setId, byte callerId)
         {
-            // A failed load write caught as InternalError is not final: the command status read
+            // A failed load write caught as ETalkResultGeneralIntProblem is not final: the command status read
             // afterwards can still report Success, and then true is returned.
             try
             {
@@ -220,7 +220,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         public bool CopyParameterSet(ushort sourceSetId, ushort targetSetId, byte callerId)
         {
             // The source id has to be written before the target, because writing the target is
-            // what runs the copy. An InternalError from either write is resolved through the
+            // what runs the copy. An ETalkResultGeneralIntProblem from either write is resolved through the
             // command status.
             try
             {
@@ -406,7 +406,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                 throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
 
-            // A write rejected with InternalError is checked against the command status; Success
+            // A write rejected with ETalkResultGeneralIntProblem is checked against the command status; Success
             // there still counts as stored.
             try
             {
@@ -437,7 +437,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         /// </returns>
         public UserLevelType GetLoadUserLevel(byte callerId)
         {
-            // The read starts from Read, and ParseEnum falls back to Read when the device returns
+            // The read starts from ReadOnly, and ParseEnum falls back to ReadOnly when the device returns
             // a number outside UserLevelType, so an unknown level never reaches the caller.
             ushort result = (ushort)UserLevelType.ReadOnly;
             ReadValue(_loadUserLevelObjectItem, ref result, callerId);
@@ -469,7 +469,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         /// </returns>
         public UserLevelType GetStoreUserLevel(byte callerId)
         {
-            // Read is the start value and also the fallback for numbers not defined in
+            // ReadOnly is the start value and also the fallback for numbers not defined in
             // UserLevelType.
             ushort result = (ushort)UserLevelType.ReadOnly;
             ReadValue(_storeUserLevelObjectItem, ref result, callerId);
@@ -584,8 +584,8 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                 // Digital input-controlled parameter sets
                 var setIdMappingObjectItem = objectItemRepository.GetDeviceObjectItem(
                    DeviceType, functionsGroup, EFunctionObject.ParameterSetsSetIdDIBoth);
-                // Keys are (pin 4, pin 5) states: Low/Low goes to the DIBoth item, High/Low to
-                // DIRising, Low/High to DIFalling and High/High to DIToggle.
+                // Keys are (pin 4, pin 5) states: Inactive/Inactive goes to the DIBoth item, Active/Inactive to
+                // DIRising, Inactive/Active to DIFalling and Active/Active to DIToggle.
                 _setIdMappingObjectItems.Add(new Tuple<DigitalInputOutputState, DigitalInputOutputState>(
                     DigitalInputOutputState.Inactive, DigitalInputOutputState.Inactive), setIdMappingObjectItem);
 
@@ -664,7 +664,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         private bool SetSourceSetId(ushort setId, byte callerId)
         {
             // The result is never false; a failed write throws, and CopyParameterSet catches only
-            // InternalError.
+            // ETalkResultGeneralIntProblem.
             WriteValue(_copySourceObjectItem, setId, callerId);
             return true;
         }
@@ -796,7 +796,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         private uint GetCommandStatusDetail1(byte callerId)
         {
             // The value stays 0 only when the read returns without writing it. A detail item
-            // missing from the device ends in ObjectNotFound, which the caller handles.
+            // missing from the device ends in ETalkResultParameterNotExist, which the caller handles.
             uint returnValue = 0;
             ReadValue(_commandStatusDetail1ObjectItem, ref returnValue, callerId);
             return returnValue;
@@ -840,7 +840,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         private IParameterSetCommandStatusInformation GetCommandStatusInformation(byte callerId)
         {
             // The main status is read outside the try so it is always returned; only the detail
-            // reads may fail, and a missing detail item (ObjectNotFound) falls back to a status
+            // reads may fail, and a missing detail item (ETalkResultParameterNotExist) falls back to a status
             // without details, while any other read error still propagates.
             var commandStatus = GetCommandStatus(callerId);
 

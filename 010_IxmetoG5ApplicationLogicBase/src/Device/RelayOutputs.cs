@@ -41,7 +41,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             // Each accessor checks both the relay key and the function key before indexing.
             // Indexing without these checks would throw KeyNotFoundException instead of a
-            // ValueItemException carrying NotSupported, which is the error callers are meant to
+            // ValueItemException carrying EAcsObjectNotExist, which is the error callers are meant to
             // handle.
             if (!_objectItems.ContainsKey(relayOutput) ||
                 !_objectItems[relayOutput].ContainsKey(EFunctionObject.RelaysState))
@@ -50,7 +50,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             UInt16 valueUInt16 = 0;
             ReadValue(_objectItems[relayOutput][EFunctionObject.RelaysState], ref valueUInt16, callerId);
 
-            // ParseEnum is given Low as the fallback, which is used when the raw value does not
+            // ParseEnum is given Inactive as the fallback, which is used when the raw value does not
             // parse to this enum. Because the buffer starts at 0, a read that leaves it unchanged
             // is parsed from 0 and does not reach the fallback.
             return EnumParser.ParseEnum(valueUInt16, DigitalInputOutputState.Inactive);
@@ -116,7 +116,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         public bool EnableCustomFunctionChange(DigitalRelayOutput relayOutput, byte callerId)
         {
             // Delegates to the private overload with enable set to true. It shares the same
-            // NotSupported check as the other accessors.
+            // EAcsObjectNotExist check as the other accessors.
             return EnableCustomFunctionChange(relayOutput, true, callerId);
         }
 
@@ -167,7 +167,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                 throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             // The same object item is read by GetUserDefinedState, so a value written here reads
-            // back through that getter's parse, which falls back to Low.
+            // back through that getter's parse, which falls back to Inactive.
             WriteValue(_objectItems[relayOutput][EFunctionObject.RelaysUserDefinedState], (UInt16)state, callerId);
 
             return true;
@@ -179,8 +179,8 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                 !_objectItems[relayOutput].ContainsKey(EFunctionObject.RelaysUserLevel))
                 throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
-            // The buffer starts at Error, not 0. If ReadValue leaves it unchanged, the result is
-            // the Error level rather than whatever level the value 0 would map to.
+            // The buffer starts at Undefined (0). If ReadValue leaves it unchanged, the result is
+            // Undefined, the same as the parse fallback.
             UInt16 valueUInt16 = (UInt16)UserLevelType.Undefined;
             ReadValue(_objectItems[relayOutput][EFunctionObject.RelaysUserLevel], ref valueUInt16, callerId);
 
@@ -222,7 +222,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                 throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
             // Returns a monitored value item for the state, updated at the requested frequency. It
-            // throws NotSupported under the same conditions as GetState.
+            // throws EAcsObjectNotExist under the same conditions as GetState.
             return GetValueItem(_objectItems[relayOutput][EFunctionObject.RelaysState], updateFrequency, callerId);
         }
 
@@ -298,7 +298,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             var groupObjectItems = InitObjectItemGroup(objectItemsGroup);
             // A relay is added even when its group lookup failed, with an empty inner dictionary.
             // The public methods therefore find the relay key but not the function key, and throw
-            // NotSupported.
+            // EAcsObjectNotExist.
             _objectItems.Add(DigitalRelayOutput.Relay1, groupObjectItems);
 
             objectItemsGroup = EFunctionsGroups.FgRelays2;
@@ -314,7 +314,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 
         /// <summary>
         /// Clears each inner dictionary before the outer one. After this call every public accessor
-        /// throws NotSupported until InitObjectItems runs again.
+        /// throws EAcsObjectNotExist until InitObjectItems runs again.
         /// </summary>
         public override void ResetObjectItems()
         {

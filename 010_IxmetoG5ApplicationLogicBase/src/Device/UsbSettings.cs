@@ -59,7 +59,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// The baud rate value.
     /// </returns>
-    /// <exception cref="global::System.ArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// Invalid length of the read data buffer.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -95,7 +95,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// <c>true</c> if the data has been written successfully; <c>false</c> otherwise.
     /// </returns>
-    /// <exception cref="global::System.ArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// Invalid length of the data buffer to be written.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -118,7 +118,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// The total error count value.
     /// </returns>
-    /// <exception cref="global::System.ArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// Invalid length of the read data buffer.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -143,7 +143,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// <c>true</c> if the data has been written successfully; <c>false</c> otherwise.
     /// </returns>
-    /// <exception cref="global::System.ArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// Invalid length of the data buffer to be written.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -167,7 +167,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// The timeout error count value.
     /// </returns>
-    /// <exception cref="global::System.ArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// Invalid length of the read data buffer.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -192,7 +192,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// <c>true</c> if the data has been written successfully; <c>false</c> otherwise.
     /// </returns>
-    /// <exception cref="global::System.ArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// Invalid length of the data buffer to be written.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -212,7 +212,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// The break error count value.
     /// </returns>
-    /// <exception cref="global::System.ArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// Invalid length of the read data buffer.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -235,7 +235,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// <c>true</c> if the data has been written successfully; <c>false</c> otherwise.
     /// </returns>
-    /// <exception cref="global::System.ArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// Invalid length of the data buffer to be written.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -255,7 +255,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// The framing error count value.
     /// </returns>
-    /// <exception cref="global::System.ArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// Invalid length of the read data buffer.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -278,7 +278,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// <c>true</c> if the data has been written successfully; <c>false</c> otherwise.
     /// </returns>
-    /// <exception cref="global::System.ArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// Invalid length of the data buffer to be written.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -298,7 +298,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// The parity error count value.
     /// </returns>
-    /// <exception cref="global::System.ArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// Invalid length of the read data buffer.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -321,7 +321,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// <c>true</c> if the data has been written successfully; <c>false</c> otherwise.
     /// </returns>
-    /// <exception cref="global::System.ArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// Invalid length of the data buffer to be written.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -341,7 +341,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// The overrun error count value.
     /// </returns>
-    /// <exception cref="global::System.ArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// Invalid length of the read data buffer.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -364,7 +364,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// <c>true</c> if the data has been written successfully; <c>false</c> otherwise.
     /// </returns>
-    /// <exception cref="global::System.ArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// Invalid length of the data buffer to be written.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -384,7 +384,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// The other error count value.
     /// </returns>
-    /// <exception cref="global::System.ArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// Invalid length of the read data buffer.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -407,7 +407,7 @@ public sealed class UsbSettings : DataMonitoring, IUsbSettings, IUsbSettingsMoni
     /// <returns>
     /// <c>true</c> if the data has been written successfully; <c>false</c> otherwise.
     /// </returns>
-    /// <exception cref="global::System.ArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// Invalid length of the data buffer to be written.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">

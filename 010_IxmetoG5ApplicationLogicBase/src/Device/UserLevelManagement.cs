@@ -46,7 +46,7 @@ public sealed class UserLevelManagement : DataMonitoring, IUserLevelManagement, 
     /// <returns>
     /// The activation code.
     /// </returns>
-    /// <exception cref="global::System.ArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// Invalid length of the read data buffer.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -74,7 +74,7 @@ public sealed class UserLevelManagement : DataMonitoring, IUserLevelManagement, 
     /// <returns>
     /// <c>true</c> if the data has been written successfully; <c>false</c> otherwise.
     /// </returns>
-    /// <exception cref="global::System.ArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// Invalid length of the data buffer to be written.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -135,7 +135,7 @@ public sealed class UserLevelManagement : DataMonitoring, IUserLevelManagement, 
     /// <returns>
     /// <c>true</c> if the data has been written successfully; <c>false</c> otherwise.
     /// </returns>
-    /// <exception cref="global::System.ArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// Invalid length of the data buffer to be written.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -157,7 +157,7 @@ public sealed class UserLevelManagement : DataMonitoring, IUserLevelManagement, 
     /// <returns>
     /// The activation user level type.
     /// </returns>
-    /// <exception cref="global::System.ArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// Invalid length of the read data buffer.;data
     /// </exception>
     /// <exception cref="Ixmeto.Common.DeviceControl.ValueItems.ValueItemException">
@@ -165,12 +165,12 @@ public sealed class UserLevelManagement : DataMonitoring, IUserLevelManagement, 
     /// </exception>
     public UserLevelType GetActiveUserLevelType(byte callerId)
     {
-        // Starts at InvalidLevel so an unchanged buffer still maps to a defined level.
+        // Starts at Undefined so an unchanged buffer still maps to a defined level.
         ushort userLevel = (ushort)UserLevelType.Undefined;
 
         ReadValue(_activeUserLevelObjectItem!, ref userLevel, callerId);
 
-        // Unknown numbers from the device map to InvalidLevel instead of throwing.
+        // Unknown numbers from the device map to Undefined instead of throwing.
         return EnumParser.ParseEnum(userLevel, UserLevelType.Undefined);
     }
 

@@ -102,7 +102,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
             // passed on to ReadValue unchecked.
             var objectItem = GetControlParameterObjectItem(parameter);
 
-            // The initial zero is what the caller gets if ReadValue leaves the out value
+            // The initial zero is what the caller gets if ReadValue leaves the value
             // untouched.
             float value = 0;
             ReadValue(objectItem, ref value, callerId);

@@ -172,7 +172,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
          UInt16 value = 0;
          ReadValue(_functionSelectObjectItem, ref value, callerId);
 
-         // Device values that do not match an enum member map to NotSpecified instead of throwing.
+         // Device values that do not match an enum member map to None instead of throwing.
          return EnumParser.ParseEnum<FunctionGeneratorPhysicalQuantity>(value, FunctionGeneratorPhysicalQuantity.NotSpecified);
       }
 
@@ -670,7 +670,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
          UInt16 value = 0;
          ReadValue(_sasCellTechnologyObjectItem, ref value, callerId);
 
-         // Unknown device values fall back to Single.
+         // Unknown device values fall back to Csi.
          return EnumParser.ParseEnum<SolarArrayCellTechnology>(value, SolarArrayCellTechnology.Csi);
       }
 
@@ -1439,7 +1439,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
          UInt16 value = 0;
          ReadValue(_frequencySweepEndBehaviorObjectItem, ref value, callerId);
 
-         // Unknown device values fall back to StopWithLastFrequency.
+         // Unknown device values fall back to Stay.
          return EnumParser.ParseEnum<FrequencySweepEndBehavior>(value, FrequencySweepEndBehavior.Stay);
       }
 
@@ -1746,7 +1746,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
          UInt16 value = 0;
          ReadValue(_peakSweepEndBehaviorObjectItem, ref value, callerId);
 
-         // Unknown device values fall back to StopWithLastPeak.
+         // Unknown device values fall back to Stay.
          return EnumParser.ParseEnum<PeakSweepEndBehavior>(value, PeakSweepEndBehavior.Stay);
       }
 

@@ -73,15 +73,15 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
 
         /// <summary>
         /// This reads the object named FunctionEnable and maps it to a physical quantity. A raw
-        /// value outside the enum falls back to OutputCurrent.
+        /// value outside the enum falls back to Current.
         /// </summary>
         public FunctionGeneratorPhysicalQuantity GetPhysicalQuantity(byte callerId)
         {
             ushort value = 0;
             ReadValue(_functionEnableObjectItem, ref value, callerId);
 
-            // Unknown raw values map to OutputCurrent, so the caller cannot tell a real
-            // OutputCurrent from an unrecognized value.
+            // Unknown raw values map to Current, so the caller cannot tell a real
+            // Current from an unrecognized value.
             return EnumParser.ParseEnum<FunctionGeneratorPhysicalQuantity>(value, FunctionGeneratorPhysicalQuantity.Current);
         }
 
@@ -183,7 +183,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
             ushort terminationBehaviour = 0;
             ReadValue(_terminationBehaviorObjectItem, ref terminationBehaviour, callerId);
 
-            // Unrecognized values fall back to RemainAtLastState.
+            // Unrecognized values fall back to HoldLevel.
             return EnumParser.ParseEnum<FunctionGeneratorSequenceFinishBehaviour>(terminationBehaviour, FunctionGeneratorSequenceFinishBehaviour.HoldLevel);
         }
 
@@ -223,7 +223,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
 
         /// <summary>
         /// The state object is read as a signed short, unlike the other enum objects, which are
-        /// ushort. Unknown values map to Idle.
+        /// ushort. Unknown values map to Disabled.
         /// </summary>
         public FunctionGeneratorState GetState(byte callerId)
         {

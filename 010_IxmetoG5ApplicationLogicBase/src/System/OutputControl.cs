@@ -151,7 +151,7 @@ public sealed class OutputControl : DataMonitoring, IOutputControl
     public static ControllerStatus GetControllerStatus(ushort controllerInfo)
     {
         // The low 4 bits hold the status. For example, 0x35 & 0xF gives 5. Values that do not
-        // match a ControllerStatus member fall back to NotParameterized.
+        // match a ControllerStatus member fall back to Unknown.
         return EnumParser.ParseEnum(controllerInfo & 0xF, ControllerStatus.Unknown);
     }
 

@@ -192,7 +192,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         }
         
         /// <summary>
-        /// All seven items share the POWER__OUTPUT_CONTROL group and the device type; only
+        /// All seven items share the PowerOutputControl group and the device type; only
         /// ArgumentException and ValueItemException are caught, any other exception propagates out
         /// of the constructor.
         /// </summary>

@@ -537,7 +537,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
             ReadValue(_controllerModeObjectItem, ref value, callerId);
 
             // A raw value read from the device that is not a defined ControllerMode is mapped to
-            // Current instead of producing an undefined enum value.
+            // CurrentControlled instead of producing an undefined enum value.
             return EnumParser.ParseEnum((int)value, Ixmeto.G5.Common.ControllerMode.CurrentControlled);
         }
 
@@ -692,7 +692,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
             //Reads to buffer from DSP
             ReadValue(_quadrantModeObjectItem, ref value, callerId);
 
-            // An undefined raw value read from the device is returned as I1Plus2MinusV1.
+            // An undefined raw value read from the device is returned as Bidirectional.
             return EnumParser.ParseEnum((int)value, Ixmeto.G5.Common.QuadrantMode.Bidirectional);
         }
 
@@ -831,13 +831,13 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         /// </returns>
         public Ixmeto.G5.Common.EquipmentUnderTestControlMode GetEquipmentUnderTestControlMode(byte callerId)
         {
-            // The fallback matches the ParseEnum default, so an unread buffer yields Resistance.
+            // The fallback matches the ParseEnum default, so an unread buffer yields Undefined.
             ushort value = (ushort)Ixmeto.G5.Common.EquipmentUnderTestControlMode.Undefined;
 
             //Reads to buffer from DSP
             ReadValue(_equipmentUnderTestControlModeObjectItem, ref value, callerId);
 
-            // An undefined raw value read from the device is returned as Resistance.
+            // An undefined raw value read from the device is returned as Undefined.
             return EnumParser.ParseEnum((int)value, Ixmeto.G5.Common.EquipmentUnderTestControlMode.Undefined);
         }
 
@@ -1080,7 +1080,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
             //Reads to buffer from DSP
             ReadValue(_standardControllerModeObjectItem, ref value, callerId);
 
-            // An undefined raw value is returned as Current.
+            // An undefined raw value is returned as CurrentControlled.
             return EnumParser.ParseEnum((int)value, Ixmeto.G5.Common.ControllerMode.CurrentControlled);
         }
 
@@ -1299,7 +1299,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         public ValueItem GetControllerModeValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId)
         {
             // The controller mode item carries the raw ushort, not the parsed enum, so monitors
-            // see undefined values that GetControllerMode would map to Current.
+            // see undefined values that GetControllerMode would map to CurrentControlled.
             return GetValueItem(_controllerModeObjectItem, updateFrequency, callerId);
         }
 
@@ -1344,7 +1344,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         /// <returns>Quadrant mode value item.</returns>
         public ValueItem GetQuadrantModeValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId)
         {
-            // The raw ushort is exposed without the fallback to I1Plus2MinusV1 that
+            // The raw ushort is exposed without the fallback to Bidirectional that
             // GetQuadrantMode applies.
             return GetValueItem(_quadrantModeObjectItem, updateFrequency, callerId);
         }
@@ -1394,7 +1394,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         /// <returns>Equipment under test control mode value item.</returns>
         public ValueItem GetEquipmentUnderTestControlModeValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId)
         {
-            // The raw ushort is exposed without the fallback to Resistance.
+            // The raw ushort is exposed without the fallback to Undefined.
             return GetValueItem(_equipmentUnderTestControlModeObjectItem, updateFrequency, callerId);
         }
 
@@ -1472,7 +1472,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         /// <returns>Standard control mode value item.</returns>
         public ValueItem GetStandardControllerModeValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId)
         {
-            // The raw ushort is exposed without the fallback to Current.
+            // The raw ushort is exposed without the fallback to CurrentControlled.
             return GetValueItem(_standardControllerModeObjectItem, updateFrequency, callerId);
         }
 

@@ -68,7 +68,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         {
             // Get the object item repository instance. 
             DeviceObjectItemRepository objItemRepository = DeviceObjectItemRepository.Instance;
-            // Only the SYSTEM_FAN_CONTROL group is used. Unlike the control-value classes, no base
+            // Only the SystemFanControl group is used. Unlike the control-value classes, no base
             // group is initialized first.
             var objectGroup = EFunctionsGroups.SystemFanControl;
 

@@ -63,8 +63,8 @@ public sealed class SystemTypePlate : DataMonitoring, ISystemTypePlate, ISystemT
 
     public float GetMaximumCurrent(Quadrant quadrant, byte callerId)
     {
-        // Only quadrants One and Four are registered, so any other quadrant fails here with
-        // CI_ENOTSUPP rather than a KeyNotFoundException from the indexer.
+        // Only quadrants Q1 and Q4 are registered, so any other quadrant fails here with
+        // EAcsObjectNotExist rather than a KeyNotFoundException from the indexer.
         if (!_maximumCurrentObjectItems.ContainsKey(quadrant))
         {
             throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
@@ -77,7 +77,7 @@ public sealed class SystemTypePlate : DataMonitoring, ISystemTypePlate, ISystemT
 
     public float GetNominalPower(Quadrant quadrant, byte callerId)
     {
-        // Same rule as for maximum current: only quadrants One and Four have a power entry.
+        // Same rule as for maximum current: only quadrants Q1 and Q4 have a power entry.
         if (!_nominalPowerObjectItems.ContainsKey(quadrant))
         {
             throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
@@ -146,7 +146,7 @@ public sealed class SystemTypePlate : DataMonitoring, ISystemTypePlate, ISystemT
 
     public ValueItem GetMaximumCurrentValueItem(Quadrant quadrant, IoItemUpdateFrequencyT updateFrequency, byte callerId = 0)
     {
-        // Checked up front so an unsupported quadrant fails with CI_ENOTSUPP before any value item
+        // Checked up front so an unsupported quadrant fails with EAcsObjectNotExist before any value item
         // is created.
         if (!_maximumCurrentObjectItems.ContainsKey(quadrant))
         {
@@ -254,7 +254,7 @@ public sealed class SystemTypePlate : DataMonitoring, ISystemTypePlate, ISystemT
         {
             // Undoes the lookups that succeeded before the failure. After a false return, the
             // scalar getters pass null items to ReadValue and GetValueItem, and the quadrant
-            // getters throw CI_ENOTSUPP.
+            // getters throw EAcsObjectNotExist.
             ResetObjectItems();
             return false;
         }

@@ -867,7 +867,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
                 ConfigureActiveInterface();
 
                 // If connected, wait until the device is ready
-                var readyStates = new List<G5State> { G5State.NotReady, G5State.VoltageOn, G5State.VoltageOn, G5State.VoltageOn, G5State.VoltageOn, G5State.VoltageOnLeave, G5State.Ready };
+                var readyStates = new List<G5State> { G5State.NotReady, G5State.VoltageOn, G5State.VoltageOnLeave, G5State.Ready };
                 // Blocks the thread that raised the connection event for up to about 2000 ms,
                 // polling every 100 ms (about 20 polls). The result is not used: OnSystemChanged
                 // fires whether or not a listed state was reached.
@@ -908,7 +908,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
             // get application type
             switch (_applicationType)
             {
-                // G5Control, BatteryEmulation and SasControl share the Application group. The two
+                // G5Control, G5ESSControl and G5SASControl share the Application group. The two
                 // API types share the Api group, and HMI and RCU share the Hmi_Rcu group. An
                 // unmapped type registers "Unknown" with the Invalid group.
                 case ApplicationType.G5Control:

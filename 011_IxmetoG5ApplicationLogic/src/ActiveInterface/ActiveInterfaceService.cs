@@ -110,7 +110,7 @@ namespace Ixmeto.G5.ApplicationLogic.ActiveInterface
         public void TransferInterface(ActiveInterfaceId interfaceId)
         {
             CheckIfExecutionIsPossible();
-            // UserControl can't be handed over; it has to be requested instead.
+            // Internal (user control) can't be handed over; it has to be requested instead.
             if (interfaceId == ActiveInterfaceId.Internal)
             {
                 throw new ArgumentException(Ixmeto.G5.Resources.Resources.StringResources.ActiveInterfaceMustBeRequested);

@@ -465,8 +465,8 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                     case G5DeviceType.G5_Performance:
                         {
                             // Requires write access, so in ReadOnly mode this is hidden rather
-                            // than shown read-only. Performance needs AdvancedUser, Industrial
-                            // needs ExpertUser, and an unknown device never shows it.
+                            // than shown read-only. Performance needs Advanced, Industrial
+                            // needs Factory, and an unknown device never shows it.
                             visible = ((int)UserLevel >= (int)UserLevelType.Advanced && Connected && ActiveInterfaceWriteAccess);
                             break;
                         }
@@ -794,7 +794,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
                 bool visible = Connected && DeviceType == G5DeviceType.G5_Performance;
                 bool enabled =  visible;
                 // Read-only here depends on the user level and the mode, not on
-                // ActiveInterfaceWriteAccess. AdvancedUser or higher is read-only under
+                // ActiveInterfaceWriteAccess. Advanced or higher is read-only under
                 // NotSupported or LockedAndHasActiveInterface; lower levels never are.
                 bool readOnly = (int)UserLevel >= (int)UserLevelType.Advanced &&
                     (InternalAccessMode == InternalActiveInterfaceAccessMode.NotSupported || InternalAccessMode == InternalActiveInterfaceAccessMode.LockedAndHasActiveInterface);
@@ -1237,7 +1237,7 @@ namespace Ixmeto.G5.ApplicationLogic.AvailabilityInformation
             // ActiveInterfaceAccessMode, so InternalAccessMode keeps its previous value.
             if (_accessModeValueItem16Bit != null && ((int)_accessModeValueItem16Bit.SignedValue).TryParseEnum(out ActiveInterfaceAccessMode accessMode))
             {
-                // AllowMultiple yields Multi whether or not this client holds the active
+                // Multi yields Multi whether or not this client holds the active
                 // interface.
                 if (accessMode == ActiveInterfaceAccessMode.Multi)
                 {

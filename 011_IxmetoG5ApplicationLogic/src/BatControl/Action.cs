@@ -18,8 +18,8 @@ public class Action : Interfaces.IAction
     public ActionFunction Function { get; set; }
 
     /// <summary>
-    /// Whether to perform the action by passing the actual value to the device 
-    /// or using a material position reference value.
+    /// Whether the action runs before its block (PreAction, the default)
+    /// or after the block has completed (PostAction).
     /// </summary>
     public ActionType ActionType { get; set; } = ActionType.PreAction;
 

@@ -758,7 +758,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
     {
         bool wasSuccessful = false;
 
-        // BlockFunctionNone counts as success and writes nothing, so no write accesses are counted
+        // None counts as success and writes nothing, so no write accesses are counted
         // for it.
         if (blockFunctionArgumentID == BlockFunctionArgumentID.None)
         {
@@ -794,7 +794,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
         // about seven significant digits.
         var functionArgumentValueToCheck = Convert.ToSingle(value);
         
-        // Only SetpointRelative is scaled; a setpoint of 50 is written as 0.5, and values outside
+        // Only ReductionFactor is scaled; a setpoint of 50 is written as 0.5, and values outside
         // 0..100 are clamped to 0 or 1.
         if (BlockFunctionValueRequiresScaling(blockFunctionArgumentID))
         {
@@ -1850,11 +1850,6 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
 
 
     /// <summary>
-    /// Logs (string only) if flag is active
-    /// </summary>
-    /// <param name="logMessage"></param>
-    /// <param name="loggingLevel"></param>
-    /// <summary>
     /// Reads the settings of the sequence in the firmware (name, start mode, repetitions, operation state) and logs them.
     /// </summary>
     public void ReadFromFirmware()
@@ -1867,6 +1862,11 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
         Log($"Read sequence from firmware: name '{name}', start mode '{startMode}', repetitions '{repetitions}', operation state '{operationState}'");
     }
 
+    /// <summary>
+    /// Logs (string only) if flag is active
+    /// </summary>
+    /// <param name="logMessage"></param>
+    /// <param name="loggingLevel"></param>
     private void Log(string logMessage, LoggingLevels loggingLevel = LoggingLevels.Info)
     {
         if (_doLog)

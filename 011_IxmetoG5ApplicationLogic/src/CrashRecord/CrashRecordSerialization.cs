@@ -151,7 +151,7 @@ public class CrashRecordSerialization : ICrashRecordSerialization
             _actualScopeConfigurationFile.ScopeSettings.SystemTriggerEnable = board.ScopeTriggerSettings.IsSystemTriggerEnabled(0);
 
             var dataType = board.ScopeTriggerSettings.GetTriggerDataType(0);
-            // Written as the upper-case enum name, e.g. Uint16 becomes "UINT16".
+            // Written as the upper-case enum name, e.g. UInt16 becomes "UINT16".
             _actualScopeConfigurationFile.ScopeSettings.TriggerDataType = dataType.ToString().ToUpper();
             _actualScopeConfigurationFile.ScopeSettings.TriggerVarAddress = board.ScopeTriggerSettings.GetTriggerAddress(0);
             _actualScopeConfigurationFile.ScopeSettings.TriggerMode = TriggerModeTypeToScopeTriggerModeConverter.ConvertBack(board.ScopeTriggerSettings.GetTriggerMode(0));

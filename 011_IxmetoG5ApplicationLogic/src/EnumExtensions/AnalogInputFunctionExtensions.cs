@@ -70,8 +70,7 @@ namespace Ixmeto.G5.ApplicationLogic.EnumExtensions
                     {
                         return Resources.Resources.StringResources.AnalogInputFunctionLoadResistanceReference;
                     }
-                // IMD_MEASURE maps to the insulation monitoring label; the resource name spells
-                // out what the enum abbreviates.
+                // InsulationMonitoringMeasure maps to the insulation monitoring label.
                 case AnalogInputFunction.InsulationMonitoringMeasure:
                     {
                         return Resources.Resources.StringResources.AnalogInputFunctionInsulationMonitoringMeasure;

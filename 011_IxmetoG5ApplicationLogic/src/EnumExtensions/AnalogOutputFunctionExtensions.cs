@@ -54,7 +54,7 @@ namespace Ixmeto.G5.ApplicationLogic.EnumExtensions
                     }
                 case AnalogOutputFunction.RangeMaximum:
                     {
-                        // RANGE_MAX and RANGE_MIN each have a separate 50 percent variant with its
+                        // RangeMaximum and RangeMinimum each have a separate 50 percent variant with its
                         // own resource.
                         return Resources.Resources.StringResources.AnalogOutputFunctionRangeMaximum;
                     }
@@ -74,7 +74,7 @@ namespace Ixmeto.G5.ApplicationLogic.EnumExtensions
                     {
                         return Resources.Resources.StringResources.AnalogOutputFunctionUserDefined;
                     }
-                // SYSTEM_SENSE_POWER sits after USER_DEFINED; case order has no effect on the
+                // SystemSensePower sits after UserDefined; case order has no effect on the
                 // result.
                 case AnalogOutputFunction.SystemSensePower:
                     {

@@ -14,7 +14,7 @@ namespace Ixmeto.G5.ApplicationLogic.EnumExtensions
         public static string ToResourceString(this AnalogOutputRange range)
         {
             // Output resources are numbered 0 to 5 by case position, and the input range resources
-            // use the same 0 to 4 scheme, so equal numbers do not mean equal ranges: RANGE_1V
+            // use the same 0 to 4 scheme, so equal numbers do not mean equal ranges: Range3 (1 V)
             // exists only here and shifts the 4-20 entries by one.
             switch (range)
             {

@@ -63,7 +63,7 @@ namespace Ixmeto.G5.ApplicationLogic.EnumExtensions
                     return StringResources.DigitalInputFunctionVehicleChargingSafety;
                 case DigitalInputFunction.FunctionGeneratorEnable:
                     return StringResources.DigitalInputFunctionFunctionGeneratorEnable;
-                // SoftwareControlled is the last value with a label of its own; any value past the
+                // SoftwareControl is the last value with a label of its own; any value past the
                 // listed ones, including an undefined integer cast to the enum, falls through to
                 // the default case.
                 case DigitalInputFunction.SoftwareControl:

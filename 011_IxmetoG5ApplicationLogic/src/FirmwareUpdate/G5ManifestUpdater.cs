@@ -473,7 +473,7 @@ namespace Ixmeto.G5.ApplicationLogic.FirmwareUpdate
                             (byte)ConverterBoardFirmwareType.Cpu1);
                     case BroadcastFirmwareType.ConverterBoardCpu2:
                         // The converter's second CPU is read with index 0, and the first CPU with
-                        // the cast value of Cpu0.
+                        // the cast value of Cpu1 (also 0).
                         return firmwareVersionsOverview.GetConverterBoardFirmwareVersion(0);
                     case BroadcastFirmwareType.ConverterBoardFpga:
                         return firmwareVersionsOverview.GetConverterBoardFpgaFirmwareVersion(0);

@@ -397,7 +397,7 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
         {
             using (new WriteGuard(ReaderWriterLockSlim))
             {
-                // Manual refreshes are ignored unless the update frequency is OnDemand, and also
+                // Manual refreshes are ignored unless the update frequency is EManual, and also
                 // while another update is in progress.
                 if (FuncGenIoItemUpdateFrequencyT == IoItemUpdateFrequencyT.EManual && !ValueItemUpdateInProgress)
                 {

@@ -319,7 +319,7 @@ namespace Ixmeto.G5.ApplicationLogic.LicenseOptionsManager
 
         /// <summary>
         /// Offline items without an error always pass. Otherwise the licence must be valid, have
-        /// Valid set and neither Expired nor Unlimited, and have either zero duration or an expiry
+        /// ActivationCodeAvailable set and neither Elapsed nor Unlimited, and have either zero duration or an expiry
         /// still ahead of the device clock.
         /// </summary>
         [Obsolete]

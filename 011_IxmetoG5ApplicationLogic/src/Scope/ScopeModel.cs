@@ -268,7 +268,7 @@ namespace Ixmeto.G5.ApplicationLogic.Scope
       var errorCounter = 0;
       var stringBuilder = new StringBuilder();
 
-      // Every mode except FreeRunning and Immediate needs a trigger variable address. Without one,
+      // Every mode except None and Immediately needs a trigger variable address. Without one,
       // nothing at all is written to the board.
       if (scopeSettings.TriggerMode != TriggerModeType.None &&
           scopeSettings.TriggerMode != TriggerModeType.Immediately

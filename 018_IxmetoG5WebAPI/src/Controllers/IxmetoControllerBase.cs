@@ -593,7 +593,7 @@ namespace Ixmeto.G5.WebAPI.Controllers
         }
 
         /// <summary>
-        /// Returns false when the role broker is null, no role came back, or dataValid is false, so
+        /// Returns false when the role broker is null, no role came back, or Success is false, so
         /// an unknown role counts as not slave and checkForSlave lets the request through.
         /// </summary>
         protected bool IsSlave()

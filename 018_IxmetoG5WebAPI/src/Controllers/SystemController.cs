@@ -638,7 +638,7 @@ namespace Ixmeto.G5.WebAPI.Controllers
                 var result = this._valueBroker?.GetActiveInterfaceInfo();
                 if (result != null)
                 {
-                    // The acts flag decides whether the info is returned or a connection or
+                    // The Success flag decides whether the info is returned or a connection or
                     // operation error is sent.
                     return this.ReturnValueIfConnected(result.Value.Success, result.Value.Info);
                 }

@@ -19,8 +19,8 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         }
 
         /// <summary>
-        /// The stored value is read whether or not a device is connected. When deviceIsConnected is
-        /// false, callers must discard the second element.
+        /// The stored value is read whether or not a device is connected. When the first element (connected)
+        /// is false, callers must discard the second element.
         /// </summary>
         public override (bool, float) GetVoltageUpperTripLimit()
         {

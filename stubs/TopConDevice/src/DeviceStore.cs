@@ -33,7 +33,8 @@ namespace TopConDevice
 
         /// <summary>
         /// Reads the data file: "index subindex type value [name]" or "mem address type value [name]",
-        /// type u16, i16, u32, i32, f32, u64 or str (value in double quotes); '#' starts a comment line.
+        /// type u16, i16, u32, i32, f32, u64, str (value in double quotes) or f32s (several floats, a block);
+        /// '#' starts a comment line.
         /// </summary>
         public static DeviceStore Load(string dataFile)
         {
@@ -171,8 +172,15 @@ namespace TopConDevice
                 return Encoding.ASCII.GetBytes(rest.Substring(1, end - 1));
             }
 
-            var value = rest.Split(' ', '\t')[0];
             var culture = CultureInfo.InvariantCulture;
+            if (type == "f32s")
+            {
+                return rest.Split((char[])null, StringSplitOptions.RemoveEmptyEntries)
+                    .TakeWhile(v => float.TryParse(v, NumberStyles.Float, culture, out _))
+                    .SelectMany(v => BitConverter.GetBytes(float.Parse(v, NumberStyles.Float, culture))).ToArray();
+            }
+
+            var value = rest.Split(' ', '\t')[0];
             return type switch
             {
                 "u16" => BitConverter.GetBytes(value.StartsWith("0x") ? (ushort)ParseNumber(value) : ushort.Parse(value, culture)),

@@ -25,6 +25,7 @@ namespace TopConDevice
         private const byte TalkVersion = 0x30;
         private const byte AddressSize = 3;
         private const byte DataSize = 2;
+        private const ushort DeviceType = 200;
         private const string Description = "TopCon stand-in";
 
         private const byte ResultWrongSize = 253;
@@ -46,9 +47,6 @@ namespace TopConDevice
         }
 
         public DeviceStore Store { get; }
-
-        /// <summary>The device type the login answers: 200 (controller).</summary>
-        public ushort DeviceType { get; set; } = 200;
 
         /// <summary>The port bound by Start.</summary>
         public int Port { get; private set; }
@@ -212,7 +210,7 @@ namespace TopConDevice
         }
 
         /// <summary>Accepts the empty password only.</summary>
-        private byte[] Login(byte[] password)
+        private static byte[] Login(byte[] password)
         {
             if (password.Length != 0)
             {

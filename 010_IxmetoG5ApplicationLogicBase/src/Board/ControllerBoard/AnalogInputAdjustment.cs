@@ -30,7 +30,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             : base(valueItemFactory, valueItemHelper, topConIo, board.G5DeviceType, board.DeviceId, board.BoardId)
         {
             // The result is ignored. Each input group is added even when it is empty, so a failed
-            // group shows up later as InvalidParameter from the getters.
+            // group shows up later as EAcsObjectNotExist from the getters.
             InitObjectItems();
         }
 

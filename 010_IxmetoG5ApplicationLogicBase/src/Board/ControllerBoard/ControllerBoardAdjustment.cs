@@ -48,7 +48,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
                 !AdjustmentObjectItems[EFunctionsGroups.AG_DCLoad_VoltageFactors].ContainsKey(EFunctionObject.AdjustmentOffset))
             {
                 // A missing group or item is reported as ValueItemException with
-                // ERROR_NOT_SUPPORTED. The dictionary's own KeyNotFoundException never reaches the
+                // EAcsObjectNotExist. The dictionary's own KeyNotFoundException never reaches the
                 // caller.
                 throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
             }
@@ -733,7 +733,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
             }
 
             // The clear makes a partly built group look the same as one that was never supported.
-            // The getters then report ERROR_NOT_SUPPORTED for every item of the group, including
+            // The getters then report EAcsObjectNotExist for every item of the group, including
             // the base items that did succeed.
             if (ex != null)
             {

@@ -25,7 +25,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
         }
 
         /// <summary>
-        /// Always reports Initialization without reading the device.
+        /// Always reports PowerUp without reading the device.
         /// </summary>
         public override G5State GetState(byte callerId)
         {

@@ -3,7 +3,7 @@ using System;
 namespace Ixmeto.G5.ApplicationLogic.Base.Board.ControllerBoard
 {
     /// <summary>
-    /// Each firmware part reports its own global::System.Version, so the parts can differ from each other.
+    /// Each firmware part reports its own System.Version, so the parts can differ from each other.
     /// </summary>
     public interface IControllerBoardFirmwareVersions : IFirmwareVersions
     {

@@ -46,7 +46,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
       public ValueItem GetCurrentValueItem(DoublePhase phase, IoItemUpdateFrequencyT updateFrequency, byte callerId = 0)
       {
          // Only phases registered by InitObjectItems are supported; any other phase, or all phases
-         // after a reset, gives APP_ERROR.
+         // after a reset, gives EAcsObjectNotExist.
          if (!_currentObjectItems.ContainsKey(phase))
             throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
          return GetValueItem(_currentObjectItems[phase], updateFrequency, callerId);

@@ -28,8 +28,8 @@ public sealed class BuckAdjustment : DataMonitoring, IBuckAdjustmentMonitoring
     private IDeviceObjectItem _comparatorGainObjectItem;
 
     /// <summary>
-    /// Keyed by phase; only Master and Slave are filled, so any other phase makes the getters throw
-    /// ObjectNotExisting.
+    /// Keyed by phase; only PhaseA and PhaseB are filled, so any other phase makes the getters throw
+    /// EAcsObjectNotExist.
     /// </summary>
     private readonly Dictionary<DoublePhase, IDeviceObjectItem> _currentOffsetObjectItems;
     private readonly Dictionary<DoublePhase, IDeviceObjectItem> _currentGainObjectItems;
@@ -69,7 +69,7 @@ public sealed class BuckAdjustment : DataMonitoring, IBuckAdjustmentMonitoring
         byte callerId = 0)
     {
         // An empty map after a failed or reset initialization also lands here, so callers get
-        // ObjectNotExisting instead of a KeyNotFoundException.
+        // EAcsObjectNotExist instead of a KeyNotFoundException.
         if (!_currentOffsetObjectItems.ContainsKey(phase))
             // ReSharper disable once UseObjectOrCollectionInitializer
             throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
@@ -235,7 +235,7 @@ public sealed class BuckAdjustment : DataMonitoring, IBuckAdjustmentMonitoring
     {
         var repository = DeviceObjectItemRepository.Instance;
 
-        // Stays null for a phase other than Master or Slave, and that null is still added under
+        // Stays null for a phase other than PhaseA or PhaseB, and that null is still added under
         // the phase key.
         IDeviceObjectItem currentOffsetObjectItem = null;
         IDeviceObjectItem currentGainObjectItem = null;

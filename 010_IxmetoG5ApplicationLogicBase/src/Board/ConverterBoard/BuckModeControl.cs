@@ -166,7 +166,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 
         public bool EnablePowerLimitation(Quadrant quadrant, byte callerId)
         {
-            // Only Quadrant1 and Quadrant4 map to an object item. Any other quadrant goes on with
+            // Only Q1 and Q4 map to an object item. Any other quadrant goes on with
             // a null item.
             return EnablePowerLimitation(quadrant, true, callerId);
         }
@@ -369,7 +369,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         }
 
         /// <summary>
-        /// Returns null for any quadrant other than Quadrant1 and Quadrant4.
+        /// Returns null for any quadrant other than Q1 and Q4.
         /// </summary>
         private IDeviceObjectItem GetPowerLimitationObjectItem(Quadrant quadrant)
         {

@@ -12,7 +12,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 {
     /// <summary>
     /// Exposes the measured DAB currents per control loop and the DAB load voltage as value items,
-    /// each looked up for this board's device type in the DABActualValues functions group.
+    /// each looked up for this board's device type in the DabActualValues functions group.
     /// </summary>
     public sealed class DabActualValues : DataMonitoring, IDabActualValuesMonitoring
     {
@@ -22,7 +22,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 
         #region DAB current monitoring
         /// <summary>
-        /// Holds one entry per control loop and is filled for Voltage and Current only; any other
+        /// Holds one entry per control loop and is filled for Primary and Secondary only; any other
         /// loop is rejected by GetCurrentValueItem.
         /// </summary>
         readonly Dictionary<ControlLoop, IDeviceObjectItem> _currentObjectItems;
@@ -51,7 +51,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         public ValueItem GetCurrentValueItem(ControlLoop controlLoop, IoItemUpdateFrequencyT updateFrequency, byte callerId = 0)
         {
             // The key check turns an unsupported loop into a ValueItemException with
-            // ConversionError instead of a KeyNotFoundException.
+            // EAcsObjectNotExist instead of a KeyNotFoundException.
             if (!_currentObjectItems.ContainsKey(controlLoop)) throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
 
@@ -112,7 +112,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         }
 
         /// <summary>
-        /// Adds exactly one entry for the given loop; for a loop other than Voltage or Current a
+        /// Adds exactly one entry for the given loop; for a loop other than Primary or Secondary a
         /// null item is stored under that key.
         /// </summary>
         private void InitObjectItems(EFunctionsGroups functionsGroup, Ixmeto.G5.Common.ControlLoop controlLoop)

@@ -12,7 +12,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 {
     /// <summary>
     /// Exposes the calibration and diagnostic values of the DAB measurement chain, looked up in the
-    /// DABAdjustment functions group: offset, gain, raw and filtered values for the load voltage
+    /// DabAdjustment functions group: offset, gain, raw and filtered values for the load voltage
     /// and for each control loop current, the filter bandwidth, and the offset and gain of the
     /// current limit comparators.
     /// </summary>
@@ -28,14 +28,14 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 
         #region DAB current monitoring
         /// <summary>
-        /// Each of these dictionaries is filled for Voltage and Current only, by the helper below.
+        /// Each of these dictionaries is filled for Primary and Secondary only, by the helper below.
         /// </summary>
         readonly Dictionary<ControlLoop, IDeviceObjectItem> _currentOffsetObjectItems;
         readonly Dictionary<ControlLoop, IDeviceObjectItem> _currentGainObjectItems;
         readonly Dictionary<ControlLoop, IDeviceObjectItem> _currentRawValueObjectItems;
         /// <summary>
         /// The per-loop getters check these dictionaries first and throw a ValueItemException with
-        /// ConversionError for a loop that has no entry.
+        /// EAcsObjectNotExist for a loop that has no entry.
         /// </summary>
         readonly Dictionary<ControlLoop, IDeviceObjectItem> _currentFilterdOutputValueObjectItems;
         #endregion
@@ -73,7 +73,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 
         public ValueItem GetCurrentOffsetValueItem(ControlLoop controlLoop, IoItemUpdateFrequencyT updateFrequency, byte callerId = 0)
         {
-            // A missing key raises ValueItemException with ConversionError rather than
+            // A missing key raises ValueItemException with EAcsObjectNotExist rather than
             // KeyNotFoundException; the same check guards every per-loop getter below.
             if (!_currentOffsetObjectItems.ContainsKey(controlLoop)) throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);
 
@@ -211,7 +211,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         /// <summary>
         /// Adds one entry per dictionary for the given loop. Each loop fetches its own sensor
         /// offset and gain, raw value, filter output, and comparator offset and gain object. A loop
-        /// other than Voltage or Current stores null in all six dictionaries.
+        /// other than Primary or Secondary stores null in all six dictionaries.
         /// </summary>
         private void InitObjectItems(EFunctionsGroups functionsGroup, Ixmeto.G5.Common.ControlLoop controlLoop)
         {

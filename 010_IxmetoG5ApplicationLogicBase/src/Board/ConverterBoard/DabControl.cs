@@ -18,7 +18,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         #region Objectitems
 
         /// <summary>
-        /// Each of these items is looked up in the DABControl functions group, and all of them are
+        /// Each of these items is looked up in the DabControl functions group, and all of them are
         /// null after ResetObjectItems or a failed initialisation.
         /// </summary>
         IDeviceObjectItem _controlParameterKp;
@@ -220,7 +220,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         /// <returns></returns>
         public override bool InitObjectItems()
         {
-            // Passes the DABControl group to the override below, which first runs the
+            // Passes the DabControl group to the override below, which first runs the
             // ModuleControl lookups.
             return InitObjectItems(EFunctionsGroups.DabControl);
         }

@@ -106,7 +106,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         public ValueItem GetVoltageValueItem(TriplePhase phase, IoItemUpdateFrequencyT updateFrequency,
             byte callerId = 0)
         {
-            // This guard turns an unknown phase into a ValueItemException with PARAMETER_INVALID,
+            // This guard turns an unknown phase into a ValueItemException with EAcsObjectNotExist,
             // instead of a KeyNotFoundException from the indexer.
             if (!_voltageObjectItems.ContainsKey(phase))
             {
@@ -131,7 +131,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         public ValueItem GetCurrentValueItem(TriplePhase phase, IoItemUpdateFrequencyT updateFrequency,
             byte callerId = 0)
         {
-            // Same guard as for voltage: a missing phase is reported as PARAMETER_INVALID.
+            // Same guard as for voltage: a missing phase is reported as EAcsObjectNotExist.
             if (!_currentObjectItems.ContainsKey(phase))
             {
                 throw new ValueItemException(
@@ -155,7 +155,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         public ValueItem GetVoltageRmsValueItem(TriplePhase phase, IoItemUpdateFrequencyT updateFrequency,
             byte callerId = 0)
         {
-            // Same guard as for voltage: a missing phase is reported as PARAMETER_INVALID.
+            // Same guard as for voltage: a missing phase is reported as EAcsObjectNotExist.
             if (!_voltageRmsObjectItems.ContainsKey(phase))
             {
                 throw new ValueItemException(
@@ -179,7 +179,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         public ValueItem GetCurrentRmsValueItem(TriplePhase phase, IoItemUpdateFrequencyT updateFrequency,
             byte callerId = 0)
         {
-            // Same guard as for voltage: a missing phase is reported as PARAMETER_INVALID.
+            // Same guard as for voltage: a missing phase is reported as EAcsObjectNotExist.
             if (!_currentRmsObjectItems.ContainsKey(phase))
             {
                 throw new ValueItemException(
@@ -243,7 +243,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         /// <returns>The synchronous frequency object item.</returns>
         public ValueItem GetOmegaGridValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = 0)
         {
-            // Exposes the item looked up as EFunctionObject.OmegaGrid in the PFCActualValues
+            // Exposes the item looked up as EFunctionObject.OmegaGrid in the PfcActualValues
             // group.
             return GetValueItem(_omegaGridObjectItem, updateFrequency, callerId);
         }

@@ -99,8 +99,8 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         #region AC Voltage & Current
 
         /// <summary>
-        /// A phase with no entry in the dictionary throws ValueItemException with NOTSUPPORTED
-        /// instead of KeyNotFoundException. An entry always exists for Phase1 to Phase3 once
+        /// A phase with no entry in the dictionary throws ValueItemException with EAcsObjectNotExist
+        /// instead of KeyNotFoundException. An entry always exists for L1 to L3 once
         /// InitObjectItems has run through them.
         /// </summary>
         public ValueItem GetVoltageOffsetValueItem(TriplePhase phase, IoItemUpdateFrequencyT updateFrequency, Byte callerId = 0)
@@ -113,7 +113,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 
         /// <summary>
         /// Same rule as the voltage offset getter: a phase missing from the dictionary throws
-        /// NOTSUPPORTED.
+        /// EAcsObjectNotExist.
         /// </summary>
         public ValueItem GetVoltageGainValueItem(TriplePhase phase, IoItemUpdateFrequencyT updateFrequency, Byte callerId = 0)
         {
@@ -125,7 +125,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 
         /// <summary>
         /// Same rule as the voltage offset getter: a phase missing from the dictionary throws
-        /// NOTSUPPORTED.
+        /// EAcsObjectNotExist.
         /// </summary>
         public ValueItem GetVoltageRawValueValueItem(TriplePhase phase, IoItemUpdateFrequencyT updateFrequency, Byte callerId = 0)
         {
@@ -137,7 +137,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 
         /// <summary>
         /// Same rule as the voltage offset getter: a phase missing from the dictionary throws
-        /// NOTSUPPORTED.
+        /// EAcsObjectNotExist.
         /// </summary>
         public ValueItem GetVoltageFilteredOutputValueValueItem(TriplePhase phase, IoItemUpdateFrequencyT updateFrequency, Byte callerId = 0)
         {
@@ -286,7 +286,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 
         /// <summary>
         /// Leaves every dictionary empty and every single item null. After this, the per-phase
-        /// getters throw NOTSUPPORTED.
+        /// getters throw EAcsObjectNotExist.
         /// </summary>
         public override void ResetObjectItems()
         {
@@ -312,7 +312,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         /// <summary>
         /// Looks up the eight items of one phase and adds them to the dictionaries under that
         /// phase. A TriplePhase value other than the three handled cases adds null items under that
-        /// key, so the getter's NOTSUPPORTED check would not catch it.
+        /// key, so the getter's EAcsObjectNotExist check would not catch it.
         /// </summary>
         private void InitObjectItems(EFunctionsGroups functionsGroup, TriplePhase phase)
         {

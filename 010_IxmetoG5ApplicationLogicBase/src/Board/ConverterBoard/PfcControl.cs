@@ -10,7 +10,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 {
     /// <summary>
     /// Reads and writes the PFC controller's Kp and Tn parameters and its slope maximum, and hands
-    /// out value items for them. The items come from the PFC_CONTROL function group.
+    /// out value items for them. The items come from the PfcControl function group.
     /// </summary>
     public sealed class PfcControl : ModuleControl, IPfcControl
     {

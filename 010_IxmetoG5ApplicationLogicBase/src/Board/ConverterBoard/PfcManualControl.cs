@@ -68,7 +68,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard {
             return true;
         }
         /// <summary>
-        /// The phase selects one of three duty cycle items. A phase outside Phase1 to Phase3 yields
+        /// The phase selects one of three duty cycle items. A phase outside L1 to L3 yields
         /// a null item, which is passed on to ReadValue.
         /// </summary>
         public ushort GetDutyCycle(TriplePhase phase, byte callerId) {

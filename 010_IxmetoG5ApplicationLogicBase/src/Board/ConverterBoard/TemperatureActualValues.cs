@@ -43,7 +43,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
 
         /// <summary>
         /// Both entries come from a single buck object group. The object named for the right phase
-        /// is stored under DoublePhase.PhaseB, so callers have to ask for T to reach it.
+        /// is stored under DoublePhase.PhaseB, so callers have to ask for PhaseB to reach it.
         /// </summary>
         readonly Dictionary<DoublePhase, IDeviceObjectItem> _buckTemperatureObjectItems;
 
@@ -105,7 +105,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         /// <exception cref="ValueItemException">If the given ID is unknown.</exception>
         public ValueItem GetPfcTemperatureValueItem(TriplePhase phase, IoItemUpdateFrequencyT updateFrequency, byte callerId = 0)
         {
-            // An unknown phase is reported as a ValueItemException with InvalidParameter rather
+            // An unknown phase is reported as a ValueItemException with EAcsObjectNotExist rather
             // than the KeyNotFoundException the indexer would throw. This also covers the case
             // where initialization failed.
             if (!_pfcTemperatureObjectItems.ContainsKey(phase))
@@ -132,7 +132,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board.ConverterBoard
         public ValueItem GetDabTemperatureValueItem(ControlLoop controlLoop, DoublePhase phase, IoItemUpdateFrequencyT updateFrequency, byte callerId = 0)
         {
             // Both levels are checked, so a missing loop and a missing phase within a loop both
-            // lead to the same InvalidParameter error.
+            // lead to the same EAcsObjectNotExist error.
             if (!_dabTemperatureObjectItems.ContainsKey(controlLoop) || !_dabTemperatureObjectItems[controlLoop].ContainsKey(phase))
             {
                 throw new ValueItemException("ObjectItem not supported.", CommResultT.EAcsObjectNotExist);

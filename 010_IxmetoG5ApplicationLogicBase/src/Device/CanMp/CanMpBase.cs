@@ -75,7 +75,7 @@ public abstract class CanMpBase : DataExchange
         : base(valueItemHelper, topConIo, deviceType, deviceId, boardId)
     {
         // Signal items are kept per signal number so a signal whose objects could not be resolved
-        // has no entry at all; the signal accessors test ContainsKey and throw CCV_E_NOT_SUPPORTED
+        // has no entry at all; the signal accessors test ContainsKey and throw EAcsObjectNotExist
         // instead of passing a null item to ReadValue or WriteValue.
         _signalByteOrderObjectItems = new Dictionary<CanMpSignalNumber, IDeviceObjectItem>();
         _signalStartBitObjectItems = new Dictionary<CanMpSignalNumber, IDeviceObjectItem>();

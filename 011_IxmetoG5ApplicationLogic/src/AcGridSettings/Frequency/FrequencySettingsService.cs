@@ -92,7 +92,7 @@ namespace Ixmeto.G5.ApplicationLogic.AcGridSettings.Frequency
             // A tolerance of 0.01 lets 50.004 match the nominal value 50.
             var filteredPresets = _acGridFrequencyPresets
                 .Where(i => i.NominalValue.AlmostEquals(nominalFrequencyValue, 0.01f)).ToList();
-            // Non-legacy modes other than ExtendedSupported still hold the built-in presets, and
+            // Non-legacy modes other than Extended still hold the built-in presets, and
             // they are mapped with isSupported false.
             return MapExtendedPresetsToFrequencyToleranceDto(filteredPresets, _acGridMode == AcGridMode.Extended);
         }
@@ -180,7 +180,7 @@ namespace Ixmeto.G5.ApplicationLogic.AcGridSettings.Frequency
             using var cts = new CancellationTokenSource();
             if (mode == AcGridMode.Extended)
             {
-                // Only ExtendedSupported reads presets from the device. Every other mode falls
+                // Only Extended reads presets from the device. Every other mode falls
                 // back to the built-in set.
                 _acGridFrequencyPresets = GetFrequencyPresets(cts.Token);
             }

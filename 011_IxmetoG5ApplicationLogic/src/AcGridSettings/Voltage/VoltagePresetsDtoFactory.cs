@@ -19,7 +19,7 @@ namespace Ixmeto.G5.ApplicationLogic.AcGridSettings.Voltage
         /// <inheritdoc />
         public List<AcGridVoltageToleranceItemDto> CreateSupportedLegacyTolerances()
         {
-            // Legacy mode offers a single Predefined1 entry whose limits and nominal are all zero.
+            // Legacy mode offers a single Predefined_1 entry whose limits and nominal are all zero.
             return new List<AcGridVoltageToleranceItemDto>{
                 new AcGridVoltageToleranceItemDto(AcGridVoltageStandard.Predefined_1,
                     0,

@@ -85,7 +85,7 @@ namespace Ixmeto.G5.Control.Models.Scope
             if (channelScopeDataType != null && EnumParser.TryParseEnum((int)channelScopeDataType, out ValueType channelDataType))
                 return channelDataType;
 
-            // With no board, or a device type with no ValueType match, the caller gets UInt8T.
+            // With no board, or a device type with no ValueType match, the caller gets Unknown.
             return ValueType.Unknown;
         }
 
