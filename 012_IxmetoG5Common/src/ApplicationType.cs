@@ -16,8 +16,6 @@ namespace Ixmeto.G5.Common
       G5WebApi = 5,
       G5HMI = 6,
       G5RCU = 7,
-      Ictm = 8,
-      FindMe = 9,
       /// <summary>
       /// The G5 API's factory system (the default of G5FactorySystem.CreateSystem).
       /// </summary>

@@ -10,8 +10,6 @@ namespace Ixmeto.G5.Common
         ManualStart = 2,
         ManualStop = 3,
         Pause = 4,
-        Resume = 5,
-        Skip = 6,
-        Restart = 7,
+        Resume = 5
     }
 }

@@ -11,10 +11,6 @@ namespace Ixmeto.G5.Common
       Triangle = 3,
       UserDefined = 4,
       Aap = 5,
-      SolarArraySimulation = 6,
-      Sawtooth = 7,
-      PeakAligned = 8,
-      Constant = 9,
-      QuasiSquare = 10,
+      SolarArraySimulation = 6
    }
 }

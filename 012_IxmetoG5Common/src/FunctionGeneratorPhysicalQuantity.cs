@@ -8,7 +8,6 @@ namespace Ixmeto.G5.Common
       Voltage = 0,
       Current = 1,
       Power = 2,
-      Torque = 3,
       /// <summary>
       /// A value read that is none of the above.
       /// </summary>

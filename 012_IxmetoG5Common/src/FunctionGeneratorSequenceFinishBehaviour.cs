@@ -8,9 +8,5 @@ namespace Ixmeto.G5.Common
       VoltageOff = 0,
       HoldLevel = 1,
       StandardInput = 2,
-      /// <summary>
-      /// The sequence starts again.
-      /// </summary>
-      Restart = 3,
    }
 }

@@ -13,8 +13,5 @@ namespace Ixmeto.G5.Common
       Rcu = 2,
       RcuI = 3,
       Headless = 4,
-      HmiRestore = 5,
-      IpControlHmi = 6,
-      RtcImporter = 7,
    }
 }

@@ -488,11 +488,11 @@ namespace Ixmeto.G5.DeviceControl
         /// <summary>
         /// Opens the channel, performs login and sets the device type and transfer size. The
         /// finally block closes the channel on any non-success result, so every failure path must
-        /// leave result set to something other than SUCCESS.
+        /// leave result set to something other than ESuccess.
         /// </summary>
         private bool Connect(ushort numberOfCommandRetries)
         {
-            // Starts as SUCCESS, so a CommunicationException thrown before result is reassigned
+            // Starts as ESuccess, so a CommunicationException thrown before result is reassigned
             // skips the close in finally.
             CommResultT result = CommResultT.ESuccess;
             try

@@ -49,11 +49,12 @@ namespace Ixmeto.G5.Tests
         /// <summary>Sets an object of the stand-in as the device would hold it (little-endian).</summary>
         public void Set(ushort index, byte subIndex, byte[] value) => Assert.Equal(0, Device.Store.Write(index, subIndex, value));
 
-        protected override void Dispose(bool disposing)
+        public override async ValueTask DisposeAsync()
         {
-            // The G5 API behind the device brokers is a process-wide singleton: leave it disconnected.
+            // The G5 API behind the device brokers is a process-wide singleton: leave it disconnected
+            // while the host still runs.
             Services.GetRequiredService<ITargetConnectionManager>().DisconnectFromTopConDevice();
-            base.Dispose(disposing);
+            await base.DisposeAsync();
             Device.Stop();
         }
     }

@@ -234,7 +234,9 @@ namespace Ixmeto.Common.DeviceControl.ValueItems
 
                             ThreadPool.QueueUserWorkItem(s =>
                             {
-                                handler(this, args);
+                                // A handler failing on the pool thread would end the process.
+                                try { handler(this, args); }
+                                catch (Exception ex) { Logger.LogError("NotifyValueItemChanged() the eventhandler for (" + this.ValueItemKey + ") failed. " + ex); }
                             });
                             Logger.LogInfo($"NotifyValueItemChanged()- kick handler {handler.Target.GetType()}.{handler.Method.Name} for ValueItem{RealValueItem.Index:X}/{RealValueItem.SubIndex:X})");
                         }

@@ -67,7 +67,7 @@ public static class FirmwareTypeConverter
     /// <returns> The firmware manifest enum value</returns>
     public static EnumFirmwareType ToEnumFirmwareType(this ControllerBoardFirmwareType controllerBoardFirmwareType)
     {
-        // Unmapped types return Undefined rather than throwing, unlike
+        // Unmapped types return Unknown rather than throwing, unlike
         // ConvertToBroadcastFirmwareType.
         switch (controllerBoardFirmwareType)
         {
@@ -103,7 +103,7 @@ public static class FirmwareTypeConverter
                 return EnumFirmwareType.Bootloader;
             case ConverterBoardFirmwareType.DabLut:
                 return EnumFirmwareType.DabLut;
-            // Unknown converter types return Undefined instead of throwing.
+            // Unknown converter types return Unknown instead of throwing.
             default:
                 return EnumFirmwareType.Unknown;
         }

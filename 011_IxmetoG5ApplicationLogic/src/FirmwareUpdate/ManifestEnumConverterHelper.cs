@@ -12,7 +12,7 @@ namespace Ixmeto.G5.ApplicationLogic.FirmwareUpdate
         #region Methods
         /// <summary>
         /// The same EnumFirmwareType maps differently depending on the board. For example, Fpga
-        /// gives Controller1FpgaFw on a controller and Converter1FpgaFw on a converter. Cpu is
+        /// gives ControllerBoardFpga on a controller and ConverterBoardFpga on a converter. Cpu is
         /// valid only on the controller, and the converter CPUs only on the converter.
         /// </summary>
         public static BroadcastFirmwareType ConvertToBroadcastFwType(this EnumFirmwareType firmwareType, G5DeviceType g5DeviceType)

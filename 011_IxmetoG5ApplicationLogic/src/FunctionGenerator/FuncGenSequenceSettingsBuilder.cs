@@ -65,8 +65,8 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
         public IFuncGenSequenceSettings Build()
         {
             // Block settings are built first because the sequence settings below take them as an
-            // argument. They use offline constraints, a slow update rate and setValuesToDevice
-            // false, so nothing is written to the hardware.
+            // argument. They use offline constraints, a slow update rate and doLimitValuesToConstraints
+            // false, so values set are not limited to the constraints.
             FuncGenBlockSettings functionGeneratorBlockSettings = new(
                 this._licensingOptionsManager,
                 this._system,

@@ -236,7 +236,7 @@ namespace Ixmeto.G5.ApplicationLogic.SolarArraySimulation
         }
 
         /// <summary>
-        /// Both callers pass false, so None is rejected and En50530 is the only accepted model.
+        /// Both callers pass false, so None is rejected and FprEn50530 is the only accepted model.
         /// </summary>
         private bool IsValidSasMathModel(SolarArraySimulationModelType mathModelType, bool allowMathModelNone)
         {
@@ -244,7 +244,7 @@ namespace Ixmeto.G5.ApplicationLogic.SolarArraySimulation
         }
 
         /// <summary>
-        /// Custom is accepted alongside the two presets because parameters are always read from the
+        /// UserDefined is accepted alongside the two presets because parameters are always read from the
         /// supplied technology data, not from the cell technology setting.
         /// </summary>
         private bool IsValidSasCellTechnology(SolarArrayCellTechnology cellTechnology)

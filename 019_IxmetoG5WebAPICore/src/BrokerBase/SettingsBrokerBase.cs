@@ -377,7 +377,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
         /// <summary>
         /// Returns if DHCP is enabled/disabled
         /// </summary>
-        /// <returns>(success, isEnabled)</returns>
+        /// <returns>(Success, IsEnabled)</returns>
         public (bool Success, bool IsEnabled) IsDhcpEnabled()
         {
             // When connected to an Rcu, the HMI state is returned instead of the device state.

@@ -18,7 +18,7 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         {
             // These are the start values, so reads return something before any setter runs: the
             // voltage and power limits start at 1200, current at 100, all three limits are active,
-            // and the mode is Quadrant1And3.
+            // and the mode is Bidirectional.
             base.Model.MaxVoltageSlope = 1200f;
             base.Model.MaxCurrentSlope = 100f;
             base.Model.MaxPowerSlope = 1200f;

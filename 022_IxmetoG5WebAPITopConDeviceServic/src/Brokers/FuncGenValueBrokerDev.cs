@@ -100,7 +100,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 					var devControlMode = FuncGenBlockConfig?.GetControlMode();
 					// The value is cast back from the nullable that the null-conditional access
 					// produced. A null means no block configuration, and the result then stays
-					// (false, None).
+					// (false, Unknown).
 					if (devControlMode != null)
 					{
 						(valueRead, controlMode) = ConvertControlMode((FunctionGeneratorControlMode)devControlMode);
@@ -123,7 +123,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 			{
 				try
 				{
-					// Unknown modes such as None are rejected before anything reaches the device.
+					// Unmapped modes such as Unknown are rejected before anything reaches the device.
 					var (converted, newMode) = ConvertControlMode(mode);
 					if (converted)
 					{
@@ -1987,8 +1987,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 		}
 
 		/// <summary>
-		/// Device types without a web counterpart (Sawtooth, PeakAligned, Constant, QuasiSquare)
-		/// are not converted.
+		/// Device values without a web counterpart are not converted.
 		/// </summary>
 		private (bool, Core.Models.FuncGen.FuncGenModel.BaseFunctionType) ConvertWaveForm(FunctionGeneratorFunctionType devWaveForm)
 		{

@@ -252,7 +252,7 @@ namespace Ixmeto.G5.ApplicationLogic.FirmwareUpdate.FirmwareUpdateManagement
             // written here. The skip counts as success and returns true.
             if (!updateInformation.SkipUpdate)
             {
-							// Initiated is reported only when a write follows, so a skipped file
+							// Prepare is reported only when a write follows, so a skipped file
 							// sends no progress at all.
 							firmwareOperationProgress?.Report(new FirmwareOperationProgress(0.0, FirmwareUpdateState.Prepare));
 							return await FirmwareUpdateModuleBroadcastAsync(updateInformation, firmwareOperationProgress, firmwareUpdateArgs).ConfigureAwait(continueOnCapturedContext: false);

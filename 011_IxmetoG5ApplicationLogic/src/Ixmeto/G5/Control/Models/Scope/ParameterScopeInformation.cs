@@ -109,7 +109,7 @@ namespace Ixmeto.G5.Control.Models.Scope
       /// <summary>
       /// Turns the descriptor's element count into a byte length by element size. 16-bit and string
       /// types count ×2, 32-bit and IQ24 ×4, the last group ×8, and any other type one byte each.
-      /// For example, 100 UInt16T elements give 200.
+      /// For example, 100 UInt16 elements give 200.
       /// </summary>
       public uint GetScopeChannelDataBufferMaximumLength()
       {

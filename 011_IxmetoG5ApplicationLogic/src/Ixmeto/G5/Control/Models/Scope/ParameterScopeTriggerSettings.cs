@@ -58,7 +58,7 @@ namespace Ixmeto.G5.Control.Models.Scope
       }
 
       /// <summary>
-      /// Auto is sent to the device as TRIGGER_DISABLED. An unlisted mode throws even when no board
+      /// None is sent to the device as None (trigger off). An unlisted mode throws even when no board
       /// is set.
       /// </summary>
       public void WriteTriggerModeInBoard(TriggerModeType triggerModeType)
@@ -93,7 +93,7 @@ namespace Ixmeto.G5.Control.Models.Scope
       }
 
       /// <summary>
-      /// Reverses WriteTriggerModeInBoard. Returns Auto with no board or for a device mode with no
+      /// Reverses WriteTriggerModeInBoard. Returns None with no board or for a device mode with no
       /// mapping.
       /// </summary>
       public TriggerModeType GetBoardTriggerMode()
