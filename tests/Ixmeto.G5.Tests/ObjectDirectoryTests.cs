@@ -1,6 +1,4 @@
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using Ixmeto.Common.DeviceAccess.Communication;
 using Ixmeto.Common.DeviceAccess.ExtendedProtocol;
@@ -12,13 +10,14 @@ using Ixmeto.G5.DeviceControl;
 using Ixmeto.G5.DeviceControl.BootStrapping;
 using Ixmeto.G5.DeviceControl.DeviceObjectItemMapping;
 using Ixmeto.G5.DeviceControl.ValueItems;
+using TopConDevice;
 using Xunit;
 
 namespace Ixmeto.G5.Tests;
 
 /// <summary>
 /// The object directories (007 loader, 013 resources and mappings) and the device I/O of 013
-/// (TopCon5Io, value item factories) over a Talk device double on 127.0.0.1.
+/// (TopCon5Io, value item factories) over the device stand-in.
 /// </summary>
 public class ObjectDirectoryTests
 {
@@ -50,9 +49,9 @@ public class ObjectDirectoryTests
     [Fact]
     public void ConnectedController_GivesEachCallerOneValueItemOfTheRequestedWidth()
     {
-        using var device = new TalkDevice(200);
+        using var device = new TopConDeviceServer();
         var (io, factory) = NewTopCon5Io();
-        Assert.True(io.Connect(device.Channel()));
+        Assert.True(io.Connect(Channel(device)));
         Assert.Equal(G5DeviceType.ControllerBoard, io.DeviceType);
         var request = new RequestData(200, 0x2016, 2, 0, 0);
 
@@ -65,7 +64,8 @@ public class ObjectDirectoryTests
         Assert.NotSame(item, other);
         other.Update();
         Assert.Equal(12.5f, other.FloatValue);
-        Assert.Equal(4, device.Store[(0x2016, 2)].Length);
+        device.Store.Read(0x2016, 2, -1, out byte[] stored);
+        Assert.Equal(BitConverter.GetBytes(12.5f), stored);
         Assert.IsType<ValueItem16Bit>(factory.GetValueItem<ushort>(1, request, null, DeviceIoSink.Hardware));
         io.Disconnect();
     }
@@ -73,9 +73,9 @@ public class ObjectDirectoryTests
     [Fact]
     public void Connect_RefusesADeviceTypeOtherThanControllerOrConverter()
     {
-        using var device = new TalkDevice(202);
+        using var device = new TopConDeviceServer { DeviceType = 202 };
         var (io, _) = NewTopCon5Io();
-        Assert.False(io.Connect(device.Channel()));
+        Assert.False(io.Connect(Channel(device)));
         Assert.False(io.IsConnected);
     }
 
@@ -87,86 +87,12 @@ public class ObjectDirectoryTests
         return (io, factory);
     }
 
-    /// <summary>
-    /// Answers the login with the given device type and keeps 16/32-bit parameters by (index,
-    /// subindex); unknown ones answer 229 (parameter does not exist).
-    /// </summary>
-    private sealed class TalkDevice : IDisposable
+    /// <summary>A channel to the device stand-in, started on a free port of 127.0.0.1.</summary>
+    private static EthernetCommunication Channel(TopConDeviceServer device)
     {
-        private readonly TcpListener _listener = new(IPAddress.Loopback, 0);
-        private readonly short _deviceType;
-
-        public TalkDevice(short deviceType)
-        {
-            _deviceType = deviceType;
-            _listener.Start();
-            Task.Run(Serve);
-        }
-
-        public Dictionary<(int, int), byte[]> Store { get; } = new();
-
-        public EthernetCommunication Channel()
-        {
-            var comm = new EthernetCommunication();
-            comm.SetConnectionConfig(new EthConfig
-            {
-                TargetIpAddressString = "127.0.0.1",
-                TargetPortNr = ((IPEndPoint)_listener.LocalEndpoint).Port,
-                AnswerTimeout = 3000,
-                AbortOnError = true
-            });
-            return comm;
-        }
-
-        public void Dispose() => _listener.Stop();
-
-        private void Serve()
-        {
-            try
-            {
-                using var client = _listener.AcceptTcpClient();
-                var stream = client.GetStream();
-                int sync;
-                while ((sync = stream.ReadByte()) >= 0)
-                {
-                    bool v3 = sync == 0xA6;
-                    int size = stream.ReadByte() | (v3 ? stream.ReadByte() << 8 : 0);
-                    stream.ReadByte();
-                    var body = new byte[size];
-                    stream.ReadExactly(body);
-                    int head = v3 ? 3 : 1;
-                    var reply = body[..head].Concat(Answer(body[head - 1], body[head..])).ToArray();
-                    var frame = new List<byte> { (byte)sync, (byte)reply.Length };
-                    if (v3)
-                    {
-                        frame.Add((byte)(reply.Length >> 8));
-                    }
-
-                    frame.Add((byte)reply.Sum(b => b));
-                    frame.AddRange(reply);
-                    stream.Write(frame.ToArray());
-                }
-            }
-            catch (Exception e) when (e is IOException or SocketException or ObjectDisposedException)
-            {
-            }
-        }
-
-        private byte[] Answer(byte talkId, byte[] d)
-        {
-            if (talkId == 0x01)
-            {
-                return new byte[] { 0, 0x30, 4, 2, 1, 0xFF, 0, 0, (byte)_deviceType, (byte)(_deviceType >> 8) }.Concat(new byte[24]).ToArray();
-            }
-
-            var key = (d[0] | (d[1] << 8), (int)d[2]);
-            if (talkId is 0x15 or 0x43)
-            {
-                Store[key] = d[3..];
-                return new byte[] { 0 };
-            }
-
-            return Store.TryGetValue(key, out var value) ? new byte[] { 0 }.Concat(value.Take(talkId == 0x14 ? 2 : 4)).ToArray() : new byte[] { 229 };
-        }
+        device.Start(0);
+        var comm = new EthernetCommunication();
+        comm.SetConnectionConfig(new EthConfig { TargetIpAddressString = "127.0.0.1", TargetPortNr = device.Port, AnswerTimeout = 3000, AbortOnError = true });
+        return comm;
     }
 }

@@ -21,11 +21,10 @@ namespace TopConDevice
         private const byte SyncVersion3 = 0xA6;
 
         // Login answer: talk version 0x30, address size 3, data size 2 (bytes per word), address
-        // increment 1, talk size 255 (high part 0), device type 200 (controller), device version 1.
+        // increment 1, talk size 255 (high part 0), device type (see DeviceType), device version 1.
         private const byte TalkVersion = 0x30;
         private const byte AddressSize = 3;
         private const byte DataSize = 2;
-        private const ushort DeviceType = 200;
         private const string Description = "TopCon stand-in";
 
         private const byte ResultWrongSize = 253;
@@ -47,6 +46,9 @@ namespace TopConDevice
         }
 
         public DeviceStore Store { get; }
+
+        /// <summary>The device type the login reports: 200 (controller) unless set otherwise.</summary>
+        public ushort DeviceType { get; init; } = 200;
 
         /// <summary>The port bound by Start.</summary>
         public int Port { get; private set; }
@@ -210,7 +212,7 @@ namespace TopConDevice
         }
 
         /// <summary>Accepts the empty password only.</summary>
-        private static byte[] Login(byte[] password)
+        private byte[] Login(byte[] password)
         {
             if (password.Length != 0)
             {
