@@ -58,12 +58,15 @@ namespace Ch.Ixmeto.Common.Containers
 
 		public void Reset()
 		{
-			while (!IsEmpty)
+			using( new WriteGuard(_lockObject))
 			{
-				Dequeue();
+				while (!IsEmpty)
+				{
+					Dequeue();
+				}
+				_head = _bufferSize-1;
+				_tail = 0;
 			}
-			_head = _bufferSize-1;
-			_tail = 0;
 		}
 
 		public bool IsEmpty
