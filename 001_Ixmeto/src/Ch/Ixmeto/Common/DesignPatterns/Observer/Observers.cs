@@ -26,7 +26,7 @@ namespace Ch.Ixmeto.Common.DesignPatterns.Observer
 
         public void Notify(NotificationEvent notificationEvent)
         {
-            foreach (var observer in _observers)
+            foreach (var observer in _observers.ToArray())
             {
                 observer.UpdateData(notificationEvent);
             }
