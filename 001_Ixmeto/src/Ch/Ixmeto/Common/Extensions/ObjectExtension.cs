@@ -252,7 +252,7 @@ namespace Ch.Ixmeto.Common.Extensions {
                             return 0;
                     default:
                         int result;
-                        if (int.TryParse(value.ToString(), NumberStyles.Any, CultureInfo.InvariantCulture, out result)) {
+                        if (int.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Any, CultureInfo.InvariantCulture, out result)) {
                             return result;
                         }
                         else
@@ -281,13 +281,12 @@ namespace Ch.Ixmeto.Common.Extensions {
                             return 1;
                         else
                             return 0;
-                    // Other numeric types go through ToString, which uses the current culture, and
-                    // then an invariant parse, so a comma decimal separator can change the result.
+                    // Other numeric types are formatted and then parsed with the invariant culture.
                     case System.TypeCode.Double:
                         return (double)value;
                     default:
                         double result;
-                        if (double.TryParse(value.ToString(), NumberStyles.Any, CultureInfo.InvariantCulture, out result)) {
+                        if (double.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Any, CultureInfo.InvariantCulture, out result)) {
                             return result;
                         }
                         else
@@ -330,7 +329,7 @@ namespace Ch.Ixmeto.Common.Extensions {
                         return (float)(double)value;
                     default:
                         float result;
-                        if (float.TryParse(value.ToString(), NumberStyles.Any, CultureInfo.InvariantCulture, out result)) {
+                        if (float.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Any, CultureInfo.InvariantCulture, out result)) {
                             return result;
                         }
                         else
@@ -364,7 +363,7 @@ namespace Ch.Ixmeto.Common.Extensions {
                             return 0;
                     default:
                         long result;
-                        if (long.TryParse(value.ToString(), NumberStyles.Any, CultureInfo.InvariantCulture, out result)) {
+                        if (long.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Any, CultureInfo.InvariantCulture, out result)) {
                             return result;
                         }
                         else
