@@ -71,9 +71,14 @@ namespace Ch.Ixmeto.Common.Extensions
         {
             bool result = defaultValue;
             int valueInt;
+            bool valueBool;
             if (int.TryParse(inputString, out valueInt))
             {
                 result = (valueInt != 0);
+            }
+            else if (bool.TryParse(inputString, out valueBool))
+            {
+                result = valueBool;
             }
 
             return result;
@@ -483,6 +488,10 @@ namespace Ch.Ixmeto.Common.Extensions
                 {
                     result = valueFloat;
                 }
+            }
+            else if (Single.TryParse(inputString, System.Globalization.NumberStyles.Any, provider1, out valueFloat))
+            {
+                result = valueFloat;
             }
             return result;
         }
