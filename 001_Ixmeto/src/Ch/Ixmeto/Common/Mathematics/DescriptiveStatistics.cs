@@ -180,6 +180,8 @@ namespace Ch.Ixmeto.Common.Mathematics {
         /// <param name="sortedData">Data set</param>
         /// <param name="p">percent value must between 0 and 100</param>
         internal static double Percentile(double[] sortedData, double p) {
+            if (sortedData.Length == 0) return double.NaN;
+            if (sortedData.Length == 1) return sortedData[0];
             // p of 100 or more returns the maximum, which also avoids indexing past the end.
             if (p >= 100.0) return sortedData[sortedData.Length - 1];
 
@@ -189,8 +191,7 @@ namespace Ch.Ixmeto.Common.Mathematics {
             // 2, value 2; p 50 on {1,2,3,4} gives rank 2.5, value 2.5.
             double n = (p / 100d) * (sortedData.Length - 1) + 1.0;
 
-            // A position below 1 (small p) interpolates between the first two values, so a
-            // single-element array throws here.
+            // A position below 1 (small p) interpolates between the first two values.
             if (position >= 1)
             {
                 leftNumber = sortedData[(int)Math.Floor(n) - 1];
