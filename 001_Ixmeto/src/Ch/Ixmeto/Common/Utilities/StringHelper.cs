@@ -808,12 +808,11 @@ namespace Ch.Ixmeto.Common.Utilities
     }
 
     /// <summary>
-    /// -1 marks text that did not parse, and fallback is used in that case.
+    /// Text that does not parse gives fallback.
     /// </summary>
     public static Color ColorFromArgb(string argbValue, Color fallback)
     {
-      var value = Parse(argbValue, -1);
-      return value != -1 ? Color.FromArgb(value) : fallback;
+      return int.TryParse(argbValue, NumberStyles.Any, AppCultureInfo, out var value) ? Color.FromArgb(value) : fallback;
     }
 
     /// <summary>
@@ -914,12 +913,17 @@ namespace Ch.Ixmeto.Common.Utilities
     /// <returns></returns>
     public static string DoubleToEngineeringFormat(double value)
     {
-      var exponent = (int)(Math.Floor(Math.Log10(value) / 3.0) * 3.0);
+      if (value == 0)
+      {
+        return "0e0";
+      }
+
+      var exponent = (int)(Math.Floor(Math.Log10(Math.Abs(value)) / 3.0) * 3.0);
       var base10 = value * Math.Pow(10, -exponent);
 
       // This guards against the mantissa reaching 1000 when Log10 rounds just below a multiple of
       // 3, and keeps it under 1000.
-      if (base10 >= 1000)
+      if (Math.Abs(base10) >= 1000)
       {
         base10 /= 1000;
         exponent += 3;
@@ -1038,17 +1042,17 @@ namespace Ch.Ixmeto.Common.Utilities
           case -17:
           case -16:
             return
-                $"{((valueSource) * (1000 * 1000 * 1000 * 1000L * 1000)).ToString(AppCultureInfo)}{"a"}{baseSi}";
+                $"{((valueSource) * 1e18).ToString(AppCultureInfo)}{"a"}{baseSi}";
 
           case -21:
           case -20:
           case -19:
             return
-                $"{((valueSource) * (1000 * 1000 * 1000 * 1000L * 1000)).ToString(AppCultureInfo)}{"z"}{baseSi}";
+                $"{((valueSource) * 1e21).ToString(AppCultureInfo)}{"z"}{baseSi}";
 
           default:
             return
-                $"{(valueSource * (1000 * 1000 * 1000 * 1000L * 1000)).ToString(AppCultureInfo)}{"y"}{baseSi}";
+                $"{(valueSource * 1e24).ToString(AppCultureInfo)}{"y"}{baseSi}";
         }
       }
 
@@ -1175,17 +1179,17 @@ namespace Ch.Ixmeto.Common.Utilities
           case -17:
           case -16:
             siUnit = $"{"a"}{baseSi}";
-            return (valueSource) * (1000 * 1000 * 1000 * 1000L * 1000);
+            return (valueSource) * 1e18;
 
           case -21:
           case -20:
           case -19:
             siUnit = $"{"z"}{baseSi}";
-            return (valueSource) * (1000 * 1000 * 1000 * 1000L * 1000);
+            return (valueSource) * 1e21;
 
           default:
             siUnit = $"{"y"}{baseSi}";
-            return valueSource * (1000 * 1000 * 1000 * 1000L * 1000);
+            return valueSource * 1e24;
         }
       }
 
