@@ -254,14 +254,14 @@ namespace Ixmeto.Common.Data
         }
 
         /// <summary>
-        /// NaN differences compare false, so a NaN target never replaces an existing output.
+        /// A change between NaN and a number always replaces the output.
         /// </summary>
         private bool CheckOneOutputProperty(ref double output, double? user, double limit)
         {
             // the user value has priority
             var value = user.HasValue ? user.Value : limit;
             // Changes up to 1e-8 are ignored to avoid notification noise.
-            if (Math.Abs(output - value) > 0.00000001)
+            if (Math.Abs(output - value) > 0.00000001 || double.IsNaN(output) != double.IsNaN(value))
             {
                 output = value;
                 return true;
