@@ -12,7 +12,7 @@ namespace Ixmeto.Common.DeepCloneable
         }
 
         /// <summary>
-        /// For reference types the default is null, so the first set would throw inside CompareTo.
+        /// For reference types the default is null; the first set then assigns any non-null value.
         /// </summary>
         protected GenericValue() : this(default(TV))
         {
@@ -23,11 +23,11 @@ namespace Ixmeto.Common.DeepCloneable
             get => _value;
             set
             {
-                // Any exception from CompareTo, such as on a null current value, leaves the value
+                // Any exception from CompareTo leaves the value
                 // unchanged and raises no event.
                 try
                 {
-                    if (_value.CompareTo(value) != 0)
+                    if (_value == null ? value != null : _value.CompareTo(value) != 0)
                     {
                         var oldvalue = _value;
                         _value = value;
