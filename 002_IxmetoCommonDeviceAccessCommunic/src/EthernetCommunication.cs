@@ -251,11 +251,12 @@ namespace Ixmeto.Common.DeviceAccess.Communication
                     var resultBuffer = new byte[32];
 
                     // Only one byte is requested. A receive that returns zero, which means the
-                    // peer has shut down, is only logged, and the method still reports success
-                    // with resultBuffer[0], which is 0.
+                    // peer has shut down, is logged and the method reports failure, with
+                    // readByte left at 0.
                     if (_clientSocket.Receive(resultBuffer, 0, 1, SocketFlags.None) <= 0)
                     {
                         Logger?.LogWarning("Rs232 ReadByte failed (read less than 0 bytes)");
+                        success = false;
                     }
                     readByte = resultBuffer[0];
                 }
