@@ -33,7 +33,8 @@ namespace Ixmeto.Common.DeviceAccess.Communication
 
         /// <summary>
         /// Parameter requests carry index low, index high and subindex in data bytes 0..2, so
-        /// payload starts at offset 3. The memory setters also start their value at offset 3.
+        /// payload starts at offset 3. The memory setters start their value at offset 3, or right
+        /// after the address when AddressSize is larger.
         /// </summary>
         protected const int TalkHeaderSize = 3;
         protected const int CommLockTimeoutBase = 5000; //default write timeout ReaderWriterLockSlim
@@ -1146,27 +1147,28 @@ namespace Ixmeto.Common.DeviceAccess.Communication
         }
 
         /// <summary>
-        /// The value layout matches the 16-bit parameter write: little-endian from offset 3 over
-        /// DataSize bytes.
+        /// The value layout matches the 16-bit parameter write: little-endian over DataSize bytes
+        /// from offset 3, or right after the address when AddressSize is larger than 3.
         /// </summary>
         private bool SetDataInRequestFrameForSetMem16Bit(string methodName, ref DeviceResultCode result, Value16Bit data, ref TalkFrame requestTalkFrame)
         {
             bool formatValid = CheckLoginDataSizeValidity(_loginData, ref result, methodName);
             if (formatValid)
             {
+                int offset = Math.Max(TalkHeaderSize, (int)_loginData.AddressSize);
                 uint value = data.UnsignedInt;
-                requestTalkFrame.SetTalkDataAt(3, (byte)(value & 0xFF));
+                requestTalkFrame.SetTalkDataAt(offset, (byte)(value & 0xFF));
                 if (_loginData.DataSize > 1)
                 {
-                    requestTalkFrame.SetTalkDataAt(4, (byte)((value >> 8) & 0xFF));
+                    requestTalkFrame.SetTalkDataAt(offset + 1, (byte)((value >> 8) & 0xFF));
                 }
                 if (_loginData.DataSize > 2)
                 {
-                    requestTalkFrame.SetTalkDataAt(5, (byte)((value >> 16) & 0xFF));
+                    requestTalkFrame.SetTalkDataAt(offset + 2, (byte)((value >> 16) & 0xFF));
                 }
                 if (_loginData.DataSize > 3)
                 {
-                    requestTalkFrame.SetTalkDataAt(6, (byte)((value >> 24) & 0xFF));
+                    requestTalkFrame.SetTalkDataAt(offset + 3, (byte)((value >> 24) & 0xFF));
                 }
             }
 
@@ -1220,30 +1222,31 @@ namespace Ixmeto.Common.DeviceAccess.Communication
 
         /// <summary>
         /// The encoding matches the 32-bit parameter write: two bytes per DataSize step from offset
-        /// 3.
+        /// 3, or right after the address when AddressSize is larger than 3.
         /// </summary>
         private bool SetDataInRequestFrameForSetMem32Bit(string methodName, ref DeviceResultCode result, Value32Bit data, ref TalkFrame requestTalkFrame)
         {
             bool formatValid = CheckLoginDataSizeValidity(_loginData, ref result, methodName);
             if (formatValid)
             {
+                int offset = Math.Max(TalkHeaderSize, (int)_loginData.AddressSize);
                 ulong value = data.UnsignedInt;
-                requestTalkFrame.SetTalkDataAt(3, (byte)(value & 0xFF));
-                requestTalkFrame.SetTalkDataAt(4, (byte)((value >> 8) & 0xFF));
+                requestTalkFrame.SetTalkDataAt(offset, (byte)(value & 0xFF));
+                requestTalkFrame.SetTalkDataAt(offset + 1, (byte)((value >> 8) & 0xFF));
                 if (_loginData.DataSize > 1)
                 {
-                    requestTalkFrame.SetTalkDataAt(5, (byte)((value >> 16) & 0xFF));
-                    requestTalkFrame.SetTalkDataAt(6, (byte)((value >> 24) & 0xFF));
+                    requestTalkFrame.SetTalkDataAt(offset + 2, (byte)((value >> 16) & 0xFF));
+                    requestTalkFrame.SetTalkDataAt(offset + 3, (byte)((value >> 24) & 0xFF));
                 }
                 if (_loginData.DataSize > 2)
                 {
-                    requestTalkFrame.SetTalkDataAt(7, (byte)((value >> 32) & 0xFF));
-                    requestTalkFrame.SetTalkDataAt(8, (byte)((value >> 40) & 0xFF));
+                    requestTalkFrame.SetTalkDataAt(offset + 4, (byte)((value >> 32) & 0xFF));
+                    requestTalkFrame.SetTalkDataAt(offset + 5, (byte)((value >> 40) & 0xFF));
                 }
                 if (_loginData.DataSize > 3)
                 {
-                    requestTalkFrame.SetTalkDataAt(9, (byte)((value >> 48) & 0xFF));
-                    requestTalkFrame.SetTalkDataAt(10, (byte)((value >> 56) & 0xFF));
+                    requestTalkFrame.SetTalkDataAt(offset + 6, (byte)((value >> 48) & 0xFF));
+                    requestTalkFrame.SetTalkDataAt(offset + 7, (byte)((value >> 56) & 0xFF));
                 }
             }
 
