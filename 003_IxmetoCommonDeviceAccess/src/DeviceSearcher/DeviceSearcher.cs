@@ -130,12 +130,12 @@ namespace Ixmeto.Common.DeviceAccess.DeviceSearcher
                 progressChangedEventArgs.PercentCompleted =
                     (((double)(_totalBackgroundWorkers - _dicActualWorkerAndSerialConnection.Count)) /
                      ((double)_totalBackgroundWorkers) * 100.0);
-                ProgressChanged(this, progressChangedEventArgs);
+                ProgressChanged?.Invoke(this, progressChangedEventArgs);
 
                 if (_dicActualWorkerAndSerialConnection.Count == 0)
                 {
                     EventArgs eventArgs = new EventArgs();
-                    SearchCompleted(this, eventArgs);
+                    SearchCompleted?.Invoke(this, eventArgs);
                     _searchCompleted = true;
                 }
             }
@@ -188,12 +188,12 @@ namespace Ixmeto.Common.DeviceAccess.DeviceSearcher
                 progressChangedEventArgs.PercentCompleted =
                     (((double) (_totalBackgroundWorkers - _dicActualWorkerAndSerialConnection.Count)) /
                      ((double) _totalBackgroundWorkers) * 100.0);
-                ProgressChanged(this, progressChangedEventArgs);
+                ProgressChanged?.Invoke(this, progressChangedEventArgs);
                 
                 if (_dicActualWorkerAndSerialConnection.Count == 0)
                 {
                     EventArgs eventArgs = new EventArgs();
-                    SearchCompleted(this, eventArgs);
+                    SearchCompleted?.Invoke(this, eventArgs);
                     _searchCompleted = true;
                 }
             }
