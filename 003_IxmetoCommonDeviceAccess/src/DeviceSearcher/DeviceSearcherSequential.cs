@@ -117,7 +117,11 @@ namespace Ixmeto.Common.DeviceAccess.DeviceSearcher
 
                 // With the handler detached, a cancelled search raises neither the final 100
                 // percent progress nor SearchCompleted.
-                _worker.RunWorkerCompleted -= WorkerRunWorkerCompleted;
+                if (_worker != null)
+                {
+                    _worker.CancelAsync();
+                    _worker.RunWorkerCompleted -= WorkerRunWorkerCompleted;
+                }
             }
         }
 
@@ -342,9 +346,21 @@ namespace Ixmeto.Common.DeviceAccess.DeviceSearcher
                 _totalSerialConnections = 1;
             }
 
-            var counter = 0;
-            foreach (var serialConnection in _serialConnections)
+            var worker = (BackgroundWorker)sender;
+            List<SerialConnection> connections;
+            lock (SyncRoot)
             {
+                connections = new List<SerialConnection>(_serialConnections);
+            }
+
+            var counter = 0;
+            foreach (var serialConnection in connections)
+            {
+                if (worker.CancellationPending)
+                {
+                    break;
+                }
+
                 var comPort = serialConnection.ComPort;
 
                 // A skipped Bluetooth port is still counted, so progress still reaches 100.
@@ -353,9 +369,12 @@ namespace Ixmeto.Common.DeviceAccess.DeviceSearcher
                 {
                     var connection = serialConnection.ScanConnection();
 
-                    if (connection != null && CheckAgainstActFilter(connection))
+                    lock (SyncRoot)
                     {
-                        _listOfConnections.Add(connection);
+                        if (!worker.CancellationPending && connection != null && CheckAgainstActFilter(connection))
+                        {
+                            _listOfConnections.Add(connection);
+                        }
                     }
                 }
 
