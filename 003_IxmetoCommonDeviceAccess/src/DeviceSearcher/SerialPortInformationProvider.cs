@@ -74,7 +74,7 @@ namespace Ixmeto.Common.DeviceAccess.DeviceSearcher
             // part of a USB PNPDeviceID; for example vendor 1027 and product 24577 give
             // "VID_0403&PID_6001".
             string vendorAndProductId = "VID_" + vendorId.ToString("X4") + "&PID_" + productId.ToString("X4");
-            string serialPortQuery = "SELECT * FROM Win32_PnPEntity WHERE PNPDeviceID LIKE '%" + vendorAndProductId + "%'";
+            string serialPortQuery = "SELECT * FROM Win32_PnPEntity WHERE ClassGuid=\"{4d36e978-e325-11ce-bfc1-08002be10318}\" AND PNPDeviceID LIKE '%" + vendorAndProductId + "%'";
 
             return QuerySerialPortInformation(serialPortQuery);
         }
