@@ -285,9 +285,10 @@ namespace Ixmeto.Common.DeviceAccess.DeviceSearcher
         private void SerialPortDataReceived(object sender, SerialDataReceivedEventArgs e)
         {
             int count = 0;
-            if (_workingBuffer != null)
+            List<byte> buffer = _workingBuffer;
+            if (buffer != null)
             {
-                lock (_workingBuffer)
+                lock (buffer)
                 {
                     if (!_done)
                     {
@@ -300,19 +301,20 @@ namespace Ixmeto.Common.DeviceAccess.DeviceSearcher
                                 break;
                             }
 
-                            _workingBuffer.Add((byte)((SerialPort)sender).ReadByte());
+                            buffer.Add((byte)((SerialPort)sender).ReadByte());
                             count++;
                         }
 
                         //Telegramm should be complete
-                        if (_workingBuffer.Count >= 3 &&
-                            _workingBuffer[0] == TelegramHeader &&
-                            _workingBuffer[1] + 3 == _workingBuffer.Count &&
+                        if (buffer.Count >= 3 &&
+                            buffer[0] == TelegramHeader &&
+                            buffer[1] + 3 <= buffer.Count &&
                             DataReceived != null)
                         {
+                            buffer.RemoveRange(buffer[1] + 3, buffer.Count - (buffer[1] + 3));
                             // The live buffer is handed over without a copy, so it must not be
                             // reused after the event.
-                            SerialPortEventArgs eventArgs = new SerialPortEventArgs(_workingBuffer);
+                            SerialPortEventArgs eventArgs = new SerialPortEventArgs(buffer);
 
                             DataReceived(this, eventArgs);
 
