@@ -26,7 +26,7 @@ namespace Ixmeto.Common.DeviceControl
             }
 
             Type objType = obj.GetType();
-            bool isConfigurationData = objType.GetInterfaces().Any(x => x == typeof(IConfigurationData));
+            bool isConfigurationData = (objType.IsArray ? objType.GetElementType() : objType).GetInterfaces().Any(x => x == typeof(IConfigurationData));
             
             // Value types and strings are returned as they are. Boxed value types are copies
             // anyway, and strings cannot be changed, so sharing them is harmless.
