@@ -133,6 +133,7 @@ namespace Ixmeto.Common.DeviceControl.Models.Gridfile
             Name = gridFileItem.Name;
             SubBoardType = gridFileItem.SubBoardType;
             Address = gridFileItem.Address;
+            AddressOffset = gridFileItem.AddressOffset;
 
             DataType = gridFileItem.DataType;
             Value = gridFileItem.Value;
