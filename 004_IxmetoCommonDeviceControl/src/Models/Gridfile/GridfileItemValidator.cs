@@ -315,7 +315,7 @@ namespace Ixmeto.Common.DeviceControl.Models.Gridfile
                 {
                     tmp = tmp.Substring(1, tmp.Length - 1);
                 }
-                else if (tmp.Length > 1)
+                else if (tmp.Length != 1)
                 {
                     errorMessage = string.Format("{0} {1} {2}", strErrorNotValidForType, ValueSetToDefault, 0);
                     resultString = "\\000";
@@ -517,8 +517,7 @@ namespace Ixmeto.Common.DeviceControl.Models.Gridfile
         }
 
         /// <summary>
-        /// When parsing fails, the result is an empty string rather than "0", even though the
-        /// message reports 0 as the default.
+        /// When parsing fails, the result is "0", the default that the message reports.
         /// </summary>
         public static string ParseBitValueToString(string value, out string errorMessage)
         {
@@ -530,6 +529,7 @@ namespace Ixmeto.Common.DeviceControl.Models.Gridfile
             {
                 byteValue = 0;
                 errorMessage = string.Format("{0} {1} {2}", strErrorNotValidForType, ValueSetToDefault, byteValue);
+                result = string.Format("{0}", byteValue);
             }
             else
             {
