@@ -90,7 +90,7 @@ namespace Ixmeto.Common.DeviceControl.Models.Gridfile
             {
                 case NotifyCollectionChangedAction.Add:
                 {
-                    object[]? newVals = e.NewItems?.SyncRoot as object[];
+                    System.Collections.IList? newVals = e.NewItems;
                     if (newVals != null)
                     {
                         foreach (var item in newVals)
@@ -107,7 +107,7 @@ namespace Ixmeto.Common.DeviceControl.Models.Gridfile
                 }
                 case NotifyCollectionChangedAction.Remove:
                 {
-                    object[]? oldVals = e.OldItems?.SyncRoot as object[];
+                    System.Collections.IList? oldVals = e.OldItems;
                     if (oldVals != null)
                     {
                         foreach (var item in oldVals)
