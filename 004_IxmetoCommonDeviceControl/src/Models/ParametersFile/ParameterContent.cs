@@ -43,8 +43,11 @@ namespace Ixmeto.Common.DeviceControl.Models.ParametersFile
             Subindexes = new ObservableCollection<ParameterSubindex>();
             foreach (var otherSubIndex in other.Subindexes)
             {
-                Subindexes.Add((ParameterSubindex)otherSubIndex.Clone());
+                var clonedSubIndex = (ParameterSubindex)otherSubIndex.Clone();
+                clonedSubIndex.SubIndexValidityChanged += SubIndexValidityChangedHandler;
+                Subindexes.Add(clonedSubIndex);
             }
+            SubIndexValidityChangedHandler();
             // The handler is attached only after the clones are added, so the copied ParameterType
             // is kept rather than derived from the count.
             Subindexes.CollectionChanged += SubindexesCollectionChanged;
