@@ -32,7 +32,7 @@ namespace Ixmeto.Common.DeviceControl.Models.ParametersFile
           // Distinct and the Contains check keep duplicates out.
           foreach (string uniqueGroupName in contentList.Select(c => c.Group).Distinct().ToList())
           {
-            Groups.Add(uniqueGroupName);
+            AddGroup(uniqueGroupName);
           }
         }
       }
