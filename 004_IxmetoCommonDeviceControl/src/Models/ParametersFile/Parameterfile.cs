@@ -193,9 +193,9 @@ namespace Ixmeto.Common.DeviceControl.Models.ParametersFile
       string result = "None";
       foreach (ParameterBoard board in Boards)
       {
-        // Both bounds are exclusive here: with the range 100 to 200, index 100 gives "None" and
-        // 150 gives the board type. The first matching board wins.
-        if (index < board.EndIndex && index > board.StartIndex)
+        // Both bounds are inclusive here: with the range 100 to 200, index 100 and 150 give the
+        // board type. The first matching board wins.
+        if (index <= board.EndIndex && index >= board.StartIndex)
         {
           result = board.SubBoardType;
           break;
