@@ -132,7 +132,7 @@ namespace Ixmeto.Common.DeviceControl.ValueItems
                             }
                         }
 
-                        if (!writeOnlyIgnored &&
+                        if (writeOnlyIgnored ||
                             ((oldUnsignedValue != Value.UnsignedInt) || writeSuccessful ||
                             (oldValue != Result)))
                         {
