@@ -35,6 +35,7 @@ namespace Ixmeto.Common.DeviceControl.ValueItems
                 throw new ArgumentNullException(nameof(commChannelProxy));
             }
 
+            CommChannelProxy = commChannelProxy;
             IoValueUpdater = ioValueUpdater ?? throw new ArgumentNullException(nameof(ioValueUpdater));
             RealValueItemUpdater = realValueItemUpdater ?? throw  new ArgumentNullException(nameof(realValueItemUpdater));
 
@@ -64,6 +65,8 @@ namespace Ixmeto.Common.DeviceControl.ValueItems
 
             Subscribers = new List<string>();
             SubscribersInUse = false;
+
+            Interlocked.Increment(ref _nOfValueItemsCreated);
         }
 
         protected bool IsConnected
@@ -139,13 +142,10 @@ namespace Ixmeto.Common.DeviceControl.ValueItems
         /// </summary>
         public int NumberOfValueItemsCreated
         {
-            // Every read increments a static counter shared by all items without synchronisation,
-            // so concurrent creation can lose counts.
+            // Every construction increments a static counter shared by all items.
             get
             {
-                _nOfValueItemsCreated++;
-
-                return _nOfValueItemsCreated;
+                return Volatile.Read(ref _nOfValueItemsCreated);
             }
         }
         #endregion //misc
