@@ -83,7 +83,7 @@ namespace Ixmeto.Common.DeviceControl.ValueItems.RealValues
                            $"{requestData.SubIndex:X02}");
             // Registers with the manual rate as the old rate so the item is added to the list of
             // its initial rate if that list is automatic.
-            ValueUpdater.RegisterRealValueForFrequency(this, UpdateRate, IoItemUpdateFrequencyT.EManual);
+            ValueUpdater.RegisterRealValueForFrequency(this, IoItemUpdateFrequencyT.EManual, UpdateRate);
         }
 
         #endregion
