@@ -49,8 +49,8 @@ namespace Ixmeto.Common.FirmwareUpdateManifest
             // then returned unchanged.
             iMainVer = iSubVer = iRev = iBuild = 0;
 
-            // A 5-digit string "32328" splits as 3, 23, 28; a 4-digit string "2328" splits as 2,
-            // 32, 8 because the fields are cut from the right.
+            // A 5-digit string "32328" splits as 3, 23, 28; a 4-digit string "2328" has no main
+            // version and splits as 0, 23, 28 because the fields are cut from the right.
             if (sVersionNew.Length.Equals(vLenghtWithoutBuildNr) || sVersionNew.Length.Equals(vLenghtWithoutMajorNr))
             {
                 SwVersionCompactStringSplit(sVersionNew, out iMainVer, out iSubVer, out iRev);
@@ -77,12 +77,11 @@ namespace Ixmeto.Common.FirmwareUpdateManifest
             }
 
             int l = version.Length;
-            // Needs at least 5 characters; a shorter string makes Substring throw.
+            // Needs at least 4 characters; a shorter string makes Substring throw.
             string revision = version.Substring(l - 2, 2);
             string subV = version.Substring(l - 4, 2);
-            // With 4 characters this start index is negative and Substring throws
-            // ArgumentOutOfRangeException.
-            string mainV = version.Substring(l - 5, 1);
+            // With 4 characters there is no main version digit, so it is taken as 0.
+            string mainV = l >= vLenghtWithoutBuildNr ? version.Substring(l - 5, 1) : "0";
 
             // Convert.ToUInt16 throws FormatException if a field holds non-digits, so callers
             // should pass digits only.
