@@ -185,7 +185,7 @@ namespace Ixmeto.Common.Logging
                 }
             }
 
-            if (isLoggerNameMatch)
+            if (isLoggerNameMatch && !isLogLevelMatch)
             {
                 throw new LoggingException("A logger named " + loggerName + " could not be found.", LoggingExceptionReason.InvalidLoggerName);
             }
@@ -411,7 +411,7 @@ namespace Ixmeto.Common.Logging
         }
 
         /// <summary>
-        /// Matches logger elements below any log4net element under the root by their first
+        /// Matches logger elements below any log4net element at or under the root by their first
         /// attribute, and updates the first attribute of their first level child; names and levels
         /// compare ignoring case.
         /// </summary>
@@ -432,9 +432,9 @@ namespace Ixmeto.Common.Logging
 
                     if (loggerConfigDocument.Root != null)
                     {
-                        // Descendants excludes the root itself, so a file whose root element is
-                        // log4net matches no logger here.
-                        var loggers = loggerConfigDocument.Root.Descendants("log4net").Descendants("logger").Select(element => element);
+                        // DescendantsAndSelf includes the root itself, so a file whose root element
+                        // is log4net matches its loggers here.
+                        var loggers = loggerConfigDocument.Root.DescendantsAndSelf("log4net").Descendants("logger").Select(element => element);
                         foreach (var logger in loggers)
                         {
                             if (logger.FirstAttribute != null)
