@@ -279,15 +279,15 @@ namespace Ixmeto.Common.ObjectDirectory
                 case DataType.UInt32:
                     return RangeHelper.LowerBoundMinimum<uint>(GetRanges<uint>(rangeString, dataType)).ToString();
                 case DataType.Float:
-                    // Floating point bounds are formatted with the invariant culture so the text
-                    // can be parsed back regardless of locale.
-                    return RangeHelper.LowerBoundMinimum<float>(GetRanges<float>(rangeString, dataType)).ToString(CultureInfo.InvariantCulture);
+                    // Floating point bounds are formatted with the current culture so the text
+                    // can be parsed back by this class's parsers.
+                    return RangeHelper.LowerBoundMinimum<float>(GetRanges<float>(rangeString, dataType)).ToString();
                 case DataType.Int64:
                     return RangeHelper.LowerBoundMinimum<long>(GetRanges<long>(rangeString, dataType)).ToString();
                 case DataType.UInt64:
                     return RangeHelper.LowerBoundMinimum<ulong>(GetRanges<ulong>(rangeString, dataType)).ToString();
                 case DataType.Double:
-                    return RangeHelper.LowerBoundMinimum<double>(GetRanges<double>(rangeString, dataType)).ToString(CultureInfo.InvariantCulture);
+                    return RangeHelper.LowerBoundMinimum<double>(GetRanges<double>(rangeString, dataType)).ToString();
                 case DataType.Ascii:
                 case DataType.Unicode:
                     return RangeHelper.LowerBoundMinimum<string>(GetRanges<string>(rangeString, dataType));
@@ -324,13 +324,13 @@ namespace Ixmeto.Common.ObjectDirectory
                 case DataType.UInt32:
                     return RangeHelper.UpperBoundMaximum<uint>(GetRanges<uint>(rangeString, dataType)).ToString();
                 case DataType.Float:
-                    return RangeHelper.UpperBoundMaximum<float>(GetRanges<float>(rangeString, dataType)).ToString(CultureInfo.InvariantCulture);
+                    return RangeHelper.UpperBoundMaximum<float>(GetRanges<float>(rangeString, dataType)).ToString();
                 case DataType.Int64:
                     return RangeHelper.UpperBoundMaximum<long>(GetRanges<long>(rangeString, dataType)).ToString();
                 case DataType.UInt64:
                     return RangeHelper.UpperBoundMaximum<ulong>(GetRanges<ulong>(rangeString, dataType)).ToString();
                 case DataType.Double:
-                    return RangeHelper.UpperBoundMaximum<double>(GetRanges<double>(rangeString, dataType)).ToString(CultureInfo.InvariantCulture);
+                    return RangeHelper.UpperBoundMaximum<double>(GetRanges<double>(rangeString, dataType)).ToString();
                 case DataType.Ascii:
                 case DataType.Unicode:
                     return RangeHelper.UpperBoundMaximum<string>(GetRanges<string>(rangeString, dataType));
