@@ -73,8 +73,8 @@ namespace Ixmeto.Common.ObjectDirectory
                 return;
             }
 
-            // Loading into XDocument consumes the whole element from the reader.
-            XElement timeStampNode = XDocument.Load(reader).Element(TimeStampNodeName);
+            // Reading the node consumes the whole element from the reader.
+            XElement timeStampNode = XNode.ReadFrom(reader) as XElement;
             if (timeStampNode == null)
             {
                 return;
