@@ -34,9 +34,9 @@ namespace Ixmeto.G5.Api.Boards
             _incidentHistory = new IncidentHistory(Worker.IncidentHistoryLists, new List<global::System.Collections.Generic.IList<Ixmeto.Common.DeviceControl.Board.IIncidentHistory>>() { new global::System.Collections.Generic.List<Ixmeto.Common.DeviceControl.Board.IIncidentHistory>() { this.IncidentHistory } }, Logger);
             _incidentHistory.SetConnection(system.IsConnected, callerId);
 
-            // BoardCommands gets no SetConnection here, so it stays uninitialized until the
-            // owner's next SetConnection.
+            // BoardCommands is brought up to the current connection state like the others.
             _boardCommands = new BoardCommands(boardWorker.Commands, logger);
+            _boardCommands.SetConnection(system.IsConnected, callerId);
 
             _controllerBoardFirmwareUpdate = new ControllerBoardFirmwareUpdate(system, boardWorker.Board, logger);
             _controllerBoardFirmwareUpdate?.SetConnection(system.IsConnected, callerId);
