@@ -60,7 +60,7 @@ namespace Ixmeto.G5.Api.Devices
                 // worker would now report other boards, until the cache is cleared.
                 if (_converterBoards == null)
                 {
-                    _converterBoards = new List<ConverterBoard>();
+                    var converterBoards = new List<ConverterBoard>();
                     var iCBoards = Worker.GetIConverterBoardsList();
                     // A null worker result leaves an empty list cached, so the method returns an
                     // empty list here rather than null.
@@ -68,8 +68,9 @@ namespace Ixmeto.G5.Api.Devices
                         foreach (var iConverterBoard in iCBoards)
                         {
                             var converterBoard = new Boards.ConverterBoard(new BoardWorker(iConverterBoard, CallerId), Logger, CallerId);
-                            _converterBoards.Add(converterBoard);
+                            converterBoards.Add(converterBoard);
                         }
+                    _converterBoards = converterBoards;
                 }
 
                 return _converterBoards;
