@@ -270,6 +270,7 @@ namespace Ixmeto.G5.Api.Devices
     {
       // Only a flag is set; the manager is kept and used again after reconnecting.
       Initialized = connected;
+      CallerId = callerId;
     }
   }
 }
