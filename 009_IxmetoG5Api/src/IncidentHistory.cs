@@ -21,6 +21,11 @@ namespace Ixmeto.G5.Api
         private readonly IIncidentHistoryLists _incidentHistoryLists;
 
         /// <summary>
+        /// The flattened incident histories, kept to refill the list on reconnect
+        /// </summary>
+        private readonly List<IIncidentHistory> _allIncidentHistories = new List<IIncidentHistory>();
+
+        /// <summary>
         /// Gets the number of Incidents.
         /// </summary>
         public uint GetNumberOfIncidents()
@@ -101,6 +106,7 @@ namespace Ixmeto.G5.Api
                     IncidentHistoryList.Add(item);
                 }
             }
+            _allIncidentHistories.AddRange(IncidentHistoryList);
         }
 
         /// <summary>
@@ -113,10 +119,12 @@ namespace Ixmeto.G5.Api
             // CallerId is not stored here, so this class keeps the default of 0.
             Initialized = connected;
 
-            // Clearing on disconnect is permanent: a later SetConnection(true, ...) does not
-            // refill the list, so ClearIncidentHistory then has nothing to clear.
+            // The list is cleared on disconnect; a later SetConnection(true, ...) refills it
+            // from the histories passed to the constructor.
             if (Initialized==false)
                 IncidentHistoryList.Clear();
+            else if (IncidentHistoryList.Count == 0)
+                IncidentHistoryList.AddRange(_allIncidentHistories);
         }
     }
 }
