@@ -142,10 +142,10 @@ namespace Ixmeto.G5.Api.System
         internal FunctionGenerator(ISystem system, ILogging logger, byte callerId, ReaderWriterLockSlim apiLockObject, ReaderWriterLockSlim apiPreviewLockObject,
             ILicensingOptionsManager licensingOptionsManager, IValueItemUpdateDiscriminatorBase valueItemUpdateDiscriminator) : base(logger, apiLockObject, apiPreviewLockObject)
         {
-            // The generator is built with caller id 0 and then connected with CallerId, which has
-            // not been assigned yet at this point; the real caller id is only stored by
-            // SetConnection at the end of the constructor.
-            _funcGenerator = new FuncGenerator(system, logger, 0);
+            // The caller id is stored first, so the generator and all sub-objects receive the
+            // real caller id; SetConnection at the end of the constructor stores it again.
+            CallerId = callerId;
+            _funcGenerator = new FuncGenerator(system, logger, callerId);
             _funcGenerator.SetConnection(true, CallerId);
             // All preview, block and sequence objects share this single preview instance and the
             // same two locks, so they operate on one common state.
