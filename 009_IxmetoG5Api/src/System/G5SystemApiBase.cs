@@ -586,6 +586,10 @@ namespace Ixmeto.G5.Api.System
                 this._activeInterface = null;
             }
 
+            // Only dropped: its worker reads the connected device again on SetConnection, and
+            // that device is already gone here.
+            this._parameterSetConfiguration = null;
+
             // The mediator's connected device is reset last, after every worker has released its
             // hold on it. This assumes SystemMediator is non-null, which the constructor enforces.
             this.SystemMediator.ResetConnectedDevice();
