@@ -26,8 +26,8 @@ namespace Ixmeto.G5.Api.System.Internals
         }
 
         /// <summary>
-        /// The constructor does not call SetConnection, so the protection interface, caller id and
-        /// initialised flag stay unset until SetConnection is called.
+        /// The constructor calls SetConnection, so the protection interface, caller id and
+        /// initialised flag are set once construction completes.
         /// </summary>
         internal SystemReversePolarityProtectionWorker(
             ISystem system,
@@ -37,6 +37,7 @@ namespace Ixmeto.G5.Api.System.Internals
             : base(logger)
         {
             _system = system ?? throw new ArgumentNullException(nameof(system));
+            SetConnection(true, callerId);
         }
 
         /// <summary>
