@@ -23,6 +23,8 @@ namespace Ixmeto.G5.Api.System
         /// </summary>
         internal SystemReversePolarityProtection(ISystem system, ILogging logger, byte callerId) : base(logger)
         {
+            _workerSystem = system;
+            _workerLogger = logger;
             Worker = new SystemReversePolarityProtectionWorker(system, logger, callerId);
 
             SetConnection(true, callerId);
@@ -36,11 +38,12 @@ namespace Ixmeto.G5.Api.System
         {
             CallerId = callerId;
             // Unlike the sibling classes, the worker is told about both connect and disconnect,
-            // each with caller id 0.
-            Worker.SetConnection(connected, 0);
+            // each with the given caller id.
+            if (connected && Worker == null) Worker = new SystemReversePolarityProtectionWorker(_workerSystem, _workerLogger, callerId);
+            Worker.SetConnection(connected, callerId);
 
-            // After a disconnect the worker is null, so a second SetConnection call of any kind
-            // would throw.
+            // After a disconnect the worker is null until the next connect creates a new one, so a
+            // second disconnect in a row would throw.
             if (!connected) Worker = null;
 
             // Initialized is set last, so when connecting the guards open only after the worker is
@@ -56,6 +59,10 @@ namespace Ixmeto.G5.Api.System
         /// Gets or sets the worker.
         /// </summary>
         private SystemReversePolarityProtectionWorker Worker { get; set; }
+
+        private readonly ISystem _workerSystem;
+
+        private readonly ILogging _workerLogger;
 
         #endregion
 
