@@ -133,7 +133,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base
                         try
                         {
                             // Set the index to 0
-                            CrashRecorderEventType eventType = crashRecorder.GetFirstEventType(0);
+                            CrashRecorderEventType eventType = crashRecorder.GetFirstEventType(callerId);
 
                             // Skips entries whose type is not selected, so the event held for each
                             // board is always one that passes the filter.
@@ -143,7 +143,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base
                                  (!eventTypeSelection.HasFlag(CrashRecorderEventTypeSelection.Crash) &&
                                           eventType == CrashRecorderEventType.Crash)))
                             {
-                                eventType = crashRecorder.GetNextEventType(0);
+                                eventType = crashRecorder.GetNextEventType(callerId);
                             }
 
                             if (eventType != CrashRecorderEventType.None)
@@ -194,7 +194,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base
 
                     // Moves only the board whose event was just taken. The other boards keep their
                     // heads for the next round.
-                    CrashRecorderEventType eventType = board.CrashRecorder.GetNextEventType(0);
+                    CrashRecorderEventType eventType = board.CrashRecorder.GetNextEventType(callerId);
 
                     while (eventType != CrashRecorderEventType.None &&
                         ((!eventTypeSelection.HasFlag(CrashRecorderEventTypeSelection.Configuration) &&
@@ -202,7 +202,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base
                          (!eventTypeSelection.HasFlag(CrashRecorderEventTypeSelection.Crash) &&
                                   eventType == CrashRecorderEventType.Crash)))
                     {
-                        eventType = board.CrashRecorder.GetNextEventType(0);
+                        eventType = board.CrashRecorder.GetNextEventType(callerId);
                     }
 
                     if (eventType != CrashRecorderEventType.None)
