@@ -105,9 +105,8 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 			List<IDeviceItemSupportInformation<AnalogOutputFunction>> functions = new();
 			IDeviceItemSupportInformation<AnalogOutputFunction>? currentFunction = GetFirstFunctionsWithSupportInformation(callerId);
 
-			// Here null ends the list, and null also comes back for an unparsable code or a
-			// missing details object. Unlike GetFunctions, an unknown function code stops the
-			// listing early.
+			// Here null ends the list, and null also comes back for a missing details object.
+			// As in GetFunctions, an unknown function code is skipped and the listing continues.
 			if (currentFunction == null)
 				return functions;
 
@@ -207,12 +206,16 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 		private IDeviceItemSupportInformation<AnalogOutputFunction>? GetFirstFunctionsWithSupportInformation(byte callerId)
 		{
 			short functionValue = GetFirstFunction(callerId);
+			while (functionValue >= 0 && !EnumParser.TryParseEnum<AnalogOutputFunction>(functionValue, out _))
+				functionValue = GetNextFunction(callerId);
 			return GetDeviceSupportInformation(functionValue, callerId);
 		}
 
 		private IDeviceItemSupportInformation<AnalogOutputFunction>? GetNextFunctionsWithSupportInformation(byte callerId)
 		{
 			short functionValue = GetNextFunction(callerId);
+			while (functionValue >= 0 && !EnumParser.TryParseEnum<AnalogOutputFunction>(functionValue, out _))
+				functionValue = GetNextFunction(callerId);
 			return GetDeviceSupportInformation(functionValue, callerId);
 		}
 
