@@ -1164,8 +1164,12 @@ public abstract class CanMpBase : DataExchange
 
         if (exc != null)
         {
-            // Something is wrong, reset signal objects.
-            ResetSignalObjects();
+            // Something is wrong, remove this signal's objects only.
+            _signalByteOrderObjectItems.Remove(signalNumber);
+            _signalStartBitObjectItems.Remove(signalNumber);
+            _signalDataTypeObjectItems.Remove(signalNumber);
+            _signalScaleFactorObjectItems.Remove(signalNumber);
+            _signalIdObjectItems.Remove(signalNumber);
             return false;
         }
 
