@@ -335,8 +335,7 @@ public sealed class ParameterSetDirectory : DataMonitoring, IParameterSetDirecto
 
     private Version GetVersion(byte callerId)
     {
-        // This read uses caller ID 0, not the callerId passed in, unlike the other accessors.
-        return ReadVersion(_versionObjectItem, 0);
+        return ReadVersion(_versionObjectItem, callerId);
     }
 
     private Version GetObjectDirectoryVersion(byte callerId)
