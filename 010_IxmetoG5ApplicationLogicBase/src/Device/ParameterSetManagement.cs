@@ -360,9 +360,9 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         /// </returns>
         public bool IsAutoLoadActive(byte callerId = 0)
         {
-            // This reads the active set id, not the auto-load id, so the result is true whenever
-            // any set other than 0 is active, no matter what the auto-load setting is.
-            return (GetActiveSetId(callerId) != 0);
+            // This reads the auto-load id, so the result is true whenever an auto-load set other
+            // than 0 is configured, no matter which set is active.
+            return (GetAutoLoadSetId(callerId) != 0);
         }
 
         /// <summary>
