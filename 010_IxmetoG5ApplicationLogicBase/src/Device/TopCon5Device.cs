@@ -538,9 +538,9 @@ public sealed class TopCon5Device : NotifyPropertyChangedBase, IDevice
     {
         lock (DeviceLock)
         {
-            // The internal list is returned, not a copy. A caller who changes or enumerates it
-            // does so outside DeviceLock and can conflict with InitDeviceTopology.
-            return _boards;
+            // A copy is returned, so later topology changes do not show up in a list already
+            // returned, and callers can enumerate it outside DeviceLock.
+            return new List<ICommonBoard>(_boards);
         }
     }
 
