@@ -186,11 +186,17 @@ public abstract class IncidentHistoryLists : IIncidentHistoryLists
         var incidents = new Dictionary<ICommonBoard, IList<IIncident>>();
         ulong timeStampIntervalStart = timeIntervalStart < timeIntervalEnd ? TimeStampConverter.ConvertToRealTimeClock(timeIntervalEnd) : TimeStampConverter.ConvertToRealTimeClock(timeIntervalStart);
         ulong timeStampIntervalEnd = timeIntervalStart < timeIntervalEnd ? TimeStampConverter.ConvertToRealTimeClock(timeIntervalStart) : TimeStampConverter.ConvertToRealTimeClock(timeIntervalEnd);
+        var scannedBoards = new HashSet<ICommonBoard>();
         foreach (var board in boards)
         {
             if(cancellationToken.IsCancellationRequested)
             {
                 return incidents;
+            }
+            // Makes a board listed twice be read only once.
+            if (!scannedBoards.Add(board))
+            {
+                continue;
             }
             var incidentHistory = board.IncidentHistory;
             if(incidentHistory == null)
