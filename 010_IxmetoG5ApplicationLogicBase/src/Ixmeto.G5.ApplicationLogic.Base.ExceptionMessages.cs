@@ -40,7 +40,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base
             #endregion
 
             // System (optional, default = UpsApplicationLogic)
-            LogHierarchy hierarchy = log.RootHierarchy.Add(exceptionClass?.Namespace?.BeforeFirstInstanceOf(@".")).AddMessage().PushGroupAddition(exceptionInterface?.Name?.AfterFirstInstanceOf(@"."));
+            LogHierarchy hierarchy = log.RootHierarchy.Add(exceptionClass?.Namespace?.BeforeFirstInstanceOf(@".")).AddMessage().PushGroupAddition(exceptionInterface?.Name?.AfterFirstInstanceOf(@".")).Add(undefinedEndElement);
             // Drops the last node so the caller can supply its own group; for this to work the
             // hierarchy must end with the placeholder element.
             hierarchy = hierarchy.RemoveItemAt(hierarchy.GetCountLogNodes() - 1);  // Remove the common but undefined group to take the caller group instead
