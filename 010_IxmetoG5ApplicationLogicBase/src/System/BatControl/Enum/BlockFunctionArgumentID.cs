@@ -86,5 +86,6 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System.BatControl.Enum
 		DigitalOutput6 = 25,
 		RippleAmplitudeA = 26,
 		RippleFrequencyHz = 27,
+		WaitTime = 99,
 	}
 }
