@@ -70,10 +70,10 @@ namespace Ixmeto.G5.ApplicationLogic.AcGridSettings.Frequency
 
             // One entry per nominal value, keeping the first preset of each group. For example,
             // the built-in presets 50, 50, 60, 60 give 50 and 60. Grouping uses exact float keys,
-            // unlike the 0.01 match below. This relies on RefreshService having loaded the presets
-            // while enabled.
-            var acGridFrequencyPresets = _acGridFrequencyPresets.GroupBy(i => i.NominalValue)
-                .Select(g => g.First()).ToList();
+            // unlike the 0.01 match below. Until RefreshService has loaded the presets while
+            // enabled, the list is empty.
+            var acGridFrequencyPresets = _acGridFrequencyPresets?.GroupBy(i => i.NominalValue)
+                .Select(g => g.First()).ToList() ?? new List<IAcGridTolerance<AcGridFrequencyStandard>>();
             return CreateExtendedAcGridNominalFrequencyItemDtos(acGridFrequencyPresets);
             
         }
@@ -90,8 +90,8 @@ namespace Ixmeto.G5.ApplicationLogic.AcGridSettings.Frequency
             }
 
             // A tolerance of 0.01 lets 50.004 match the nominal value 50.
-            var filteredPresets = _acGridFrequencyPresets
-                .Where(i => i.NominalValue.AlmostEquals(nominalFrequencyValue, 0.01f)).ToList();
+            var filteredPresets = _acGridFrequencyPresets?
+                .Where(i => i.NominalValue.AlmostEquals(nominalFrequencyValue, 0.01f)).ToList() ?? new List<IAcGridTolerance<AcGridFrequencyStandard>>();
             // Non-legacy modes other than Extended still hold the built-in presets, and
             // they are mapped with isSupported false.
             return MapExtendedPresetsToFrequencyToleranceDto(filteredPresets, _acGridMode == AcGridMode.Extended);
