@@ -72,7 +72,7 @@ namespace Ixmeto.G5.ApplicationLogic.AcGridSettings.Voltage
                     // listed once. For example, presets 230/A, 230/B and 400/A give 230 and 400.
                     // Grouping uses exact float equality, unlike the tolerant match used for
                     // tolerances.
-                    var filteredList = _acGridVoltagePresets.GroupBy(i => i.NominalValue).Select(g => g.First()).ToList();
+                    var filteredList = _acGridVoltagePresets?.GroupBy(i => i.NominalValue).Select(g => g.First()).ToList() ?? new List<IAcGridTolerance<AcGridVoltageStandard>>();
                     return CreateExtendedAcGridNominalVoltageItemDtos(filteredList);
                 }
                 else if (_acGridMode == AcGridMode.Legacy)
@@ -97,7 +97,7 @@ namespace Ixmeto.G5.ApplicationLogic.AcGridSettings.Voltage
                 {
                     // Matches within 0.01, so a nominal value such as 230.005 passed in still
                     // finds the 230 presets.
-                    var list = _acGridVoltagePresets.Where(i => i.NominalValue.AlmostEquals(nominalVoltageValue, 0.01f)).ToList();
+                    var list = _acGridVoltagePresets?.Where(i => i.NominalValue.AlmostEquals(nominalVoltageValue, 0.01f)).ToList() ?? new List<IAcGridTolerance<AcGridVoltageStandard>>();
                     return MapExtendedPresetsToVoltageToleranceDto(list, _acGridMode == AcGridMode.Extended);
                 }
                 else if (_acGridMode == AcGridMode.Legacy)
