@@ -1092,8 +1092,8 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
             }
 
             // The whole write runs only when the firmware reports Stopped; any other state, or a
-            // failed state read, returns silently without writing, setting no flag and throwing
-            // nothing, because IsSequenceStateStopped is called with false.
+            // failed state read, writes nothing, sets WriteSequenceError and throws a
+            // BatControlConfigException.
             if (IsSequenceStateStopped(false))
             {
                 try
@@ -1167,6 +1167,13 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
                     Log(message, ex, LoggingLevels.Error);
                     throw new BatControlConfigException(message, ex);
                 }
+            }
+            else
+            {
+                WriteSequenceError = true;
+                var message = $"{nameof(WriteSequence)}() sequence state is not SequenceState.{nameof(SequenceState.Stopped)}, nothing written. ObjectDirectoryWriteAccessCount: '{ObjectDirectoryWriteAccessCount}' BlockCreatedCount: '{BlockCreatedCount}'";
+                Log(message, LoggingLevels.Error);
+                throw new BatControlConfigException(message, new BatControlSequenceRunWrongStateException(message));
             }
     }
 
