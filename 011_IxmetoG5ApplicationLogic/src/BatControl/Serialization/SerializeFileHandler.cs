@@ -58,7 +58,7 @@ namespace Ixmeto.G5.ApplicationLogic.BatControl.Serialization
                 // message in OperationFailedInfo.
                 if (!File.Exists(pathAndFilename))
                 {
-                    OperationFailedInfo += string.Format(StringResources.FailedReadingBatterySequenceFromFileFileNotExists + $" pathAndFilename {pathAndFilename} ");
+                    OperationFailedInfo += string.Format(StringResources.FailedReadingBatterySequenceFromFileFileNotExists) + $" pathAndFilename {pathAndFilename} ";
                     return OperationSuccessful;
                 }
             }
@@ -66,8 +66,8 @@ namespace Ixmeto.G5.ApplicationLogic.BatControl.Serialization
             {
                 // When the existence check itself throws, the failure is logged but the method
                 // carries on and still asks the repository to load the path.
-                OperationFailedInfo += string.Format(StringResources.FailedReadingBatterySequenceFromFilePathAccessFailed + $" pathAndFilename {pathAndFilename} ");
-                var logging = string.Format($"{OperationFailedInfo}  exception.Message: {exception.Message}");
+                OperationFailedInfo += string.Format(StringResources.FailedReadingBatterySequenceFromFilePathAccessFailed) + $" pathAndFilename {pathAndFilename} ";
+                var logging = $"{OperationFailedInfo}  exception.Message: {exception.Message}";
                 _logger.LogError(logging, exception);
             }
 
@@ -146,7 +146,7 @@ namespace Ixmeto.G5.ApplicationLogic.BatControl.Serialization
                     int lengthVersion = -2;
                     string versionString = string.Empty;
 
-                    versionInfo.GetFileVersionOperationSuccessful = true;
+                    versionInfo.GetFileVersionOperationSuccessful = false;
 
                     //check if latest version
                     var modelInstance = new SequenceDomainModelDto();
@@ -188,37 +188,37 @@ namespace Ixmeto.G5.ApplicationLogic.BatControl.Serialization
             }
             catch (PathTooLongException pathTooLongException)
             {
-                OperationFailedInfo = (OperationFailedInfo + string.Format($"Method '{nameof(GetVersion)}' caught an '{nameof(PathTooLongException)}' parameter '{nameof(pathAndFilename)}': '{pathAndFilename}' path, filename or both are too long. Length: '{pathAndFilename.Length}'"));
+                OperationFailedInfo = (OperationFailedInfo + $"Method '{nameof(GetVersion)}' caught an '{nameof(PathTooLongException)}' parameter '{nameof(pathAndFilename)}': '{pathAndFilename}' path, filename or both are too long. Length: '{pathAndFilename.Length}'");
                 _logger.LogError(OperationFailedInfo, pathTooLongException);
             }
             catch (DirectoryNotFoundException directoryNotFoundException)
             {
-                OperationFailedInfo = (OperationFailedInfo + string.Format($"Method '{nameof(GetVersion)}' caught an '{nameof(DirectoryNotFoundException)}' parameter '{nameof(pathAndFilename)}': '{pathAndFilename}'"));
+                OperationFailedInfo = (OperationFailedInfo + $"Method '{nameof(GetVersion)}' caught an '{nameof(DirectoryNotFoundException)}' parameter '{nameof(pathAndFilename)}': '{pathAndFilename}'");
                 _logger.LogError(OperationFailedInfo, directoryNotFoundException);
             }
             catch (FileNotFoundException fileNotFoundException)
             {
-                OperationFailedInfo = (OperationFailedInfo + string.Format($"Method '{nameof(GetVersion)}' caught an '{nameof(FileNotFoundException)}' parameter '{nameof(pathAndFilename)}': '{pathAndFilename}' this path was not found"));
+                OperationFailedInfo = (OperationFailedInfo + $"Method '{nameof(GetVersion)}' caught an '{nameof(FileNotFoundException)}' parameter '{nameof(pathAndFilename)}': '{pathAndFilename}' this path was not found");
                 _logger.LogError(OperationFailedInfo, fileNotFoundException);
             }
             catch (IOException ioEx)
             {
-                OperationFailedInfo = (OperationFailedInfo + string.Format($"Method '{nameof(GetVersion)}' caught an '{nameof(IOException)}' parameter '{nameof(pathAndFilename)}': '{pathAndFilename}' error during opening the file"));
+                OperationFailedInfo = (OperationFailedInfo + $"Method '{nameof(GetVersion)}' caught an '{nameof(IOException)}' parameter '{nameof(pathAndFilename)}': '{pathAndFilename}' error during opening the file");
                 _logger.LogError(OperationFailedInfo, ioEx);
             }
             catch (UnauthorizedAccessException unauthorizedAccessException)
             {
-                OperationFailedInfo = (OperationFailedInfo + string.Format($"Method '{nameof(GetVersion)}' caught an '{nameof(IOException)}' parameter '{nameof(pathAndFilename)}': '{pathAndFilename}' file might be readonly, file might be directory or calling SW does not have access rights or file operating system not supported"));
+                OperationFailedInfo = (OperationFailedInfo + $"Method '{nameof(GetVersion)}' caught an '{nameof(IOException)}' parameter '{nameof(pathAndFilename)}': '{pathAndFilename}' file might be readonly, file might be directory or calling SW does not have access rights or file operating system not supported");
                 _logger.LogError(OperationFailedInfo, unauthorizedAccessException);
             }
             catch (NotSupportedException notSupportedException)
             {
-                OperationFailedInfo = (OperationFailedInfo + string.Format($"Method '{nameof(GetVersion)}' caught an '{nameof(NotSupportedException)}' parameter '{nameof(pathAndFilename)}': '{pathAndFilename}' path has a invalid format"));
+                OperationFailedInfo = (OperationFailedInfo + $"Method '{nameof(GetVersion)}' caught an '{nameof(NotSupportedException)}' parameter '{nameof(pathAndFilename)}': '{pathAndFilename}' path has a invalid format");
                 _logger.LogError(OperationFailedInfo, notSupportedException);
             }
             catch (System.Security.SecurityException securityException)
             {
-                OperationFailedInfo = (OperationFailedInfo + string.Format($"Method '{nameof(GetVersion)}' caught an '{nameof(System.Security.SecurityException)}' parameter '{nameof(pathAndFilename)}': '{pathAndFilename}' SW does not have the access rights to the file"));
+                OperationFailedInfo = (OperationFailedInfo + $"Method '{nameof(GetVersion)}' caught an '{nameof(System.Security.SecurityException)}' parameter '{nameof(pathAndFilename)}': '{pathAndFilename}' SW does not have the access rights to the file");
                 _logger.LogError(OperationFailedInfo, securityException);
             }
             catch (Exception exception)
@@ -259,8 +259,8 @@ namespace Ixmeto.G5.ApplicationLogic.BatControl.Serialization
             }
             catch (Exception exception)
             {
-                OperationFailedInfo += string.Format(StringResources.FailedWritingBatterySequenceToFileNoFolderAccess + $" path: '{pathOnly}'");
-                var logging = string.Format($"{OperationFailedInfo} pathAndFilename '{pathAndFilename}' exception.Message: {exception.Message}");
+                OperationFailedInfo += string.Format(StringResources.FailedWritingBatterySequenceToFileNoFolderAccess) + $" path: '{pathOnly}'";
+                var logging = $"{OperationFailedInfo} pathAndFilename '{pathAndFilename}' exception.Message: {exception.Message}";
                 _logger.LogError(logging, exception);
             }
 
@@ -294,7 +294,7 @@ namespace Ixmeto.G5.ApplicationLogic.BatControl.Serialization
             {
                 // The refusal message replaces any text appended earlier in this call, such as the
                 // folder-access message.
-                OperationFailedInfo = string.Format($"{nameof(IBatSequenceRepository)}.{nameof(Save)} not allowed because file already exists and is not allowed to overwrite. Details pathAndFilename: '{pathAndFilename}'");
+                OperationFailedInfo = $"{nameof(IBatSequenceRepository)}.{nameof(Save)} not allowed because file already exists and is not allowed to overwrite. Details pathAndFilename: '{pathAndFilename}'";
             }
 
             return OperationSuccessful;
