@@ -118,6 +118,8 @@ public class BatteryConfigurator : IBatteryConfigurator
         // throws a ValueItemException.
         ErrorCode errorCode = (ErrorCode)int.MaxValue; // set to something that does not make sense
 
+        this.ConfigurationState = new ConfigurationState();
+
         if (!IsSystemConnected())
         {
             return errorCode;
