@@ -474,8 +474,7 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
                 FuncGenFinishedBehaviour = funcGenSeqSettings.FuncGenFinishedBehaviour;
                 DelayBetweenSweeps = funcGenSeqSettings.DelayBetweenSweeps;
                 FunctionBlockRepetitions = funcGenSeqSettings.FunctionBlockRepetitions;
-                // FuncGenTriggerMode is not among the copied values.
-                FunctionBlockRepetitions = funcGenSeqSettings.FunctionBlockRepetitions;
+                FuncGenTriggerMode = funcGenSeqSettings.FuncGenTriggerMode;
                 IsOfflineMode = funcGenSeqSettings.IsOfflineMode;
             }
         }
