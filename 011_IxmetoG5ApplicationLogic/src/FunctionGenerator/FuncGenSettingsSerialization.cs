@@ -322,13 +322,18 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
                 bool errorResult = false;
                 foreach (var dataPoint in dataPoints)
                 {
-                    var valuePair = dataPoint?.Value.TrimStart('(').TrimEnd(')').Split(',');
+                    var pointText = dataPoint?.Value.TrimStart('(').TrimEnd(')');
+                    var valuePair = pointText?.Split(',');
+                    if (valuePair is not null && valuePair.Length != 2)
+                    {
+                        valuePair = pointText.Split(new[] { ", " }, StringSplitOptions.None);
+                    }
                     // A data point is accepted only when it splits into exactly two parts on the
                     // comma and both parse as floats with the settings culture. A point written as
                     // "1.5, 2" works with an invariant-style culture, because the leading space is
                     // allowed by NumberStyles.Float. A culture that uses a comma as its decimal
-                    // separator would split "1,5, 2" into three parts, and that point would be
-                    // rejected.
+                    // separator splits "1,5, 2" into three parts on the comma, so such a point is
+                    // split on ", " instead.
                     if (valuePair is not null && valuePair.Length==2 && float.TryParse(valuePair[0], NumberStyles.Float, _fileIoCultureInfo, out var time) && float.TryParse(valuePair[1], NumberStyles.Float, _fileIoCultureInfo, out var value))
                     {
                         list.Add(new Tuple<float, float>(time, value));
@@ -581,11 +586,9 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
                 }
                 if (typeof(T) == typeof(float))
                 {
-                    // Unlike the data points, this parse uses the current thread culture rather
-                    // than _fileIoCultureInfo. A file written under a culture with a different
-                    // decimal separator can therefore fail to parse here or parse to a different
-                    // value.
-                    if (float.TryParse(BaseFileManager.ReadValue(document, objectProperty.Name), out float value))
+                    // Like the data points, this parse uses _fileIoCultureInfo, the culture the
+                    // file was written with.
+                    if (float.TryParse(BaseFileManager.ReadValue(document, objectProperty.Name), NumberStyles.Float, _fileIoCultureInfo, out float value))
                     {
                         objectProperty.SetValue(objectToSetValue, value);
                         // An epsilon of float.Epsilon makes this an almost-exact comparison. A
