@@ -166,11 +166,11 @@ namespace Ixmeto.G5.Control.Models.Scope
             case "UINT16":
                if (board.GetTriggerValue(out uint unsignedTriggerValue, CallerId))
                {
-                  ushort newTriggerValue = Convert.ToUInt16(unsignedTriggerValue * scaleFactor);
+                  ushort newTriggerValue = (ushort)(Convert.ToUInt64(unsignedTriggerValue * scaleFactor) & 0xFFFF);
                   // UINT8 keeps only the low byte of the scaled value. For example, 300 becomes
                   // 44.
                   if (triggerScopeSignalDataType == "UINT8")
-                      { newTriggerValue = Convert.ToUInt16(Convert.ToUInt16(unsignedTriggerValue * scaleFactor) & 0xFF); }
+                      { newTriggerValue = Convert.ToUInt16(newTriggerValue & 0xFF); }
             
                   returnString = newTriggerValue.ToString("D");
                }
