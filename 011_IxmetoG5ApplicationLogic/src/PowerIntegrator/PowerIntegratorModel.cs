@@ -297,9 +297,9 @@ namespace Ixmeto.G5.ApplicationLogic.PowerIntegrator
                 float maxCurrentQ4 = systemTypePlate.GetMaximumCurrent(Common.Quadrant.Q4, CallerId);
                 float maxCurrentQ1 = systemTypePlate.GetMaximumCurrent(Common.Quadrant.Q1, CallerId);
 
-                // NaN in either quadrant leaves the result NaN, so the zero substitutions that
-                // follow never change a value.
-                if ((!float.IsNaN(maxCurrentQ4)) && (!float.IsNaN(maxCurrentQ1)))
+                // NaN in both quadrants leaves the result NaN; a single missing quadrant is
+                // counted as zero by the substitutions that follow.
+                if ((!float.IsNaN(maxCurrentQ4)) || (!float.IsNaN(maxCurrentQ1)))
                 {
                     maxCurrentQ4 = float.IsNaN(maxCurrentQ4) ? 0.0f : maxCurrentQ4;
                     maxCurrentQ1 = float.IsNaN(maxCurrentQ1) ? 0.0f : maxCurrentQ1;
