@@ -989,7 +989,7 @@ namespace Ixmeto.G5.ApplicationLogic.Scope
 
         if (_scopeVariableDictionary.ContainsKey(targetId))
         { 
-          return _scopeVariableDictionary[targetId];
+          return _scopeVariableDictionary[targetId] ?? new List<IScopeVariableDescription>();
         }
       }
       return new List<IScopeVariableDescription>();
