@@ -141,6 +141,7 @@ namespace Ixmeto.G5.ApplicationLogic.UserLevels
             if (!string.IsNullOrEmpty(identifier) && _userLevelObservers.ContainsKey(identifier))
             {
                 _userLevelObservers.Remove(userLevelObserver.UserLevelObserverIdentifier);
+                userLevelObserver.UserLevelObserverIdentifier = null;
             }
         }
 
