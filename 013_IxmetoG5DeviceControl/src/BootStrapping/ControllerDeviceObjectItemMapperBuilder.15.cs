@@ -111,99 +111,99 @@ namespace Ixmeto.G5.DeviceControl.BootStrapping
         private void BuildIndustrialIoConfiguration()
         {
             // analog Input One Configuration
-            DeviceObjectItemMapper mapper = new DeviceObjectItemMapper(EFunctionsGroups.InsulationMonitoringDevice, EFunctionObject.IndustrialIoConfigurationAnalogInputOneConfiguration, 8341, (ushort)1);
+            DeviceObjectItemMapper mapper = new DeviceObjectItemMapper(EFunctionsGroups.IndustrialIoConfiguration, EFunctionObject.IndustrialIoConfigurationAnalogInputOneConfiguration, 8341, (ushort)1);
             this.TemplateList.Add(mapper);
 
             // analog Input Two Configuration
-            mapper = new DeviceObjectItemMapper(EFunctionsGroups.InsulationMonitoringDevice, EFunctionObject.IndustrialIoConfigurationAnalogInputTwoConfiguration, 8341, (ushort)2);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.IndustrialIoConfiguration, EFunctionObject.IndustrialIoConfigurationAnalogInputTwoConfiguration, 8341, (ushort)2);
             this.TemplateList.Add(mapper);
 
             // analog Input Three Configuration
-            mapper = new DeviceObjectItemMapper(EFunctionsGroups.InsulationMonitoringDevice, EFunctionObject.IndustrialIoConfigurationAnalogInputThreeConfiguration, 8341, (ushort)3);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.IndustrialIoConfiguration, EFunctionObject.IndustrialIoConfigurationAnalogInputThreeConfiguration, 8341, (ushort)3);
             this.TemplateList.Add(mapper);
 
             // analog Input Four Configuration
-            mapper = new DeviceObjectItemMapper(EFunctionsGroups.InsulationMonitoringDevice, EFunctionObject.IndustrialIoConfigurationAnalogInputFourConfiguration, 8341, (ushort)4);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.IndustrialIoConfiguration, EFunctionObject.IndustrialIoConfigurationAnalogInputFourConfiguration, 8341, (ushort)4);
             this.TemplateList.Add(mapper);
 
             // analog Output One Configuration
-            mapper = new DeviceObjectItemMapper(EFunctionsGroups.InsulationMonitoringDevice, EFunctionObject.IndustrialIoConfigurationAnalogOutputOneConfiguration, 8341, (ushort)5);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.IndustrialIoConfiguration, EFunctionObject.IndustrialIoConfigurationAnalogOutputOneConfiguration, 8341, (ushort)5);
             this.TemplateList.Add(mapper);
 
             // analog Output Two Configuration
-            mapper = new DeviceObjectItemMapper(EFunctionsGroups.InsulationMonitoringDevice, EFunctionObject.IndustrialIoConfigurationAnalogOutputTwoConfiguration, 8341, (ushort)6);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.IndustrialIoConfiguration, EFunctionObject.IndustrialIoConfigurationAnalogOutputTwoConfiguration, 8341, (ushort)6);
             this.TemplateList.Add(mapper);
 
             // analog Output Three Configuration
-            mapper = new DeviceObjectItemMapper(EFunctionsGroups.InsulationMonitoringDevice, EFunctionObject.IndustrialIoConfigurationAnalogOutputThreeConfiguration, 8341, (ushort)7);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.IndustrialIoConfiguration, EFunctionObject.IndustrialIoConfigurationAnalogOutputThreeConfiguration, 8341, (ushort)7);
             this.TemplateList.Add(mapper);
 
             // analog Output Four Configuration
-            mapper = new DeviceObjectItemMapper(EFunctionsGroups.InsulationMonitoringDevice, EFunctionObject.IndustrialIoConfigurationAnalogOutputFourConfiguration, 8341, (ushort)8);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.IndustrialIoConfiguration, EFunctionObject.IndustrialIoConfigurationAnalogOutputFourConfiguration, 8341, (ushort)8);
             this.TemplateList.Add(mapper);
 
             // digital Input One Configuration
-            mapper = new DeviceObjectItemMapper(EFunctionsGroups.InsulationMonitoringDevice, EFunctionObject.IndustrialIoConfigurationDigitalInputOneConfiguration, 8341, (ushort)9);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.IndustrialIoConfiguration, EFunctionObject.IndustrialIoConfigurationDigitalInputOneConfiguration, 8341, (ushort)9);
             this.TemplateList.Add(mapper);
 
             // digital Input Two Configuration
-            mapper = new DeviceObjectItemMapper(EFunctionsGroups.InsulationMonitoringDevice, EFunctionObject.IndustrialIoConfigurationDigitalInputTwoConfiguration, 8341, (ushort)10);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.IndustrialIoConfiguration, EFunctionObject.IndustrialIoConfigurationDigitalInputTwoConfiguration, 8341, (ushort)10);
             this.TemplateList.Add(mapper);
 
             // digital Input Three Configuration
-            mapper = new DeviceObjectItemMapper(EFunctionsGroups.InsulationMonitoringDevice, EFunctionObject.IndustrialIoConfigurationDigitalInputThreeConfiguration, 8341, (ushort)11);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.IndustrialIoConfiguration, EFunctionObject.IndustrialIoConfigurationDigitalInputThreeConfiguration, 8341, (ushort)11);
             this.TemplateList.Add(mapper);
 
             // digital Input Four Configuration
-            mapper = new DeviceObjectItemMapper(EFunctionsGroups.InsulationMonitoringDevice, EFunctionObject.IndustrialIoConfigurationDigitalInputFourConfiguration, 8341, (ushort)12);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.IndustrialIoConfiguration, EFunctionObject.IndustrialIoConfigurationDigitalInputFourConfiguration, 8341, (ushort)12);
             this.TemplateList.Add(mapper);
 
             // digital Input Five Configuration
-            mapper = new DeviceObjectItemMapper(EFunctionsGroups.InsulationMonitoringDevice, EFunctionObject.IndustrialIoConfigurationDigitalInputFiveConfiguration, 8341, (ushort)13);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.IndustrialIoConfiguration, EFunctionObject.IndustrialIoConfigurationDigitalInputFiveConfiguration, 8341, (ushort)13);
             this.TemplateList.Add(mapper);
 
             // digital Input Six Configuration
-            mapper = new DeviceObjectItemMapper(EFunctionsGroups.InsulationMonitoringDevice, EFunctionObject.IndustrialIoConfigurationDigitalInputSixConfiguration, 8341, (ushort)14);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.IndustrialIoConfiguration, EFunctionObject.IndustrialIoConfigurationDigitalInputSixConfiguration, 8341, (ushort)14);
             this.TemplateList.Add(mapper);
 
             // digital Output One Configuration
-            mapper = new DeviceObjectItemMapper(EFunctionsGroups.InsulationMonitoringDevice, EFunctionObject.IndustrialIoConfigurationDigitalOutputOneConfiguration, 8341, (ushort)15);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.IndustrialIoConfiguration, EFunctionObject.IndustrialIoConfigurationDigitalOutputOneConfiguration, 8341, (ushort)15);
             this.TemplateList.Add(mapper);
 
             // digital Output Two Configuration
-            mapper = new DeviceObjectItemMapper(EFunctionsGroups.InsulationMonitoringDevice, EFunctionObject.IndustrialIoConfigurationDigitalOutputTwoConfiguration, 8341, (ushort)16);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.IndustrialIoConfiguration, EFunctionObject.IndustrialIoConfigurationDigitalOutputTwoConfiguration, 8341, (ushort)16);
             this.TemplateList.Add(mapper);
 
             // digital Output Three Configuration
-            mapper = new DeviceObjectItemMapper(EFunctionsGroups.InsulationMonitoringDevice, EFunctionObject.IndustrialIoConfigurationDigitalOutputThreeConfiguration, 8341, (ushort)17);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.IndustrialIoConfiguration, EFunctionObject.IndustrialIoConfigurationDigitalOutputThreeConfiguration, 8341, (ushort)17);
             this.TemplateList.Add(mapper);
 
             // digital Output Four Configuration
-            mapper = new DeviceObjectItemMapper(EFunctionsGroups.InsulationMonitoringDevice, EFunctionObject.IndustrialIoConfigurationDigitalOutputFourConfiguration, 8341, (ushort)18);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.IndustrialIoConfiguration, EFunctionObject.IndustrialIoConfigurationDigitalOutputFourConfiguration, 8341, (ushort)18);
             this.TemplateList.Add(mapper);
 
             // digital Output Five Configuration
-            mapper = new DeviceObjectItemMapper(EFunctionsGroups.InsulationMonitoringDevice, EFunctionObject.IndustrialIoConfigurationDigitalOutputFiveConfiguration, 8341, (ushort)19);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.IndustrialIoConfiguration, EFunctionObject.IndustrialIoConfigurationDigitalOutputFiveConfiguration, 8341, (ushort)19);
             this.TemplateList.Add(mapper);
 
             // digital Output Six Configuration
-            mapper = new DeviceObjectItemMapper(EFunctionsGroups.InsulationMonitoringDevice, EFunctionObject.IndustrialIoConfigurationDigitalOutputSixConfiguration, 8341, (ushort)20);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.IndustrialIoConfiguration, EFunctionObject.IndustrialIoConfigurationDigitalOutputSixConfiguration, 8341, (ushort)20);
             this.TemplateList.Add(mapper);
 
             // use Io Inputs
-            mapper = new DeviceObjectItemMapper(EFunctionsGroups.InsulationMonitoringDevice, EFunctionObject.IndustrialIoConfigurationUseIoInputs, 8341, (ushort)21);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.IndustrialIoConfiguration, EFunctionObject.IndustrialIoConfigurationUseIoInputs, 8341, (ushort)21);
             this.TemplateList.Add(mapper);
 
             // relay Output One Configuration
-            mapper = new DeviceObjectItemMapper(EFunctionsGroups.InsulationMonitoringDevice, EFunctionObject.IndustrialIoConfigurationRelayOutputOneConfiguration, 8341, (ushort)22);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.IndustrialIoConfiguration, EFunctionObject.IndustrialIoConfigurationRelayOutputOneConfiguration, 8341, (ushort)22);
             this.TemplateList.Add(mapper);
 
             // relay Output Two Configuration
-            mapper = new DeviceObjectItemMapper(EFunctionsGroups.InsulationMonitoringDevice, EFunctionObject.IndustrialIoConfigurationRelayOutputTwoConfiguration, 8341, (ushort)23);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.IndustrialIoConfiguration, EFunctionObject.IndustrialIoConfigurationRelayOutputTwoConfiguration, 8341, (ushort)23);
             this.TemplateList.Add(mapper);
 
             // relay Output Three Configuration
-            mapper = new DeviceObjectItemMapper(EFunctionsGroups.InsulationMonitoringDevice, EFunctionObject.IndustrialIoConfigurationRelayOutputThreeConfiguration, 8341, (ushort)24);
+            mapper = new DeviceObjectItemMapper(EFunctionsGroups.IndustrialIoConfiguration, EFunctionObject.IndustrialIoConfigurationRelayOutputThreeConfiguration, 8341, (ushort)24);
             this.TemplateList.Add(mapper);
         }
 
