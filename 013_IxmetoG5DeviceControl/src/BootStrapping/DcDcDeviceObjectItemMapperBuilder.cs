@@ -931,7 +931,6 @@ namespace Ixmeto.G5.DeviceControl.BootStrapping
                 objectGroupIndex,
                 0x2);
             TemplateList.Add(dev);
-            TemplateList.Add(dev);
 
             // Sub-indexes 0x3 and 0x4 of 0x2115 are unmapped. Sub-index 0x9 is unmapped further
             // down.
