@@ -36,9 +36,10 @@ namespace Ixmeto.G5.DeviceControl
 
         public void Start()
         {
-            // A second Start while the thread is still alive does nothing, so only one monitoring
-            // thread runs at a time.
-            if (_connectionMonitorThread != null && _connectionMonitorThread.IsAlive)
+            // A second Start while the thread is still alive and not stopped does nothing, so only one
+            // monitoring thread runs at a time.
+            if (_connectionMonitorThread != null && _connectionMonitorThread.IsAlive
+                && !_connectionMonitorCancellationTokenSource.IsCancellationRequested)
             {
                 return;
             }  
@@ -47,10 +48,10 @@ namespace Ixmeto.G5.DeviceControl
                 try
                 {
                     _connectionMonitorCancellationTokenSource = new CancellationTokenSource();
-                    // The lambda reads the field when the thread begins, so it picks up whichever
-                    // token source the field holds at that moment.
+                    // The token is taken here, so the thread keeps the token of this Start.
+                    var cancellationToken = _connectionMonitorCancellationTokenSource.Token;
                     _connectionMonitorThread =
-                        new Thread(() => DoConnectionMonitoring(_connectionMonitorCancellationTokenSource.Token));
+                        new Thread(() => DoConnectionMonitoring(cancellationToken));
                     _connectionMonitorThread.Start();
                 }
                 catch (ObjectDisposedException)
