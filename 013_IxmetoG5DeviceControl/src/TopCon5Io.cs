@@ -693,8 +693,8 @@ namespace Ixmeto.G5.DeviceControl
                     }
                     break;
 
-                // 8-bit types are read through 16-bit items. The result is cast back to T from the
-                // 16-bit union field.
+                // 8-bit types are read through 16-bit items. The 16-bit union field is narrowed to
+                // the 8-bit type before the cast back to T.
                 case TypeCode.SByte:
                     if (valueItem is ValueItem16Bit signedInt8)
                     {
@@ -702,7 +702,7 @@ namespace Ixmeto.G5.DeviceControl
                         {
                             UnsignedInt = signedInt8.UnsignedValue
                         };
-                        parameter.Value = (T)(object)value.SignedInt;
+                        parameter.Value = (T)(object)(sbyte)value.SignedInt;
                     }
                     break;
                 case TypeCode.Byte:
@@ -712,7 +712,7 @@ namespace Ixmeto.G5.DeviceControl
                         {
                             UnsignedInt = unsignedInt8.UnsignedValue
                         };
-                        parameter.Value = (T)(object)value.UnsignedInt;
+                        parameter.Value = (T)(object)(byte)value.UnsignedInt;
                     }
                     break;
 
