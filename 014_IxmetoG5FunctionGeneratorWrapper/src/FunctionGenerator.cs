@@ -10,7 +10,7 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
     /// <summary>
     /// Static methods forward each call directly to the native engine through a handle. The
     /// instance methods build a temporary engine and simulate it to produce preview and envelope
-    /// curves and period durations. Those instances are not freed after use.
+    /// curves and period durations. Those instances are freed after use.
     /// </summary>
     public class FunctionGenerator
     {
@@ -373,8 +373,8 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
             var aapInputScaleFactor = blockConfiguration.AapInputScale;
 
             // The generator reads aapInput through its address on every Run, so writing to
-            // aapInput later drives the input. The native instance is created here and is not
-            // freed in this method.
+            // aapInput later drives the input. The native instance is created here and is
+            // freed before this method returns.
             var functionGenerator = ConfigureFunctionGenerator(blockConfiguration, sequenceConfiguration, aapInputScaleFactor, &aapInput);
             // Trigger first and then one Run, so the first sampled output already comes from a
             // started generator.
@@ -451,7 +451,7 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
             {
                 Run(functionGenerator);
 
-                var timestamp = (float)(i * calculationSteps) + startTime;
+                var timestamp = (float)(i * calculationSteps) + (blockConfiguration.BaseFunctionType == Waveform.UserDefined || blockConfiguration.BaseFunctionType == Waveform.Aap ? startTime : 0f);
 
                 var outputValue = GetActualOutput(functionGenerator, blockConfiguration.PhysicalValuePreset);
 
@@ -571,6 +571,7 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
                 }
             }
 
+            FreeInstance(functionGenerator);
             return generatedPoints;
         }
 
@@ -864,7 +865,7 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
                                 value = blockConfiguration.Offset;
                                 break;
                             case Waveform.Triangle:
-                                if (!(rawPreviewPoints.Last().Item3 - blockConfiguration.Offset).AlmostEquals(0f, float.Epsilon))
+                                if (rawPreviewPoints.Any() && !(rawPreviewPoints.Last().Item3 - blockConfiguration.Offset).AlmostEquals(0f, float.Epsilon))
                                 {
                                     // After an idle finish, a triangle drops to its last data
                                     // point. That point is scaled by the ratio of the last
@@ -1021,6 +1022,7 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
                 previousGeneratedPreviewPoint = rawPreviewPoint;
             }
 
+            FreeInstance(functionGenerator);
             return calculatedPreviewPoints;
         }
 
@@ -1101,6 +1103,7 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
                 calculationCycles++;
             }
             
+            FreeInstance(functionGenerator);
             // The result is the tick count multiplied by the tick length.
             return (float)(calculationCycles * executionInterval);
         }
