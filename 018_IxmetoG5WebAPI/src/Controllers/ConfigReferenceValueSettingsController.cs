@@ -431,7 +431,7 @@ namespace Ixmeto.G5.WebAPI.Controllers
                 {
                     // Sent when the device is not locally controlled, so remote control keeps
                     // priority over this API.
-                    return this.Forbid(RemoteControlledMsg);
+                    return this.StatusCode(403, RemoteControlledMsg);
                 }
             }
 
