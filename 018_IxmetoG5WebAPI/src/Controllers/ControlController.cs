@@ -1091,7 +1091,7 @@ namespace Ixmeto.G5.WebAPI.Controllers
                 }
                 else
                 {
-                    return Forbid(RemoteControlledMsg);
+                    return StatusCode(403, RemoteControlledMsg);
                 }
             }
             else
@@ -1141,7 +1141,7 @@ namespace Ixmeto.G5.WebAPI.Controllers
                 }
                 else
                 {
-                    return Forbid(RemoteControlledMsg);
+                    return StatusCode(403, RemoteControlledMsg);
                 }
             }
             else
