@@ -628,6 +628,16 @@ namespace Ixmeto.G5.WebAPI.Controllers
                 else
                 {
                     Log.LogError($"DoUploadFwFile failed: wrong file size");
+                    _systemValueBroker.SetIsFwUpdateOngoing(false);
+                    if (bNetMon)
+                    {
+                        _networkMonitorer.Start();
+                    }
+
+                    if (bSettingsAnnouncer)
+                    {
+                        _settingsAnnouncer.Start();
+                    }
                     return BadRequest("wrong file size");
                 }
             }
@@ -640,6 +650,7 @@ namespace Ixmeto.G5.WebAPI.Controllers
 
             if (!string.IsNullOrEmpty(errorStr))
             {
+                _systemValueBroker.SetIsFwUpdateOngoing(false);
                 Log.LogError(errorStr);
             }
 
