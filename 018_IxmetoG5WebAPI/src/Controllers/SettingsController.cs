@@ -255,9 +255,13 @@ namespace Ixmeto.G5.WebAPI.Controllers
             Log.LogDebug("GetUtcTime :");
             var res = _valueBroker?.GetUtcTime();
             
-            (bool, float)? value = res.HasValue ? (res.Value.Item1, (float)res.Value.Item2) : null;
-
-            return ReturnValueIfConnected(value);
+            // There is no ulong overload of ReturnValueIfConnected; a (bool, ulong) tuple would
+            // pick the float one and lose the microseconds.
+            if (res.HasValue && res.Value.Success)
+            {
+                return Ok(new RestResponseObject<ulong>(res.Value.UtcTime));
+            }
+            return ReturnConnectionOrOperationError();
         }
         #endregion
 
