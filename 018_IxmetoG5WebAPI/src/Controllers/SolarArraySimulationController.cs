@@ -313,7 +313,7 @@ namespace Ixmeto.G5.WebAPI.Controllers
                 }
 
                 // Writes are allowed only while the device is locally controlled. Otherwise the
-                // request ends with Forbid and RemoteControlledMsg, and the delegate is never
+                // request ends with 403 Forbidden and RemoteControlledMsg, and the delegate is never
                 // called, so nothing is written to the device.
                 if (TopConDeviceIsLocalControlled())
                 {
@@ -344,7 +344,7 @@ namespace Ixmeto.G5.WebAPI.Controllers
                     return StatusCode((int)HttpStatusCode.BadGateway, AssignFailedMsg);
                 }
                 Log.LogDebug($"	 {ControllerName} AssignSasValueAndReturn - AssignSasValueAndReturn G5 device is remote controlled.");
-                return Forbid(RemoteControlledMsg);
+                return StatusCode((int)HttpStatusCode.Forbidden, RemoteControlledMsg);
             }
             Log.LogDebug($"	 {ControllerName} AssignTwoValueAndReturn - return No connection to the G5 device.");
             // This is reached only when checkIfConnected is true and IsConnected returned false.
