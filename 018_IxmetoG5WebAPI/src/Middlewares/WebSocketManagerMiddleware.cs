@@ -61,14 +61,14 @@ namespace Ixmeto.G5.WebAPI.Middlewares
         }
 
         //Receive Task: Contains the Main Loop for the web socket. Receives one message at a time while the web socket is open and passes it on to the given handler func.
-        private async Task Receive(CancellationToken cancelToken, WebSocket socket, Action<WebSocketReceiveResult, byte[]> handleMessage)
+        private async Task Receive(CancellationToken cancelToken, WebSocket socket, Func<WebSocketReceiveResult, byte[], Task> handleMessage)
         {
             var buffer = new byte[1024 * 4];
             while (socket.State == WebSocketState.Open)
             {
                 var result = await socket.ReceiveAsync(new ArraySegment<byte>(buffer), cancelToken).ConfigureAwait(false);
 
-                handleMessage(result, buffer);
+                await handleMessage(result, buffer).ConfigureAwait(false);
             }       //while (socket.State == WebSocketState.Open)
         }
     }
