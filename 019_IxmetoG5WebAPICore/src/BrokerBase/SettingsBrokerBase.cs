@@ -341,13 +341,13 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                     //check first topcon device state - hardware
                     if (ConnectionManager.IsConnectedToTopConDevice())
                     {
-                        // When disconnected, topconResult stays false and the HMI mask is never
-                        // set below, so the method returns false.
+                        // When disconnected, topconResult stays false and only the HMI mask is
+                        // set below.
                         topconResult = SetTopConDeviceSubnetMask(subnetMask);
                     }
 
                     //also set on the hmihub if topcon is the rcu
-                    if (topconResult)
+                    if (topconResult || !ConnectionManager.IsConnectedToTopConDevice())
                     {
                         hmiResult = SetHmiModuleSubnetMask(subnetMask);
                     }
