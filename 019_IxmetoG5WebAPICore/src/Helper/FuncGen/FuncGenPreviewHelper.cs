@@ -138,11 +138,16 @@ namespace Ixmeto.G5.WebAPI.Core.Helper.FuncGen
             // For example, a 10 s period with 50 symmetry gives a distance of 2.5 and a result of
             // 4.
             float dist = (TPeriode / 2) * (Symmetry / 100F);
+            // A zero distance has no finite count, so it is treated like a base type without a case.
+            if (dist == 0)
+                return -1;
             return Convert.ToInt32(Math.Ceiling(TPeriode / dist));
         }
         private int CalcMinPixelForSquare()
         {
             float dist = (TPeriode / 2) * (Symmetry / 100F);
+            if (dist == 0)
+                return -1;
             // With the same inputs, 10 / 2.5 - 1 gives 3.
             return Convert.ToInt32(Math.Ceiling(TPeriode / dist - 1));
         }
@@ -168,6 +173,8 @@ namespace Ixmeto.G5.WebAPI.Core.Helper.FuncGen
                 if (fDist < fMinDist)
                     fMinDist = fDist;
             }
+            if (fMinDist == 0)
+                return -1;
             // For example, points at 0, 1, 3 and 4 give a minimum gap of 1 and a length of 4, so
             // the result is 4.
             return Convert.ToInt32(Math.Ceiling(PointList.Last().XValue / fMinDist));
