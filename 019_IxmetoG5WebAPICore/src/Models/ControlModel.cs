@@ -382,6 +382,7 @@ namespace Ixmeto.G5.WebAPI.Core.Models
                    ReferenceVoltageSource.Equals(other.ReferenceVoltageSource) &&
                    ReferenceVoltageMinimumSource.Equals(other.ReferenceVoltageMinimumSource) &&
                    ReferenceVoltageMaximumSource.Equals(other.ReferenceVoltageMaximumSource) &&
+                   VoltageSensingActive.Equals(other.VoltageSensingActive) &&
                    SenseVoltageLimitActive.Equals(other.SenseVoltageLimitActive) &&
                    VoltageControlModulationEnabled.Equals(other.VoltageControlModulationEnabled) &&
                    ActualCurrent.Equals(other.ActualCurrent) &&
