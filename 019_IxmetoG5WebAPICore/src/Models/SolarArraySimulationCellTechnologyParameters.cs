@@ -77,6 +77,7 @@ namespace Ixmeto.G5.WebAPI.Core.Models
         /// <param name="alpha">[Alpha] Temperature coefficient for current</param>
         /// <param name="beta">[Beta] Temperature coefficient for voltage</param>
         /// <param name="nul2h">[NuL2H]Factor for level light to high light transit</param>
+        [JsonConstructor]
         public SolarArraySimulationCellTechnologyParameters(float ffv, float ffi, float cg, float cv, float cr, float alpha, float beta, float nul2h)
         {
             // Every property is get-only, so the parameters can only be set through this
