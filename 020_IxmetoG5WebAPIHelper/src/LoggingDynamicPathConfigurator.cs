@@ -181,13 +181,13 @@ namespace Ixmeto.G5.WebAPI.Helper
                     // logFileName = /opt/ixmeto/bin/
                     if (EnvironmentHelper.GetRunningEnvironment() == EnvironmentHelper.RunningEnv.LinuxArm)
                     {
-                        // For /opt/ixmeto/bin this parent is /opt, giving
+                        // For /opt/ixmeto/bin this parent is /opt/ixmeto, giving
                         // /opt/ixmeto/logs/tc5webapi.log.
                         DirectoryInfo getIxmetoDir = Directory.GetParent(logFileName);
                         if(getIxmetoDir.Exists)
                         {
-                            logFilePath = "/" + getIxmetoDir.Name;
-                            logFilePath = Path.Combine(logFilePath, "ixmeto/logs");
+                            logFilePath = getIxmetoDir.FullName;
+                            logFilePath = Path.Combine(logFilePath, "logs");
                         }
                         else
                         {
