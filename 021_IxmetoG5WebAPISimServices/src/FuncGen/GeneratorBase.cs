@@ -71,16 +71,18 @@ public abstract class GeneratorBase
     }
 
     /// <summary>
-    /// Envelope spans from the offset up to offset plus peak value at every sample time.
+    /// Envelope spans from offset minus peak value (the offset for the rectified sine, which has no
+    /// negative half) up to offset plus peak value at every sample time.
     /// </summary>
     public List<EnvelopeValue> GenerateEnvelopeValues()
     {
         var envelopeValues = new List<EnvelopeValue>(NumberOfPreviewSamples);
+        var lower = Model.BaseFunction == FuncGenModel.BaseFunctionType.RectifiedSine ? Model.Offset : Model.Offset - Model.PeakValue;
 
         for (var samplePoint = 0; samplePoint < NumberOfPreviewSamples; samplePoint++)
         {
             // add the time as parameter
-            envelopeValues.Add(new EnvelopeValue(samplePoint * Model.CycleTime, Model.Offset, Model.PeakValue + Model.Offset));
+            envelopeValues.Add(new EnvelopeValue(samplePoint * Model.CycleTime, lower, Model.PeakValue + Model.Offset));
         }
 
         return envelopeValues;
