@@ -71,15 +71,15 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
         /// </summary>
         public override bool SetVoltageUpperTripLimit(float upperTripLimit)
         {
-            // Setters report false only when the protection call throws. The value is passed
-            // through without any range check, so ordering between upper and lower limits is left
-            // to the protection object.
+            // Setters report false when the protection object is absent or the protection call
+            // throws. The value is passed through without any range check, so ordering between
+            // upper and lower limits is left to the protection object.
             var success = false;
 
             try
             {
                 TopConProtectVoltageValues?.SetUpperErrorTripLimit(upperTripLimit);
-                success = true;
+                success = TopConProtectVoltageValues != null;
             }
             catch (Exception ex)
             {
@@ -129,7 +129,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             try
             {
                 TopConProtectVoltageValues?.SetLowerErrorTripLimit(lowerTripLimit);
-                success = true;
+                success = TopConProtectVoltageValues != null;
             }
             catch (Exception ex)
             {
@@ -178,7 +178,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             {
                 // This applies only the upper delay; the lower delay keeps its current value.
                 TopConProtectVoltageValues?.SetUpperErrorTripLimitDelay(delayMs);
-                success = true;
+                success = TopConProtectVoltageValues != null;
             }
             catch (Exception ex)
             {
@@ -224,7 +224,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             try
             {
                 TopConProtectVoltageValues?.SetLowerErrorTripLimitDelay(delayMs);
-                success = true;
+                success = TopConProtectVoltageValues != null;
             }
             catch (Exception ex)
             {
@@ -294,7 +294,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                     TopConProtectVoltageValues?.DisableMaximumObservation();
                     TopConProtectVoltageValues?.DisableMinimumObservation();
                 }
-                success = true;
+                success = TopConProtectVoltageValues != null;
             }
             catch (Exception ex)
             {
@@ -345,7 +345,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                 // Unlike the voltage and power setters, the current setters leave the requested
                 // value out of the error log.
                 TopConProtectCurrentValues?.SetUpperErrorTripLimit(upperTripLimit);
-                success = true;
+                success = TopConProtectCurrentValues != null;
             }
             catch (Exception ex)
             {
@@ -392,7 +392,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             try
             {
                 TopConProtectCurrentValues?.SetLowerErrorTripLimit(lowerTripLimit);
-                success = true;
+                success = TopConProtectCurrentValues != null;
             }
             catch (Exception ex)
             {
@@ -441,7 +441,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                 // Only the upper delay changes, and the value is not part of the log line on
                 // failure.
                 TopConProtectCurrentValues?.SetUpperErrorTripLimitDelay(delayMs);
-                success = true;
+                success = TopConProtectCurrentValues != null;
             }
             catch (Exception ex)
             {
@@ -487,7 +487,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             try
             {
                 TopConProtectCurrentValues?.SetLowerErrorTripLimitDelay(delayMs);
-                success = true;
+                success = TopConProtectCurrentValues != null;
             }
             catch (Exception ex)
             {
@@ -549,7 +549,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                     TopConProtectCurrentValues?.DisableMaximumObservation();
                     TopConProtectCurrentValues?.DisableMinimumObservation();
                 }
-                success = true;
+                success = TopConProtectCurrentValues != null;
 
             }
             catch (Exception ex)
@@ -600,7 +600,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             {
                 // As with voltage, the requested value is included in the log line on failure.
                 TopConProtectPowerValues?.SetUpperErrorTripLimit(upperTripLimit);
-                success = true;
+                success = TopConProtectPowerValues != null;
             }
             catch (Exception ex)
             {
@@ -647,7 +647,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             try
             {
                 TopConProtectPowerValues?.SetLowerErrorTripLimit(lowerTripLimit);
-                success = true;
+                success = TopConProtectPowerValues != null;
             }
             catch (Exception ex)
             {
@@ -695,7 +695,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                 // Unlike the power limit setters, the power delay setters leave the requested
                 // value out of the log.
                 TopConProtectPowerValues?.SetUpperErrorTripLimitDelay(delayMs);
-                success = true;
+                success = TopConProtectPowerValues != null;
             }
             catch (Exception ex)
             {
@@ -741,7 +741,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             try
             {
                 TopConProtectPowerValues?.SetLowerErrorTripLimitDelay(delayMs);
-                success = true;
+                success = TopConProtectPowerValues != null;
             }
             catch (Exception ex)
             {
@@ -802,7 +802,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                     TopConProtectPowerValues?.DisableMaximumObservation();
                     TopConProtectPowerValues?.DisableMinimumObservation();
                 }
-                success = true;
+                success = TopConProtectPowerValues != null;
             }
             catch (Exception ex)
             {
