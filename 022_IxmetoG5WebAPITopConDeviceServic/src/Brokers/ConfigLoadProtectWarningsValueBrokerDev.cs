@@ -111,7 +111,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                 // No range check or comparison against the lower limit happens here, so any
                 // ordering between the two limits is left to the device or the caller.
                 TopConProtectVoltageValues?.SetUpperWarningTripLimit(upperLimit);
-                isSuccess = true;
+                isSuccess = TopConProtectVoltageValues != null;
             }
             catch (Exception ex)
             {
@@ -153,7 +153,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             try
             {
                 TopConProtectVoltageValues?.SetLowerWarningTripLimit(lowerLimit);
-                isSuccess = true;
+                isSuccess = TopConProtectVoltageValues != null;
             }
             catch (Exception ex)
             {
@@ -198,7 +198,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             try
             {
                 TopConProtectVoltageValues?.SetUpperWarningTripLimitDelay(delayMs);
-                isSuccess = true;
+                isSuccess = TopConProtectVoltageValues != null;
             }
             catch (Exception ex)
             {
@@ -236,7 +236,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             try
             {
                 TopConProtectVoltageValues?.SetLowerWarningTripLimitDelay(delayMs);
-                isSuccess = true;
+                isSuccess = TopConProtectVoltageValues != null;
             }
             catch (Exception ex)
             {
@@ -298,7 +298,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                     TopConProtectVoltageValues?.DisableMaximumObservation();
                     TopConProtectVoltageValues?.DisableMinimumObservation();
                 }
-                isSuccess = true;
+                isSuccess = TopConProtectVoltageValues != null;
             }
             catch (Exception ex)
             {
@@ -344,7 +344,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             try
             {
                 TopConProtectCurrentValues?.SetUpperWarningTripLimit(upperLimit);
-                isSuccess = true;
+                isSuccess = TopConProtectCurrentValues != null;
             }
             catch (Exception ex)
             {
@@ -382,7 +382,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             try
             {
                 TopConProtectCurrentValues?.SetLowerWarningTripLimit(lowerLimit);
-                isSuccess = true;
+                isSuccess = TopConProtectCurrentValues != null;
             }
             catch (Exception ex)
             {
@@ -423,7 +423,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             try
             {
                 TopConProtectCurrentValues?.SetUpperWarningTripLimitDelay(delayMs);
-                isSuccess = true;
+                isSuccess = TopConProtectCurrentValues != null;
             }
             catch (Exception ex)
             {
@@ -461,7 +461,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             try
             {
                 TopConProtectCurrentValues?.SetLowerWarningTripLimitDelay(delayMs);
-                isSuccess = true;
+                isSuccess = TopConProtectCurrentValues != null;
             }
             catch (Exception ex)
             {
@@ -515,7 +515,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                     TopConProtectCurrentValues?.DisableMaximumObservation();
                     TopConProtectCurrentValues?.DisableMinimumObservation();
                 }
-                isSuccess = true;
+                isSuccess = TopConProtectCurrentValues != null;
             }
             catch (Exception ex)
             {
@@ -563,7 +563,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             try
             {
                 TopConProtectPowerValues?.SetUpperWarningTripLimit(upperLimit);
-                isSuccess = true;
+                isSuccess = TopConProtectPowerValues != null;
             }
             catch (Exception ex)
             {
@@ -601,7 +601,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             try
             {
                 TopConProtectPowerValues?.SetLowerWarningTripLimit(lowerLimit);
-                isSuccess = true;
+                isSuccess = TopConProtectPowerValues != null;
             }
             catch (Exception ex)
             {
@@ -642,7 +642,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             try
             {
                 TopConProtectPowerValues?.SetUpperWarningTripLimitDelay(delayMs);
-                isSuccess = true;
+                isSuccess = TopConProtectPowerValues != null;
             }
             catch (Exception ex)
             {
@@ -680,7 +680,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             try
             {
                 TopConProtectPowerValues?.SetLowerWarningTripLimitDelay(delayMs);
-                isSuccess = true;
+                isSuccess = TopConProtectPowerValues != null;
             }
             catch (Exception ex)
             {
@@ -734,7 +734,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                     TopConProtectPowerValues?.DisableMaximumObservation();
                     TopConProtectPowerValues?.DisableMinimumObservation();
                 }
-                isSuccess = true;
+                isSuccess = TopConProtectPowerValues != null;
             }
             catch (Exception ex)
             {
