@@ -78,8 +78,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             bool isSuccess = false;
             try
             {
-                TopConRefValues?.SetVoltageSlopeLimit(maxVoltageSlope);
-                isSuccess = true;
+                var refValues = TopConRefValues;
+                refValues?.SetVoltageSlopeLimit(maxVoltageSlope);
+                isSuccess = refValues != null;
             }
             catch (Exception ex)
             {
@@ -125,15 +126,16 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             try
             {
 
+                var refValues = TopConRefValues;
                 if (enable)
                 {
-                    TopConRefValues?.EnableVoltageSlopeLimit();
+                    refValues?.EnableVoltageSlopeLimit();
                 }
                 else
                 {
-                    TopConRefValues?.DisableVoltageSlopeLimit();
+                    refValues?.DisableVoltageSlopeLimit();
                 }
-                isSuccess = true;
+                isSuccess = refValues != null;
             }
             catch (Exception ex)
             {
@@ -173,8 +175,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             bool isSuccess = false;
             try
             {
-                TopConRefValues?.SetCurrentSlopeLimit(maxCurrentSlope);
-                isSuccess = true;
+                var refValues = TopConRefValues;
+                refValues?.SetCurrentSlopeLimit(maxCurrentSlope);
+                isSuccess = refValues != null;
             }
             catch (Exception ex)
             {
@@ -215,15 +218,16 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             try
             {
 
+                var refValues = TopConRefValues;
                 if (enable)
                 {
-                    TopConRefValues?.EnableCurrentSlopeLimit();
+                    refValues?.EnableCurrentSlopeLimit();
                 }
                 else
                 {
-                    TopConRefValues?.DisableCurrentSlopeLimit();
+                    refValues?.DisableCurrentSlopeLimit();
                 }
-                isSuccess = true;
+                isSuccess = refValues != null;
             }
             catch (Exception ex)
             {
@@ -263,8 +267,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             bool isSuccess = false;
             try
             {
-                TopConRefValues?.SetPowerSlopeLimit(maxPowerSlope);
-                isSuccess = true;
+                var refValues = TopConRefValues;
+                refValues?.SetPowerSlopeLimit(maxPowerSlope);
+                isSuccess = refValues != null;
             }
             catch (Exception ex)
             {
@@ -305,15 +310,16 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             try
             {
 
+                var refValues = TopConRefValues;
                 if (enable)
                 {
-                    TopConRefValues?.EnablePowerSlopeLimit();
+                    refValues?.EnablePowerSlopeLimit();
                 }
                 else
                 {
-                    TopConRefValues?.DisablePowerSlopeLimit();
+                    refValues?.DisablePowerSlopeLimit();
                 }
-                isSuccess = true;
+                isSuccess = refValues != null;
             }
             catch (Exception ex)
             {
@@ -339,7 +345,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                 {
                     QuadrantMode netMode = (QuadrantMode)val;
                     mode = NetToWebQuadrantModeConverter(netMode);
-                    isSuccess = true;
+                    isSuccess = mode != (ConfigRefValueSettingsModel.QuadrantMode)(-1);
                 }
             }
             catch (Exception ex)
@@ -361,8 +367,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
                 if (success)
                 {
-                    TopConRefValues?.SetQuadrantMode(topconMode);
-                    isSuccess = true;
+                    var refValues = TopConRefValues;
+                    refValues?.SetQuadrantMode(topconMode);
+                    isSuccess = refValues != null;
                 }
 
             }
