@@ -67,15 +67,16 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             {
                 // Enable and disable map to separate device calls rather than one setter taking a
                 // bool.
+                var sensing = TopConSenseValues;
                 if (enable)
                 {
-                    TopConSenseValues?.EnableVoltageSensing();
+                    sensing?.EnableVoltageSensing();
                 }
                 else
                 {
-                    TopConSenseValues?.DisableVoltageSensing();
+                    sensing?.DisableVoltageSensing();
                 }
-                success = true;
+                success = sensing != null;
             }
             catch (Exception ex)
             {
@@ -123,8 +124,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             {
                 // The value is passed through unchanged. Any range limits are left to the sensing
                 // object, which reports a rejection by throwing.
-                TopConSenseValues?.SetMaximumVoltageCompensation(adjustValue);
-                success = true;
+                var sensing = TopConSenseValues;
+                sensing?.SetMaximumVoltageCompensation(adjustValue);
+                success = sensing != null;
             }
             catch (Exception ex)
             {
@@ -169,15 +171,16 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
             try
             {
+                var sensing = TopConSenseValues;
                 if (enable)
                 {
-                    TopConSenseValues?.EnableVoltageDropObservation();
+                    sensing?.EnableVoltageDropObservation();
                 }
                 else
                 {
-                    TopConSenseValues?.DisableVoltageDropObservation();
+                    sensing?.DisableVoltageDropObservation();
                 }
-                success = true;
+                success = sensing != null;
             }
             catch (Exception ex)
             {
@@ -222,8 +225,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
             try
             {
-                TopConSenseValues?.SetVoltageDropObservationMaximumLevel(level);
-                success = true;
+                var sensing = TopConSenseValues;
+                sensing?.SetVoltageDropObservationMaximumLevel(level);
+                success = sensing != null;
             }
             catch (Exception ex)
             {
@@ -271,8 +275,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             {
                 // Passed straight through without conversion, so callers must supply the unit the
                 // device expects.
-                TopConSenseValues?.SetVoltageDropObservationMaximumDelay(delayMs);
-                success = true;
+                var sensing = TopConSenseValues;
+                sensing?.SetVoltageDropObservationMaximumDelay(delayMs);
+                success = sensing != null;
             }
             catch (Exception ex)
             {
