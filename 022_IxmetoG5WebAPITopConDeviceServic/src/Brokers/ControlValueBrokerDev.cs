@@ -316,8 +316,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
             try
             {
-                TopConReferenceValues?.SetMaximumVoltage(voltageUpperLimit);
-                worked = true;
+                var refValues = TopConReferenceValues;
+                refValues?.SetMaximumVoltage(voltageUpperLimit);
+                worked = refValues != null;
             }
             catch (Exception e)
             {
@@ -355,8 +356,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
             try
             {
-                TopConReferenceValues?.SetMinimumVoltage(voltageLowerLimit);
-                worked = true;
+                var refValues = TopConReferenceValues;
+                refValues?.SetMinimumVoltage(voltageLowerLimit);
+                worked = refValues != null;
             }
             catch (Exception e)
             {
@@ -394,8 +396,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
             try
             {
-                TopConReferenceValues?.SetVoltage(referenceVoltage);
-                worked = true;
+                var refValues = TopConReferenceValues;
+                refValues?.SetVoltage(referenceVoltage);
+                worked = refValues != null;
             }
             catch (Exception e)
             {
@@ -595,8 +598,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
             try
             {
-                TopConReferenceValues?.SetMinimumCurrent(currentLowerLimit);
-                worked = true;
+                var refValues = TopConReferenceValues;
+                refValues?.SetMinimumCurrent(currentLowerLimit);
+                worked = refValues != null;
 
             }
             catch (Exception e)
@@ -636,8 +640,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
             try
             {
-                TopConReferenceValues?.SetMaximumCurrent(currentUpperLimit);
-                worked = true;
+                var refValues = TopConReferenceValues;
+                refValues?.SetMaximumCurrent(currentUpperLimit);
+                worked = refValues != null;
 
             }
             catch (Exception e)
@@ -677,8 +682,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
             try
             {
-                TopConReferenceValues?.SetCurrent(referenceCurrent);
-                worked = true;
+                var refValues = TopConReferenceValues;
+                refValues?.SetCurrent(referenceCurrent);
+                worked = refValues != null;
             }
             catch (Exception e)
             {
@@ -896,8 +902,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
             try
             {
-                TopConReferenceValues?.SetMinimumPower(powerLowerLimit);
-                worked = true;
+                var refValues = TopConReferenceValues;
+                refValues?.SetMinimumPower(powerLowerLimit);
+                worked = refValues != null;
 
             }
             catch (Exception e)
@@ -936,8 +943,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
             try
             {
-                TopConReferenceValues?.SetMaximumPower(powerUpperLimit);
-                worked = true;
+                var refValues = TopConReferenceValues;
+                refValues?.SetMaximumPower(powerUpperLimit);
+                worked = refValues != null;
 
             }
             catch (Exception e)
@@ -977,8 +985,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
             try
             {
-                TopConReferenceValues?.SetPower(referencePower);
-                worked = true;
+                var refValues = TopConReferenceValues;
+                refValues?.SetPower(referencePower);
+                worked = refValues != null;
             }
             catch (Exception e)
             {
@@ -1248,8 +1257,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
             try
             {
-                TopConReferenceValues?.SetLoadResistance(referenceResistance);
-                worked = true;
+                var refValues = TopConReferenceValues;
+                refValues?.SetLoadResistance(referenceResistance);
+                worked = refValues != null;
             }
             catch (Exception e)
             {
@@ -1357,8 +1367,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             try
             {
                 //milli ohm -> ohm
-                TopConReferenceValues?.SetInternalResistance(internalResistance * OhmToMilliFactor);
-                worked = true;
+                var refValues = TopConReferenceValues;
+                refValues?.SetInternalResistance(internalResistance * OhmToMilliFactor);
+                worked = refValues != null;
             }
             catch (Exception e)
             {
@@ -1438,8 +1449,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             try
             {
                 //milli sim -> sim
-                TopConReferenceValues?.SetInternalConductance(internalConductance * SiemensToMilliFactor);
-                worked = true;
+                var refValues = TopConReferenceValues;
+                refValues?.SetInternalConductance(internalConductance * SiemensToMilliFactor);
+                worked = refValues != null;
             }
             catch (Exception e)
             {
@@ -1571,8 +1583,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                 (bool success, ControllerMode topConVal) = ConvertControlMode(newMode);
                 if (success)
                 {
-                    TopConReferenceValues?.SetControllerMode(topConVal);
-                    ok = true;
+                    var refValues = TopConReferenceValues;
+                    refValues?.SetControllerMode(topConVal);
+                    ok = refValues != null;
                 }
                 else
                 {
@@ -1749,8 +1762,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                 // This overload never signals failure, so an unknown service value is sent to the
                 // device as Undefined.
                 Ixmeto.G5.Common.EquipmentUnderTestControlMode topConVal = ConvertLoadResistanceControlMode(newMode);
-                TopConReferenceValues?.SetEquipmentUnderTestControlMode(topConVal);
-                ok = true;
+                var refValues = TopConReferenceValues;
+                refValues?.SetEquipmentUnderTestControlMode(topConVal);
+                ok = refValues != null;
             }
             catch (Exception e)
             {
