@@ -351,9 +351,8 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
         private ComponentInfo GetSystemInfo()
         {
-            // Unlike the device methods, this reads Instance without a null check, so a missing
-            // factory system throws a NullReferenceException out of DoGetTopConDeviceInfo.
-            var characteristics = G5FactorySystem.Instance.GetCharacteristics();
+            // A missing factory system instance is treated like missing characteristics.
+            var characteristics = G5FactorySystem.Instance?.GetCharacteristics();
 
             ComponentInfo systemInfo = new ComponentInfo();
             systemInfo.Title = "System";
