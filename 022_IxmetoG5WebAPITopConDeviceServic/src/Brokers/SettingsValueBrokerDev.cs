@@ -312,10 +312,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
                 // doublecheck the dhcp state and then set the IP            
                 (isSuccess, dhcpEnabled) = IsDhcpEnabled();
-                // The check passes when the state query succeeds, even if DHCP is still enabled,
-                // or when the query fails but reports DHCP as off. The IP is then written whether
-                // or not the disable above worked.
-                if (isSuccess || !dhcpEnabled)
+                // The check passes only when the state query succeeds and reports DHCP as off,
+                // so the IP is not written if the disable above did not take effect.
+                if (isSuccess && !dhcpEnabled)
                 {
                     // query the actual subnetmask, fall back to the default
                     var subnetMask = "255.255.255.0";
