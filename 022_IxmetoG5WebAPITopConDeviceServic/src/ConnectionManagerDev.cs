@@ -21,7 +21,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices
         public IWebApiSettings WebApiSettings { get; }
 
         /// <summary>
-        /// Set to twice the socket timeout, so a lock holder blocked in a connect that waits up to
+        /// Set to twice the socket timeout, or infinite when no socket timeout is set, so a lock holder blocked in a connect that waits up to
         /// one full socket timeout still releases the lock before a waiter gives up. With
         /// SocketTimeoutMs 3000, waiters wait up to 6000 ms.
         /// </summary>
@@ -40,7 +40,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices
         {
             WebApiSettings = settings;
             _settingsAnnouncer = settingsAnnouncer;
-            ConnectionLockTimeout = 2 * WebApiSettings.SocketTimeoutMs;
+            ConnectionLockTimeout = WebApiSettings.SocketTimeoutMs > 0 ? 2 * WebApiSettings.SocketTimeoutMs : Timeout.Infinite;
             // Recursion support is needed because ConnectToTopConDevice holds the write lock and
             // calls IsConnectedToTopConDevice, which takes the read lock on the same thread. A
             // non-recursive lock would throw there.
