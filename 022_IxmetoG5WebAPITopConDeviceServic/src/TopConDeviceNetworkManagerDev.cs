@@ -185,14 +185,15 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices
                         else
                         {
                             Log.LogError($"TopConDeviceNetworkManagerDev:SetIpSettings could not change settings in the topcon device.");
+                            return false;
                         }
                     }
                     else
                     {
                         Log.LogError($"TopConDeviceNetworkManagerDev:SetIpSettings failed. IP {ipSetSucceed}, Mask {maskSetSucceed}, DHCP {stopDHCPSucceed}");
                     }
-                    // The return value reflects only the three staging steps; a false from
-                    // ChangeSettings is logged but still gives true here.
+                    // The return value reflects the three staging steps; a false from
+                    // ChangeSettings is logged and has already returned false above.
                     return maskSetSucceed & ipSetSucceed & stopDHCPSucceed;
                 }
                 else
@@ -255,6 +256,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices
                         else
                         {
                             Log.LogError($"TopConDeviceNetworkManagerDev:EnableDhcp could not change settings in the topcon device.");
+                            succeedDhcpChange = false;
                         }
                     }
                 }
@@ -268,8 +270,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices
                 Log.LogError($"TopConDeviceNetworkManagerDev:EnableDhcp failed: {e.Message}");
             }
 
-            // True means the staging call succeeded; a failed ChangeSettings is only logged and
-            // does not change the result.
+            // True means the staging call and ChangeSettings succeeded.
             return succeedDhcpChange;
         }
         /// <inheritdoc />
@@ -296,6 +297,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices
                         else
                         {
                             Log.LogError($"TopConDeviceNetworkManagerDev:DisableDhcp could not change settings in the topcon device.");
+                            succeedDhcpChange = false;
                         }
                     }
                 }
@@ -309,8 +311,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices
                 Log.LogError($"TopConDeviceNetworkManagerDev:DisableDhcp failed: {e.Message}");
             }
 
-            // A commit failure from ChangeSettings is logged only; the result still reflects the
-            // DisableDhcp staging call.
+            // True means the DisableDhcp staging call and ChangeSettings succeeded.
             return succeedDhcpChange;
         }
     }
