@@ -54,8 +54,6 @@ namespace Ixmeto.Common.DeviceControl.ValueItems
             _index = index;
             _subIndex = subIndex;
 
-            // Reading NumberOfValueItemsCreated increments the shared counter, so this log line
-            // also advances the count once per item.
             Logger.LogInfo("IoValueItem[" + NumberOfValueItemsCreated + "]: " + $"{index:X04}" + ", " + $"{subIndex:X02}");
 
             // The key is computed once here; the updater lists are keyed on it, so index and
