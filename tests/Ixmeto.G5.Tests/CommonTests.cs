@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
+using Ch.Ixmeto.Common.DesignPatterns.Observer;
 using Ixmeto.Common.Logging;
 using Ixmeto.Common.ObjectDirectory;
 using Ixmeto.Common.Task;
@@ -93,10 +94,48 @@ namespace Ixmeto.G5.Tests
             repository.Shutdown();
         }
 
+        [Fact]
+        public void ObserverDetachingItselfLeavesTheOthersNotified()
+        {
+            var subject = new TestSubject();
+            var first = new DetachingObserver(subject);
+            var second = new DetachingObserver(subject);
+            subject.AttachObserver(first);
+            subject.AttachObserver(second);
+
+            subject.NotifyObservers(new NotificationEvent(subject, null, null));
+
+            Assert.Equal(1, first.Calls);
+            Assert.Equal(1, second.Calls);
+        }
+
         private enum TestByteEnum : byte
         {
             Zero,
             One
+        }
+
+        private sealed class TestSubject : ModelSubject
+        {
+        }
+
+        /// <summary>Detaches itself on its first notification.</summary>
+        private sealed class DetachingObserver : IObserver
+        {
+            private readonly ISubject _subject;
+
+            public DetachingObserver(ISubject subject)
+            {
+                _subject = subject;
+            }
+
+            public int Calls { get; private set; }
+
+            public void UpdateData(NotificationEvent notificationEvent)
+            {
+                Calls++;
+                _subject.DetachObserver(this);
+            }
         }
 
         private sealed class CountingTask : PeriodicTaskBase

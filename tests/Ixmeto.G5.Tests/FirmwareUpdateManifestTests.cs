@@ -53,5 +53,11 @@ namespace Ixmeto.G5.Tests
             File.Delete(noTarget);
             File.Delete(otherTarget);
         }
+
+        [Fact]
+        public void CompactVersionWithoutMainVersionIsRead()
+        {
+            Assert.Equal(new System.Version(0, 23, 28, 0), ManifestHelper.GetVersionFromVersionString("V23.28"));
+        }
     }
 }

@@ -47,6 +47,22 @@ public class ObjectDirectoryTests
     }
 
     [Fact]
+    public void TimeStamp_ReadsOnlyItsOwnElementFromADocument()
+    {
+        var xml = "<Header><TimeStamp SerializationVersion=\"0.0.0.1\"><UtcDate>2024-05-01T13:45:00</UtcDate>" +
+                  "<LocalDate>2024-05-01T15:45:00</LocalDate></TimeStamp><Name>CTR</Name></Header>";
+        using var reader = System.Xml.XmlReader.Create(new StringReader(xml));
+        Assert.True(reader.ReadToDescendant("TimeStamp"));
+        var timeStamp = new TimeStamp();
+
+        timeStamp.ReadXml(reader);
+
+        Assert.Equal(new DateTime(2024, 5, 1, 13, 45, 0), timeStamp.UtcDate);
+        Assert.Equal(new DateTime(2024, 5, 1, 15, 45, 0), timeStamp.LocalDate);
+        Assert.Equal("Name", reader.Name);
+    }
+
+    [Fact]
     public void ConnectedController_GivesEachCallerOneValueItemOfTheRequestedWidth()
     {
         using var device = new TopConDeviceServer();
