@@ -83,6 +83,19 @@ public class TalkProtocolTests
         Assert.Equal(CommResultT.ETalkGeneralError, comm.MonGetParam16Bit(item, out _));
     }
 
+    [Fact]
+    public void MemoryWord_WithFourByteAddresses_LandsAtTheWholeAddress()
+    {
+        using var device = new TalkDeviceOnLoopback();
+        using var comm = device.Connect();
+        Assert.Equal(CommResultT.ESuccess, comm.MonActLogin(0x30, ""));
+
+        // The device logs in with address size 4, so the value follows all four address bytes.
+        Assert.Equal(CommResultT.ESuccess, comm.MonSetMem16Bit(0x01002000, new Value16Bit { UnsignedInt = 0xBEEF }));
+        Assert.Equal(CommResultT.ESuccess, comm.MonGetMem16Bit(0x01002000, out var value));
+        Assert.Equal(0xBEEF, value.UnsignedInt);
+    }
+
     /// <summary>
     /// A device with a value store keyed by target, index and subindex; unknown items answer 229.
     /// </summary>
@@ -90,6 +103,7 @@ public class TalkProtocolTests
     {
         private readonly TcpListener _listener = new(IPAddress.Loopback, 0);
         private readonly Dictionary<(int, int, int, int), byte[]> _store = new();
+        private readonly Dictionary<uint, byte[]> _memory = new();
 
         public TalkDeviceOnLoopback()
         {
@@ -151,6 +165,19 @@ public class TalkProtocolTests
             {
                 var login = new byte[] { 0, 0x30, 4, 2, 1, 0xFF, 0, 0, 200, 0, 1, 0, 0, 0, 0, 0, 0, 0 };
                 return login.Concat(Encoding.ASCII.GetBytes("TestDevice".PadRight(16, '\0'))).ToArray();
+            }
+
+            if (talkId is 0x10 or 0x11)
+            {
+                // Memory words by the four-byte address of the login above; unknown addresses answer 241.
+                uint address = BitConverter.ToUInt32(d, 0);
+                if (talkId == 0x11)
+                {
+                    _memory[address] = d[4..];
+                    return new byte[] { 0 };
+                }
+
+                return _memory.TryGetValue(address, out var word) ? new byte[] { 0 }.Concat(word).ToArray() : new byte[] { 241 };
             }
 
             var key = (dev, board, d[0] | (d[1] << 8), d[2]);
