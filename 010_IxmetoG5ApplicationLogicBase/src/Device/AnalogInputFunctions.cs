@@ -112,8 +112,8 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
             IList<IDeviceItemSupportInformation<AnalogInputFunction>> functionList = new List<IDeviceItemSupportInformation<AnalogInputFunction>>();
 
             var info = GetFirstFunctionsWithSupportInformation(callerId);
-            // Null ends the loop: either end of list or a code that does not map, so unlike
-            // GetFunctions an unknown code stops the listing early.
+            // Null ends the loop at the end of the list; as in GetFunctions, a code that does not
+            // map is skipped.
             while (info != null)
             {
                 if (cancellationToken.IsCancellationRequested)
@@ -211,6 +211,10 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         private IDeviceItemSupportInformation<AnalogInputFunction> GetFirstFunctionsWithSupportInformation(byte callerId)
         {
             short function = GetFirstFunction(callerId);
+            while (function >= 0 && !EnumParser.TryParseEnum<AnalogInputFunction>(function, out _))
+            {
+                function = GetNextFunction(callerId);
+            }
 
             // Details must be read right after this first/next read because they refer to the
             // current cursor entry.
@@ -220,6 +224,10 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         private IDeviceItemSupportInformation<AnalogInputFunction> GetNextFunctionsWithSupportInformation(byte callerId)
         {
             short function = GetNextFunction(callerId);
+            while (function >= 0 && !EnumParser.TryParseEnum<AnalogInputFunction>(function, out _))
+            {
+                function = GetNextFunction(callerId);
+            }
 
             return GetDeviceSupportInformation(function, callerId);
         }

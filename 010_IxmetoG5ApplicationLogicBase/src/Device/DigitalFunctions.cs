@@ -83,8 +83,8 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
                     break;
                 }
 
-                // Values that are not defined in T are skipped but do not stop the walk, unlike in
-                // the support-information walk.
+                // Values that are not defined in T are skipped but do not stop the walk, as in the
+                // support-information walk.
                 if (EnumParser.TryParseEnum<T>(functionValue, out var function))
                 {
                     functions.Add(function);
@@ -107,8 +107,8 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         {
             var functionsWithSupportInformations = new List<IDeviceItemSupportInformation<T>>();
             var functionWithSupportInformation = GetFirstFunctionsWithSupportInformation(callerId);
-            // This walk stops at the first value that does not parse as T, because such a value
-            // and the end marker both give null; later functions are then never reported.
+            // This walk stops at the end marker; a value that does not parse as T is skipped, as
+            // in GetFunctions.
             while (functionWithSupportInformation != null)
             {
                 if (cancellationToken.IsCancellationRequested)
@@ -231,12 +231,20 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
         private IDeviceItemSupportInformation<T>? GetFirstFunctionsWithSupportInformation(byte callerId)
         {
             var functionValue = GetFirstFunction(callerId);
+            while (functionValue >= 0 && !EnumParser.TryParseEnum<T>(functionValue, out _))
+            {
+                functionValue = GetNextFunction(callerId);
+            }
             return GetDeviceSupportInformation(functionValue, callerId);
         }
 
         private IDeviceItemSupportInformation<T>? GetNextFunctionsWithSupportInformation(byte callerId)
         {
             var functionValue = GetNextFunction(callerId);
+            while (functionValue >= 0 && !EnumParser.TryParseEnum<T>(functionValue, out _))
+            {
+                functionValue = GetNextFunction(callerId);
+            }
             return GetDeviceSupportInformation(functionValue, callerId);
         }
 
