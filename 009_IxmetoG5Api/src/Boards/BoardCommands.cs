@@ -22,11 +22,12 @@ namespace Ixmeto.G5.Api.Boards
     }
 
     /// <summary>
-    /// Only the flag changes; the command interface is kept across reconnects.
+    /// Only the flag and the caller id change; the command interface is kept across reconnects.
     /// </summary>
     protected internal override void SetConnection(bool connected, byte callerId)
     {
       Initialized = connected;
+      CallerId = callerId;
     }
   }
 }

@@ -36,6 +36,7 @@ namespace Ixmeto.G5.Api.Boards
             _incidentHistory.SetConnection(system.IsConnected, callerId);
 
             _boardCommands = new BoardCommands(boardWorker.Commands, logger);
+            _boardCommands.SetConnection(system.IsConnected, callerId);
 
             // Left unconnected, so update calls return false until the owner calls SetConnection.
             _converterBoardFirmwareUpdate = new ConverterBoardFirmwareUpdate(system, boardWorker.Board, logger);
