@@ -129,10 +129,10 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 					{
 						Log.LogDebug($"\tFuncGenValueBrokerDev: .NetAPI Call: SetControlMode {newMode}.");
 						// With no block configuration available, the null-conditional call does
-						// nothing, yet success is still reported. The same holds for every ?.
-						// setter in this class.
+						// nothing and false is reported. The same holds for every ?. setter in
+						// this class.
 						FuncGenBlockConfig?.SetControlMode(newMode);
-						valueWritten = true;
+						valueWritten = FuncGenBlockConfig != null;
 					}
 				}
 				catch (Exception ex)
@@ -249,7 +249,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 					{
 						Log.LogDebug($"\tFuncGenValueBrokerDev: .NetAPI Call: SetBaseFunction {waveForm}.");
 						FuncGenBlockConfig?.SetBaseFunction(waveForm);
-						valueWritten = true;
+						valueWritten = FuncGenBlockConfig != null;
 					}
 					else
 					{
@@ -302,7 +302,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 				{
 					Log.LogDebug($"\tFuncGenValueBrokerDev: .NetAPI Call: SetPeakValue {amplitude}.");
 					FuncGenBlockConfig?.SetPeakValue(amplitude);
-					valueWritten = true;
+					valueWritten = FuncGenBlockConfig != null;
 				}
 				catch (Exception ex)
 				{
@@ -352,7 +352,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 						FuncGenBlockConfig?.EnablePeakSweep();
 					else
 						FuncGenBlockConfig?.DisablePeakSweep();
-					valueWritten = true;
+					valueWritten = FuncGenBlockConfig != null;
 				}
 				catch (Exception ex)
 				{
@@ -397,7 +397,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 					Log.LogDebug("\tFuncGenValueBrokerDev: .NetAPI Call: SetPeakSweepParameters.");
 					var param = ConvertSweepParametersToNet(parameters);
 					FuncGenBlockConfig?.SetPeakSweepParameters(param);
-					valueWritten = true;
+					valueWritten = FuncGenBlockConfig != null;
 				}
 				catch (Exception ex)
 				{
@@ -444,7 +444,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 				{
 					Log.LogDebug($"\tFuncGenValueBrokerDev: .NetAPI Call: SetFrequency {value}.");
 					FuncGenBlockConfig?.SetFrequency(value);
-					valueWritten = true;
+					valueWritten = FuncGenBlockConfig != null;
 				}
 				catch (Exception ex)
 				{
@@ -494,7 +494,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 						FuncGenBlockConfig?.EnableFrequencySweep();
 					else
 						FuncGenBlockConfig?.DisableFrequencySweep();
-					valueWritten = true;
+					valueWritten = FuncGenBlockConfig != null;
 				}
 				catch (Exception ex)
 				{
@@ -539,7 +539,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 					Log.LogDebug($"\tFuncGenValueBrokerDev: .NetAPI Call: SetFrequncySweepParameters.");
 					var param = ConvertSweepParametersToNet(parameters);
 					FuncGenBlockConfig?.SetFrequencySweepParameters(param);
-					valueWritten = true;
+					valueWritten = FuncGenBlockConfig != null;
 				}
 				catch (Exception ex)
 				{
@@ -587,7 +587,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 				{
 					Log.LogDebug($"\tFuncGenValueBrokerDev: .NetAPI Call: SetOffset {offset}.");
 					FuncGenBlockConfig?.SetOffset(offset);
-					valueWritten = true;
+					valueWritten = FuncGenBlockConfig != null;
 				}
 				catch (Exception ex)
 				{
@@ -635,7 +635,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 				{
 					Log.LogDebug($"\tFuncGenValueBrokerDev: .NetAPI Call: SetSymmetry {symmetry}.");
 					FuncGenBlockConfig?.SetSymmetry(symmetry);
-					valueWritten = true;
+					valueWritten = FuncGenBlockConfig != null;
 				}
 				catch (Exception ex)
 				{
@@ -683,7 +683,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 				{
 					Log.LogDebug($"\tFuncGenValueBrokerDev: .NetAPI Call: SetBaseFunctionRepetitions {repeatCount}.");
 					FuncGenBlockConfig?.SetBaseFunctionRepetitions(repeatCount);
-					valueWritten = true;
+					valueWritten = FuncGenBlockConfig != null;
 				}
 				catch (Exception ex)
 				{
@@ -731,7 +731,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 				{
 					Log.LogDebug($"\tFuncGenValueBrokerDev: .NetAPI Call: SetRampTime {time}.");
 					FuncGenBlockConfig?.SetRampTime(time);
-					valueWritten = true;
+					valueWritten = FuncGenBlockConfig != null;
 				}
 				catch (Exception ex)
 				{
@@ -779,7 +779,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 				{
 					Log.LogDebug($"\tFuncGenValueBrokerDev: .NetAPI Call: SetExponentialEnvelopeTimeConstant {timeConstant}.");
 					FuncGenBlockConfig?.SetExponentialEnvelopeTimeConstant(timeConstant);
-					valueWritten = true;
+					valueWritten = FuncGenBlockConfig != null;
 				}
 				catch (Exception ex)
 				{
@@ -829,7 +829,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 						FuncGenBlockConfig?.EnableExponentialEnvelope();
 					else
 						FuncGenBlockConfig?.DisableExponentialEnvelope();
-					valueWritten = true;
+					valueWritten = FuncGenBlockConfig != null;
 				}
 				catch (Exception ex)
 				{
@@ -877,7 +877,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 				{
 					Log.LogDebug($"\tFuncGenValueBrokerDev: .NetAPI Call: SetAapInputFilterCutOffFrequency {frequency}.");
 					FuncGenBlockConfig?.SetAapInputFilterCutOffFrequency(frequency);
-					valueWritten = true;
+					valueWritten = FuncGenBlockConfig != null;
 				}
 				catch (Exception ex)
 				{
@@ -924,7 +924,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 				{
 					Log.LogDebug($"\tFuncGenValueBrokerDev: .NetAPI Call: SetAapInputScale {scaleFactor}.");
 					FuncGenBlockConfig?.SetAapInputScale(scaleFactor);
-					valueWritten = true;
+					valueWritten = FuncGenBlockConfig != null;
 				}
 				catch (Exception ex)
 				{
@@ -979,7 +979,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 						Log.LogDebug("\tFuncGenValueBrokerDev: .NetAPI Call: DisableManualScaling.");
 						FuncGenBlockConfig?.DisableManualScaling();
 					}
-					valueWritten = true;
+					valueWritten = FuncGenBlockConfig != null;
 				}
 				catch (Exception ex)
 				{
@@ -1054,7 +1054,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 				{
 					Log.LogDebug("\tFuncGenValueBrokerDev: .NetAPI Call: RemoveAllFunctionPoints.");
 					FuncGenBlockConfig?.RemoveAllFunctionPoints();
-					valueDeleted = true;
+					valueDeleted = FuncGenBlockConfig != null;
 				}
 				catch (G5ApiException ex)
 				{
@@ -1079,7 +1079,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 					// The interpolated list prints its type name, not its points.
 					Log.LogDebug($"\tFuncGenValueBrokerDev: .NetAPI Call: SetFunctionPoints {tupleList}.");
 					FuncGenBlockConfig?.SetFunctionPoints(tupleList);
-					valueWritten = true;
+					valueWritten = FuncGenBlockConfig != null;
 				}
 				catch (G5ApiException ex)
 				{
@@ -1127,7 +1127,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 				{
 					Log.LogDebug($"\tFuncGenValueBrokerDev: .NetAPI Call: SetBlockRepetitions {repetitions}.");
 					FuncGenSequenceConfig?.SetBlockRepetitions(repetitions);
-					valueWritten = true;
+					valueWritten = FuncGenSequenceConfig != null;
 				}
 				catch (Exception ex)
 				{
@@ -1174,7 +1174,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 				{
 					Log.LogDebug($"\tFuncGenValueBrokerDev: .NetAPI Call: SetDelayBetweenBlockRepetitions {delay}.");
 					FuncGenSequenceConfig?.SetDelayBetweenBlockRepetitions(delay);
-					valueWritten = true;
+					valueWritten = FuncGenSequenceConfig != null;
 				}
 				catch (Exception ex)
 				{
@@ -1222,7 +1222,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 					var modeDev = ConvertTriggerMode(mode);
 					Log.LogDebug($"\tFuncGenValueBrokerDev: .NetAPI Call: SetTriggerMode {modeDev}.");
 					FuncGenSequenceConfig?.SetTriggerMode(modeDev);
-					valueWritten = true;
+					valueWritten = FuncGenSequenceConfig != null;
 				}
 				catch (Exception ex)
 				{
@@ -1270,7 +1270,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 					var behaviourDev = ConvertBehaviourMode(behaviour);
 					Log.LogDebug($"\tFuncGenValueBrokerDev: .NetAPI Call: SetSequenceFinishBehaviour {behaviourDev}.");
 					FuncGenSequenceConfig?.SetSequenceFinishBehaviour(behaviourDev);
-					valueWritten = true;
+					valueWritten = FuncGenSequenceConfig != null;
 				}
 				catch (Exception ex)
 				{
@@ -1325,7 +1325,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 				{
 					Log.LogDebug($"\tFuncGenValueBrokerDev: .NetAPI Call: DeleteSequence {number}.");
 					DeviceFuncGenSequenceMgr?.DeleteSequence(number);
-					valueDeleted = true;
+					valueDeleted = DeviceFuncGenSequenceMgr != null;
 				}
 				catch (G5ApiException ex)
 				{
@@ -1346,7 +1346,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 				{
 					Log.LogDebug($"\tFuncGenValueBrokerDev: .NetAPI Call: StoreSequence {newSequence.Number},{newSequence.Name}.");
 					DeviceFuncGenSequenceMgr?.StoreSequence(newSequence.Number, newSequence.Name);
-					sequenceStored = true;
+					sequenceStored = DeviceFuncGenSequenceMgr != null;
 				}
 				catch (G5ApiException ex)
 				{
@@ -1393,7 +1393,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 				{
 					Log.LogDebug($"\tFuncGenValueBrokerDev: .NetAPI Call: SetAutoLoadSequenceNumber {number}.");
 					DeviceFuncGenSequenceMgr?.SetAutoLoadSequenceNumber(number);
-					valueWritten = true;
+					valueWritten = DeviceFuncGenSequenceMgr != null;
 				}
 				catch (Exception ex)
 				{
@@ -1414,7 +1414,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 				{
 					Log.LogDebug($"\tFuncGenValueBrokerDev: .NetAPI Call: LoadSequence {number}.");
 					DeviceFuncGenSequenceMgr?.LoadSequence(number);
-					sequenceLoaded = true;
+					sequenceLoaded = DeviceFuncGenSequenceMgr != null;
 				}
 				catch (Exception ex)
 				{
@@ -1490,7 +1490,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 						FuncGenBlockConfig?.EnableAapInputFilter();
 					else
 						FuncGenBlockConfig?.DisableAapInputFilter();
-					valueWritten = true;
+					valueWritten = FuncGenBlockConfig != null;
 				}
 				catch (G5ApiException ex)
 				{
@@ -1512,7 +1512,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 					var physQuantityDev = ConvertAapInputType(physicalQuantityInputType);
 					Log.LogDebug($"\tFuncGenValueBrokerDev: .NetAPI Call: SetAapPhysicalQuantityInput {physQuantityDev}.");
 					FuncGenBlockConfig?.SetAapPhysicalQuantityInput(physQuantityDev);
-					valueWritten = true;
+					valueWritten = FuncGenBlockConfig != null;
 				}
 				catch (G5ApiException ex)
 				{

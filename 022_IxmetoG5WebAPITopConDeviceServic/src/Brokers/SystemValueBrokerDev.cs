@@ -1336,7 +1336,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                                 var deviceId = device.DeviceId;
                                 // fdb_numCPUTemperature 
                                 DataExchange?.WriteSingleValue(deviceId, boardId, 8230, 12, cpuTemp);
-                                success = true;
+                                success = DataExchange != null;
                             }
                             else
                             {
