@@ -119,6 +119,17 @@ namespace Ixmeto.G5.Tests
             Assert.Equal((true, ConfigRefValueSettingsModel.QuadrantMode.Bidirectional), refSettings.GetQuadrantMode());
         }
 
+        [Fact]
+        public void Connection_manager_without_a_socket_timeout_reports_the_connection()
+        {
+            var settings = new HmiWebApiSettings(new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
+            {
+                ["Unittest"] = "true",
+                ["SocketTimeoutMs"] = "-1",
+            }).Build());
+            Assert.True(new ConnectionManagerDev(settings, device, device).IsConnectedToTopConDevice());
+        }
+
         [Theory]
         [InlineData(0x00190C05u, Incident.IncidentType.Error)]   // code 5, group 3, type 1
         [InlineData(0x001A0C06u, Incident.IncidentType.Warning)] // code 6, group 3, type 2

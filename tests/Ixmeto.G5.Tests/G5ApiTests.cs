@@ -44,4 +44,26 @@ public class G5ApiTests
             system.Disconnect();
         }
     }
+
+    [Fact]
+    public void Reconnect_GivesAParameterSetConfigurationOfTheNewConnection()
+    {
+        using var device = new TopConDeviceServer();
+        device.Start(0);
+        var system = G5FactorySystem.CreateSystem();
+        try
+        {
+            Assert.True(system.Connect("127.0.0.1", (ushort)device.Port));
+            var first = system.GetParameterSetConfiguration();
+            Assert.NotNull(first);
+            system.Disconnect();
+            Assert.True(system.Connect("127.0.0.1", (ushort)device.Port));
+
+            Assert.NotSame(first, system.GetParameterSetConfiguration());
+        }
+        finally
+        {
+            system.Disconnect();
+        }
+    }
 }

@@ -87,6 +87,36 @@ public class ObjectDirectoryTests
     }
 
     [Fact]
+    public void ConnectedController_ReadsAnEightBitParameterThroughItsSixteenBitItem()
+    {
+        using var device = new TopConDeviceServer();
+        var (io, _) = NewTopCon5Io();
+        Assert.True(io.Connect(Channel(device)));
+        device.Store.Write(0x2016, 7, BitConverter.GetBytes((ushort)0x00FE));
+
+        Assert.Equal((byte)0xFE, io.ReadParameter(new DeviceParameter<byte>(200, 0x2016, 7), TopCon5Io.LocalDeviceId, TopCon5Io.LocalBoardId, 1));
+        Assert.Equal((sbyte)-2, io.ReadParameter(new DeviceParameter<sbyte>(200, 0x2016, 7), TopCon5Io.LocalDeviceId, TopCon5Io.LocalBoardId, 1));
+        io.Disconnect();
+    }
+
+    [Fact]
+    public void ConnectionMonitor_StartedAgainRightAfterStop_KeepsSendingHeartbeats()
+    {
+        var heartbeats = 0;
+        var monitor = new ConnectionMonitor(Fake<IDeviceConnectionMonitoring>.Create((m, a) => Interlocked.Increment(ref heartbeats) > 0), TimeSpan.FromMilliseconds(50));
+        monitor.Start();
+        Thread.Sleep(100);
+        monitor.Stop();
+        monitor.Start();
+        Thread.Sleep(150);
+        var afterRestart = Volatile.Read(ref heartbeats);
+        Thread.Sleep(300);
+
+        Assert.True(Volatile.Read(ref heartbeats) > afterRestart);
+        monitor.Stop();
+    }
+
+    [Fact]
     public void Connect_RefusesADeviceTypeOtherThanControllerOrConverter()
     {
         using var device = new TopConDeviceServer { DeviceType = 202 };
