@@ -431,7 +431,7 @@ namespace Ixmeto.G5.WebAPI.Controllers
                     return StatusCode(502, AssignFailedMsg);
                 }
                 Log.LogDebug("\t " + ControllerName + " AssignObjectValueAndReturn - return G5 device is remote controlled.");
-                return Forbid(RemoteControlledMsg);
+                return StatusCode(403, RemoteControlledMsg);
             }
             Log.LogDebug("\t " + ControllerName + " AssignObjectValueAndReturn - return No connection to the G5 device.");
             return StatusCode(504, NoTopConConnectionMsg);
@@ -456,7 +456,7 @@ namespace Ixmeto.G5.WebAPI.Controllers
                     return StatusCode(502, AssignFailedMsg);
                 }
                 Log.LogDebug("\t " + ControllerName + " AssignObjectValueAndReturn - return G5 device is remote controlled.");
-                return Forbid(RemoteControlledMsg);
+                return StatusCode(403, RemoteControlledMsg);
             }
             Log.LogDebug("\t " + ControllerName + " AssignObjectValueAndReturn - return No connection to the G5 device.");
             return StatusCode(504, NoTopConConnectionMsg);
@@ -491,7 +491,7 @@ namespace Ixmeto.G5.WebAPI.Controllers
                 }
                 Log.LogDebug("\t " + ControllerName + " AssignTwoValueAndReturn - AssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturn" + "return G5 device is remote controlled.");
 
-                return Forbid(RemoteControlledMsg);
+                return StatusCode(403, RemoteControlledMsg);
             }
             Log.LogDebug("\t " + ControllerName + " AssignTwoValueAndReturn - return No connection to the G5 device.");
             return StatusCode(504, NoTopConConnectionMsg);
@@ -524,7 +524,7 @@ namespace Ixmeto.G5.WebAPI.Controllers
                     return BadRequest(DeleteFailedMsg);
                 }
                 Log.LogDebug("\t " + ControllerName + " DeleteValueAndReturn - return G5 device is remote controlled.");
-                return Forbid(RemoteControlledMsg);
+                return StatusCode(403, RemoteControlledMsg);
             }
             Log.LogDebug("\t " + ControllerName + " DeleteValueAndReturn - return No connection to the G5 device.");
             return StatusCode(504, NoTopConConnectionMsg);
@@ -557,7 +557,7 @@ namespace Ixmeto.G5.WebAPI.Controllers
                     return StatusCode(502, AssignFailedMsg);
                 }
                 Log.LogDebug("\t " + ControllerName + " ExecuteCommand - return G5 device is remote controlled.");
-                return Forbid(RemoteControlledMsg);
+                return StatusCode(403, RemoteControlledMsg);
             }
             Log.LogDebug("\t " + ControllerName + " ExecuteCommand - return No connection to the G5 device.");
             return StatusCode(504, NoTopConConnectionMsg);
@@ -586,7 +586,7 @@ namespace Ixmeto.G5.WebAPI.Controllers
                     return Ok();
                 }
                 Log.LogDebug("\t " + ControllerName + " InvokeActionAndReturn - return G5 device is remote controlled.");
-                return Forbid(RemoteControlledMsg);
+                return StatusCode(403, RemoteControlledMsg);
             }
             Log.LogDebug("\t " + ControllerName + " InvokeActionAndReturn - return No connection to the G5 device.");
             return StatusCode(504, NoTopConConnectionMsg);
