@@ -7,8 +7,10 @@ using Ixmeto.G5.WebAPI.Core.Helper;
 using Ixmeto.G5.WebAPI.Core.Interfaces;
 using Ixmeto.G5.WebAPI.Core.Interfaces.Propagator;
 using Ixmeto.G5.WebAPI.Core.Models;
+using Ixmeto.G5.WebAPI.Core.Models.FuncGen;
 using Ixmeto.G5.WebAPI.SimServices;
 using Ixmeto.G5.WebAPI.SimServices.Brokers;
+using Ixmeto.G5.WebAPI.SimServices.FuncGen;
 using Microsoft.Extensions.Configuration;
 using Xunit;
 
@@ -92,6 +94,15 @@ namespace Ixmeto.G5.Tests
             var pushed = propagator.Messages.Count;
             Thread.Sleep(150);
             Assert.Equal(pushed, propagator.Messages.Count);
+        }
+
+        [Fact]
+        public void SineEnvelopeHoldsTheWholeCurve()
+        {
+            var model = new FuncGenModel { BaseFunction = FuncGenModel.BaseFunctionType.Sine, PeakValue = 10, Offset = 5, CycleTime = 0.001f, Frequency = 100 };
+            var generator = GeneratorFactory.Instance.GetGenerator(model);
+
+            Assert.All(generator.Generate().Zip(generator.GenerateEnvelopeValues()), p => Assert.InRange(p.First, p.Second.Lower, p.Second.Upper));
         }
 
         [Fact]

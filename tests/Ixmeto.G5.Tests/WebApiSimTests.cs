@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Http;
 using System.Net.WebSockets;
 using System.Text;
+using Ixmeto.G5.WebAPI.Core.Helper;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.Configuration;
@@ -84,6 +85,14 @@ namespace Ixmeto.G5.Tests
             Assert.Equal("9988GV005", (string)await factory.GetResultAsync("/api/DeviceInfo/TopConDevice/SerialNumber"));
             Assert.NotEmpty((JArray)await factory.GetResultAsync("/api/DeviceInfo/Infos"));
             Assert.NotNull((string)await factory.GetResultAsync("/api/System/G5DeviceName"));
+        }
+
+        [Fact]
+        public async Task Utc_time_keeps_every_microsecond()
+        {
+            ulong before = LinuxWindowsTicksConverter.ConvertToLinuxUtcTicks(DateTime.Now);
+            ulong utcTime = (ulong)await factory.GetResultAsync("/api/Settings/DateTime/UtcTime");
+            Assert.InRange(utcTime, before, LinuxWindowsTicksConverter.ConvertToLinuxUtcTicks(DateTime.Now));
         }
 
         [Fact]
@@ -180,6 +189,15 @@ namespace Ixmeto.G5.Tests
             Assert.InRange(progress, 50, 100);
             Assert.Equal(HttpStatusCode.OK, (await upload).StatusCode);
             Assert.Equal(100, (int)await factory.GetResultAsync("/api/System/HmiFwUpdate/Progress"));
+        }
+
+        [Fact]
+        public async Task Firmware_upload_of_an_empty_file_is_refused_and_no_update_stays_ongoing()
+        {
+            HttpClient client = factory.CreateClient();
+            var content = new MultipartFormDataContent { { new ByteArrayContent(new byte[0]), "file", "fw.bin" } };
+            Assert.Equal(HttpStatusCode.BadRequest, (await client.PostAsync("/api/Maintenance/UpdateFirmware", content)).StatusCode);
+            Assert.Equal(HttpStatusCode.BadRequest, (await client.GetAsync("/api/Maintenance/FirmwareUpdateProgress")).StatusCode);
         }
 
         [Fact]
