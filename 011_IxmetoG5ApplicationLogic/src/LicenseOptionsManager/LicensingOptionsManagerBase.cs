@@ -153,6 +153,7 @@ namespace Ixmeto.G5.ApplicationLogic.LicenseOptionsManager
                 this._licensingOptionsObservers.ContainsKey(identifier))
             {
                 this._licensingOptionsObservers.Remove(userLevelObserver.LicensingOptionsObserverIdentifier);
+                userLevelObserver.LicensingOptionsObserverIdentifier = null;
             }
         }
 

@@ -54,7 +54,7 @@ namespace Ixmeto.G5.ApplicationLogic.BatControl.Serialization
             catch (IOException ex) when (IsFileLocked(ex))
             {
                 // If File is used by another process IOEx with HRESULT= 0x80070020 is returned 
-                OperationFailedInfo += string.Format($"{StringResources.FileInUseText} {pathAndFilename} fileMode: {fileMode}");
+                OperationFailedInfo += $"{StringResources.FileInUseText} {pathAndFilename} fileMode: {fileMode}";
                 // A locked file is logged as a warning, not an error, and Load returns false.
                 _logger.LogWarning(OperationFailedInfo);
             }
@@ -92,7 +92,7 @@ namespace Ixmeto.G5.ApplicationLogic.BatControl.Serialization
             catch (IOException ex) when (IsFileLocked(ex))
             {
                 // If File is used by another process IOEx with HRESULT= 0x80070020 is returned 
-                OperationFailedInfo += string.Format($"{StringResources.FileInUseText} {pathAndFilename} fileMode: {fileMode}");
+                OperationFailedInfo += $"{StringResources.FileInUseText} {pathAndFilename} fileMode: {fileMode}";
                 _logger.LogWarning(OperationFailedInfo);
             }
             catch (System.Exception ex)
