@@ -19,7 +19,7 @@ namespace TopConDevice
         public const byte ResultParameterNotExist = 229;
         public const byte ResultNoLicense = 218;
 
-        // Licensing 0x2211: no option licence is valid, ever (PLAN decision 9). LicensingValid (/9)
+        // Licensing 0x2211: no option licence is valid, ever. LicensingValid (/9)
         // reads 0 and takes no write; Activate (/3) and Transfer (/5) are refused.
         private const ushort LicensingIndex = 0x2211;
         private const byte LicensingValidSubIndex = 9;
