@@ -37,14 +37,7 @@ namespace Ch.Ixmeto.Common.Extensions {
             sign = Math.Sign(value);
             value = Math.Abs(value);
             if(value > 0) {
-                // Values at or below 1 use Floor as well; the checks below then keep the mantissa
-                // within [0.001, 1000).
-                if(value > 1) {
-                    exponent = ((int)Math.Floor(Math.Log10(value) / 3)) * 3;
-                }
-                else {
-                    exponent = ((int)Math.Floor(Math.Log10(value) / 3)) * 3;
-                }
+                exponent = ((int)Math.Floor(Math.Log10(value) / 3)) * 3;
             }
             else {
                 exponent = 0;
