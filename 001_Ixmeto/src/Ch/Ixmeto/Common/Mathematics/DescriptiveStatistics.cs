@@ -115,7 +115,7 @@ namespace Ch.Ixmeto.Common.Mathematics {
 
             StatisticsResult.Range = StatisticsResult.Max - StatisticsResult.Min;
 
-            double sumOfSquaredErrorDeviations = 0;
+            double sumOfAbsoluteErrorDeviations = 0;
             double sumOfSquaredErrorDeviationSquares = 0;
             double sumOfSquaredErrorDeviationCubes = 0;
             double sumOfSquaredErrorDeviationsQuarts = 0;
@@ -126,15 +126,13 @@ namespace Ch.Ixmeto.Common.Mathematics {
                 double errorCube = errorSquare * error;
                 double errorQuart = errorCube * error;
 
-                // Despite the name, this accumulates absolute deviations, which are stored as
-                // SumOfError.
-                sumOfSquaredErrorDeviations += Math.Abs(error);
+                sumOfAbsoluteErrorDeviations += Math.Abs(error);
                 sumOfSquaredErrorDeviationSquares += errorSquare;
                 sumOfSquaredErrorDeviationCubes += errorCube;
                 sumOfSquaredErrorDeviationsQuarts += errorQuart;
             }
 
-            StatisticsResult.SumOfError = sumOfSquaredErrorDeviations;
+            StatisticsResult.SumOfError = sumOfAbsoluteErrorDeviations;
             StatisticsResult.SumOfErrorSquare = sumOfSquaredErrorDeviationSquares;
 
             double sumOfSquaredDataDeviations = sumOfSquaredErrorDeviationSquares;
