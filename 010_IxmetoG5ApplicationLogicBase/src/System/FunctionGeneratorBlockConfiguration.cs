@@ -286,9 +286,9 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
          return value;
       }
 
-      public bool SetExponentialEnvelopeTime(float frequency, byte callerId)
+      public bool SetExponentialEnvelopeTime(float time, byte callerId)
       {
-         WriteValue(_exponentialEnvelopeTimeObjectItem, frequency, callerId);
+         WriteValue(_exponentialEnvelopeTimeObjectItem, time, callerId);
          return true;
       }
 

@@ -62,10 +62,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
 
         float GetExponentialEnvelopeTime(byte callerId = 0);
 
-        /// <summary>
-        /// The parameter is named frequency but the value is the envelope time.
-        /// </summary>
-        bool SetExponentialEnvelopeTime(float frequency, byte callerId = 0);
+        bool SetExponentialEnvelopeTime(float time, byte callerId = 0);
 
         bool EnableAmplitudeRectification(byte callerId = 0);
 

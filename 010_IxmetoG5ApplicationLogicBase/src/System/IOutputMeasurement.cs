@@ -34,15 +34,9 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System {
         bool DisableShuntTemperatureCompensation(byte callerId = 0);
         bool IsShuntTemperatureCompensationEnabled(byte callerId = 0);
         float GetShuntTemperatureCoefficient(byte callerId = 0);
-        /// <summary>
-        /// The parameter is named limit, but it sets the coefficient.
-        /// </summary>
-        bool SetShuntTemperatureCoefficient(float limit, byte callerId = 0);
+        bool SetShuntTemperatureCoefficient(float coefficient, byte callerId = 0);
         float GetShuntNominalTemperature(byte callerId = 0);
-        /// <summary>
-        /// The parameter is named limit here too, but it sets the nominal temperature.
-        /// </summary>
-        bool SetShuntNominalTemperature(float limit, byte callerId = 0);
+        bool SetShuntNominalTemperature(float nominalTemperature, byte callerId = 0);
         /// <summary>
         /// The gain correction factor and thermal resistance have getters only, with no setters in
         /// this contract.

@@ -146,12 +146,10 @@ public sealed class OutputMeasurement : DataMonitoring, IOutputMeasurement, IOut
   /// </summary>
   public bool IsMeasurementActive(byte callerId)
   {
-    // Despite its name, the variable holds the "measurement disconnected" flag, so zero means the
-    // measurement is active.
-    ushort isConnected = 0;
-    ReadValue(_measurementDisconnectedObjectItem, ref isConnected, callerId);
+    ushort isDisconnected = 0;
+    ReadValue(_measurementDisconnectedObjectItem, ref isDisconnected, callerId);
     // A failed read that leaves the zero start value also reports the measurement as active.
-    return isConnected == 0;
+    return isDisconnected == 0;
   }
 
   /// <summary>
@@ -263,10 +261,9 @@ public sealed class OutputMeasurement : DataMonitoring, IOutputMeasurement, IOut
   /// <summary>
   ///   Set the temperature coefficient of the shunt in [ppM/°C]
   /// </summary>
-  public bool SetShuntTemperatureCoefficient(float limit, byte callerId)
+  public bool SetShuntTemperatureCoefficient(float coefficient, byte callerId)
   {
-    // The parameter is named limit but holds the coefficient in ppm/°C. It is written unchanged.
-    WriteValue(_shuntTemperatureCoefficient, limit, callerId);
+    WriteValue(_shuntTemperatureCoefficient, coefficient, callerId);
 
     return true;
   }
@@ -284,9 +281,9 @@ public sealed class OutputMeasurement : DataMonitoring, IOutputMeasurement, IOut
   /// <summary>
   ///   Set the nominal temperature of the shunt in °C
   /// </summary>
-  public bool SetShuntNominalTemperature(float limit, byte callerId)
+  public bool SetShuntNominalTemperature(float nominalTemperature, byte callerId)
   {
-    WriteValue(_shuntNominalTemperature, limit, callerId);
+    WriteValue(_shuntNominalTemperature, nominalTemperature, callerId);
 
     return true;
   }

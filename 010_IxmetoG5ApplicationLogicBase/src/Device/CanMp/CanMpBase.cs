@@ -786,11 +786,10 @@ public abstract class CanMpBase : DataExchange
     /// <returns>CanMp interface's watchdog remaining time.</returns>
     public virtual ushort GetWatchdogRemainingTime(byte callerId)
     {
-        ushort timeout = 0;
-        // The local is named timeout but holds the remaining watchdog time.
-        ReadValue(_watchdogRemainingTimeObjectItem, ref timeout, callerId);
+        ushort remainingTime = 0;
+        ReadValue(_watchdogRemainingTimeObjectItem, ref remainingTime, callerId);
 
-        return timeout;
+        return remainingTime;
     }
 
     #endregion
