@@ -326,10 +326,9 @@ namespace Ixmeto.G5.Api.Devices
       // only if the ControllerBoard is available
       if (iCBoard is not null)
       {
-        var controllerBoardList = new ControllerBoard(new BoardWorker(iCBoard, CallerId), Logger, CallerId);
-        // The name holds a single board, not a list; the raw board is wrapped again in the factory
-        // type.
-        _factoryControllerBoard = new FactoryControllerBoard(controllerBoardList, System, _topConIo);
+        var controllerBoard = new ControllerBoard(new BoardWorker(iCBoard, CallerId), Logger, CallerId);
+        // The raw board is wrapped again in the factory type.
+        _factoryControllerBoard = new FactoryControllerBoard(controllerBoard, System, _topConIo);
         _factoryControllerBoard.SetConnection(true, CallerId);
         // Added before the converter boards, so the controller history always comes first in the
         // list.

@@ -203,9 +203,9 @@ namespace Ixmeto.G5.Api.System.Internals
             return BlockSettings.ExponentialEnvelopeTimeConstant;
         }
 
-        internal void SetExponentialEnvelopeTimeConstant(float frequency)
+        internal void SetExponentialEnvelopeTimeConstant(float timeConstant)
         {
-            BlockSettings.ExponentialEnvelopeTimeConstant = frequency;
+            BlockSettings.ExponentialEnvelopeTimeConstant = timeConstant;
         }
 
         internal float GetRampTime()
