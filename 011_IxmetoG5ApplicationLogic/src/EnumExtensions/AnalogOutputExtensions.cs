@@ -11,12 +11,11 @@ namespace Ixmeto.G5.ApplicationLogic.EnumExtensions
         /// <summary>
         /// Methods converts the AnaLogOutput to a resource string from the Resources
         /// </summary>
-        /// <param name="analogInput"><see cref="AnalogOutput"/></param>
-        public static string ToResourceString(this AnalogOutput analogInput)
+        /// <param name="analogOutput"><see cref="AnalogOutput"/></param>
+        public static string ToResourceString(this AnalogOutput analogOutput)
         {
-            // The parameter is named analogInput but holds an AnalogOutput. An unlisted value
-            // throws, matching AnalogInputExtensions.
-            switch (analogInput)
+            // An unlisted value throws, matching AnalogInputExtensions.
+            switch (analogOutput)
             {
                 case AnalogOutput.AnalogOutput1:
                 {
