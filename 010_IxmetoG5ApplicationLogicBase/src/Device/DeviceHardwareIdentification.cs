@@ -91,13 +91,13 @@ public sealed class DeviceHardwareIdentification : DataMonitoring, IDeviceHardwa
             _lowVoltageHardwareObjectItem = deviceObjectManager.GetDeviceObjectItem(DeviceType, eFunctionsGroup, EFunctionObject.LowVoltageStatus);
             _deviceNameObjectItem = deviceObjectManager.GetDeviceObjectItem(DeviceType, eFunctionsGroup, EFunctionObject.DeviceName);
         }
-        catch (ArgumentException obj)
+        catch (ArgumentException argumentException)
         {
-            exception = obj;
+            exception = argumentException;
         }
-        catch (ValueItemException obj2)
+        catch (ValueItemException valueItemException)
         {
-            exception = obj2;
+            exception = valueItemException;
         }
 
         if (exception != null)

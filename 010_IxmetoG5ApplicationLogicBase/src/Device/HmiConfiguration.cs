@@ -461,9 +461,9 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Device
 
         private bool ApplyChanges(byte callerId)
         {
-            const ushort k1 = 1;   //ApplyChanges
+            const ushort applyChanges = 1;
 
-            WriteValue(_applyChangesObjectItem, k1, callerId);
+            WriteValue(_applyChangesObjectItem, applyChanges, callerId);
             return true;
         }
 

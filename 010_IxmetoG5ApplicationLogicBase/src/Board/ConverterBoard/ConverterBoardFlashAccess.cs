@@ -175,17 +175,17 @@ public sealed class ConverterBoardFlashAccess : FlashAccess, IConverterBoardFlas
         {
             // Dictionary.Add throws ArgumentException on a duplicate key, which the catch below
             // treats like a failed lookup and resets everything.
-            IDeviceObjectItem tmp = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.CPU1UpdateSection);
-            _cpuUpdateSectionObjectItems.Add(Cpu.Cpu1, tmp);
+            IDeviceObjectItem updateSectionObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.CPU1UpdateSection);
+            _cpuUpdateSectionObjectItems.Add(Cpu.Cpu1, updateSectionObjectItem);
 
-            tmp = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.CPU2UpdateSection);
-            _cpuUpdateSectionObjectItems.Add(Cpu.Cpu2, tmp);
+            updateSectionObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.CPU2UpdateSection);
+            _cpuUpdateSectionObjectItems.Add(Cpu.Cpu2, updateSectionObjectItem);
 
-            IDeviceObjectItem tmp2 = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.CPU1FirmwareSize);
-            _firmwareSizeObjectItems.Add(Cpu.Cpu1, tmp2);
+            IDeviceObjectItem firmwareSizeObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.CPU1FirmwareSize);
+            _firmwareSizeObjectItems.Add(Cpu.Cpu1, firmwareSizeObjectItem);
 
-            tmp2 = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.CPU2FirmwareSize);
-            _firmwareSizeObjectItems.Add(Cpu.Cpu2, tmp2);
+            firmwareSizeObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.CPU2FirmwareSize);
+            _firmwareSizeObjectItems.Add(Cpu.Cpu2, firmwareSizeObjectItem);
 
             _bootLoaderOverwriteObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.BootLoaderOverwrite);
             _firmwareOverwriteObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.FirmwareOverwrite);
