@@ -129,19 +129,19 @@ namespace Ixmeto.G5.ApplicationLogic.AcGridSettings.Frequency
         /// </summary>
         private string GetDeviationFromNominalFrequencyValue(float minimuAcInputFrequency, float nominalAcInputFrequency, float maximumAcInputFrequency)
         {
-            float value = nominalAcInputFrequency - minimuAcInputFrequency;
-            float value2 = maximumAcInputFrequency - nominalAcInputFrequency;
+            float lowerDeviation = nominalAcInputFrequency - minimuAcInputFrequency;
+            float upperDeviation = maximumAcInputFrequency - nominalAcInputFrequency;
 
             IncorrectConfiguration = false;
 
             // An epsilon of float.Epsilon makes this an almost exact comparison, so rounding noise
             // in the subtraction can produce the asymmetric form.
-            if (value.AlmostEquals(value2, float.Epsilon))
+            if (lowerDeviation.AlmostEquals(upperDeviation, float.Epsilon))
             {
-                return $"{StringResources.AcGridSettingsPlusMinusDeviation}{value}{StringResources.UnitHertz}";
+                return $"{StringResources.AcGridSettingsPlusMinusDeviation}{lowerDeviation}{StringResources.UnitHertz}";
             }
 
-            return $"+{value2}{StringResources.UnitHertz}/-{value}{StringResources.UnitHertz}";
+            return $"+{upperDeviation}{StringResources.UnitHertz}/-{lowerDeviation}{StringResources.UnitHertz}";
 
         }
 
