@@ -9,7 +9,7 @@ namespace Ixmeto.Common.DeviceControl.Models.ParametersFile
     /// </summary>
     public class ParameterViewContent
     {
-        private string _defautValue;
+        private string _defaultValue;
         
         public ParameterViewContent()
         {
@@ -42,11 +42,11 @@ namespace Ixmeto.Common.DeviceControl.Models.ParametersFile
             get
             {
                 // Returned as stored. Unlike the grid item, nothing here trims or checks the text.
-                return _defautValue;
+                return _defaultValue;
             }
             set
             {
-                _defautValue = value;
+                _defaultValue = value;
             }
         }
     }
