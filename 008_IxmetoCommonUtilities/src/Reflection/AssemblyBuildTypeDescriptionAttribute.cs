@@ -8,10 +8,10 @@ namespace Ixmeto.Common.Utilities.Reflection;
 [AttributeUsage(AttributeTargets.Assembly)]
 public class AssemblyBuildTypeDescriptionAttribute : Attribute
 {
-    public AssemblyBuildTypeDescriptionAttribute(string decription)
+    public AssemblyBuildTypeDescriptionAttribute(string description)
     {
         // Stored unchanged, including null or empty text.
-        Description = decription;
+        Description = description;
     }
 
     public string Description { get; }
