@@ -126,9 +126,7 @@ namespace Ixmeto.G5.Api.System
             {
                 using (new ReadGuard(ApiLockObject, ApiTimeOutTimeInMilliSeconds))
                 {
-                    // The configuration member is spelled IsManulaScalingEnabled; the public name
-                    // differs only in spelling.
-                    return Configuration.IsManulaScalingEnabled();
+                    return Configuration.IsManualScalingEnabled();
                 }
             });
         }

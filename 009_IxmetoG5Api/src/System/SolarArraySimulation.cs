@@ -24,7 +24,7 @@ namespace Ixmeto.G5.Api.System
         /// Alpha and Beta come from the device as absolute fractions and are multiplied by this
         /// before being handed out, so a stored 0.0045 is reported as 0.45.
         /// </summary>
-        private const float AbslouteToPercentageConversionFactor = 100f;
+        private const float AbsoluteToPercentageConversionFactor = 100f;
 
         #endregion Const Field
 
@@ -312,7 +312,7 @@ namespace Ixmeto.G5.Api.System
                 // The device returns Alpha and Beta as absolute values; only these two are scaled
                 // to percent, and all other parameters are passed on unchanged.
                 ISolarArrayTechnologyParameter param = FunctionGeneratorBlockConfiguration.GetSasCellTechnologyParameter();
-                return new SolarArraySimulationCellTechnologyParameters(param.Ffv, param.Ffi, param.Cg, param.Cv, param.Cr, param.Alpha * AbslouteToPercentageConversionFactor, param.Beta * AbslouteToPercentageConversionFactor, param.NuL2H);
+                return new SolarArraySimulationCellTechnologyParameters(param.Ffv, param.Ffi, param.Cg, param.Cv, param.Cr, param.Alpha * AbsoluteToPercentageConversionFactor, param.Beta * AbsoluteToPercentageConversionFactor, param.NuL2H);
             });
         }
 

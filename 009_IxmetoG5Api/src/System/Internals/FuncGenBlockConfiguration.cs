@@ -121,7 +121,7 @@ namespace Ixmeto.G5.Api.System.Internals
         /// Unlike most getters, this one reads the flag with no UpdateValueOfProperty call before
         /// it.
         /// </summary>
-        internal bool IsManulaScalingEnabled()
+        internal bool IsManualScalingEnabled()
         {
             return BlockSettings.EnableManualScaling;
         }
