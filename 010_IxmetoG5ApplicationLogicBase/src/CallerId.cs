@@ -29,6 +29,6 @@ namespace Ixmeto.G5.ApplicationLogic.Base
         /// <summary>
         /// The caller id of the value items the application logic requests for itself; it shares the default caller.
         /// </summary>
-        public const byte ApllicationLogicTopCon5IoCallerId = 0;
+        public const byte ApplicationLogicTopCon5IoCallerId = 0;
     }
 }

@@ -20,11 +20,7 @@ public abstract class FirmwareVersionsOverview : DataExchange, IFirmwareVersions
     private IDeviceObjectItem? _controllerBoardBootLoaderVersionObjectItem;
     private IDeviceObjectItem? _controllerBoardFirmwareVersionObjectItem;
     private IDeviceObjectItem? _controllerBoardFpgaFirmwareVersionObjectItem;
-    /// <summary>
-    /// The misspelling "Fimrware" is carried through the field, reset and public getter, so
-    /// renaming one means renaming all three.
-    /// </summary>
-    private IDeviceObjectItem? _controllerBoardFimrwareVersionDowngradeLimitObjectItem;
+    private IDeviceObjectItem? _controllerBoardFirmwareVersionDowngradeLimitObjectItem;
 
     private IDeviceObjectItem? _converterBoardBootLoaderVersionObjectItem;
     private IDeviceObjectItem? _converterBoardFirmwareVersionObjectItem;
@@ -91,9 +87,9 @@ public abstract class FirmwareVersionsOverview : DataExchange, IFirmwareVersions
         return ReadVersion(_controllerBoardFpgaFirmwareVersionObjectItem!, 0);
     }
 
-    public Version GetControllerBoardFimrwareVersionDowngradeLimit(byte callerId)
+    public Version GetControllerBoardFirmwareVersionDowngradeLimit(byte callerId)
     {
-        return ReadVersion(_controllerBoardFimrwareVersionDowngradeLimitObjectItem!, 0);
+        return ReadVersion(_controllerBoardFirmwareVersionDowngradeLimitObjectItem!, 0);
     }
 
     public Version GetConverterBoardBootLoaderVersion(byte callerId)
@@ -126,7 +122,7 @@ public abstract class FirmwareVersionsOverview : DataExchange, IFirmwareVersions
         _controllerBoardBootLoaderVersionObjectItem = null;
         _converterBoardBootLoaderVersionObjectItem = null;
         _controllerBoardFpgaFirmwareVersionObjectItem = null;
-        _controllerBoardFimrwareVersionDowngradeLimitObjectItem = null;
+        _controllerBoardFirmwareVersionDowngradeLimitObjectItem = null;
         _converterBoardFirmwareVersionObjectItem = null;
         _controllerBoardFirmwareVersionObjectItem = null;
         _converterBoardFpgaFirmwareVersionObjectItem = null;
@@ -147,7 +143,7 @@ public abstract class FirmwareVersionsOverview : DataExchange, IFirmwareVersions
             _controllerBoardBootLoaderVersionObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.ControllerBoardBootLoaderVersion);
             _controllerBoardFirmwareVersionObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.ControllerBoardFirmwareVersion);
             _controllerBoardFpgaFirmwareVersionObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.ControllerBoardFpgaFirmwareVersion);
-            _controllerBoardFimrwareVersionDowngradeLimitObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.ControllerBoardFirmwareDowngradeLimit);
+            _controllerBoardFirmwareVersionDowngradeLimitObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.ControllerBoardFirmwareDowngradeLimit);
             _converterBoardBootLoaderVersionObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.ConverterBoardBootLoaderVersion);
             _converterBoardFirmwareVersionObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.ConverterBoardFirmwareVersion);
             _converterBoardFpgaFirmwareVersionObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.ConverterBoardFpgaFirmwareVersion);

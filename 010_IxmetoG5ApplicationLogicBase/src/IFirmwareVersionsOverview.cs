@@ -20,10 +20,9 @@ namespace Ixmeto.G5.ApplicationLogic.Base
         Version GetControllerBoardFpgaFirmwareVersion(byte callerId = (byte)0);
 
         /// <summary>
-        /// The limit below which the controller firmware is not meant to go. The member name is
-        /// spelled this way and callers must use it as it stands.
+        /// The limit below which the controller firmware is not meant to go.
         /// </summary>
-        Version GetControllerBoardFimrwareVersionDowngradeLimit(byte callerId = (byte)0);
+        Version GetControllerBoardFirmwareVersionDowngradeLimit(byte callerId = (byte)0);
 
         Version GetConverterBoardBootLoaderVersion(byte callerId = (byte)0);
 

@@ -213,7 +213,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base
         /// <summary>
         /// Only this getter defaults the caller id to the application-logic caller.
         /// </summary>
-        public virtual ValueItem GetHasWarningsValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = TopCon5IoConstants.ApllicationLogicTopCon5IoCallerId)
+        public virtual ValueItem GetHasWarningsValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = TopCon5IoConstants.ApplicationLogicTopCon5IoCallerId)
         {
             return GetValueItem(_hasWarningsObjectItem, updateFrequency, callerId);
         }

@@ -24,7 +24,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         /// <summary>
         /// Object item of control parameter tn
         /// </summary>
-        private IDeviceObjectItem _controlParameterTnOjectItem;
+        private IDeviceObjectItem _controlParameterTnObjectItem;
 
         /// <summary>
         /// Object item of current anti windup set
@@ -402,7 +402,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
                 // A lookup that fails part way leaves the earlier fields assigned until the reset
                 // below clears them.
                 _controlParameterKpObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.CtrlParaKp);
-                _controlParameterTnOjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.CtrlParaTn);
+                _controlParameterTnObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.CtrlParaTn);
                 _currentAntiWindupSetObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.CtrlCurrAntiWindupSet);
                 _currentAntiWindupMinMaxObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.CtrlCurrAntiWindupMinMax);
                 _currentOvershootMaximumLevelObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup, EFunctionObject.CtrlCurrOvershootMaxLevel);
@@ -437,7 +437,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
         public override void ResetObjectItems()
         {
             _controlParameterKpObjectItem = null;
-            _controlParameterTnOjectItem = null;
+            _controlParameterTnObjectItem = null;
             _currentAntiWindupSetObjectItem = null;
             _currentAntiWindupMinMaxObjectItem = null;
             _currentOvershootMaximumLevelObjectItem = null;
@@ -459,7 +459,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
             {
                 case ControllerParameter.Tn:
                     {
-                        objectItem = _controlParameterTnOjectItem;
+                        objectItem = _controlParameterTnObjectItem;
                         break;
                     }
                 case ControllerParameter.Kp:

@@ -1032,10 +1032,10 @@ public sealed class ReferenceValuesMultiplexer : DataMonitoring, IReferenceValue
     ///    Checks if reference modulation is enabled.
     /// </summary>
     /// <returns>True when reference modulation is enabled.</returns>
-    public static Boolean IsReferenceModulationEnabled(UInt16 referenceModulationSourveValue)
+    public static Boolean IsReferenceModulationEnabled(UInt16 referenceModulationSourceValue)
     {
         // Static counterpart of the instance modulation checks: only AnalogInterface gives true.
-        return (EnumParser.ToEnum<ReferenceValueModulationSource>(referenceModulationSourveValue) == ReferenceValueModulationSource.AnalogInterface);
+        return (EnumParser.ToEnum<ReferenceValueModulationSource>(referenceModulationSourceValue) == ReferenceValueModulationSource.AnalogInterface);
     }
     #endregion
 

@@ -46,7 +46,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System
             System = (ISystem)commonSystemWrapper.CommonSystem ?? throw new ArgumentException($"Property '{nameof(commonSystemWrapper.CommonSystem)}' of argument {nameof(commonSystemWrapper)} should not be null.");
             OfflineSystemConstraintsConfiguration = offlineSystemConstraintsConfiguration ?? throw new ArgumentNullException(nameof(offlineSystemConstraintsConfiguration));
             
-            CallerId = TopCon5IoConstants.ApllicationLogicTopCon5IoCallerId;
+            CallerId = TopCon5IoConstants.ApplicationLogicTopCon5IoCallerId;
         }
 
         public float GetMaximalSystemVoltagePeakValue()

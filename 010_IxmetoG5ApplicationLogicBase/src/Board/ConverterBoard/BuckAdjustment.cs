@@ -239,7 +239,7 @@ public sealed class BuckAdjustment : DataMonitoring, IBuckAdjustmentMonitoring
         // the phase key.
         IDeviceObjectItem currentOffsetObjectItem = null;
         IDeviceObjectItem currentGainObjectItem = null;
-        IDeviceObjectItem currentRawValueObectItem = null;
+        IDeviceObjectItem currentRawValueObjectItem = null;
         IDeviceObjectItem currentFilteredOutputValueObjectItem = null;
         // Each phase has its own function objects within the same group.
         switch (phase)
@@ -250,7 +250,7 @@ public sealed class BuckAdjustment : DataMonitoring, IBuckAdjustmentMonitoring
                 currentGainObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup,
                     EFunctionObject.MasterCurrentGain);
 
-                currentRawValueObectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup,
+                currentRawValueObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup,
                     EFunctionObject.MasterCurrentRawValue);
                 currentFilteredOutputValueObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup,
                     EFunctionObject.MasterCurrentFilterdOutputValue);
@@ -261,7 +261,7 @@ public sealed class BuckAdjustment : DataMonitoring, IBuckAdjustmentMonitoring
                 currentGainObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup,
                     EFunctionObject.SlaveCurrentGain);
 
-                currentRawValueObectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup,
+                currentRawValueObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup,
                     EFunctionObject.SlaveCurrentRawValue);
                 currentFilteredOutputValueObjectItem = repository.GetDeviceObjectItem(DeviceType, functionsGroup,
                     EFunctionObject.SlaveCurrentFilterdOutputValue);
@@ -272,7 +272,7 @@ public sealed class BuckAdjustment : DataMonitoring, IBuckAdjustmentMonitoring
         _currentOffsetObjectItems.Add(phase, currentOffsetObjectItem);
         _currentGainObjectItems.Add(phase, currentGainObjectItem);
 
-        _currentRawValueObjectItems.Add(phase, currentRawValueObectItem);
+        _currentRawValueObjectItems.Add(phase, currentRawValueObjectItem);
         _currentFilterdOutputValueObjectItems.Add(phase, currentFilteredOutputValueObjectItem);
         // ReSharper restore UsageOfDefaultStructEquality
     }

@@ -427,10 +427,10 @@ public abstract class CanMpBase : DataExchange
         // that SetSendProperties would reject.
         bool isSyncId = IsSendPropertySyncId(callerId);
         bool isSync = IsSendPropertySync(callerId);
-        bool isCylic = IsSendPropertyCyclic(callerId);
+        bool isCyclic = IsSendPropertyCyclic(callerId);
 
         // ReSharper disable once UseObjectOrCollectionInitializer
-        var sendProperties = new CanMpSendProperties(isSyncId, isSync, isCylic);
+        var sendProperties = new CanMpSendProperties(isSyncId, isSync, isCyclic);
 
         return sendProperties;
     }

@@ -394,7 +394,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System.AcGridSettings
             var standard = GetStandard(callerId);
             // The availability value is treated as flags. Both limit sets can be present, or only
             // one of them.
-            var availableLimits = GetAvailabelLimits(callerId);
+            var availableLimits = GetAvailableLimits(callerId);
 
             // This stays null when the device does not report Limit1, so consumers have to handle
             // a tolerance without primary limits.
@@ -587,7 +587,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System.AcGridSettings
         /// <returns>
         /// Available limits.
         /// </returns>
-        private LimitAvailability GetAvailabelLimits(byte callerId)
+        private LimitAvailability GetAvailableLimits(byte callerId)
         {
             // The seed 1 and the fallback Limit1 both default to the presence of only the first
             // limit set.

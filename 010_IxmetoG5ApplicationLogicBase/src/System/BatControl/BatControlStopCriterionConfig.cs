@@ -244,11 +244,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System.BatControl
             return GetValueItem(_newAndStopCriterionObjectItem, updateFrequency, callerId);
         }
 
-        /// <summary>
-        /// The accessor name is spelled as shown and is part of the public surface, so renaming it
-        /// changes callers.
-        /// </summary>
-        public ValueItem GetStopCreterionCompareCriterionValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId)
+        public ValueItem GetStopCriterionCompareCriterionValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId)
         {
             return GetValueItem(_stopCriterionCompareCriterionObjectItem, updateFrequency, callerId);
         }

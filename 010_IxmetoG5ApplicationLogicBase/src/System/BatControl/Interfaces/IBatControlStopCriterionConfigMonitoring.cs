@@ -16,10 +16,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.System.BatControl.Interfaces
 
         ValueItem GetNewAndStopCriterionValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
 
-        /// <summary>
-        /// This name is spelled Creterion, so use that spelling when calling it.
-        /// </summary>
-        ValueItem GetStopCreterionCompareCriterionValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
+        ValueItem GetStopCriterionCompareCriterionValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
 
         ValueItem GetStopCriterionCompareOperatorValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
 
