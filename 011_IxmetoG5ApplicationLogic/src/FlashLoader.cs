@@ -200,9 +200,9 @@ namespace Ixmeto.G5.ApplicationLogic
 
                 // The last block may be shorter than the buffer; only the bytes actually read are
                 // sent.
-                int readedFromBuffer = stream.Read(writeBuffer, 0, (int)bufferSize);
+                int bytesRead = stream.Read(writeBuffer, 0, (int)bufferSize);
 
-                _flashAccess.WriteData(writeBuffer, (uint)readedFromBuffer);
+                _flashAccess.WriteData(writeBuffer, (uint)bytesRead);
 
                 // Each block is programmed and confirmed before the next is sent, since the device
                 // buffer holds one block.
@@ -245,7 +245,7 @@ namespace Ixmeto.G5.ApplicationLogic
 
                 // Progress advances only after the block is confirmed, so a Error or Timeout
                 // report gives the share of data already written.
-                currentDataLength += readedFromBuffer;
+                currentDataLength += bytesRead;
                 loopCount++;
                 Thread.Sleep(FlashOperationStatePollingIntervall);
             }

@@ -848,10 +848,10 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
             throw new ArgumentNullException(message);
         }
 
-        foreach (KeyValuePair<BlockFunctionArgumentID, double> argumetValuePair in blockArgumentValueTable)
+        foreach (KeyValuePair<BlockFunctionArgumentID, double> argumentValuePair in blockArgumentValueTable)
         {
             all0Table = false;
-            wasSuccessful = WriteBlockArgumentValuePair(argumetValuePair.Key, argumetValuePair.Value);
+            wasSuccessful = WriteBlockArgumentValuePair(argumentValuePair.Key, argumentValuePair.Value);
             if (!wasSuccessful)
             {
                 return wasSuccessful;

@@ -255,10 +255,10 @@ namespace Ixmeto.G5.ApplicationLogic.FunctionGenerator
                 {
                     XmlElement dwellPeriodsPerPoint = document.CreateElement("DwellPeriodsPerPoint");
                     dwellPeriodsPerPoint.InnerText = sweepSettings.DwellPeriodsPerPoint.ToString(_fileIoCultureInfo);
-                    XmlElement dwllMode = document.CreateElement("DwellMode");
-                    dwllMode.InnerText = sweepSettings.DwellMode.ToString();
+                    XmlElement dwellMode = document.CreateElement("DwellMode");
+                    dwellMode.InnerText = sweepSettings.DwellMode.ToString();
                     sweepsettingsNode.AppendChild(dwellPeriodsPerPoint);
-                    sweepsettingsNode.AppendChild(dwllMode);
+                    sweepsettingsNode.AppendChild(dwellMode);
                 }
 
                 sweepsettingsNode.AppendChild(sweepTime);

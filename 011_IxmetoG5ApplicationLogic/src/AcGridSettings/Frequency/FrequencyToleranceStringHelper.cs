@@ -127,9 +127,9 @@ namespace Ixmeto.G5.ApplicationLogic.AcGridSettings.Frequency
         /// Hz/-lower Hz". For example, min 49, nominal 50 and max 50.5 gives "+0.5Hz/-1Hz". It also
         /// clears IncorrectConfiguration.
         /// </summary>
-        private string GetDeviationFromNominalFrequencyValue(float minimuAcInputFrequency, float nominalAcInputFrequency, float maximumAcInputFrequency)
+        private string GetDeviationFromNominalFrequencyValue(float minimumAcInputFrequency, float nominalAcInputFrequency, float maximumAcInputFrequency)
         {
-            float lowerDeviation = nominalAcInputFrequency - minimuAcInputFrequency;
+            float lowerDeviation = nominalAcInputFrequency - minimumAcInputFrequency;
             float upperDeviation = maximumAcInputFrequency - nominalAcInputFrequency;
 
             IncorrectConfiguration = false;

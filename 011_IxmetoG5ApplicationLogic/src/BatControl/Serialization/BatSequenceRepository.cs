@@ -41,12 +41,12 @@ namespace Ixmeto.G5.ApplicationLogic.BatControl.Serialization
 
             try
             {
-                XmlSerializer seializer = new XmlSerializer(typeof(SequenceDomainModelXmlStructureDto));
+                XmlSerializer serializer = new XmlSerializer(typeof(SequenceDomainModelXmlStructureDto));
                 using (FileStream fs = File.Open(pathAndFilename, fileMode))
                 {
-                    // deserialize using seializer
+                    // deserialize using serializer
                     LoadedSequenceDomainModelXmlStructureDto =
-                        (SequenceDomainModelXmlStructureDto) seializer.Deserialize(fs);
+                        (SequenceDomainModelXmlStructureDto) serializer.Deserialize(fs);
                     // At least a skript could be loaded. Detail check of plausibility will be done elswere.
                     OperationSuccessful = true;
                 }
@@ -83,9 +83,9 @@ namespace Ixmeto.G5.ApplicationLogic.BatControl.Serialization
                 // Create truncates it and CreateNew fails if it exists.
                 using (FileStream fs = new FileStream(pathAndFilename, fileMode))
                 {
-                    XmlSerializer seializer = new XmlSerializer(typeof(SequenceDomainModelXmlStructureDto));
+                    XmlSerializer serializer = new XmlSerializer(typeof(SequenceDomainModelXmlStructureDto));
                     // serialize object
-                    seializer.Serialize(fs, sequenceDomainModelDto);
+                    serializer.Serialize(fs, sequenceDomainModelDto);
                     OperationSuccessful = true;
                 }
             }

@@ -137,7 +137,7 @@ namespace Ixmeto.G5.ApplicationLogic.BatControl.Serialization
                 {
                     // From here on the file counts as having a version, even if the text between
                     // the tags cannot be parsed.
-                    versionInfo.VersionAvailbleInFile = true;
+                    versionInfo.VersionAvailableInFile = true;
 
                     // we found something extract the version from the line
                     int startIndex = -2;
@@ -169,7 +169,7 @@ namespace Ixmeto.G5.ApplicationLogic.BatControl.Serialization
                             lengthVersion = endIndex - startVersion;
                             versionString = sequenceVersionBlock.Substring(startVersion, lengthVersion);
                             // new Version throws on text that is not a version; the general catch
-                            // below then records the failure, although VersionAvailbleInFile is
+                            // below then records the failure, although VersionAvailableInFile is
                             // already true.
                             versionInfo.FoundVersion = new Version(versionString);
                         }

@@ -13,6 +13,6 @@ namespace Ixmeto.G5.ApplicationLogic.BatControl.Serialization
 
         public bool GetFileVersionOperationSuccessful { get; set; } = false;
         public bool IsLatestVersion { get; set; } = false;
-        public bool VersionAvailbleInFile { get; set; } = false;
+        public bool VersionAvailableInFile { get; set; } = false;
     }
 }
