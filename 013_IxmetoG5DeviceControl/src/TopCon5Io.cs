@@ -809,13 +809,13 @@ namespace Ixmeto.G5.DeviceControl
             switch (Type.GetTypeCode(parameter.Value.GetType()))
             {
                 case TypeCode.Int64:
-                    if (valueItem is ValueItem64Bit singedInt64)
+                    if (valueItem is ValueItem64Bit signedInt64)
                     {
-                        singedInt64.SignedValue = (long)(object)parameter.Value;
-                        singedInt64.Update();
+                        signedInt64.SignedValue = (long)(object)parameter.Value;
+                        signedInt64.Update();
                         // Returns what the item holds after Update, which may differ from the
                         // value requested.
-                        newValue = (T)(object)singedInt64.SignedValue;
+                        newValue = (T)(object)signedInt64.SignedValue;
                     }
                     break;
                 case TypeCode.UInt64:

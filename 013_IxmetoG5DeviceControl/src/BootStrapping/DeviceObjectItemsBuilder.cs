@@ -19,17 +19,17 @@ namespace Ixmeto.G5.DeviceControl.BootStrapping
             List<IDeviceObjectItemsConfiguration> configurations = new List<IDeviceObjectItemsConfiguration>();
 
             //ControllerBoard
-            ControllerDeviceObjectItemMapperBuilder controllerBoarObjectItemTymplateBuilder = new ControllerDeviceObjectItemMapperBuilder();
+            ControllerDeviceObjectItemMapperBuilder controllerBoardObjectItemTemplateBuilder = new ControllerDeviceObjectItemMapperBuilder();
             // The templates are tagged with the same device type as the configuration below, so
             // both boards stay paired with their own templates.
-            IDeviceObjectItemTemplates controllerBoarObjectItemTymplates = new DeviceObjectItemTemplates(controllerBoarObjectItemTymplateBuilder.TemplateList, G5DeviceType.ControllerBoard);
-            DeviceObjectItemsConfiguration controllerBoardConfiguration = new DeviceObjectItemsConfiguration(G5DeviceType.ControllerBoard, objectDirectoryHelper.ControllerBoardObjectDirectory, controllerBoarObjectItemTymplates);
+            IDeviceObjectItemTemplates controllerBoardObjectItemTemplates = new DeviceObjectItemTemplates(controllerBoardObjectItemTemplateBuilder.TemplateList, G5DeviceType.ControllerBoard);
+            DeviceObjectItemsConfiguration controllerBoardConfiguration = new DeviceObjectItemsConfiguration(G5DeviceType.ControllerBoard, objectDirectoryHelper.ControllerBoardObjectDirectory, controllerBoardObjectItemTemplates);
             configurations.Add(controllerBoardConfiguration);
 
             //ConverterBoard
-            DcDcDeviceObjectItemMapperBuilder converterBoardObjectItemTymplateBuilder = new DcDcDeviceObjectItemMapperBuilder();
-            IDeviceObjectItemTemplates converterBoardObjectItemTymplates = new DeviceObjectItemTemplates(converterBoardObjectItemTymplateBuilder.TemplateList, G5DeviceType.ConverterBoard);
-            DeviceObjectItemsConfiguration converterBoardConfiguration = new DeviceObjectItemsConfiguration(G5DeviceType.ConverterBoard, objectDirectoryHelper.ConverterBoardObjectDirectory, converterBoardObjectItemTymplates);
+            DcDcDeviceObjectItemMapperBuilder converterBoardObjectItemTemplateBuilder = new DcDcDeviceObjectItemMapperBuilder();
+            IDeviceObjectItemTemplates converterBoardObjectItemTemplates = new DeviceObjectItemTemplates(converterBoardObjectItemTemplateBuilder.TemplateList, G5DeviceType.ConverterBoard);
+            DeviceObjectItemsConfiguration converterBoardConfiguration = new DeviceObjectItemsConfiguration(G5DeviceType.ConverterBoard, objectDirectoryHelper.ConverterBoardObjectDirectory, converterBoardObjectItemTemplates);
             configurations.Add(converterBoardConfiguration);
 
             // Exposed as a list holding the controller board first and the converter board second.

@@ -21,10 +21,10 @@ namespace Ixmeto.G5.DeviceControl.ValueItems
         #endregion
 
         #region Methods
-        public void AddCommChannelProxy(DeviceIoSink key, CommChannelProxy commChannelProy)
+        public void AddCommChannelProxy(DeviceIoSink key, CommChannelProxy commChannelProxy)
         {
             // Throws if the key is already registered, so each sink gets exactly one proxy.
-            Dict.Add(key, commChannelProy);
+            Dict.Add(key, commChannelProxy);
         }
 
         public void SetDeviceCommunication(DeviceIoSink key, IDeviceCommunication commChannel,  AfterLoginDelegate afterLoginCallback)

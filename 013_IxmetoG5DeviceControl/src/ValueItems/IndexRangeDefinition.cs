@@ -61,13 +61,13 @@ namespace Ixmeto.G5.DeviceControl.ValueItems
 
         private readonly List<IndexRangeDefinition.SubBoardRange> _subBoardRangeList;
 
-        internal void Add(string bordName, uint startIndex, uint endIndex)
+        internal void Add(string boardName, uint startIndex, uint endIndex)
         {
             // A repeated board name is ignored silently, so the first range given for a name is
             // kept.
-            if (GetItem(bordName) == null)
+            if (GetItem(boardName) == null)
             {
-               var item = new IndexRangeDefinition.SubBoardRange(bordName, startIndex, endIndex);
+               var item = new IndexRangeDefinition.SubBoardRange(boardName, startIndex, endIndex);
                 _subBoardRangeList.Add(item);
             }
         }
