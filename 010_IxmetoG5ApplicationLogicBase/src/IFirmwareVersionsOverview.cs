@@ -11,28 +11,28 @@ namespace Ixmeto.G5.ApplicationLogic.Base
         /// A single package id that identifies the firmware bundle as a whole, separate from the
         /// per-board versions.
         /// </summary>
-        uint GetFirmwarePackageId(byte callerId = (byte)0);
+        uint GetFirmwarePackageId(byte callerId = 0);
 
-        Version GetControllerBoardBootLoaderVersion(byte callerId = (byte)0);
+        Version GetControllerBoardBootLoaderVersion(byte callerId = 0);
 
-        Version GetControllerBoardFirmwareVersion(byte callerId = (byte)0);
+        Version GetControllerBoardFirmwareVersion(byte callerId = 0);
 
-        Version GetControllerBoardFpgaFirmwareVersion(byte callerId = (byte)0);
+        Version GetControllerBoardFpgaFirmwareVersion(byte callerId = 0);
 
         /// <summary>
         /// The limit below which the controller firmware is not meant to go.
         /// </summary>
-        Version GetControllerBoardFirmwareVersionDowngradeLimit(byte callerId = (byte)0);
+        Version GetControllerBoardFirmwareVersionDowngradeLimit(byte callerId = 0);
 
-        Version GetConverterBoardBootLoaderVersion(byte callerId = (byte)0);
+        Version GetConverterBoardBootLoaderVersion(byte callerId = 0);
 
-        Version GetConverterBoardFirmwareVersion(byte callerId = (byte)0);
+        Version GetConverterBoardFirmwareVersion(byte callerId = 0);
 
-        Version GetConverterBoardFpgaFirmwareVersion(byte callerId = (byte)0);
+        Version GetConverterBoardFpgaFirmwareVersion(byte callerId = 0);
 
         /// <summary>
         /// Only the converter board reports a lookup table version here.
         /// </summary>
-        Version GetConverterBoardDabLookupTableVersion(byte callerId = (byte)0);
+        Version GetConverterBoardDabLookupTableVersion(byte callerId = 0);
     }
 }

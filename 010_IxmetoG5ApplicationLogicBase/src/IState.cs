@@ -13,29 +13,29 @@ namespace Ixmeto.G5.ApplicationLogic.Base
     /// </summary>
     public interface IState
     {
-        G5State GetState(byte callerId = (byte)0);
+        G5State GetState(byte callerId = 0);
 
 
-        bool HasErrors(byte callerId = (byte)0);
+        bool HasErrors(byte callerId = 0);
 
 
-        bool HasWarnings(byte callerId = (byte)0);
+        bool HasWarnings(byte callerId = 0);
 
 
         /// <summary>
         /// The three overloads differ in how they bound the result: all incidents, a count, or a
         /// time window. Each one can be cancelled.
         /// </summary>
-        IList<IIncident> GetIncidents(CancellationToken cancellationToken, byte callerId = (byte)0);
+        IList<IIncident> GetIncidents(CancellationToken cancellationToken, byte callerId = 0);
 
-        IList<IIncident> GetIncidents(uint numberOfIncidents, CancellationToken cancellationToken, byte callerId = (byte)0);
+        IList<IIncident> GetIncidents(uint numberOfIncidents, CancellationToken cancellationToken, byte callerId = 0);
 
 
         /// <summary>
         /// The start and end are DateTime values, unlike the ulong time stamps used elsewhere in
         /// these contracts.
         /// </summary>
-        IList<IIncident> GetIncidents(DateTime timeIntervalStart, DateTime timeIntervalEnd, CancellationToken cancellationToken, byte callerId = (byte)0);
+        IList<IIncident> GetIncidents(DateTime timeIntervalStart, DateTime timeIntervalEnd, CancellationToken cancellationToken, byte callerId = 0);
 
     }
 }

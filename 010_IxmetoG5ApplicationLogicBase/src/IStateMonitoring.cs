@@ -7,13 +7,13 @@ namespace Ixmeto.G5.ApplicationLogic.Base
     /// </summary>
     public interface IStateMonitoring
     {
-        ValueItem GetStateValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)0);
+        ValueItem GetStateValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
 
 
-        ValueItem GetHasErrorsValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)0);
+        ValueItem GetHasErrorsValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
 
 
-        ValueItem GetHasWarningsValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)0);
+        ValueItem GetHasWarningsValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
 
     }
 }

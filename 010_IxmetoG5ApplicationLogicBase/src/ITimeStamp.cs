@@ -5,7 +5,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base
     /// </summary>
     public interface ITimeStamp
     {
-        ulong GetTimeStamp(byte callerId = (byte)0);
+        ulong GetTimeStamp(byte callerId = 0);
 
     }
 }

@@ -7,7 +7,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base
     /// </summary>
     public interface ITimeStampMonitoring
     {
-        ValueItem GetTimeStampValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)0);
+        ValueItem GetTimeStampValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
 
     }
 }

@@ -7,7 +7,7 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
     /// </summary>
     public interface ICrashRecorderMonitoring
     {
-        ValueItem GetStateValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)0);
+        ValueItem GetStateValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
 
     }
 }

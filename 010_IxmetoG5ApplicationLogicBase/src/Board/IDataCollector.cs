@@ -8,25 +8,25 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
     public interface IDataCollector
     {
 
-        Version GetVersion(byte callerId = (byte)0);
+        Version GetVersion(byte callerId = 0);
 
 
-        DataCollectorStatus GetStatus(byte callerId = (byte)0);
+        DataCollectorStatus GetStatus(byte callerId = 0);
 
 
-        bool Start(byte callerId = (byte)0);
+        bool Start(byte callerId = 0);
 
 
-        bool Stop(byte callerId = (byte)0);
+        bool Stop(byte callerId = 0);
 
 
         /// <summary>
         /// The time resolution is a float. The setter returns true when the value was accepted.
         /// </summary>
-        float GetTimeResolution(byte callerId = (byte)0);
+        float GetTimeResolution(byte callerId = 0);
 
 
-        bool SetTimeResolution(float timeResolution, byte callerId = (byte)0);
+        bool SetTimeResolution(float timeResolution, byte callerId = 0);
 
     }
 }

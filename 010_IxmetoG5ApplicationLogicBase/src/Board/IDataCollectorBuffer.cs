@@ -7,34 +7,34 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
     /// </summary>
     public interface IDataCollectorBuffer
     {
-        DataCollectorBufferStatus GetBufferStatus(byte callerId = (byte)0);
+        DataCollectorBufferStatus GetBufferStatus(byte callerId = 0);
 
 
-        bool ResetBufferOverflow(byte callerId = (byte)0);
+        bool ResetBufferOverflow(byte callerId = 0);
 
 
         /// <summary>
         /// The capacity of the buffer, which is the upper bound for GetNumberOfAvailableSamples.
         /// </summary>
-        uint GetMaximumNumberOfSamples(byte callerId = (byte)0);
+        uint GetMaximumNumberOfSamples(byte callerId = 0);
 
 
-        uint GetNumberOfAvailableSamples(byte callerId = (byte)0);
+        uint GetNumberOfAvailableSamples(byte callerId = 0);
 
 
-        bool ClearBuffer(byte callerId = (byte)0);
+        bool ClearBuffer(byte callerId = 0);
 
 
-        ushort GetNumberOfAvailableChannels(byte callerId = (byte)0);
+        ushort GetNumberOfAvailableChannels(byte callerId = 0);
 
 
         /// <summary>
         /// Returns the samples grouped by channel. The second overload limits how many samples are
         /// read.
         /// </summary>
-        IList<IDataChannelSamples> GetDataChannelSamples(byte callerId = (byte)0);
+        IList<IDataChannelSamples> GetDataChannelSamples(byte callerId = 0);
 
-        IList<IDataChannelSamples> GetDataChannelSamples(uint numberOfSamples, byte callerId = (byte)0);
+        IList<IDataChannelSamples> GetDataChannelSamples(uint numberOfSamples, byte callerId = 0);
 
     }
 }

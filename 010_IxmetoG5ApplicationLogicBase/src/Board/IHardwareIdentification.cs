@@ -5,10 +5,10 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
     /// </summary>
     public interface IHardwareIdentification
     {
-        ushort GetHardwareIdentifier(byte callerId = (byte)0);
+        ushort GetHardwareIdentifier(byte callerId = 0);
 
 
-        ushort GetHardwareVariant(byte callerId = (byte)0);
+        ushort GetHardwareVariant(byte callerId = 0);
 
     }
 }

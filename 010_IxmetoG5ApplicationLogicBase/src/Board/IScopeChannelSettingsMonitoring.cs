@@ -7,13 +7,13 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
     /// </summary>
     public interface IScopeChannelSettingsMonitoring
     {
-        ValueItem GetEnabledValueItem(ushort channel, IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)0);
+        ValueItem GetEnabledValueItem(ushort channel, IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
 
 
-        ValueItem GetAddressValueItem(ushort channel, IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)0);
+        ValueItem GetAddressValueItem(ushort channel, IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
 
 
-        ValueItem GetDataTypeValueItem(ushort channel, IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)0);
+        ValueItem GetDataTypeValueItem(ushort channel, IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
 
     }
 }

@@ -5,16 +5,16 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
     /// </summary>
     public interface IScopeCommands
     {
-        bool StartRecording(byte callerId = (byte)0);
+        bool StartRecording(byte callerId = 0);
 
 
-        bool StopRecording(byte callerId = (byte)0);
+        bool StopRecording(byte callerId = 0);
 
 
         /// <summary>
         /// Resets the read position for one channel so it can be read again from the start.
         /// </summary>
-        bool ResetChannelReadPointer(ushort channel, byte callerId = (byte)0);
+        bool ResetChannelReadPointer(ushort channel, byte callerId = 0);
 
     }
 }

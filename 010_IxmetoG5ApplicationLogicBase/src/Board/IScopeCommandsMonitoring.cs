@@ -7,13 +7,13 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
     /// </summary>
     public interface IScopeCommandsMonitoring
     {
-        ValueItem GetStartRecordingValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)0);
+        ValueItem GetStartRecordingValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
 
 
-        ValueItem GetStopRecordingValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)0);
+        ValueItem GetStopRecordingValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
 
 
-        ValueItem GetResetChannelReadPointerValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)0);
+        ValueItem GetResetChannelReadPointerValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
 
     }
 }

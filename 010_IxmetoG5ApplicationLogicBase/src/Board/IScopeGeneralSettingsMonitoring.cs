@@ -7,10 +7,10 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
     /// </summary>
     public interface IScopeGeneralSettingsMonitoring
     {
-        ValueItem GetNumberOfSamplesPerChannelValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)0);
+        ValueItem GetNumberOfSamplesPerChannelValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
 
 
-        ValueItem GetTimeBaseMultiplierValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)0);
+        ValueItem GetTimeBaseMultiplierValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
 
     }
 }

@@ -7,43 +7,43 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
     /// </summary>
     public interface IScopeInformation
     {
-        ushort GetInterfaceVersion(byte callerId = (byte)0);
+        ushort GetInterfaceVersion(byte callerId = 0);
 
 
-        uint GetTimeBase(byte callerId = (byte)0);
+        uint GetTimeBase(byte callerId = 0);
 
 
-        ushort GetMaximumNumberOfChannels(byte callerId = (byte)0);
+        ushort GetMaximumNumberOfChannels(byte callerId = 0);
 
 
-        ushort GetBufferSize(byte callerId = (byte)0);
+        ushort GetBufferSize(byte callerId = 0);
 
 
-        ushort GetNumberOfRecordedSamples(byte callerId = (byte)0);
+        ushort GetNumberOfRecordedSamples(byte callerId = 0);
 
 
-        ScopeState GetScopeState(byte callerId = (byte)0);
+        ScopeState GetScopeState(byte callerId = 0);
 
 
-        ushort GetMaximumNumberOfSamplesPerChannel(byte callerId = (byte)0);
+        ushort GetMaximumNumberOfSamplesPerChannel(byte callerId = 0);
 
 
-        ushort GetNumberOfWordsPerTransfer(byte callerId = (byte)0);
+        ushort GetNumberOfWordsPerTransfer(byte callerId = 0);
 
 
         /// <summary>
         /// Reads raw bytes. Their layout follows each channel's ScopeDataType.
         /// </summary>
-        byte[] GetChannelDataBlock(uint dataSize, byte callerId = (byte)0);
+        byte[] GetChannelDataBlock(uint dataSize, byte callerId = 0);
 
 
         /// <summary>
         /// The trigger event time is a signed int.
         /// </summary>
-        int GetTriggerEventTime(byte callerId = (byte)0);
+        int GetTriggerEventTime(byte callerId = 0);
 
 
-        ushort GetNumberOfTriggerBasedRecordedSamples(byte callerId = (byte)0);
+        ushort GetNumberOfTriggerBasedRecordedSamples(byte callerId = 0);
 
 
         /// <summary>
@@ -62,10 +62,10 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
         /// <summary>
         /// Sample and trigger time stamps are ulong, like ITimeStamp.
         /// </summary>
-        ulong GetSampleTimeStamp(byte callerId = (byte)0);
+        ulong GetSampleTimeStamp(byte callerId = 0);
 
 
-        ulong GetTriggerTimeStamp(byte callerId = (byte)0);
+        ulong GetTriggerTimeStamp(byte callerId = 0);
 
     }
 }

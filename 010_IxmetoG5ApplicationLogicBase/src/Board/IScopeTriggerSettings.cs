@@ -5,34 +5,34 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
     /// </summary>
     public interface IScopeTriggerSettings
     {
-        uint GetTriggerAddress(byte callerId = (byte)0);
+        uint GetTriggerAddress(byte callerId = 0);
 
 
-        bool SetTriggerAddress(uint address, byte callerId = (byte)0);
+        bool SetTriggerAddress(uint address, byte callerId = 0);
 
 
         /// <summary>
         /// The trigger delay is signed.
         /// </summary>
-        int GetTriggerDelay(byte callerId = (byte)0);
+        int GetTriggerDelay(byte callerId = 0);
 
 
-        bool SetTriggerDelay(int delay, byte callerId = (byte)0);
+        bool SetTriggerDelay(int delay, byte callerId = 0);
 
 
         /// <summary>
         /// The trigger data type decides which level overload applies.
         /// </summary>
-        ScopeDataType GetTriggerDataType(byte callerId = (byte)0);
+        ScopeDataType GetTriggerDataType(byte callerId = 0);
 
 
-        bool SetTriggerDataType(ScopeDataType dataType, byte callerId = (byte)0);
+        bool SetTriggerDataType(ScopeDataType dataType, byte callerId = 0);
 
 
-        ScopeTriggerMode GetTriggerMode(byte callerId = (byte)0);
+        ScopeTriggerMode GetTriggerMode(byte callerId = 0);
 
 
-        bool SetTriggerMode(ScopeTriggerMode triggerMode, byte callerId = (byte)0);
+        bool SetTriggerMode(ScopeTriggerMode triggerMode, byte callerId = 0);
 
         /// <summary>
         /// The Get and Set overloads for the level cover the uint, int and float data types. Use
@@ -58,13 +58,13 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
         /// <summary>
         /// The system trigger is switched on and off separately from the trigger mode.
         /// </summary>
-        bool EnableSystemTrigger(byte callerId = (byte)0);
+        bool EnableSystemTrigger(byte callerId = 0);
 
 
-        bool DisableSystemTrigger(byte callerId = (byte)0);
+        bool DisableSystemTrigger(byte callerId = 0);
 
 
-        bool IsSystemTriggerEnabled(byte callerId = (byte)0);
+        bool IsSystemTriggerEnabled(byte callerId = 0);
 
     }
 }

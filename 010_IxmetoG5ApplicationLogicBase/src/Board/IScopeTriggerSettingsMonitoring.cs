@@ -7,27 +7,27 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
     /// </summary>
     public interface IScopeTriggerSettingsMonitoring
     {
-        ValueItem GetTriggerAddressValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)0);
+        ValueItem GetTriggerAddressValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
 
 
-        ValueItem GetTriggerDelayValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)0);
+        ValueItem GetTriggerDelayValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
 
 
-        ValueItem GetTriggerDataTypeValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)0);
+        ValueItem GetTriggerDataTypeValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
 
 
-        ValueItem GetTriggerModeValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)0);
+        ValueItem GetTriggerModeValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
 
         /// <summary>
         /// A single item covers the level for every data type.
         /// </summary>
-        ValueItem GetTriggerLevelValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)0);
+        ValueItem GetTriggerLevelValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
 
         
         /// <summary>
         /// There is no separate item for IsSystemTriggerEnabled; this one covers it.
         /// </summary>
-        ValueItem GetEnableSystemTriggerValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = (byte)0);
+        ValueItem GetEnableSystemTriggerValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId = 0);
 
     }
 }

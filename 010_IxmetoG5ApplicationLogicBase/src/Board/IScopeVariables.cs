@@ -8,15 +8,15 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
     /// </summary>
     public interface IScopeVariables
     {
-        uint GetNumberOfScopeVariables(byte callerId = (byte)0);
+        uint GetNumberOfScopeVariables(byte callerId = 0);
 
 
         /// <summary>
         /// Reading the whole list can take long, so it can be cancelled.
         /// </summary>
-        IList<IScopeVariableDescription> GetScopeVariables(CancellationToken cancellationToken, byte callerId = (byte)0);
+        IList<IScopeVariableDescription> GetScopeVariables(CancellationToken cancellationToken, byte callerId = 0);
 
 
-        IScopeVariableDescription GetScopeVariable(uint scopeVariableId, byte callerId = (byte)0);
+        IScopeVariableDescription GetScopeVariable(uint scopeVariableId, byte callerId = 0);
     }
 }

@@ -5,19 +5,19 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
     /// </summary>
     public interface ITopCon5FlashAccess
     {
-        uint GetBootLoaderAddress(byte callerId = (byte)0);
+        uint GetBootLoaderAddress(byte callerId = 0);
 
 
-        uint GetFactoryFirmwareAddress(byte callerId = (byte)0);
+        uint GetFactoryFirmwareAddress(byte callerId = 0);
 
 
-        uint GetFirmwareAddress(byte callerId = (byte)0);
+        uint GetFirmwareAddress(byte callerId = 0);
 
 
         /// <summary>
         /// Returns true when the bootloader check passed.
         /// </summary>
-        bool ValidateBootLoader(byte callerId = (byte)0);
+        bool ValidateBootLoader(byte callerId = 0);
 
     }
 }
