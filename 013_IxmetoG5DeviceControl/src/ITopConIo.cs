@@ -33,21 +33,21 @@ namespace Ixmeto.G5.DeviceControl
         /// The generic overloads convert the value to T; the byte-array overloads below pass raw
         /// blocks instead.
         /// </summary>
-        T ReadParameter<T>(IDeviceParameter<T> deviceParameter, ushort deviceId, ushort boardId, byte callerId = (byte)0) where T : IConvertible;
-        T WriteParameter<T>(IDeviceParameter<T> deviceParameter, ushort deviceId, ushort boardId, byte callerId = (byte)0) where T : IConvertible;
+        T ReadParameter<T>(IDeviceParameter<T> deviceParameter, ushort deviceId, ushort boardId, byte callerId = 0) where T : IConvertible;
+        T WriteParameter<T>(IDeviceParameter<T> deviceParameter, ushort deviceId, ushort boardId, byte callerId = 0) where T : IConvertible;
         /// <summary>
         /// dataSize gives how many bytes to read; timeout defaults to 100.
         /// </summary>
-        byte[] ReadParameter(IDeviceParameter<byte[]> deviceParameter, ushort deviceId, ushort boardId, uint dataSize, int timeout = 100, byte callerId = (byte)0);
+        byte[] ReadParameter(IDeviceParameter<byte[]> deviceParameter, ushort deviceId, ushort boardId, uint dataSize, int timeout = 100, byte callerId = 0);
         /// <summary>
         /// Writes the parameter's Value and returns the bytes reported back.
         /// </summary>
-        byte[] WriteParameter(IDeviceParameter<byte[]> deviceParameter, ushort deviceId, ushort boardId, int timeout = 100, byte callerId = (byte)0);
+        byte[] WriteParameter(IDeviceParameter<byte[]> deviceParameter, ushort deviceId, ushort boardId, int timeout = 100, byte callerId = 0);
 
-        T ReadVariable<T>(IDeviceVariable<T> deviceVariable, ushort deviceId, ushort boardId, byte callerId = (byte)0) where T : IConvertible;
-        T WriteVariable<T>(IDeviceVariable<T> deviceVariable, ushort deviceId, ushort boardId, byte callerId = (byte)0) where T : IConvertible;
-        byte[] ReadVariable(IDeviceVariable<byte[]> deviceVariable, ushort deviceId, ushort boardId, uint dataSize, int timeout = 100, byte callerId = (byte)0);
-        byte[] WriteVariable(IDeviceVariable<byte[]> deviceVariable, ushort deviceId, ushort boardId, int timeout = 100, byte callerId = (byte)0);
+        T ReadVariable<T>(IDeviceVariable<T> deviceVariable, ushort deviceId, ushort boardId, byte callerId = 0) where T : IConvertible;
+        T WriteVariable<T>(IDeviceVariable<T> deviceVariable, ushort deviceId, ushort boardId, byte callerId = 0) where T : IConvertible;
+        byte[] ReadVariable(IDeviceVariable<byte[]> deviceVariable, ushort deviceId, ushort boardId, uint dataSize, int timeout = 100, byte callerId = 0);
+        byte[] WriteVariable(IDeviceVariable<byte[]> deviceVariable, ushort deviceId, ushort boardId, int timeout = 100, byte callerId = 0);
         /// <summary>
         /// Largest block moved in one transfer; larger blocks need several transfers.
         /// </summary>
