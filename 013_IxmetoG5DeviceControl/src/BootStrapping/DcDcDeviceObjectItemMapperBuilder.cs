@@ -562,24 +562,22 @@ namespace Ixmeto.G5.DeviceControl.BootStrapping
         /// <param name="objectGroupIndex">Group index of the object group.</param>
         private void BuildScopeChannelSettings(EFunctionsGroups objectGroup, ushort objectGroupIndex)
         {
-            // The cast is redundant because objectGroup is already the enum type. It is kept in
-            // the same shape as the other builders.
             DeviceObjectItemMapper dev = new DeviceObjectItemMapper(
-                deviceObjectGroup: (EFunctionsGroups)objectGroup,
+                deviceObjectGroup: objectGroup,
                 deviceObjectGroupName: EFunctionObject.ScopeChannelSettingsEnable,
                 objectGroupIndex,
                 0x1);
             TemplateList.Add(dev);
 
             dev = new DeviceObjectItemMapper(
-                deviceObjectGroup: (EFunctionsGroups)objectGroup,
+                deviceObjectGroup: objectGroup,
                 deviceObjectGroupName: EFunctionObject.ScopeChannelSettingsAddress,
                 objectGroupIndex,
                 0x2);
             TemplateList.Add(dev);
 
             dev = new DeviceObjectItemMapper(
-                deviceObjectGroup: (EFunctionsGroups)objectGroup,
+                deviceObjectGroup: objectGroup,
                 deviceObjectGroupName: EFunctionObject.ScopeChannelSettingsDataType,
                 objectGroupIndex,
                 0x3);
