@@ -103,7 +103,7 @@ internal class TalkFrame
             // the read returns 0.
             if (_talkData != null && _talkData.Count >= 2)
             {
-                return (byte)(this.GetTalkDataByteAt(2));
+                return this.GetTalkDataByteAt(2);
             }
             return 0;
         }
