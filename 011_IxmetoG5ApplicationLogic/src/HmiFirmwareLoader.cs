@@ -90,7 +90,7 @@ namespace Ixmeto.G5.ApplicationLogic
                 }
 
                 _logger.LogInfo($"DoTheUpdate. report Progress: {progressValue}");
-                progress.Report((IHmiUpdateProgress)new HmiUpdateProgress(progressTotal, true, updateState));
+                progress.Report(new HmiUpdateProgress(progressTotal, true, updateState));
 
                 await Task.Delay(ProgressUpdateIntervalMs);
             }
@@ -103,12 +103,12 @@ namespace Ixmeto.G5.ApplicationLogic
             {
                 // A faulted or cancelled task has no Result to read, so its error text is empty.
                 var errorDescription = updateTask.IsCompletedSuccessfully ? updateTask.Result.problemDescription : string.Empty;
-                progress.Report((IHmiUpdateProgress)new HmiUpdateProgress(0, true, HmiUpdateState.Error, errorDescription));
+                progress.Report(new HmiUpdateProgress(0, true, HmiUpdateState.Error, errorDescription));
                 _logger.LogInfo("DoTheUpdate. Report Error");
             }
             else
             {
-                progress.Report((IHmiUpdateProgress)new HmiUpdateProgress(100, true, HmiUpdateState.Finish, updateTask.Result.problemDescription));
+                progress.Report(new HmiUpdateProgress(100, true, HmiUpdateState.Finish, updateTask.Result.problemDescription));
             }
             return true;
         }

@@ -97,7 +97,7 @@ namespace Ixmeto.G5.ApplicationLogic
         {
             try
             {
-                return EthernetSettings.GetIpAddress((byte)CallerId).ToString();
+                return EthernetSettings.GetIpAddress(CallerId).ToString();
             }
             catch
             {
@@ -109,7 +109,7 @@ namespace Ixmeto.G5.ApplicationLogic
         {
             try
             {
-                return EthernetSettings.GetSubnetMask((byte)CallerId).ToString();
+                return EthernetSettings.GetSubnetMask(CallerId).ToString();
             }
             catch
             {
@@ -121,7 +121,7 @@ namespace Ixmeto.G5.ApplicationLogic
         {
             try
             {
-                return EthernetSettings.GetGateway((byte)CallerId).ToString();
+                return EthernetSettings.GetGateway(CallerId).ToString();
             }
             catch
             {
