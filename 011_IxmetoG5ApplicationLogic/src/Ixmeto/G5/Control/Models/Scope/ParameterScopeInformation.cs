@@ -1,5 +1,6 @@
 using System;
 using Ixmeto.Common.DeviceAccess.Communication;
+using Ixmeto.Common.DeviceControl.Models.Parameters;
 using Ixmeto.Common.DeviceControl.Models.Scope;
 using Ixmeto.Common.DeviceControl.ValueItems;
 using Ixmeto.Common.ObjectDirectory;
@@ -220,7 +221,7 @@ namespace Ixmeto.G5.Control.Models.Scope
                   // The constant is 2^-24 and turns the raw Q24 integer into its real value, so
                   // 16777216 is 1.0. Convert rounds to a whole number, halves to even, before the
                   // e5 formatting. For example, raw 25165824 (1.5) prints as "2.00000e+000".
-                  int newTriggerValue = Convert.ToInt32(q24TriggerValue * 0.000000059604645f * scaleFactor);
+                  int newTriggerValue = Convert.ToInt32(q24TriggerValue * ValueDataType.FactorIq24ToFloat * scaleFactor);
                   returnString = newTriggerValue.ToString("e5");
                }
                break;

@@ -198,7 +198,7 @@ namespace Ixmeto.G5.Control.Models.Scope
             case "IQ24":
                // IQ24 scales by 2^24, so 0.5 becomes 8388608. The Int32 range limits real values
                // to about -128..128.
-               float newq24TriggerValue = newTriggerValue * 16777216;
+               float newq24TriggerValue = newTriggerValue * ValueDataType.FactorFloatToIq24;
                try
                {
                   var newTriggerLevel = Convert.ToInt32(newq24TriggerValue);
@@ -290,7 +290,7 @@ namespace Ixmeto.G5.Control.Models.Scope
 
             case "IQ24":
                // Dividing by 2^-24 gives the same ×16777216 scaling used when writing.
-               float newq24TriggerValue = newTriggerValue / 0.000000059604645f;
+               float newq24TriggerValue = newTriggerValue / ValueDataType.FactorIq24ToFloat;
                try
                {
                   Convert.ToInt32(newq24TriggerValue);
