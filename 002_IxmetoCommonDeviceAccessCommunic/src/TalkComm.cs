@@ -1503,8 +1503,8 @@ namespace Ixmeto.Common.DeviceAccess.Communication
                 {
                     if (IsConnected())
                     {
-                        var requestTalkFrame = _protocolSwitch.GetRequestTalkFrame(TalkId.MonGetPraramBlock);
-                        var responseTalkFrame = _protocolSwitch.GetResponseTalkFrame(TalkId.MonGetPraramBlock);
+                        var requestTalkFrame = _protocolSwitch.GetRequestTalkFrame(TalkId.MonGetParamBlock);
+                        var responseTalkFrame = _protocolSwitch.GetResponseTalkFrame(TalkId.MonGetParamBlock);
 
                         SetTalkFrameIndexSubIndex(ref requestTalkFrame, index, subindex);
 
@@ -2116,8 +2116,8 @@ namespace Ixmeto.Common.DeviceAccess.Communication
                 {
                     if (IsConnected())
                     {
-                        var requestTalkFrame = _protocolSwitch.GetRequestTalkFrame(TalkId.MonGetPraramBlock, requestData);
-                        var responseTalkFrame = _protocolSwitch.GetResponseTalkFrame(TalkId.MonGetPraramBlock);
+                        var requestTalkFrame = _protocolSwitch.GetRequestTalkFrame(TalkId.MonGetParamBlock, requestData);
+                        var responseTalkFrame = _protocolSwitch.GetResponseTalkFrame(TalkId.MonGetParamBlock);
 
                         if (SetTalkBlockSize(requestTalkFrame, blocksize, ref result, nameof(MonGetParamBlock)))
                         {

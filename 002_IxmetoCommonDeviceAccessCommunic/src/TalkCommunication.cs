@@ -37,7 +37,7 @@ namespace Ixmeto.Common.DeviceAccess.Communication
         MonSetMemDoubleWord = 0x41, //Writes a 32-bit value to memory
         MonGetPramDoubleWord = 0x42, //Gets a Sysram parameter (32-bit)
         MonSetPramDoubleWord = 0x43, //Sets a Sysram parameter (32-bit)
-        MonGetPraramBlock = 0x38, //Gets more than 1 Sysram parameter
+        MonGetParamBlock = 0x38, //Gets more than 1 Sysram parameter
         MonSetParamBlock = 0x39, //Sets more than 1 Sysram parameter
         MonGetParamString = 0x36, //Gets a string from memory in Sysram
         MonSetParamString = 0x37, // Sets a string in memory in Sysram
