@@ -20,9 +20,9 @@ namespace Ixmeto.G5.Api
         /// <summary>
         /// Gets the controller board firmware version from the G5 package
         /// </summary>
-        /// <param name="controllerBoardFirmwreType">The .cntr type</param>
+        /// <param name="controllerBoardFirmwareType">The .cntr type</param>
         /// <param name="firmwarePackageFilePath">The firmware package file path.</param>
-        public static Version GetControllerBoardFirmwareVersion(ControllerBoardFirmwareType controllerBoardFirmwreType, string firmwarePackageFilePath)
+        public static Version GetControllerBoardFirmwareVersion(ControllerBoardFirmwareType controllerBoardFirmwareType, string firmwarePackageFilePath)
         {
             // Each call builds and disposes its own instance and helper, so calls share no state.
             using (FirmwarePackageInformation api = new FirmwarePackageInformation())
@@ -30,7 +30,7 @@ namespace Ixmeto.G5.Api
                 Version firmwareVersion = null;
                 try
                 {
-                    firmwareVersion = api.GetControllerBoardFirmwareVersionFromG5FirmwarePackage(controllerBoardFirmwreType, firmwarePackageFilePath);
+                    firmwareVersion = api.GetControllerBoardFirmwareVersionFromG5FirmwarePackage(controllerBoardFirmwareType, firmwarePackageFilePath);
                     return firmwareVersion;
                 }
                 catch (Exception e)
@@ -79,21 +79,21 @@ namespace Ixmeto.G5.Api
         /// <summary>
         /// Gets the controller board firmware version from the G5 firmware package
         /// </summary>
-        /// <param name="controllerBoardFirmwreType">The .cntr firmware type.</param>
+        /// <param name="controllerBoardFirmwareType">The .cntr firmware type.</param>
         /// <param name="firmwarePackageFilePath">The firmware package file path.</param>
-        private Version GetControllerBoardFirmwareVersionFromG5FirmwarePackage(ControllerBoardFirmwareType controllerBoardFirmwreType, string firmwarePackageFilePath)
+        private Version GetControllerBoardFirmwareVersionFromG5FirmwarePackage(ControllerBoardFirmwareType controllerBoardFirmwareType, string firmwarePackageFilePath)
         {
-            return _firmwarePackageInformationHelper.GetControllerBoardFirmwareVersionFromFirmwarePackage(controllerBoardFirmwreType, firmwarePackageFilePath);
+            return _firmwarePackageInformationHelper.GetControllerBoardFirmwareVersionFromFirmwarePackage(controllerBoardFirmwareType, firmwarePackageFilePath);
         }
 
         /// <summary>
         /// Gets the Converter board firmware version from the G5 firmware package
         /// </summary>
-        /// <param name="converterBoardFirmwreType">The .cvbfw firmware type.</param>
+        /// <param name="converterBoardFirmwareType">The .cvbfw firmware type.</param>
         /// <param name="firmwarePackageFilePath">The firmware package file path.</param>
-        private Version GetConverterBoardFirmwareVersionFromG5FirmwarePackage(ConverterBoardFirmwareType converterBoardFirmwreType, string firmwarePackageFilePath)
+        private Version GetConverterBoardFirmwareVersionFromG5FirmwarePackage(ConverterBoardFirmwareType converterBoardFirmwareType, string firmwarePackageFilePath)
         {
-            return _firmwarePackageInformationHelper.GetConverterBoardFirmwareVersionFromFirmwarePackage(converterBoardFirmwreType, firmwarePackageFilePath);
+            return _firmwarePackageInformationHelper.GetConverterBoardFirmwareVersionFromFirmwarePackage(converterBoardFirmwareType, firmwarePackageFilePath);
         }
         #endregion
         #region IApiBase
