@@ -405,7 +405,7 @@ public sealed class OutputMeasurement : DataMonitoring, IOutputMeasurement, IOut
   public bool IsSensorFusionEnabled(byte callerId)
   {
     ushort isSensorFusionEnabled = 0;
-    ReadValue(_sensorFusionEnbaleObjectItem, ref isSensorFusionEnabled, callerId);
+    ReadValue(_sensorFusionEnableObjectItem, ref isSensorFusionEnabled, callerId);
     // Any non-zero value counts as enabled.
     return isSensorFusionEnabled != 0;
   }
@@ -575,7 +575,7 @@ public sealed class OutputMeasurement : DataMonitoring, IOutputMeasurement, IOut
   /// </summary>
   public ValueItem GetEnableSensorFusionValueItem(IoItemUpdateFrequencyT updateFrequency, byte callerId)
   {
-    return GetValueItem(_sensorFusionEnbaleObjectItem, updateFrequency, callerId);
+    return GetValueItem(_sensorFusionEnableObjectItem, updateFrequency, callerId);
   }
 
   /// <summary>
@@ -668,7 +668,7 @@ public sealed class OutputMeasurement : DataMonitoring, IOutputMeasurement, IOut
         deviceObjectItemRepository.GetDeviceObjectItem(DeviceType, outputMeasurement,
           EFunctionObject.MaximumDcDcCurrentRelativeOffsetError);
 
-      _sensorFusionEnbaleObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType,
+      _sensorFusionEnableObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType,
         outputMeasurement, EFunctionObject.EnableSensorFusion);
 
       _sensorFusionCutOffFrequencyObjectItem = deviceObjectItemRepository.GetDeviceObjectItem(DeviceType,
@@ -714,7 +714,7 @@ public sealed class OutputMeasurement : DataMonitoring, IOutputMeasurement, IOut
     _temperatureCompensationParameterCObjectItem = null;
     _maxDcDcVoltageRelativeOffsetError = null;
     _maxDcDcCurrentRelativeOffsetError = null;
-    _sensorFusionEnbaleObjectItem = null;
+    _sensorFusionEnableObjectItem = null;
     _sensorFusionCutOffFrequencyObjectItem = null;
   }
 
@@ -780,7 +780,7 @@ public sealed class OutputMeasurement : DataMonitoring, IOutputMeasurement, IOut
   {
     var value = (ushort)(enable ? 1 : 0);
 
-    WriteValue(_sensorFusionEnbaleObjectItem, value, callerId);
+    WriteValue(_sensorFusionEnableObjectItem, value, callerId);
 
     return true;
   }
@@ -810,7 +810,7 @@ public sealed class OutputMeasurement : DataMonitoring, IOutputMeasurement, IOut
 
   private IDeviceObjectItem _maxDcDcVoltageRelativeOffsetError;
   private IDeviceObjectItem _maxDcDcCurrentRelativeOffsetError;
-  private IDeviceObjectItem _sensorFusionEnbaleObjectItem;
+  private IDeviceObjectItem _sensorFusionEnableObjectItem;
   private IDeviceObjectItem _sensorFusionCutOffFrequencyObjectItem;
 
   #endregion
