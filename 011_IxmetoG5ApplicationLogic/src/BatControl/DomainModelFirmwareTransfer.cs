@@ -1049,10 +1049,10 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
             throw new ArgumentNullException(message);
         }
 
-        bool empyBlockList = true;
+        bool emptyBlockList = true;
         foreach (IBlock block in blocks)
         {
-            empyBlockList = false;
+            emptyBlockList = false;
             wasSuccessful = WriteBlock(block);
             if (!wasSuccessful)
             {
@@ -1069,7 +1069,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
         WriteBlocksInProgress = false;
 
         // An empty block list counts as success.
-        if(empyBlockList)
+        if(emptyBlockList)
         {
             wasSuccessful = true;
         }
@@ -1607,12 +1607,12 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
 
         // Same first-entry rule as WriteStopCriterionOr, but without writing any actions.
         bool hadOneStopCriterion = true;
-        bool empyCritarionList = true;
+        bool emptyCriterionList = true;
         foreach (IStopCriterion andStopCriterion in orStopCriterion.AndStopCriteria)
         {
             // The first and-criterion opens a new or-group in the firmware and every later one is
             // appended to it with a new and-entry.
-            empyCritarionList = false;
+            emptyCriterionList = false;
             if (hadOneStopCriterion == true)
             {
                 wasSuccessful = WriteStopCriterion(andStopCriterion, hadOneStopCriterion);
@@ -1630,7 +1630,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
         }
 
         // An or-criterion without and-criteria writes nothing and counts as success.
-        if(empyCritarionList)
+        if(emptyCriterionList)
         {
             wasSuccessful = true;
         }
@@ -1653,12 +1653,12 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
             throw new ArgumentNullException(message);
         }
 
-        bool empyStopCriteriaOrList = true;
+        bool emptyStopCriteriaOrList = true;
         // Each or-criterion is written in turn; a false result aborts the list and returns false,
         // so later or-criteria are not written.
         foreach (IOrStopCriterion orStopCriterion in orStopCriteria)
         {
-            empyStopCriteriaOrList = false;
+            emptyStopCriteriaOrList = false;
             try
             {
                 wasSuccessful = WriteStopCriterionOr(orStopCriterion);
@@ -1685,7 +1685,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
         }
 
         // An empty or-list counts as success.
-        if(empyStopCriteriaOrList)
+        if(emptyStopCriteriaOrList)
         {
             wasSuccessful = true;
         }
@@ -1818,11 +1818,11 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
         bool hadOneStopCriterion = true;
         // An or-criterion with no and-criteria writes nothing, not even its actions, and still
         // reports success.
-        bool empyCritarionList = true;
+        bool emptyCriterionList = true;
 
         foreach (IStopCriterion andStopCriterion in orStopCriterion.AndStopCriteria)
         {
-            empyCritarionList = false;
+            emptyCriterionList = false;
             if (hadOneStopCriterion == true)
             {
                 // The or-group's actions are written right after its first and-criterion, before
@@ -1847,7 +1847,7 @@ public class DomainModelFirmwareTransfer : IDomainModelFirmwareTransfer
             Log($"WriteStopCriterionOr()        ObjectDirectoryWriteAccessCount: '{ObjectDirectoryWriteAccessCount}' BlockCreatedCount: '{BlockCreatedCount} StopCriterion added 'andStopCriteriaDoneCnt: '{andStopCriteriaDoneCnt}'");
         }
 
-        if(empyCritarionList)
+        if(emptyCriterionList)
         {
             wasSuccessful = true;
         }
