@@ -142,7 +142,7 @@ namespace Ixmeto.Common.DeviceControl.Models.VariableFiles
         {
             var splittedLine = line.Split(',');
 
-            var vconten = new VariableContentDto
+            var variableContent = new VariableContentDto
                               {
                                   Name = splittedLine[0],
                                   Type = splittedLine[1],
@@ -154,8 +154,8 @@ namespace Ixmeto.Common.DeviceControl.Models.VariableFiles
                               };
             // The raw type token is replaced by the normalized type name, so the Type stored in
             // the entry is never the raw token.
-            vconten.Type = GetDataType(vconten.Type, vconten.Name, vconten.BitNo);
-            return vconten;
+            variableContent.Type = GetDataType(variableContent.Type, variableContent.Name, variableContent.BitNo);
+            return variableContent;
         }
 
         private static string GetDataType(string type, string name, string bitno)
