@@ -76,14 +76,14 @@ namespace Ixmeto.G5.ApplicationLogic.Base.Board
          var returnValue = new List<IScopeVariableDescription>();
          // The first and next reads share one cursor on the device, so two walks running at the
          // same time for the same board would interleave and skip entries.
-         var actuellScopeVariable = GetFirstScopeVariable(callerId);
-         while (actuellScopeVariable != null)
+         var currentScopeVariable = GetFirstScopeVariable(callerId);
+         while (currentScopeVariable != null)
          {
             if (cancellationToken.IsCancellationRequested)
                break;
-            returnValue.Add(actuellScopeVariable);
+            returnValue.Add(currentScopeVariable);
             
-            actuellScopeVariable = GetNextScopeVariable(callerId);
+            currentScopeVariable = GetNextScopeVariable(callerId);
          }
 
          return returnValue;
