@@ -489,7 +489,7 @@ namespace Ixmeto.G5.WebAPI.Controllers
                     Log.LogDebug("\t " + ControllerName + " AssignTwoValueAndReturn - return Assigning the value failed.");
                     return StatusCode(502, AssignFailedMsg);
                 }
-                Log.LogDebug("\t " + ControllerName + " AssignTwoValueAndReturn - AssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturnAssignTwoValueAndReturn" + "return G5 device is remote controlled.");
+                Log.LogDebug("\t " + ControllerName + " AssignTwoValueAndReturn - return G5 device is remote controlled.");
 
                 return StatusCode(403, RemoteControlledMsg);
             }
