@@ -741,9 +741,9 @@ namespace Ixmeto.G5.WebAPI.Controllers
             // Stop all Brokers before reboot
             try
             {
-                if (_serviceProvider.GetService(typeof(IControlValueBroker)) is IControlValueBroker broker3)
+                if (_serviceProvider.GetService(typeof(IControlValueBroker)) is IControlValueBroker controlBroker)
                 {
-                    bool done = broker3.StopUpdate();
+                    bool done = controlBroker.StopUpdate();
                     if (!done)
                     {
                         Log.LogError("Stopping ControlValueBroker failed");
@@ -754,9 +754,9 @@ namespace Ixmeto.G5.WebAPI.Controllers
                     }
                 }
 
-                if (_serviceProvider.GetService(typeof(IFuncGenValueBroker)) is IFuncGenValueBroker broker4)
+                if (_serviceProvider.GetService(typeof(IFuncGenValueBroker)) is IFuncGenValueBroker funcGenBroker)
                 {
-                    bool done = broker4.StopUpdate();
+                    bool done = funcGenBroker.StopUpdate();
                     if (!done)
                     {
                         Log.LogError("Stopping FuncGenValueBroker failed");
@@ -767,9 +767,9 @@ namespace Ixmeto.G5.WebAPI.Controllers
                     }
                 }
 
-                if (_serviceProvider.GetService(typeof(IConfigLoadProtectErrorsValueBroker)) is IConfigLoadProtectErrorsValueBroker broker5)
+                if (_serviceProvider.GetService(typeof(IConfigLoadProtectErrorsValueBroker)) is IConfigLoadProtectErrorsValueBroker protectErrorsBroker)
                 {
-                    bool done = broker5.StopUpdate();
+                    bool done = protectErrorsBroker.StopUpdate();
                     if (!done)
                     {
                         Log.LogError("Stopping ConfigLoadProtectErrorsValueBroker failed");
@@ -780,9 +780,9 @@ namespace Ixmeto.G5.WebAPI.Controllers
                     }
                 }
 
-                if (_serviceProvider.GetService(typeof(IConfigLoadProtectWarningsValueBroker)) is IConfigLoadProtectWarningsValueBroker broker6)
+                if (_serviceProvider.GetService(typeof(IConfigLoadProtectWarningsValueBroker)) is IConfigLoadProtectWarningsValueBroker protectWarningsBroker)
                 {
-                    bool done = broker6.StopUpdate();
+                    bool done = protectWarningsBroker.StopUpdate();
                     if (!done)
                     {
                         Log.LogError("Stopping ConfigLoadProtectWarningsValueBroker failed");
@@ -793,9 +793,9 @@ namespace Ixmeto.G5.WebAPI.Controllers
                     }
                 }
 
-                if (_serviceProvider.GetService(typeof(IConfigRefValueSettingsBroker)) is IConfigRefValueSettingsBroker broker7)
+                if (_serviceProvider.GetService(typeof(IConfigRefValueSettingsBroker)) is IConfigRefValueSettingsBroker refValueSettingsBroker)
                 {
-                    bool done = broker7.StopUpdate();
+                    bool done = refValueSettingsBroker.StopUpdate();
                     if (!done)
                     {
                         Log.LogError("Stopping ConfigRefValueSettingsBroker failed");
@@ -806,9 +806,9 @@ namespace Ixmeto.G5.WebAPI.Controllers
                     }
                 }
 
-                if (_serviceProvider.GetService(typeof(IConfigSensingValueBroker)) is IConfigSensingValueBroker broker8)
+                if (_serviceProvider.GetService(typeof(IConfigSensingValueBroker)) is IConfigSensingValueBroker sensingBroker)
                 {
-                    bool done = broker8.StopUpdate();
+                    bool done = sensingBroker.StopUpdate();
                     if (!done)
                     {
                         Log.LogError("Stopping ConfigSensingValueBroker failed");
@@ -819,9 +819,9 @@ namespace Ixmeto.G5.WebAPI.Controllers
                     }
                 }
 
-                if (_serviceProvider.GetService(typeof(ISettingsValueBroker)) is ISettingsValueBroker broker9)
+                if (_serviceProvider.GetService(typeof(ISettingsValueBroker)) is ISettingsValueBroker settingsBroker)
                 {
-                    bool done = broker9.StopUpdate();
+                    bool done = settingsBroker.StopUpdate();
                     if (!done)
                     {
                         Log.LogError("Stopping SettingsValueBroker failed");
@@ -832,9 +832,9 @@ namespace Ixmeto.G5.WebAPI.Controllers
                     }
                 }
 
-                if (_serviceProvider.GetService(typeof(ISystemValueBroker)) is ISystemValueBroker broker10)
+                if (_serviceProvider.GetService(typeof(ISystemValueBroker)) is ISystemValueBroker systemBroker)
                 {
-                    bool done = broker10.StopUpdate();
+                    bool done = systemBroker.StopUpdate();
                     if (!done)
                     {
                         Log.LogError("Stopping SystemValueBroker failed");
