@@ -130,7 +130,7 @@ namespace Ixmeto.G5.WebAPI
             {
                 bool dirChanged = false;
 
-                string sourceResourceSettingsFilenName = @"tc5hmi_settings.json.default";
+                string sourceResourceSettingsFileName = @"tc5hmi_settings.json.default";
                 // The file is restored where the configuration reads it (SettingsFilePathHelper).
                 string destinationSettingFilePath = Path.GetFullPath(SettingsFilePathHelper.GetCustomSettingFilePath());
                 string destinationSettingsFolder = Path.GetDirectoryName(destinationSettingFilePath);
@@ -169,7 +169,7 @@ namespace Ixmeto.G5.WebAPI
                     Console.WriteLine($"settings file does not exist or is empty -> restore will be performed");
                     // The manifest resource name is built from the assembly name, the Resources
                     // folder and the file name. If no resource matches, nothing is written.
-                    string sourceResourceName = $"{assemblyName.Name}.{"Resources"}.{sourceResourceSettingsFilenName}";
+                    string sourceResourceName = $"{assemblyName.Name}.{"Resources"}.{sourceResourceSettingsFileName}";
                     Stream resourceStream = assembly.GetManifestResourceStream(sourceResourceName);
                     if (resourceStream != null)
                     {

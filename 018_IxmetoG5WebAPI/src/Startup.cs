@@ -538,13 +538,13 @@ namespace Ixmeto.G5.WebAPI
 
         private void StartHmiSettingsAnnouncer(IServiceProvider serviceProvider)
         {
-            var settingsAnouncer = serviceProvider.GetService(typeof(IPeriodicSettingsAnnouncer)) as IPeriodicSettingsAnnouncer;
-            if (settingsAnouncer != null)
+            var settingsAnnouncer = serviceProvider.GetService(typeof(IPeriodicSettingsAnnouncer)) as IPeriodicSettingsAnnouncer;
+            if (settingsAnnouncer != null)
             {
                 // The announcer waits two update intervals before its first run. For example, an
                 // interval of 5000 ms gives a 10000 ms start delay.
-                settingsAnouncer.DelayMs = 2* settingsAnouncer.UpdateIntervallMs;
-                settingsAnouncer.Start();
+                settingsAnnouncer.DelayMs = 2* settingsAnnouncer.UpdateIntervallMs;
+                settingsAnnouncer.Start();
             }
         }
 
@@ -618,11 +618,11 @@ namespace Ixmeto.G5.WebAPI
             string ctrFw = "N/A";
             try
             {
-                var dibroker = serviceProvider.GetService(typeof(IDeviceInfoValueBroker)) as IDeviceInfoValueBroker;
+                var deviceInfoBroker = serviceProvider.GetService(typeof(IDeviceInfoValueBroker)) as IDeviceInfoValueBroker;
 
-                if (dibroker != null)
+                if (deviceInfoBroker != null)
                 {
-                    var ctrFwPair = dibroker.GetTopConCtrFwVersion();
+                    var ctrFwPair = deviceInfoBroker.GetTopConCtrFwVersion();
                     if (ctrFwPair.Item1 == true)
                     {
                         ctrFw = ctrFwPair.Item2;
