@@ -487,10 +487,10 @@ namespace Ixmeto.G5.WebAPI
                             {
                                 Log?.LogDebug("SanitizeNginxLogFiles: checking file " + file);
                                 var fileInfo = new System.IO.FileInfo(file);
-                                // 52428800 bytes is 50 MiB (50 * 1024 * 1024). Files above that
+                                // MaxLogFileSize, 52428800 bytes, is 50 MiB (50 * 1024 * 1024). Files above that
                                 // are deleted outright rather than truncated, and the size check
                                 // is done per file, not on the directory total.
-                                if (fileInfo.Length > 52428800)
+                                if (fileInfo.Length > LogFileHelper.MaxLogFileSize)
                                 {
                                     Log?.LogError("SanitizeNginxLogFiles: file exceeds max size " + file + " ");
                                     System.IO.File.Delete(file);
