@@ -91,14 +91,14 @@ namespace Ixmeto.G5.WebAPI
             {
                 loggerbuilder
                 .ClearProviders()
-                .AddSimpleConsole((Action<SimpleConsoleFormatterOptions>)(options =>
+                .AddSimpleConsole(options =>
                 {
                     options.ColorBehavior = LoggerColorBehavior.Disabled;
                     // The format gives day/month/year and milliseconds on each single-line entry,
                     // with colors off.
                     options.TimestampFormat = "[dd/MM/yy HH:mm:ss:fff]";
                     options.SingleLine = true;
-                }));
+                });
             });
 
             builder.ConfigureWebHostDefaults(webBuilder =>

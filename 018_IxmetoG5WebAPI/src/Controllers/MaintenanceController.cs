@@ -424,8 +424,7 @@ namespace Ixmeto.G5.WebAPI.Controllers
             }
             catch (Exception ex)
             {
-                ILogging log = this.Log;
-                log.LogError($"TestPingIp: Exception {ex}.");
+                Log.LogError($"TestPingIp: Exception {ex}.");
                 return StatusCode(500, ex.Message ?? "");
             }
         }
