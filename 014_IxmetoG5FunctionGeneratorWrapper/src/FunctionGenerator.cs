@@ -871,7 +871,7 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
                                     // point. That point is scaled by the ratio of the last
                                     // envelope value to the largest data magnitude. If the last
                                     // envelope value equals the offset, the value stays at 0.
-                                    value = (float)(rawPreviewPoints.Last().Item3 /
+                                    value = (rawPreviewPoints.Last().Item3 /
                                                     Math.Abs(blockConfiguration.DataPoints.Max(dataPoint =>
                                                         Math.Abs(dataPoint.Item2)))) *
                                             blockConfiguration.DataPoints.Last().Item2;
@@ -1015,9 +1015,9 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
                 // The offset is added back before clamping, because the sweep and the held values
                 // above were computed without it.
                 calculatedPreviewPoints.Add(new Tuple<float, float, float>(
-                    (float)rawPreviewPoint.Item1,
-                    LimitValueToConstraints(blockConfiguration, constraints, (float)(outputNegative + blockConfiguration.Offset)), 
-                    LimitValueToConstraints(blockConfiguration, constraints, (float)(outputPositive + blockConfiguration.Offset))));
+                    rawPreviewPoint.Item1,
+                    LimitValueToConstraints(blockConfiguration, constraints, outputNegative + blockConfiguration.Offset), 
+                    LimitValueToConstraints(blockConfiguration, constraints, outputPositive + blockConfiguration.Offset)));
 
                 previousGeneratedPreviewPoint = rawPreviewPoint;
             }
@@ -1062,7 +1062,7 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
             var targetRadians = 2 * Math.PI * numberOfPeriods;
             
             var currentRadians = 0d;
-            var calculationCycles = (uint)0;
+            var calculationCycles = 0U;
 
             var frequencyPreviousValue = GetFrequency(functionGenerator, blockConfiguration.PhysicalValuePreset);
             
