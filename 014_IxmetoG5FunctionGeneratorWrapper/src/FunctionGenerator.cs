@@ -955,7 +955,7 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
 
                 if (blockConfiguration.PeakSweepEnable)
                 {
-                    var sweepUpperFactor = rawPreviewPoint.Item2 / normalizedNegativePeakValue;
+                    var sweepNegativeFactor = rawPreviewPoint.Item2 / normalizedNegativePeakValue;
                     // Infinity marks a held level. The first such point takes the engine's live
                     // output, and the points that follow in the same run reuse the last calculated
                     // value without the offset, so the level stays flat.
@@ -975,17 +975,17 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
                     {
                         // An infinite ratio can only come from a non-zero raw value divided by a
                         // tiny peak. It is treated as 0 so that the result stays finite.
-                        if (double.IsInfinity(sweepUpperFactor))
+                        if (double.IsInfinity(sweepNegativeFactor))
                         {
-                            sweepUpperFactor = 0;
+                            sweepNegativeFactor = 0;
                         }
 
                         outputNegative =
                             (float)(-GetAmplitudeSweepCalculatedAmplitude(functionGenerator,blockConfiguration.PhysicalValuePreset) *
-                                    sweepUpperFactor);
+                                    sweepNegativeFactor);
                     }
 
-                    var sweepLowerFactor = rawPreviewPoint.Item3 / normalizedPositivePeakValue;
+                    var sweepPositiveFactor = rawPreviewPoint.Item3 / normalizedPositivePeakValue;
                     // This tests Item2, just like the negative branch does, so both bounds switch
                     // to the held level together.
                     if (float.IsPositiveInfinity(rawPreviewPoint.Item2))
@@ -1001,14 +1001,14 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
                     }
                     else
                     {
-                        if (double.IsInfinity(sweepLowerFactor))
+                        if (double.IsInfinity(sweepPositiveFactor))
                         {
-                            sweepLowerFactor = 0;
+                            sweepPositiveFactor = 0;
                         }
 
                         outputPositive =
                             (float)(GetAmplitudeSweepCalculatedAmplitude(functionGenerator,blockConfiguration.PhysicalValuePreset) *
-                                    sweepLowerFactor);
+                                    sweepPositiveFactor);
                     }
                 }
                 
