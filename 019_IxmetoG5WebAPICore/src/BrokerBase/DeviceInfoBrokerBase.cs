@@ -105,20 +105,20 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                     // clients can rely on all three entries once the section exists.
                     ComponentInfo compInfo = new ComponentInfo { Title = "G5 device network info" };
                         
-                    var (GetIpV4Addresssuccess, ipV4address) = _topConDevNetworkManager.GetIpV4Address();
-                    if (GetIpV4Addresssuccess)
+                    var (ipV4Success, ipV4address) = _topConDevNetworkManager.GetIpV4Address();
+                    if (ipV4Success)
                         compInfo.Infos.Add(IpV4AddressName, ipV4address);
                     else
                         compInfo.Infos.Add(IpV4AddressName, NotAvailableName);
 
-                    var (GetIpV6LinkLocalAddresssuccess, ipV6address) = _topConDevNetworkManager.GetIpV6LinkLocalAddress();
-                    if (GetIpV6LinkLocalAddresssuccess)
+                    var (ipV6Success, ipV6address) = _topConDevNetworkManager.GetIpV6LinkLocalAddress();
+                    if (ipV6Success)
                         compInfo.Infos.Add(IpV6AddressName, ipV6address);
                     else
                         compInfo.Infos.Add(IpV6AddressName, NotAvailableName);
 
-                    var (GetMacAddresssuccess, macAddress) = _topConDevNetworkManager.GetMacAddress();
-                    if (GetMacAddresssuccess)
+                    var (macSuccess, macAddress) = _topConDevNetworkManager.GetMacAddress();
+                    if (macSuccess)
                         compInfo.Infos.Add(MacAddressName, macAddress);
                     else
                         compInfo.Infos.Add(MacAddressName, NotAvailableName);
@@ -242,26 +242,26 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 string webApiBuildInfo = GetApiAssemblyBuildInfo();
                 compInfo.Infos.Add("WebAPI Build Info", webApiBuildInfo);
 
-                var (GetOsVersionsuccess, osVersion) = _osInfo.GetOsVersion();
+                var (osVersionSuccess, osVersion) = _osInfo.GetOsVersion();
                 // Unlike the network entries, a failed OS read leaves the key out rather than
                 // writing N/A.
-                if (GetOsVersionsuccess)
+                if (osVersionSuccess)
                     compInfo.Infos.Add("OS Version", osVersion);
 
-                var (GetIpV4Addresssuccess, ipV4address) = _hmiModuleNetworkManager.GetIpV4Address();
-                if (GetIpV4Addresssuccess)
+                var (ipV4Success, ipV4address) = _hmiModuleNetworkManager.GetIpV4Address();
+                if (ipV4Success)
                     compInfo.Infos.Add(IpV4AddressName, ipV4address);
                 else
                     compInfo.Infos.Add(IpV4AddressName, NotAvailableName);
 
-                var (GetIpV6LinkLocalAddresssuccess, ipV6address) = _hmiModuleNetworkManager.GetIpV6LinkLocalAddress();
-                if (GetIpV6LinkLocalAddresssuccess)
+                var (ipV6Success, ipV6address) = _hmiModuleNetworkManager.GetIpV6LinkLocalAddress();
+                if (ipV6Success)
                     compInfo.Infos.Add(IpV6AddressName, ipV6address);
                 else
                     compInfo.Infos.Add(IpV6AddressName, NotAvailableName);
 
-                var (GetMacAddresssuccess, macAddress) = _hmiModuleNetworkManager.GetMacAddress();
-                if (GetMacAddresssuccess)
+                var (macSuccess, macAddress) = _hmiModuleNetworkManager.GetMacAddress();
+                if (macSuccess)
                     compInfo.Infos.Add(MacAddressName, macAddress);
                 else
                     compInfo.Infos.Add(MacAddressName, NotAvailableName);
