@@ -21,7 +21,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase {
         /// The logger name is fixed to "ValueProviderBase" for every subclass, so messages are told
         /// apart by the ProviderName prefix.
         /// </summary>
-        protected readonly ILogging i = new LoggingProvider().GetLogger("ValueProviderBase");
+        protected readonly ILogging ProviderLog = new LoggingProvider().GetLogger("ValueProviderBase");
         private string _providerName = "Base";
         /// <summary>
         /// A recursive write lock, so a subclass may call UpdateValues again from inside ReadValues
@@ -103,7 +103,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase {
         /// </summary>
         public bool UpdateValues() {
             // Logged at info level on every tick, about once per second by default.
-            i.LogInfo(ProviderName+" - UpdateValues");
+            ProviderLog.LogInfo(ProviderName+" - UpdateValues");
             DoProfileLoggingStart();
             try {
                 // If the lock cannot be taken within UpdateTime ms, SynchronizationLockException
@@ -120,7 +120,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase {
                     }
                     catch (Exception e) {
                         // Cancellation of the Wait also lands here and is logged as an error.
-                        i.LogError($"UpdateValues failed: {e}");
+                        ProviderLog.LogError($"UpdateValues failed: {e}");
                     }
 
                     // Runs while the lock is still held, so the timing covers the read and the
@@ -130,7 +130,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase {
                 }
             }
             catch (SynchronizationLockException ex) {
-                i.LogWarning(ProviderName + " - UpdateValues lock timeout (" + ex.Message + ")");
+                ProviderLog.LogWarning(ProviderName + " - UpdateValues lock timeout (" + ex.Message + ")");
                 return false;
             }
         }
@@ -194,7 +194,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase {
             catch (Exception e) {
                 // Send failures are swallowed, so UpdateValues still reports success for that
                 // tick.
-                i.LogError($"Propagate failed: {e}");
+                ProviderLog.LogError($"Propagate failed: {e}");
             }
         }
         /// <summary>
@@ -206,7 +206,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase {
         protected virtual bool ReadValues() {
             // Every subclass must override this. The base version throws, and UpdateValues logs
             // that as a failure on every tick.
-            i.LogError("ReadValues not implemented!");
+            ProviderLog.LogError("ReadValues not implemented!");
             throw new NotImplementedException();
         }
         /// <summary>
@@ -226,7 +226,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase {
                     _profileSw.Start();
                 }
             }catch (Exception e){
-                i.LogError(ProviderName+": profile logging start caught exception. " + e.Message);
+                ProviderLog.LogError(ProviderName+": profile logging start caught exception. " + e.Message);
             }
         }
         private void DoProfileLoggingEnd(){
@@ -243,11 +243,11 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase {
                         long avgTimeMs = _totalRecordTimeMs / _recordedSamples;
                         // Logged at error level so the result shows up even when lower log levels
                         // are filtered out.
-                        i.LogError($"{ProviderName}.Profiling ended with {_recordedSamples} samples and interval time of {UpdateIntervallMs}. Average Update Time {avgTimeMs}ms");
+                        ProviderLog.LogError($"{ProviderName}.Profiling ended with {_recordedSamples} samples and interval time of {UpdateIntervallMs}. Average Update Time {avgTimeMs}ms");
                     }
                 }
             }catch( Exception e){
-                i.LogError(ProviderName+": profile logging start caught exception. " + e.Message);
+                ProviderLog.LogError(ProviderName+": profile logging start caught exception. " + e.Message);
             }
         }
         private void ReadProfileLoopSamples() {
@@ -264,7 +264,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase {
                     _nrOfProfileLoopSamples = 0;
                 }
             }catch( Exception e) {
-                i.LogError(ProviderName+": exception while parsing the settings file. " + e.Message);
+                ProviderLog.LogError(ProviderName+": exception while parsing the settings file. " + e.Message);
                 //  reset the settings values
                 _nrOfProfileLoopSamples = 0;
                 // Also turning off the flag keeps the start and end helpers from using a stopwatch
