@@ -152,17 +152,17 @@ namespace Ixmeto.G5.WebAPI.Core
                         // as is.
                         if (!String.Equals(topConSubnetMask.subnetMask, hmiModuleSubnetMask.subnetMask))
                         {
-                            string ip = "192.168.17.254";
+                            string ip = HmiWebApiSettings.DefaultIpV4Address;
                             string mask = topConSubnetMask.subnetMask;
                             // With no usable panel IP, both IP and mask fall back to the fixed
                             // defaults here, not to the device mask.
-                            if (hmiModuleIpAddress.success && !hmiModuleIpAddress.ipAddres.Equals("0.0.0.0"))
+                            if (hmiModuleIpAddress.success && !hmiModuleIpAddress.ipAddres.Equals(HmiModuleNetworkManagerBase.InvalidIpSetting))
                             {
                                 ip = hmiModuleIpAddress.ipAddres;
                             }
                             else
                             {
-                                mask = "255.255.255.0";
+                                mask = HmiWebApiSettings.DefaultIpV4SubnetMask;
                             }
 
                             Log.LogError($"NetworkMonitoring.SynchronizeIpV4SettingsWithTopConDevice: will set new  {ip}, {mask}.");

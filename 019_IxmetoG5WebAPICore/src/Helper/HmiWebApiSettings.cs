@@ -340,7 +340,7 @@ namespace Ixmeto.G5.WebAPI.Core.Helper
                 }
                 else
                 {
-                    NetworkMonitoringPeriodTimeS = 10;
+                    NetworkMonitoringPeriodTimeS = NetworkMonitoring.DefaultNetworkMonitoringPeriodTimeS;
                     AddOrUpdateAppSetting(NetworkMonitoringPeriodTimeSName, NetworkMonitoringPeriodTimeS);
                 }
 
