@@ -47,13 +47,13 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
             // up as individual read failures rather than as the not-connected branch.
             if (IsConnectedToTopConDevice())
             {
-                (bool ok, float upperLimit) valFromTarget = GetVoltageUpperTripLimit();
+                (bool ok, float value) valFromTarget = GetVoltageUpperTripLimit();
                 // Each read falls back to 0 (or false for flags) on failure, so a published zero
                 // can mean either a real zero or a failed read; only the return value tells them
                 // apart.
                 if (valFromTarget.ok)
                 {
-                    ErrorsModel.VoltageUpperErrorLimit = valFromTarget.upperLimit;
+                    ErrorsModel.VoltageUpperErrorLimit = valFromTarget.value;
                 }
                 else
                 {
@@ -66,7 +66,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 valFromTarget = GetVoltageLowerTripLimit();
                 if (valFromTarget.ok)
                 {
-                    ErrorsModel.VoltageLowerErrorLimit = valFromTarget.upperLimit;
+                    ErrorsModel.VoltageLowerErrorLimit = valFromTarget.value;
                 }
                 else
                 {
@@ -79,7 +79,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 valFromTarget = GetVoltageUpperTripLimitErrorDelayMs();
                 if (valFromTarget.ok)
                 {
-                    ErrorsModel.VoltageUpperErrorLimitDelay = valFromTarget.upperLimit;
+                    ErrorsModel.VoltageUpperErrorLimitDelay = valFromTarget.value;
                 }
                 else
                 {
@@ -89,7 +89,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 valFromTarget = GetVoltageLowerTripLimitErrorDelayMs();
                 if (valFromTarget.ok)
                 {
-                    ErrorsModel.VoltageLowerErrorLimitDelay = valFromTarget.upperLimit;
+                    ErrorsModel.VoltageLowerErrorLimitDelay = valFromTarget.value;
                 }
                 else
                 {
@@ -112,7 +112,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 valFromTarget = GetCurrentUpperTripLimit();
                 if (valFromTarget.ok)
                 {
-                    ErrorsModel.CurrentUpperErrorLimit = valFromTarget.upperLimit;
+                    ErrorsModel.CurrentUpperErrorLimit = valFromTarget.value;
                 }
                 else
                 {
@@ -123,7 +123,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 valFromTarget = GetCurrentLowerTripLimit();
                 if (valFromTarget.ok)
                 {
-                    ErrorsModel.CurrentLowerErrorLimit = valFromTarget.upperLimit;
+                    ErrorsModel.CurrentLowerErrorLimit = valFromTarget.value;
                 }
                 else
                 {
@@ -134,7 +134,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 valFromTarget = GetCurrentUpperTripLimitErrorDelayMs();
                 if (valFromTarget.ok)
                 {
-                    ErrorsModel.CurrentUpperErrorLimitDelay = valFromTarget.upperLimit;
+                    ErrorsModel.CurrentUpperErrorLimitDelay = valFromTarget.value;
                 }
                 else
                 {
@@ -144,7 +144,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 valFromTarget = GetCurrentLowerTripLimitErrorDelayMs();
                 if (valFromTarget.ok)
                 {
-                    ErrorsModel.CurrentLowerErrorLimitDelay = valFromTarget.upperLimit;
+                    ErrorsModel.CurrentLowerErrorLimitDelay = valFromTarget.value;
                 }
                 else
                 {
@@ -167,7 +167,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 valFromTarget = GetPowerUpperTripLimit();
                 if (valFromTarget.ok)
                 {
-                    ErrorsModel.PowerUpperErrorLimit = valFromTarget.upperLimit;
+                    ErrorsModel.PowerUpperErrorLimit = valFromTarget.value;
                 }
                 else
                 {
@@ -178,7 +178,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 valFromTarget = GetPowerLowerTripLimit();
                 if (valFromTarget.ok)
                 {
-                    ErrorsModel.PowerLowerErrorLimit = valFromTarget.upperLimit;
+                    ErrorsModel.PowerLowerErrorLimit = valFromTarget.value;
                 }
                 else
                 {
@@ -189,7 +189,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 valFromTarget = GetPowerUpperTripLimitErrorDelayMs();
                 if (valFromTarget.ok)
                 {
-                    ErrorsModel.PowerUpperErrorLimitDelay = valFromTarget.upperLimit;
+                    ErrorsModel.PowerUpperErrorLimitDelay = valFromTarget.value;
                 }
                 else
                 {
@@ -199,7 +199,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 valFromTarget = GetPowerLowerTripLimitErrorDelayMs();
                 if (valFromTarget.ok)
                 {
-                    ErrorsModel.PowerLowerErrorLimitDelay = valFromTarget.upperLimit;
+                    ErrorsModel.PowerLowerErrorLimitDelay = valFromTarget.value;
                 }
                 else
                 {

@@ -50,12 +50,12 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
             // failures.
             if (IsConnectedToTopConDevice())
             {
-                (bool ok, float upperLimit) valFromTarget = GetVoltageUpperLimit();
+                (bool ok, float value) valFromTarget = GetVoltageUpperLimit();
                 // On failure the field is set to 0 (or false for flags), so a zero in the model
                 // cannot tell a real zero from a failed read.
                 if (valFromTarget.ok)
                 {
-                    WarningsModel.VoltageUpperWarningLimit = valFromTarget.upperLimit;
+                    WarningsModel.VoltageUpperWarningLimit = valFromTarget.value;
                 }
                 else
                 {
@@ -68,7 +68,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 valFromTarget = GetVoltageLowerLimit();
                 if (valFromTarget.ok)
                 {
-                    WarningsModel.VoltageLowerWarningLimit = valFromTarget.upperLimit;
+                    WarningsModel.VoltageLowerWarningLimit = valFromTarget.value;
                 }
                 else
                 {
@@ -80,7 +80,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 valFromTarget = GetVoltageUpperLimitWarningDelayMs();
                 if (valFromTarget.ok)
                 {
-                    WarningsModel.VoltageUpperWarningLimitDelay = valFromTarget.upperLimit;
+                    WarningsModel.VoltageUpperWarningLimitDelay = valFromTarget.value;
                 }
                 else
                 {
@@ -90,7 +90,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 valFromTarget = GetVoltageLowerLimitWarningDelayMs();
                 if (valFromTarget.ok)
                 {
-                    WarningsModel.VoltageLowerWarningLimitDelay = valFromTarget.upperLimit;
+                    WarningsModel.VoltageLowerWarningLimitDelay = valFromTarget.value;
                 }
                 else
                 {
@@ -113,7 +113,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 valFromTarget = GetCurrentUpperLimit();
                 if (valFromTarget.ok)
                 {
-                    WarningsModel.CurrentUpperWarningLimit = valFromTarget.upperLimit;
+                    WarningsModel.CurrentUpperWarningLimit = valFromTarget.value;
                 }
                 else
                 {
@@ -124,7 +124,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 valFromTarget = GetCurrentLowerLimit();
                 if (valFromTarget.ok)
                 {
-                    WarningsModel.CurrentLowerWarningLimit = valFromTarget.upperLimit;
+                    WarningsModel.CurrentLowerWarningLimit = valFromTarget.value;
                 }
                 else
                 {
@@ -135,7 +135,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 valFromTarget = GetCurrentUpperLimitWarningDelayMs();
                 if (valFromTarget.ok)
                 {
-                    WarningsModel.CurrentUpperWarningLimitDelay = valFromTarget.upperLimit;
+                    WarningsModel.CurrentUpperWarningLimitDelay = valFromTarget.value;
                 }
                 else
                 {
@@ -145,7 +145,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 valFromTarget = GetCurrentLowerLimitWarningDelayMs();
                 if (valFromTarget.ok)
                 {
-                    WarningsModel.CurrentLowerWarningLimitDelay = valFromTarget.upperLimit;
+                    WarningsModel.CurrentLowerWarningLimitDelay = valFromTarget.value;
                 }
                 else
                 {
@@ -168,7 +168,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 valFromTarget = GetPowerUpperLimit();
                 if (valFromTarget.ok)
                 {
-                    WarningsModel.PowerUpperWarningLimit = valFromTarget.upperLimit;
+                    WarningsModel.PowerUpperWarningLimit = valFromTarget.value;
                 }
                 else
                 {
@@ -179,7 +179,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 valFromTarget = GetPowerLowerLimit();
                 if (valFromTarget.ok)
                 {
-                    WarningsModel.PowerLowerWarningLimit = valFromTarget.upperLimit;
+                    WarningsModel.PowerLowerWarningLimit = valFromTarget.value;
                 }
                 else
                 {
@@ -190,7 +190,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 valFromTarget = GetPowerUpperLimitWarningDelayMs();
                 if (valFromTarget.ok)
                 {
-                    WarningsModel.PowerUpperWarningLimitDelay = valFromTarget.upperLimit;
+                    WarningsModel.PowerUpperWarningLimitDelay = valFromTarget.value;
                 }
                 else
                 {
@@ -201,7 +201,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 valFromTarget = GetPowerLowerLimitWarningDelayMs();
                 if (valFromTarget.ok)
                 {
-                    WarningsModel.PowerLowerWarningLimitDelay = valFromTarget.upperLimit;
+                    WarningsModel.PowerLowerWarningLimitDelay = valFromTarget.value;
                 }
                 else
                 {

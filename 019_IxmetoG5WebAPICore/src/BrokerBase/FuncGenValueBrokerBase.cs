@@ -930,7 +930,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
             var recommendedPreviewType = RecommendedPreviewType.Regular;
 
             // Remains null for all base functions other than UserDefined.
-            FunctionPointList bf = null;
+            FunctionPointList pointList = null;
             // Refreshes the model from the device. The values passed to FuncGenPreviewHelper below
             // come from this read, while funcGenPeriod and success were derived before it.
             this.ReadValues();
@@ -939,12 +939,12 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 // Only a user-defined base function has a point list to read from the device.
                 if (this.Model.BaseFunction == BaseFunctionType.UserDefined)
                 {
-                    bf = this.ReadFunctionPointList();
+                    pointList = this.ReadFunctionPointList();
                 }
 
                 // Argument order matters: period, base repetitions, block repetitions, function
                 // type, symmetry, block delay, envelope flag, point list.
-                var previewHelper = new FuncGenPreviewHelper(funcGenPeriod, this.Model.BaseFunctionRepetition, this.Model.BlockRepetitions, this.Model.BaseFunction, this.Model.Symmetry, this.Model.DelayBetweenBlockRepetitions, this.Model.ExponentialEnvelopeEnabled, bf);
+                var previewHelper = new FuncGenPreviewHelper(funcGenPeriod, this.Model.BaseFunctionRepetition, this.Model.BlockRepetitions, this.Model.BaseFunction, this.Model.Symmetry, this.Model.DelayBetweenBlockRepetitions, this.Model.ExponentialEnvelopeEnabled, pointList);
 
                 // The choice depends on the screen width in pixels and the preview duration set
                 // through SetPreviewTime.
