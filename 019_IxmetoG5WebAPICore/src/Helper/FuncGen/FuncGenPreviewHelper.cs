@@ -159,7 +159,7 @@ namespace Ixmeto.G5.WebAPI.Core.Helper.FuncGen
                 return 0;
             // One or two points need no spacing analysis, so the count itself is returned.
             if (PointList.Count <= 2)
-                return Convert.ToInt32(PointList.Count);
+                return PointList.Count;
 
 
             // Starting from the total length guarantees that any real gap can only lower the
