@@ -172,21 +172,21 @@ namespace Ixmeto.G5.WebAPI.Helper
             string logFilePath = string.Empty;
             try
             {
-                string logFileName = string.Empty;
+                string assemblyDirectory = string.Empty;
                 var assembly = Assembly.GetEntryAssembly();
                 if (assembly != null)
                 {
-                    logFileName = Path.GetDirectoryName(assembly.Location);
+                    assemblyDirectory = Path.GetDirectoryName(assembly.Location);
                     // E.g. assembly.Location - /opt/ixmeto/bin/tc5main.dll
-                    // logFileName = /opt/ixmeto/bin/
+                    // assemblyDirectory = /opt/ixmeto/bin/
                     if (EnvironmentHelper.GetRunningEnvironment() == EnvironmentHelper.RunningEnv.LinuxArm)
                     {
                         // For /opt/ixmeto/bin this parent is /opt/ixmeto, giving
                         // /opt/ixmeto/logs/tc5webapi.log.
-                        DirectoryInfo getIxmetoDir = Directory.GetParent(logFileName);
-                        if(getIxmetoDir.Exists)
+                        DirectoryInfo ixmetoDir = Directory.GetParent(assemblyDirectory);
+                        if(ixmetoDir.Exists)
                         {
-                            logFilePath = getIxmetoDir.FullName;
+                            logFilePath = ixmetoDir.FullName;
                             logFilePath = Path.Combine(logFilePath, "logs");
                         }
                         else
@@ -200,7 +200,7 @@ namespace Ixmeto.G5.WebAPI.Helper
                     {
                         // Elsewhere logs sit under the program folder, e.g.
                         // <bin>/logs/tc5webapi.log.
-                        logFilePath = Path.Combine(logFileName, "logs");
+                        logFilePath = Path.Combine(assemblyDirectory, "logs");
                     }
 
                     if (!string.IsNullOrEmpty(logFilePath))
@@ -254,10 +254,10 @@ namespace Ixmeto.G5.WebAPI.Helper
 
         private void ValidateLoggingConfiguration(string configFile)
         {
-            var rp = log4net.LogManager.GetRepository(Assembly.GetEntryAssembly());
+            var entryRepository = log4net.LogManager.GetRepository(Assembly.GetEntryAssembly());
             // Configured stays false when the XML could not be applied, which is treated as an
             // invalid file.
-            if (!rp.Configured)
+            if (!entryRepository.Configured)
             {
                 throw new LoggingException("The file " + configFile + " is not a valid logging configuration file.", LoggingExceptionReason.InvalidConfigurationFile);
             }
