@@ -55,38 +55,38 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         {
             var info = new DeviceInfoModel();
 
-            var comp1 = new ComponentInfo();
-            comp1.Title = "System";
+            var systemComponent = new ComponentInfo();
+            systemComponent.Title = "System";
             // Dictionary.Add throws on a duplicate key, so each key must be unique within its
             // component.
-            comp1.Infos.Add("Umax", "500 V");
-            comp1.Infos.Add("Imax", "36 A");
-            comp1.Infos.Add("Pmax", "18 kW");
-            comp1.Infos.Add("SN", "20190813_R2540_010087");
-            comp1.Infos.Add("IpV6 Address", "fe80::c0ed:babe:b1gb:oob5");
-            info.ComponentsInfo.Add(comp1);
+            systemComponent.Infos.Add("Umax", "500 V");
+            systemComponent.Infos.Add("Imax", "36 A");
+            systemComponent.Infos.Add("Pmax", "18 kW");
+            systemComponent.Infos.Add("SN", "20190813_R2540_010087");
+            systemComponent.Infos.Add("IpV6 Address", "fe80::c0ed:babe:b1gb:oob5");
+            info.ComponentsInfo.Add(systemComponent);
 
-            var comp2 = new ComponentInfo();
-            comp2.Title = "Licensing";
-            comp2.Infos.Add("ISR", "yes");
-            comp2.Infos.Add("CAN", "no");
-            comp2.Infos.Add("Profinet", "no");
-            comp2.Infos.Add("FuncGen", "yes");
-            comp2.Infos.Add("SAS", "yes");
-            comp2.Infos.Add("Q+", "yes");
-            comp2.Infos.Add("BatSim", "no");
-            comp2.Infos.Add("BatControl", "yes");
-            comp2.Infos.Add("SuperCap", "no");
-            info.ComponentsInfo.Add(comp2);
+            var licensingComponent = new ComponentInfo();
+            licensingComponent.Title = "Licensing";
+            licensingComponent.Infos.Add("ISR", "yes");
+            licensingComponent.Infos.Add("CAN", "no");
+            licensingComponent.Infos.Add("Profinet", "no");
+            licensingComponent.Infos.Add("FuncGen", "yes");
+            licensingComponent.Infos.Add("SAS", "yes");
+            licensingComponent.Infos.Add("Q+", "yes");
+            licensingComponent.Infos.Add("BatSim", "no");
+            licensingComponent.Infos.Add("BatControl", "yes");
+            licensingComponent.Infos.Add("SuperCap", "no");
+            info.ComponentsInfo.Add(licensingComponent);
 
-            var comp3 = new ComponentInfo();
-            comp3.Title = "Unit";
-            comp3.Infos.Add("Type", "T5.RSS");
-            comp3.Infos.Add("SN", "20190813_R2540_010087");
-            comp3.Infos.Add("Controller", "V00.00.01");
-            comp3.Infos.Add("Btldr", "V00.01.08-02");
-            comp3.Infos.Add("FPGA", "V01.01.05");
-            info.ComponentsInfo.Add(comp3);
+            var unitComponent = new ComponentInfo();
+            unitComponent.Title = "Unit";
+            unitComponent.Infos.Add("Type", "T5.RSS");
+            unitComponent.Infos.Add("SN", "20190813_R2540_010087");
+            unitComponent.Infos.Add("Controller", "V00.00.01");
+            unitComponent.Infos.Add("Btldr", "V00.01.08-02");
+            unitComponent.Infos.Add("FPGA", "V01.01.05");
+            info.ComponentsInfo.Add(unitComponent);
 
             return (true, info);    
         }

@@ -32,13 +32,13 @@ internal class ExhibitionValueProvider
         try
         {
             // Load exhibition values from csv and store it for later use
-            var correctPath = GetSettingsFilePath(false);
+            var correctPath = GetDriveCycleFilePath(false);
             
             if (!File.Exists(correctPath))
             {
                 Log.LogError($"Drive cycle file not found: {correctPath}");
 
-                correctPath = GetSettingsFilePath(true);
+                correctPath = GetDriveCycleFilePath(true);
                 if (!File.Exists(correctPath))
                 {
                     Log.LogError($"Drive cycle file not found at fallback location: {correctPath}");
@@ -64,32 +64,32 @@ internal class ExhibitionValueProvider
     /// Only ARM32 has a distinct fallback folder; on the other platforms both calls build the same
     /// path.
     /// </summary>
-    private string GetSettingsFilePath(bool useFallbackPath)
+    private string GetDriveCycleFilePath(bool useFallbackPath)
     {
         var runningEnv = EnvironmentHelper.GetRunningEnvironment();
 
         try
         {
-            var settingsFolder = "";
+            var driveCycleFolder = "";
             if (runningEnv == EnvironmentHelper.RunningEnv.ARM32)
             {
                 if (!useFallbackPath)
-                    settingsFolder = "//opt//ixmeto//";
+                    driveCycleFolder = "//opt//ixmeto//";
                 else
-                    settingsFolder = AssemblyDirectory + "//SimSource";
+                    driveCycleFolder = AssemblyDirectory + "//SimSource";
             }
             else if (runningEnv == EnvironmentHelper.RunningEnv.Windows)
             {
-                settingsFolder = AssemblyDirectory + "\\";
+                driveCycleFolder = AssemblyDirectory + "\\";
             }
             else
             {
-                settingsFolder = AssemblyDirectory ?? "";
+                driveCycleFolder = AssemblyDirectory ?? "";
             }
 
             // Path.Combine keeps the folder's own separators, so the doubled slashes on ARM32 stay
             // in the path.
-            return Path.Combine(settingsFolder, "driveCycle.csv");
+            return Path.Combine(driveCycleFolder, "driveCycle.csv");
         }
         catch (Exception e)
         {
