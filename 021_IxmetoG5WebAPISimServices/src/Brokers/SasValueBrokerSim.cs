@@ -153,9 +153,9 @@ namespace Ixmeto.G5.WebAPI.SimServices.Brokers
         {
             // A new instance with the same fixed values is built on every call, and it is returned
             // even when there is no connection.
-            var x = new SolarArraySimulationCellTechnologyParameters(
+            var cellParameters = new SolarArraySimulationCellTechnologyParameters(
                 0.75f, 0.85f, 0.0027140f, 0.07593f, 0.000129f, 0.035f, -0.35f, 0.85f);
-            return (this.ConnectionManager.IsConnectedToTopConDevice(), x);
+            return (this.ConnectionManager.IsConnectedToTopConDevice(), cellParameters);
         }
 
         public override bool ResetMppTrackingEfficiency()
