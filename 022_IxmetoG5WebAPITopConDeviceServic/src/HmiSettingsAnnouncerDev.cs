@@ -16,7 +16,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices
     /// </summary>
     public class HmiSettingsAnnouncerDev : IHmiSettingsAnnouncer
     {
-        private readonly IHmiModuleNetworkManager _hmiDevNetwokrMgr;
+        private readonly IHmiModuleNetworkManager _hmiDevNetworkMgr;
         private readonly IWebApiSettings _settings;
 
         readonly ILogging Log = new LoggingProvider().GetLogger("GeneralInformation");
@@ -30,7 +30,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices
         public HmiSettingsAnnouncerDev(IHmiModuleNetworkManager hmiDevNetworkMgr,
                                        IWebApiSettings settings)
         {
-            _hmiDevNetwokrMgr = hmiDevNetworkMgr;
+            _hmiDevNetworkMgr = hmiDevNetworkMgr;
             this._settings = settings;
         }
 
@@ -107,7 +107,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices
         private bool UpdateChangingSettings()
         {
             bool success = true;
-            var ipv4Address = _hmiDevNetwokrMgr.GetIpV4Address();
+            var ipv4Address = _hmiDevNetworkMgr.GetIpV4Address();
             if (ipv4Address.Item1)
             {
                 IpV4Address = IPAddress.Parse(ipv4Address.Item2);
@@ -119,7 +119,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices
                 success = false;
             }
 
-            var subnetMask = _hmiDevNetwokrMgr.GetSubnetMask();
+            var subnetMask = _hmiDevNetworkMgr.GetSubnetMask();
             if (subnetMask.Item1)
             {
                 SubnetMask = IPAddress.Parse(subnetMask.Item2);
@@ -131,7 +131,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices
                 success = false;
             }
 
-            var dhcpState = _hmiDevNetwokrMgr.IsDhcpEnabled();
+            var dhcpState = _hmiDevNetworkMgr.IsDhcpEnabled();
             if(dhcpState.Item1)
             {
                 DhcpEnabled = dhcpState.Item2;
@@ -149,10 +149,10 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices
         private bool UpdateStaticSettings()
         {
             bool success = true;
-            var macAdress = _hmiDevNetwokrMgr.GetMacAddress();
-            if (macAdress.Item1)
+            var macAddress = _hmiDevNetworkMgr.GetMacAddress();
+            if (macAddress.Item1)
             {
-                HmiMacAddress = PhysicalAddress.Parse(macAdress.Item2);
+                HmiMacAddress = PhysicalAddress.Parse(macAddress.Item2);
             }
             else
             {
@@ -166,7 +166,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices
             // aborts the announcement through its catch.
             AssemblyVersion = Version.Parse(assemblyVersion);
 
-            var ipV6LinkLocalAddress = _hmiDevNetwokrMgr.GetIpV6LinkLocalAddress();
+            var ipV6LinkLocalAddress = _hmiDevNetworkMgr.GetIpV6LinkLocalAddress();
             if (ipV6LinkLocalAddress.Item1)
             {
                 IpV6Address = IPAddress.Parse(ipV6LinkLocalAddress.Item2);

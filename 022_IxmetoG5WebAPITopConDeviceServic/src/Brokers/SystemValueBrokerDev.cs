@@ -553,12 +553,12 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             {
                 try
                 {
-                    var netApyInfoList = G5ActiveInterface.GetConnectedInterfaces();
-                    if (netApyInfoList is not null && netApyInfoList.Count > 0)
+                    var netApiInfoList = G5ActiveInterface.GetConnectedInterfaces();
+                    if (netApiInfoList is not null && netApiInfoList.Count > 0)
                     {
                         // Sized up front because the count is known.
-                        list = new(netApyInfoList.Count);
-                        foreach (var netApiInfo in netApyInfoList)
+                        list = new(netApiInfoList.Count);
+                        foreach (var netApiInfo in netApiInfoList)
                         {
                             list.Add(new ActiveInterfaceInfo((SystemModel.ActiveInterfaceId)netApiInfo.InterfaceId, netApiInfo.Name, netApiInfo.IsConnected));
                         }
@@ -625,7 +625,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                     // list, so the result can be partial.
                     foreach (var inc in TopConSystemState.GetIncidents())
                     {
-                        var webApiinc = new Incident();
+                        var webApiIncident = new Incident();
 
                         // NoIncident entries are placeholders from the device and are left out.
                         if (inc.Type == Ixmeto.Common.IncidentType.NoIncident)
@@ -634,25 +634,25 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                         }
                         else if (inc.Type == Ixmeto.Common.IncidentType.Warning)
                         {
-                            webApiinc.Type = Incident.IncidentType.Warning;
+                            webApiIncident.Type = Incident.IncidentType.Warning;
                         }
                         else if (inc.Type == Ixmeto.Common.IncidentType.Error)
                         {
-                            webApiinc.Type = Incident.IncidentType.Error;
+                            webApiIncident.Type = Incident.IncidentType.Error;
                         }
 
                         // The group goes out as its numeric enum value, and the code as
                         // invariant-culture text, so the output does not change with the server
                         // locale.
-                        webApiinc.Number = (int)inc.Group;
-                        webApiinc.Code = inc.Code.ToString(CultureInfo.InvariantCulture);
+                        webApiIncident.Number = (int)inc.Group;
+                        webApiIncident.Code = inc.Code.ToString(CultureInfo.InvariantCulture);
                         // Device timestamps are converted to Linux UTC ticks for the web side.
-                        webApiinc.Ticks = Core.Helper.LinuxWindowsTicksConverter.ConvertToLinuxUtcTicks(inc.TimeStamp);
+                        webApiIncident.Ticks = Core.Helper.LinuxWindowsTicksConverter.ConvertToLinuxUtcTicks(inc.TimeStamp);
                         // The message text is looked up from the group and code pair.
                         var message = _globalIncidentResources.GetIncidentName(inc.Group, inc.Code);
-                        webApiinc.Message = message;
+                        webApiIncident.Message = message;
 
-                        incidentList.Add(webApiinc);
+                        incidentList.Add(webApiIncident);
                     }
                 }
                 catch (Exception e)
