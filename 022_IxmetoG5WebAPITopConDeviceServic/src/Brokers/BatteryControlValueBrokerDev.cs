@@ -33,9 +33,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers {
                 try {
                     // A null from either the missing control or the device counts as failure and
                     // leaves value at 0.0.
-                    double? tmpVal = DeviceBatCtr?.GetChargeCounter();
-                    if (tmpVal.HasValue) {
-                        value = tmpVal.Value;
+                    double? chargeCounter = DeviceBatCtr?.GetChargeCounter();
+                    if (chargeCounter.HasValue) {
+                        value = chargeCounter.Value;
                         success = true;
                     }
                 } catch (Exception ex) {
@@ -52,9 +52,9 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers {
             double value = 0.0;
             if (ConnectionManager.IsConnectedToTopConDevice()) {
                 try {
-                    double? tmpVal = DeviceBatCtr?.GetEnergyCounter();
-                    if (tmpVal.HasValue) {
-                        value = tmpVal.Value;
+                    double? energyCounter = DeviceBatCtr?.GetEnergyCounter();
+                    if (energyCounter.HasValue) {
+                        value = energyCounter.Value;
                         success = true;
                     }
                 } catch (Exception ex) {

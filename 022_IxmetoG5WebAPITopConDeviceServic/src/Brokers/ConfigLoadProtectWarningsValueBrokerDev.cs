@@ -260,13 +260,13 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             {
                 // The two flags are read in separate calls, and each call repeats the factory
                 // lookup.
-                bool? darnMin = TopConProtectVoltageValues?.IsMaximumObservationEnabled();
-                bool? darnMax = TopConProtectVoltageValues?.IsMinimumObservationEnabled();
+                bool? maxObservationEnabled = TopConProtectVoltageValues?.IsMaximumObservationEnabled();
+                bool? minObservationEnabled = TopConProtectVoltageValues?.IsMinimumObservationEnabled();
                 // Both flags must be readable. If either is null, the result is reported as a
                 // failure.
-                if (darnMin != null && darnMax != null)
+                if (maxObservationEnabled != null && minObservationEnabled != null)
                 {
-                    enable = darnMin.Value && darnMax.Value;
+                    enable = maxObservationEnabled.Value && minObservationEnabled.Value;
                     isSuccess = true;
                 }
             }
@@ -481,11 +481,11 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
             try
             {
-                bool? darnMin = TopConProtectCurrentValues?.IsMaximumObservationEnabled();
-                bool? darnMax = TopConProtectCurrentValues?.IsMinimumObservationEnabled();
-                if (darnMin != null && darnMax != null)
+                bool? maxObservationEnabled = TopConProtectCurrentValues?.IsMaximumObservationEnabled();
+                bool? minObservationEnabled = TopConProtectCurrentValues?.IsMinimumObservationEnabled();
+                if (maxObservationEnabled != null && minObservationEnabled != null)
                 {
-                    enable = darnMin.Value && darnMax.Value;
+                    enable = maxObservationEnabled.Value && minObservationEnabled.Value;
                     isSuccess = true;
                 }
             }
@@ -700,11 +700,11 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
             try
             {
-                bool? darnMin = TopConProtectPowerValues?.IsMaximumObservationEnabled();
-                bool? darnMax = TopConProtectPowerValues?.IsMinimumObservationEnabled();
-                if (darnMin != null && darnMax != null)
+                bool? maxObservationEnabled = TopConProtectPowerValues?.IsMaximumObservationEnabled();
+                bool? minObservationEnabled = TopConProtectPowerValues?.IsMinimumObservationEnabled();
+                if (maxObservationEnabled != null && minObservationEnabled != null)
                 {
-                    enable = darnMin.Value && darnMax.Value;
+                    enable = maxObservationEnabled.Value && minObservationEnabled.Value;
                     isSuccess = true;
                 }
             }

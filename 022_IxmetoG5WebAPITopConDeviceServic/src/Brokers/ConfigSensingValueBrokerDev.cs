@@ -200,11 +200,11 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
             try
             {
-                var sel = TopConSenseValues?.GetVoltageDropObservationMaximumLevel();
+                var maxLevel = TopConSenseValues?.GetVoltageDropObservationMaximumLevel();
                 // On null the level stays 0 with success false.
-                if (sel != null)
+                if (maxLevel != null)
                 {
-                    level = (float)sel;
+                    level = (float)maxLevel;
                     success = true;
                 }
             }
@@ -247,12 +247,12 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
 
             try
             {
-                var sel = TopConSenseValues?.GetVoltageDropObservationMaximumDelay();
+                var maxDelay = TopConSenseValues?.GetVoltageDropObservationMaximumDelay();
                 // On null the delay stays 0 with success false. The value keeps whatever unit the
                 // device returns, with no conversion.
-                if(sel != null)
+                if(maxDelay != null)
                 {
-                    delayMs = (float)sel;
+                    delayMs = (float)maxDelay;
                     success = true;
                 }
             }

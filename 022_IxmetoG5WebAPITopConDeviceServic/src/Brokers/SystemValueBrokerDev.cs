@@ -1030,10 +1030,10 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
                     var netApiRole = TopCon.GetConnectedDevice()?.GetMultiUnitConfiguration()?.GetActualRole();
                     if(netApiRole != null)
                     {
-                        (bool valid, SystemModel.DeviceRole tmp) = ConvertDeviceRole((Ixmeto.Common.DeviceControl.Role)netApiRole);
+                        (bool valid, SystemModel.DeviceRole convertedRole) = ConvertDeviceRole((Ixmeto.Common.DeviceControl.Role)netApiRole);
                         if (valid)
                         { 
-                            hmiRole = tmp;
+                            hmiRole = convertedRole;
                             success = true;
                         }
                         else
