@@ -34,8 +34,7 @@ namespace Ixmeto.G5.IncidentResources
             {
                 // The culture is passed explicitly, so lookups follow _cultureInfo rather than the
                 // thread culture; a missing key becomes an empty string.
-                string ret = Incidents.ResourceManager.GetString(key,CurrentCulture) ?? string.Empty;
-                return ret;
+                return Incidents.ResourceManager.GetString(key,CurrentCulture) ?? string.Empty;
             }
             catch (Exception e)
             {
