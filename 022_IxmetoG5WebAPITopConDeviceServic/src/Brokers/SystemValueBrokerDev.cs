@@ -902,8 +902,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             {
                 try
                 {
-                    var value = OutputMeasure.EnableMeasurementAtVoltageOff();
-                    return value;
+                    return OutputMeasure.EnableMeasurementAtVoltageOff();
                 }
                 catch (Exception e)
                 {
@@ -923,8 +922,7 @@ namespace Ixmeto.G5.WebAPI.TopConDeviceServices.Brokers
             {
                 try
                 {
-                    var value = OutputMeasure.DisableMeasurementAtVoltageOff();
-                    return value;
+                    return OutputMeasure.DisableMeasurementAtVoltageOff();
                 }
                 catch (Exception e)
                 {
