@@ -142,6 +142,7 @@ namespace Ixmeto.G5.Control.Models.Scope
 
             case "UINT8":
             case "UINT16":
+            case "HEX":
                // Any conversion failure, including overflow, comes back as
                // ArgumentOutOfRangeException.
                try
@@ -159,7 +160,6 @@ namespace Ixmeto.G5.Control.Models.Scope
 
             case "SINT16":
             case "BOOLEAN":
-            case "HEX":
                try
                {
                   var controlledValue = Convert.ToInt16(newTriggerValue);
