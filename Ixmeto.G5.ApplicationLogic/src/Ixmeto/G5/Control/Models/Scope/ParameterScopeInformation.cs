@@ -219,9 +219,8 @@ namespace Ixmeto.G5.Control.Models.Scope
                if (board.GetTriggerValue(out int q24TriggerValue, CallerId))
                {
                   // The constant is 2^-24 and turns the raw Q24 integer into its real value, so
-                  // 16777216 is 1.0. Convert rounds to a whole number, halves to even, before the
-                  // e5 formatting. For example, raw 25165824 (1.5) prints as "2.00000e+000".
-                  int newTriggerValue = Convert.ToInt32(q24TriggerValue * ValueDataType.FactorIq24ToFloat * scaleFactor);
+                  // 16777216 is 1.0. For example, raw 25165824 (1.5) prints as "1.50000e+000".
+                  float newTriggerValue = q24TriggerValue * ValueDataType.FactorIq24ToFloat * scaleFactor;
                   returnString = newTriggerValue.ToString("e5");
                }
                break;
