@@ -128,8 +128,6 @@ namespace Ixmeto.G5.Api.System
         /// <exception cref="G5ApiException">Any operation fails.</exception>
         public void SetUserDefinedTechnologyCurveWithUocAndIsc(SolarArraySimulationCellTechnologyParameters cellTechnologyParameters, float uoc, float isc)
         {
-            // The wrapped call runs before the initialization check below, so this setter writes
-            // to the device even when the adapter is not initialized and only throws afterwards.
             InvokeApiSpecific(() => SolarArraySimulationModel.SetUserDefinedTechnologyCurveWithUocAndIsc(cellTechnologyParameters.ConvertToSASTechnologyParamsEN50530Data(), uoc, isc));
             ThrowExceptionIfNotInitialized();
         }
