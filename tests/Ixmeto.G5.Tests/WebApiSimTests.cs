@@ -219,6 +219,23 @@ namespace Ixmeto.G5.Tests
             Assert.NotNull(await factory.GetResultAsync("/api/Maintenance/DataExchange/UInt16Value?deviceId=0&boardId=0&objectGroupIndex=1&objectIndex=1"));
             Assert.True((float)await factory.GetResultAsync("/api/System/Internal/CpuTemperature") > 0);
         }
+
+        [Fact]
+        public async Task Maintenance_socket_keeps_the_data_of_each_session_apart()
+        {
+            string folder = Path.GetDirectoryName(Path.GetFullPath(@"c:\Temp\Out\APIDocError.pdf"));
+            using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(20));
+            foreach (string text in new[] { "first", "second" })
+            {
+                WebSocket socket = await factory.Server.CreateWebSocketClient().ConnectAsync(new Uri(factory.Server.BaseAddress, "api/maintenance/ws"), cts.Token);
+                await socket.SendAsync(Encoding.UTF8.GetBytes(text), WebSocketMessageType.Binary, true, cts.Token);
+                await socket.CloseAsync(WebSocketCloseStatus.NormalClosure, null, cts.Token);
+            }
+            string[] files = Directory.GetFiles(folder, "*APIDocError*");
+            string[] contents = files.Select(File.ReadAllText).OrderBy(c => c).ToArray();
+            Array.ForEach(files, File.Delete);
+            Assert.Equal(new[] { "first", "second" }, contents);
+        }
     }
 
     public class WebApiSimNotConnectedTests : IClassFixture<NotConnectedSimWebApiFactory>

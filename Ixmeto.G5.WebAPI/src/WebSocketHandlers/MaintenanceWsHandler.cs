@@ -20,7 +20,7 @@ namespace Ixmeto.G5.WebAPI.WebSocketHandlers
 
         public override async Task ReceiveAsync(WebSocket socket, WebSocketReceiveResult result, byte[] buffer)
         {
-            var Path = @"c:\Temp\Out\APIDocError.pdf";
+            var Path = $@"c:\Temp\Out\APIDocError_{this.WebSocketConnectionManager.GetId(socket)}.pdf";
             //  open the file in Append Mode, so that the file is not overwritten everytime
             using (System.IO.FileStream fileStream = new System.IO.FileStream(Path, System.IO.FileMode.Append))
             using (BinaryWriter binaryWriter = new BinaryWriter(fileStream))
