@@ -40,7 +40,7 @@ namespace Ixmeto.G5.Tests
             return (broker, connection, propagator);
         }
 
-        private sealed class SilentPropagator : IFuncGenValuePropagator, IConfigSensingValuePropagator
+        private sealed class SilentPropagator : IFuncGenValuePropagator, IConfigSensingValuePropagator, ISettingsValuePropagator
         {
             public Task SendMessageToAllAsync(string message) => Task.CompletedTask;
         }
@@ -113,6 +113,20 @@ namespace Ixmeto.G5.Tests
 
             Assert.Equal(HmiWebApiSettings.HmiModuleType.HardwareLinux, Read("4"));
             Assert.Equal(HmiWebApiSettings.HmiModuleType.Hmi, Read("42"));
+        }
+
+        [Fact]
+        public void SettingsModelHoldsTheDeviceTimeUnrounded()
+        {
+            var settings = new HmiWebApiSettings(new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string> { ["Unittest"] = "true" }).Build());
+            var connection = new ConnectionManagerSim();
+            connection.ConnectToTopConDevice();
+            var broker = new SettingsValueBrokerSim(new SilentPropagator(), connection, new HmiModuleNetworkManagerSim(), new TopConDeviceNetworkManagerSim(connection), settings);
+
+            ulong before = broker.GetUtcTime().UtcTime;
+            broker.UpdateValues();
+            ulong after = broker.GetUtcTime().UtcTime;
+            Assert.InRange((double)Assert.IsType<SettingsModel>(broker.GetModelValues().Item2).UnixUtcTime, before, after);
         }
 
         [Fact]

@@ -27,7 +27,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
             ProviderName = "SettingsBrokerBase";
             Settings = settings;
             Model = new SettingsModel();
-            Model.UnixUtcTime = 0f;
+            Model.UnixUtcTime = 0;
             Model.UseDhcp = true;
             // The three masks start equal because ReadValues copies one read mask into all of them
             // unless the module is the Rcu.
@@ -111,7 +111,7 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 }
                 else
                 {
-                    Model.UnixUtcTime = 0f;
+                    Model.UnixUtcTime = 0;
                     topconReadSucceeded = false;
                 }
 

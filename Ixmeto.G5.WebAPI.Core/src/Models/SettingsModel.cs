@@ -14,7 +14,7 @@ namespace Ixmeto.G5.WebAPI.Core.Models
         /// </summary>
         [JsonProperty("UnixUtcTime")]
         [Description("The number of seconds that have elapsed since t0\n000:00:00 UTC on 1 January 1970.")]
-        public float UnixUtcTime { get; set; }
+        public ulong UnixUtcTime { get; set; }
 
         /// <summary>
         /// Shows the currently configured subnet mask of the G5.HMI module.
