@@ -110,6 +110,19 @@ namespace Ixmeto.G5.Tests
         }
 
         [Fact]
+        public void Function_generator_recommends_the_preview_for_the_frequency_on_the_device_now()
+        {
+            // The broker starts at 50 Hz: 50 sine periods in 1 s need 400 pixels, the 1 Hz set here 8.
+            var funcGen = new FuncGenValueBrokerDev(null, device.Connection, device.Settings);
+            Assert.True(funcGen.SetBaseFunction(FuncGenModel.BaseFunctionType.Sine));
+            Assert.True(funcGen.SetFrequency(1f));
+            funcGen.SetAvailablePixel(100);
+            funcGen.SetPreviewTime(new PreviewTime { StartTime = 0, Duration = 1 });
+
+            Assert.Equal((true, FuncGenModel.RecommendedPreviewType.Regular), funcGen.DetermineOptimalPreviewType());
+        }
+
+        [Fact]
         public void Quadrant_mode_of_the_device_maps_to_the_web_mode_of_the_same_quadrants()
         {
             var refSettings = new ConfigRefValueSettingsBrokerDev(null, device.Connection, device.Settings);

@@ -902,6 +902,10 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
         /// <returns>Tupel containing a success flag, and the recommended preview type.</returns>
         public (bool, RecommendedPreviewType) DetermineOptimalPreviewType()
         {
+            // Refreshes the model from the device, so the period, the success gate and the values
+            // passed to FuncGenPreviewHelper below all come from this read.
+            this.ReadValues();
+
             // Period of one base function cycle in s, used as the time unit for the preview.
             float funcGenPeriod;
 
@@ -921,9 +925,8 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
                 funcGenPeriod = this.Model.PeriodTime;
             }
 
-            // Computed from the model as it is before the refresh on the next lines. At least 2
-            // pixels and a positive period are needed; otherwise Regular is returned with success
-            // false.
+            // At least 2 pixels and a positive period are needed; otherwise Regular is returned
+            // with success false.
             var success = this.Model.NofScreenPixel > 1 && funcGenPeriod > 0;
 
             // Default answer, returned whenever success is false.
@@ -931,9 +934,6 @@ namespace Ixmeto.G5.WebAPI.Core.BrokerBase
 
             // Remains null for all base functions other than UserDefined.
             FunctionPointList pointList = null;
-            // Refreshes the model from the device. The values passed to FuncGenPreviewHelper below
-            // come from this read, while funcGenPeriod and success were derived before it.
-            this.ReadValues();
             if (success)
             {
                 // Only a user-defined base function has a point list to read from the device.
