@@ -228,13 +228,14 @@ namespace Ixmeto.Common.DeviceAccess.DeviceSearcher
         }
 
         /// <summary>
-        /// A connection passes only if its device type and state are in the include lists. A serial
-        /// connection also needs serial enabled and a port within ComPortStart..ComPortEnd, both
-        /// ends inclusive. An IP connection needs IP enabled.
+        /// A connection passes only if its device type and state are in the include lists; an empty
+        /// device-type list lets every type pass. A serial connection also needs serial enabled and a
+        /// port within ComPortStart..ComPortEnd, both ends inclusive. An IP connection needs IP enabled.
         /// </summary>
         private bool CheckAgainstActFilter(ConnectionBase connectionBase)
         {
-            if (_actFilter.DeviceTypeIncludedList.Contains(connectionBase.DeviceType) == false)
+            if (_actFilter.DeviceTypeIncludedList.Count > 0 &&
+                _actFilter.DeviceTypeIncludedList.Contains(connectionBase.DeviceType) == false)
             {
                 return false;
             }

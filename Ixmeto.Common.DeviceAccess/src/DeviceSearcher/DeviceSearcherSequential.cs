@@ -206,7 +206,9 @@ namespace Ixmeto.Common.DeviceAccess.DeviceSearcher
         private bool CheckAgainstActFilter(ConnectionBase connectionBase)
 
         {
-            if (!_actFilter.DeviceTypeIncludedList.Contains(connectionBase.DeviceType))
+            // An empty device-type list lets every type pass.
+            if (_actFilter.DeviceTypeIncludedList.Count > 0 &&
+                !_actFilter.DeviceTypeIncludedList.Contains(connectionBase.DeviceType))
             {
                 return false;
             }
