@@ -6,6 +6,7 @@ using Ixmeto.Common.DeviceAccess.Communication;
 using Ixmeto.Common.DeviceAccess.ExtendedProtocol;
 using Ixmeto.Common.DeviceControl.Models;
 using Ixmeto.Common.DeviceControl.Models.Boards;
+using Ixmeto.Common.DeviceControl.Models.Gridfile;
 using Ixmeto.Common.DeviceControl.Models.Scope;
 using Ixmeto.Common.DeviceControl.Models.Scope.Configuration;
 using Ixmeto.Common.DeviceControl.Models.Scope.Data;
@@ -96,6 +97,13 @@ namespace Ixmeto.G5.Tests
             Assert.Equal(CommResultT.ETalkGeneralError, item.Result);
             Assert.Equal((ushort)7, item.UnsignedValue);
             Assert.False(item.NewValueToWrite);
+        }
+
+        [Fact]
+        public void VerificationStatistics_CopiedFromReadWriteStatistics_KeepNotSupportedCounts()
+        {
+            var copy = new GridfileVerificationStatistics(new GridfileReadWriteStatistics { NotSupportedParameters = 2, NotSupportedVariables = 3 });
+            Assert.Equal(5u, copy.NotSupportedItems);
         }
 
         private static Board ScopeBoard(string type) => new Board(200, type, "SW6147.0001", type);

@@ -18,11 +18,13 @@ namespace Ixmeto.Common.DeviceControl.Models.Gridfile
             this.ErrorParameters = readWriteStatistics.ErrorParameters;
             this.ProcessedParameters = readWriteStatistics.ProcessedParameters;
             this.SkippedParameters = readWriteStatistics.SkippedParameters;
+            this.NotSupportedParameters = readWriteStatistics.NotSupportedParameters;
             this.SuccessfulParameters = readWriteStatistics.SuccessfulParameters;
             this.TotalParameters = readWriteStatistics.TotalParameters;
             this.ErrorVariables = readWriteStatistics.ErrorVariables;
             this.ProcessedVariables = readWriteStatistics.ProcessedVariables;
             this.SkippedVariables = readWriteStatistics.SkippedVariables;
+            this.NotSupportedVariables = readWriteStatistics.NotSupportedVariables;
             this.SuccessfulVariables = readWriteStatistics.SuccessfulVariables;
             this.TotalVariables = readWriteStatistics.TotalVariables;
         }
