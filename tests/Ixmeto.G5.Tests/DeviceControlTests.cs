@@ -10,6 +10,7 @@ using Ixmeto.Common.DeviceControl.Models.Gridfile;
 using Ixmeto.Common.DeviceControl.Models.Scope;
 using Ixmeto.Common.DeviceControl.Models.Scope.Configuration;
 using Ixmeto.Common.DeviceControl.Models.Scope.Data;
+using Ixmeto.Common.DeviceControl.Models.VariableFiles;
 using Ixmeto.Common.DeviceControl.ValueItems;
 using Ixmeto.Common.DeviceControl.ValueItems.RealValues;
 using Xunit;
@@ -104,6 +105,23 @@ namespace Ixmeto.G5.Tests
         {
             var copy = new GridfileVerificationStatistics(new GridfileReadWriteStatistics { NotSupportedParameters = 2, NotSupportedVariables = 3 });
             Assert.Equal(5u, copy.NotSupportedItems);
+        }
+
+        [Fact]
+        public void Varfile_WorVariables_TakeTheirTypeFromTheNamePrefix()
+        {
+            var path = Path.Combine(Path.GetTempPath(), $"vars-{System.Guid.NewGuid():N}.var");
+            try
+            {
+                File.WriteAllLines(path, new[] { "2020-01-01", "Vars", "1.0", "siA,WOR,$10,0", "fVoltage,WOR,$12,0", "sCount,WOR,$14,0", "x,WOR,$16,0" });
+                var varfile = VarfileReader.Read(new FileInfo(path), out var exception);
+                Assert.Null(exception);
+                Assert.Equal(new[] { "SINT16", "FLOAT", "UINT32", "UINT16" }, varfile.Content.Select(c => c.Type));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
 
         private static Board ScopeBoard(string type) => new Board(200, type, "SW6147.0001", type);

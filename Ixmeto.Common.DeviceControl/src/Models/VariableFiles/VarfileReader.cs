@@ -164,9 +164,8 @@ namespace Ixmeto.Common.DeviceControl.Models.VariableFiles
             switch(type)
             {
                 case "WOR":
-                    // WOR entries take their type from the first two letters of the name. A
-                    // one-letter name is matched on its single letter only, so "f" gives FLOAT but
-                    // "fx" falls back to UINT16.
+                    // WOR entries take their type from the first two letters of the name. The
+                    // one-letter prefixes match on the first letter, so "f" and "fx" give FLOAT.
                     switch(string.IsNullOrEmpty(name)
                                ? string.Empty
                                : (name.Length > 1 ? name.Substring(0, 2) : name.Substring(0, 1)))
@@ -186,10 +185,10 @@ namespace Ixmeto.Common.DeviceControl.Models.VariableFiles
                         case "iq":
                             returntype = "IQ24";
                             break;
-                        case "f":
+                        case var prefix when prefix.StartsWith('f'):
                             returntype = "FLOAT";
                             break;
-                        case "s":
+                        case var prefix when prefix.StartsWith('s'):
                             returntype = "UINT32";
                             break;
                         default:
