@@ -108,6 +108,14 @@ namespace Ixmeto.G5.Tests
         }
 
         [Fact]
+        public void GridfileItem_FormatValueWithVerify_ShowsTheVerifiedValueOnce()
+        {
+            var item = new GridfileItem(GridfileItem.GridfileItemType.Parameter) { Value = "154", VerifiedValue = "0x009A" };
+            item.FormatValue(true);
+            Assert.Equal("154 (0x009A)", item.DisplayValue);
+        }
+
+        [Fact]
         public void Varfile_WorVariables_TakeTheirTypeFromTheNamePrefix()
         {
             var path = Path.Combine(Path.GetTempPath(), $"vars-{System.Guid.NewGuid():N}.var");

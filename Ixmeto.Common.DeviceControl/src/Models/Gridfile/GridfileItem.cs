@@ -332,13 +332,13 @@ namespace Ixmeto.Common.DeviceControl.Models.Gridfile
             get
             {
                 // With no verified value, or ShowVerify off, this is just Value. Otherwise it
-                // reads like "154 (0x009A)".
+                // reads like "154 (0x009A)", a suffix that FormatValue put in Value cut first.
                 if (string.IsNullOrEmpty(VerifiedValue))
                 {
                     return Value;
                 }
   
-                return ShowVerify ? $"{Value} ({VerifiedValue})" : Value;
+                return ShowVerify ? $"{CutVerifiedValue(Value)} ({VerifiedValue})" : Value;
             }
             set
             {
