@@ -101,6 +101,22 @@ namespace Ixmeto.G5.Tests
         }
 
         [Fact]
+        public void ValueItem_RateOfASecondItemWithTheSameObject_CanBeChanged()
+        {
+            var (channel, _) = RecordingDevice.Create(0x20);
+            var (realChannel, _) = RecordingDevice.Create(0x30);
+            var updater = new IoValueUpdaterBase();
+            var realUpdater = new RealValueItemUpdaterBase();
+            var ioItems = new[] { 0, 1 }.Select(_ => new IoValueItem16Bit(0x2011, 1, "Controller", Proxy(channel), null, updater, realUpdater)).ToList();
+            var realItems = new[] { 0, 1 }.Select(_ => new RealValueItem16Bit(new RequestData(200, 0x2010, 3, 0, 0), "Controller", Proxy(realChannel), null, updater, realUpdater)).ToList();
+            foreach (var item in ioItems.Concat<IRealValueItemBase>(realItems))
+            {
+                item.UpdateRate = IoItemUpdateFrequencyT.E1Hz;
+                Assert.Equal(IoItemUpdateFrequencyT.E1Hz, item.UpdateRate);
+            }
+        }
+
+        [Fact]
         public void VerificationStatistics_CopiedFromReadWriteStatistics_KeepNotSupportedCounts()
         {
             var copy = new GridfileVerificationStatistics(new GridfileReadWriteStatistics { NotSupportedParameters = 2, NotSupportedVariables = 3 });

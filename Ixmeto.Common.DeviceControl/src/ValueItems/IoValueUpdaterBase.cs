@@ -75,13 +75,12 @@ namespace Ixmeto.Common.DeviceControl.ValueItems
                 if (HasAutoUpdateList(oldRate) && HasAutoUpdateList(newRate))
                 {
                     _updateItemList[oldRate].Remove(item.IndexSubIndexKey);
-                    // Add throws if the key is already in the list, for example when two items
-                    // share an index and subindex.
-                    _updateItemList[newRate].Add(item.IndexSubIndexKey, item);
+                    // An item already listed with the same index and subindex is replaced.
+                    _updateItemList[newRate][item.IndexSubIndexKey] = item;
                 }
                 else if (HasAutoUpdateList(oldRate) == false)
                 {
-                    _updateItemList[newRate].Add(item.IndexSubIndexKey, item);
+                    _updateItemList[newRate][item.IndexSubIndexKey] = item;
                 }
                 else //(HasAutoUpdateList(newRate) == false)
                 {

@@ -95,14 +95,14 @@ namespace Ixmeto.Common.DeviceControl.ValueItems.RealValues
                     _updateItemList[oldRate].Remove(item.Key);
 
                     // add to new list
-                    _updateItemList[newRate].Add(item.Key, item);
+                    _updateItemList[newRate][item.Key] = item;
                 }
                 else
                 {
                     if (!HasAutoUpdateList(oldRate))
                     {
                         // add to new list
-                        _updateItemList[newRate].Add(item.Key, item);
+                        _updateItemList[newRate][item.Key] = item;
                     }
                     else
                     {
