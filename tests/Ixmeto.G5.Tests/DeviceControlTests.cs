@@ -100,6 +100,22 @@ namespace Ixmeto.G5.Tests
             Assert.False(item.NewValueToWrite);
         }
 
+        private static readonly System.Threading.SemaphoreSlim ChangeNotified = new(0);
+
+        private static void OnValueItemChanged(object sender, System.EventArgs e) => ChangeNotified.Release();
+
+        [Fact]
+        public void ValueItem_Changed_NotifiesStaticAndLaterSubscribers()
+        {
+            var (channel, device) = RecordingDevice.Create(0x30);
+            device.Store[(0x2010, 3)] = 5;
+            var item = new ValueItem16Bit(new RealValueItem16Bit(new RequestData(200, 0x2010, 3, 0, 0), "Controller", Proxy(channel), null, new IoValueUpdaterBase(), new RealValueItemUpdaterBase()));
+            item.ValueItemChangedEvent += OnValueItemChanged;
+            item.ValueItemChangedEvent += (s, e) => ChangeNotified.Release();
+            item.Update();
+            Assert.True(ChangeNotified.Wait(5000) && ChangeNotified.Wait(5000));
+        }
+
         [Fact]
         public void ValueItem_RateOfASecondItemWithTheSameObject_CanBeChanged()
         {

@@ -229,7 +229,7 @@ namespace Ixmeto.Common.DeviceControl.ValueItems
                             // The arguments name the receiving handler and the item address, both
                             // in hex. Index 0x2000 with sub-index 3 gives "ValueItem_0x2000/0x03".
                             ValueItemChangedEventArgs args = new ValueItemChangedEventArgs(
-                                $"{handler.Target.GetType()}.{handler.Method.Name}",
+                                $"{handler.Target?.GetType() ?? handler.Method.DeclaringType}.{handler.Method.Name}",
                                 $"ValueItem_0x{RealValueItem.Index:X4}/0x{RealValueItem.SubIndex:X2}");
 
                             ThreadPool.QueueUserWorkItem(s =>
@@ -238,7 +238,7 @@ namespace Ixmeto.Common.DeviceControl.ValueItems
                                 try { handler(this, args); }
                                 catch (Exception ex) { Logger.LogError("NotifyValueItemChanged() the eventhandler for (" + this.ValueItemKey + ") failed. " + ex); }
                             });
-                            Logger.LogInfo($"NotifyValueItemChanged()- kick handler {handler.Target.GetType()}.{handler.Method.Name} for ValueItem{RealValueItem.Index:X}/{RealValueItem.SubIndex:X})");
+                            Logger.LogInfo($"NotifyValueItemChanged()- kick handler {handler.Target?.GetType() ?? handler.Method.DeclaringType}.{handler.Method.Name} for ValueItem{RealValueItem.Index:X}/{RealValueItem.SubIndex:X})");
                         }
                     }
                 }
