@@ -1047,6 +1047,12 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
 
                 return 0;
             }
+
+            // Without a positive frequency the phase never grows, so the periods never end.
+            if (blockConfiguration.FrequencySweepEnable ? Math.Max(blockConfiguration.FrequencySweepStartValue, blockConfiguration.FrequencySweepEndValue) <= 0 : blockConfiguration.Frequency <= 0)
+            {
+                return float.PositiveInfinity;
+            }
             
             var aapInput = 0f;
 
@@ -1079,7 +1085,6 @@ namespace Ixmeto.G5.FunctionGeneratorWrapper
             //this value allows to calculate the running radians by integration with approximation of dT -> dPhi= frequency * 2*PI*dT
             currentRadians = currentRadians + currentFrequency * 2 * Math.PI * executionInterval;
 
-            // If the frequency stays at zero, the phase never grows and this loop does not end.
             while (currentRadians < targetRadians)
             {
                 calculationCycles++;
