@@ -66,6 +66,20 @@ namespace Ixmeto.G5.Tests
         }
 
         [Fact]
+        public void PeriodicTaskIsActiveRightAfterStartAndStopsThen()
+        {
+            var counter = new CountingTask { UpdateIntervallMs = 5 };
+
+            for (var i = 0; i < 20; i++)
+            {
+                counter.Start();
+                Assert.True(counter.IsTaskActive());
+                counter.Stop();
+                Assert.False(counter.IsTaskActive());
+            }
+        }
+
+        [Fact]
         public void RangeStringChecksValuesAndBounds()
         {
             Assert.True(RangeString.ValidateValue("3", "1..5;10", DataType.Int32));

@@ -141,9 +141,9 @@ namespace Ixmeto.Common.Task
         /// <returns></returns>
         public bool IsTaskActive()
         {
-            // Only the Running state counts as active. A task that was cancelled or faulted, or
-            // that finished, can be started again.
-            return (_workerTask?.Status == TaskStatus.Running);
+            // A task waiting to run counts as active as well. A task that was cancelled or
+            // faulted, or that finished, can be started again.
+            return (_workerTask != null && !_workerTask.IsCompleted);
         }
 
         #endregion
