@@ -529,11 +529,9 @@ public sealed class MathModelEN50530 : IDisposable
         // for each wrapper.
         if (!_disposed)
         {
-            // Only the explicit Dispose path calls the native release. On the finalizer path
-            // (calledFromDispose false) no native call is made, and the instance is only marked as
-            // disposed.
-            if (calledFromDispose)
-                NativeMethods.DisposeInstanceOfCMathModelEN50530(_instanceOfCMathModelEn50530);
+            // The native instance is unmanaged, so both the explicit Dispose path and the
+            // finalizer path release it.
+            NativeMethods.DisposeInstanceOfCMathModelEN50530(_instanceOfCMathModelEn50530);
 
             // The flag is set on both paths, so Dispose called after finalization has started, or
             // called twice, does nothing.
