@@ -4,6 +4,8 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
 using Ch.Ixmeto.Common.DesignPatterns.Observer;
+using Ixmeto.Common.DeepCloneable;
+using Ixmeto.Common.Functions;
 using Ixmeto.Common.Logging;
 using Ixmeto.Common.ObjectDirectory;
 using Ixmeto.Common.Task;
@@ -77,6 +79,17 @@ namespace Ixmeto.G5.Tests
                 counter.Stop();
                 Assert.False(counter.IsTaskActive());
             }
+        }
+
+        [Fact]
+        public void LimitedLinearCloneKeepsItsBounds()
+        {
+            var limited = new LinearLimited(2, 0);
+            limited.SetMinMax(-1, 1);
+
+            var clone = (IFunction)new ObjectPool().GetClone(limited);
+
+            Assert.Equal(1, clone.CalculateY(5));
         }
 
         [Fact]

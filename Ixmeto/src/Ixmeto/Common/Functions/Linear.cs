@@ -122,7 +122,7 @@ namespace Ixmeto.Common.Functions
 
         #region Implementation of IObjectClone
 
-        public object CloneStructure(ObjectPool pool)
+        public virtual object CloneStructure(ObjectPool pool)
         {
             // Only the slope and offset are copied; the pool is not needed because nothing is
             // shared.

@@ -1,3 +1,5 @@
+using Ixmeto.Common.DeepCloneable;
+
 namespace Ixmeto.Common.Functions
 {
     public class LinearLimited : Linear
@@ -72,6 +74,12 @@ namespace Ixmeto.Common.Functions
 
             return y;
         }
-        
+
+        public override object CloneStructure(ObjectPool pool)
+        {
+            var clone = new LinearLimited(K, D);
+            clone.SetMinMax(Min, Max);
+            return clone;
+        }
     }
 }
