@@ -93,6 +93,13 @@ namespace Ixmeto.G5.Tests
         }
 
         [Fact]
+        public void DoubleEqualIgnoresRoundingDifferences()
+        {
+            Assert.True(Ch.Ixmeto.Common.Utilities.StringHelper.DoubleEqual(0.1 + 0.2, 0.3));
+            Assert.False(Ch.Ixmeto.Common.Utilities.StringHelper.DoubleEqual(0.3001, 0.3));
+        }
+
+        [Fact]
         public void RangeStringChecksValuesAndBounds()
         {
             Assert.True(RangeString.ValidateValue("3", "1..5;10", DataType.Int32));

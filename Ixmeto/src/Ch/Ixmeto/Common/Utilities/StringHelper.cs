@@ -82,7 +82,7 @@ namespace Ch.Ixmeto.Common.Utilities
         new TZB("Y", 12 * 60),
     };
 
-    public const double Epsilon = 4.94e-321;
+    public const double Epsilon = 1e-12;
 
     /// <summary>
     /// Bounds the lookup loop over ZoneBias. It must stay equal to the number of entries, which is
